@@ -1,0 +1,23 @@
+namespace SourceCode.Workflow.Design.DataEvent
+{
+    /// <summary>
+    /// Integration Event Mapping mode.
+    /// </summary>
+    public enum MappingMode
+    {
+        /// <summary>
+        /// There is no mapping
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// An empty mapping, distinct from None.
+        /// </summary>
+        Null = 1,
+
+        /// <summary>
+        /// A meaning-based mapping of the step's values.
+        /// </summary>
+        Sense = 2,
+    }
+}

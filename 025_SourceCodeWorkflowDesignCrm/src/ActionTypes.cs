@@ -1,0 +1,14 @@
+namespace SourceCode.Workflow.Design.Crm
+{
+    /// <summary>
+    /// Values are not contiguous and are persisted by the wizard, so existing numbers must not
+    /// change.
+    /// </summary>
+    public enum ActionTypes
+    {
+        Create = 0,
+        Update = 1,
+        Delete = 4,
+        None = 5
+    }
+}

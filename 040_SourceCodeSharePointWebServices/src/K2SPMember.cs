@@ -1,0 +1,33 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace SourceCode.SharePoint.WebServices
+{
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
+    [System.Serializable()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "SourceCode.SharePoint.WebServices")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(K2SPUser))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(K2SPPrincipal))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(K2SPGroup))]
+    public class K2SPMember
+    {
+
+        private int idField;
+        public int ID
+        {
+            get
+            {
+                return this.idField;
+            }
+            set
+            {
+                this.idField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelneLinFileReader
+{
+    /// <summary>
+    /// Collection of the projects that belong to a solution.
+    /// </summary>
+    public class Projects :  SuperCollection<Project>
+    {
+        public Projects()
+        {
+        }
+    }
+}

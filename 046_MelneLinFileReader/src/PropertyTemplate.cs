@@ -1,0 +1,85 @@
+namespace MelneLinFileReader
+{
+    using System;
+    using System.Xml;
+
+    /// <summary>
+    /// One property template entry, read from XML attributes and optionally completed from a type
+    /// lookup.
+    /// </summary>
+    public class PropertyTemplate : Super
+    {
+        private string m_AssemblyPath;
+        internal string m_Type;
+        internal string m_Data;
+
+        /// <summary>
+        /// Each missing attribute becomes an empty string, never null, so later comparisons see a
+        /// value.
+        /// </summary>
+        internal void LoadXML(XmlNode node)
+        {
+            string str3;
+            XmlNode namedItem = node.Attributes.GetNamedItem("Name");
+            if (namedItem == null)
+            {
+                str3 = "";
+            }
+            else
+            {
+                str3 = namedItem.Value;
+            }
+            this.m_Name = str3;
+            XmlNode node3 = node.Attributes.GetNamedItem("Assembly");
+            string fileName = (node3 == null) ? "" : node3.Value;
+            this.m_AssemblyPath = fileName;
+            XmlNode node4 = node.Attributes.GetNamedItem("Type");
+            string str2 = (node4 == null) ? "" : node4.Value;
+            this.m_Type = str2;
+            XmlNode node5 = node.Attributes.GetNamedItem("Data");
+            string str = (node5 == null) ? "" : node5.Value;
+            this.m_Data = str;
+        }
+
+        /// <summary>
+        /// Copies name and assembly path from the matching entry by type; Data and Type stay as
+        /// loaded. A null collection or no match leaves fields unchanged.
+        /// </summary>
+        internal void GetDefinition(PropertyTemplates templs)
+        {
+            if (templs != null)
+            {
+                PropertyTemplate template = templs.FindType(this.m_Type);
+                if (template != null)
+                {
+                    this.m_Name = template.Name;
+                    this.m_AssemblyPath = template.m_AssemblyPath;
+                }
+            }
+        }
+
+        public string AssemblyPath
+        {
+            get
+            {
+                return this.m_AssemblyPath;
+            }
+        }
+
+        public string Type
+        {
+            get
+            {
+                return this.m_Type;
+            }
+        }
+
+        public string Data
+        {
+            get
+            {
+                return this.m_Data;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace SourceCode.Workflow.Design.Exchange.Resources
+{
+	/// <summary>
+	/// Interaction logic for ExchangeEventImage32.xaml
+	/// </summary>
+	public partial class ExchangeEventImage32 : UserControl
+	{
+		/// <summary>
+		/// Builds the 32-pixel step icon from its XAML canvas; InitializeComponent must run before
+		/// the control is shown.
+		/// </summary>
+		public ExchangeEventImage32()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.WebControls;
+
+namespace SourceCode.SharePoint.Workflow.WebControls
+{
+	#region  K2InstantiationWebPage Class
+    public class K2InstantiationWebPage : LayoutsPageBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+        protected override void OnLoad(EventArgs e)
+        {
+        }
+    }
+    #endregion
+}

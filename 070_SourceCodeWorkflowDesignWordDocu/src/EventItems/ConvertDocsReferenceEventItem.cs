@@ -1,0 +1,25 @@
+using System.Windows;
+using SourceCode.Framework;
+using SourceCode.Framework.Design;
+using SourceCode.Framework.Diagnostics.Instrumentation;
+using SourceCode.Interop.WordOmniApps;
+using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
+using SourceCode.Workflow.Design.WordDocuments.Extensions;
+using SourceCode.Workflow.Design.WordDocuments.Utilities;
+using SourceCode.Workflow.Diagnostics;
+
+namespace SourceCode.Workflow.Design.WordDocuments.EventItems
+{
+    /// <summary>
+    /// EventItem for ConvertDocsReference
+    /// </summary>
+    public class ConvertDocsReferenceEventItem : ConvertDocumentsEventItem, IItemReferenceField
+    {
+        /// <summary>
+        /// Constructor of the ConvertDocumentsEventItem that sets the DocumentLocationType to to ItemReference
+        /// </summary>
+        public ConvertDocsReferenceEventItem() : base(DocumentLocationType.ItemReference)
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using SourceCode.Framework;
+using SourceCode.Framework.Design;
+using SourceCode.Framework.Diagnostics.Instrumentation;
+using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
+using SourceCode.Workflow.Design.WordDocuments.Extensions;
+using SourceCode.Workflow.Design.WordDocuments.Utilities;
+using SourceCode.Workflow.Diagnostics;
+
+namespace SourceCode.Workflow.Design.WordDocuments.EventItems
+{
+    /// <summary>
+    /// Event Item for UpdateDocContentControlList event item
+    /// </summary>
+    public class UpdateDocContentControlListEventItem : UpdateDocContentControlEventItem, IItemList
+    {
+        /// <summary>
+        /// Constructor for the UpdateDocContentControlListEventItem that sets the DOcumentLocationType to List
+        /// </summary>
+        public UpdateDocContentControlListEventItem() : base(DocumentLocationType.List)
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using SourceCode.Framework;
+using SourceCode.Framework.Design;
+using SourceCode.Framework.Diagnostics.Instrumentation;
+using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
+using SourceCode.Workflow.Design.WordDocuments.Extensions;
+using SourceCode.Workflow.Design.WordDocuments.Utilities;
+using SourceCode.Workflow.Diagnostics;
+
+namespace SourceCode.Workflow.Design.WordDocuments.EventItems
+{
+    /// <summary>
+    /// Event Item for the UpdateDocContentControlLocation event item
+    /// </summary>
+    public class UpdateDocContentControlLocationEventItem : UpdateDocContentControlEventItem, IItemLocation
+    {
+        /// <summary>
+        /// Constructor for the UpdateDocContentControlLocationEventItem that sets the DocumentLocationType to LocalOrNetwork
+        /// </summary>
+        public UpdateDocContentControlLocationEventItem() : base(DocumentLocationType.LocalOrNetwork)
+        {
+        }
+    }
+}
