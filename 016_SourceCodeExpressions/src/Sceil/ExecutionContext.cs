@@ -104,7 +104,7 @@ namespace SourceCode.Expressions.Sceil
 		public void PushConstant(int constantIndex) => PushValue(GetConstant(constantIndex));
 		public object GetConstant(int constantIndex)
 		{
-			var constantValue = _constants[constantIndex];
+			object constantValue = _constants[constantIndex];
 			// Only placeholders go to the host; plain constants are returned as stored.
 			if (constantValue is Placeholder)
 			{

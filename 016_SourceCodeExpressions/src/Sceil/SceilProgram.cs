@@ -30,7 +30,10 @@ namespace SourceCode.Expressions.Sceil {
         throw new ArgumentOutOfRangeException("source", Properties.Resources.Ex_Sceil_StreamNotReadable);
       }
 
-      // The constant table comes first in the stream, before the instruction count.
+      // The two header bytes that Save writes come first, then the constant table and the
+      // instruction count.
+      source.ReadSingleByte();
+      source.ReadSingleByte();
       ConstantTable.Load(source);
 
       int instructionCount = source.ReadVarInt32();
