@@ -35,7 +35,7 @@ namespace SourceCode.WebDesigner.Framework.ObjectModel.SmartForms
                 // A positive id means the controller already knows this folio expression, so that
                 // instance is reused. Otherwise a new Expression is built from the raw JSON.
                 int folioId = controller.GetComponentId(data.folio, typeof(Expression));
-                folio = folioId>0 ? controller.GetObject<Expression>(data.folio,this,folioId): new Expression(controller,this, data.folio);
+                folio = folioId>0 ? controller.GetObject<Expression>(this,data.folio,folioId): new Expression(controller,this, data.folio);
                 itemOverrides =null != data.itemOverrides ? data.itemOverrides : GetDefaultValue("itemOverrides");
                 handlerId =null != data.handlerId ? data.handlerId : GetDefaultValue("handlerId");
                 precedingActionId =null != data.precedingActionId ? data.precedingActionId : GetDefaultValue("precedingActionId");

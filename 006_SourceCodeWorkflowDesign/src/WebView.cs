@@ -488,6 +488,7 @@ namespace SourceCode.Workflow.Design
         internal WebViewActivityLayoutData(Activity activity) : this()
         {
             _name = activity.Guid.ToString("B");
+            _guid = activity.Guid;
         }
 
         #endregion

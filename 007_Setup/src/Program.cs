@@ -54,6 +54,9 @@ namespace Setup
                 UseShellExecute = true
             };
 
+            // The launcher path is listed unquoted when it has no spaces (always so under Mono).
+            if (startInfo.Arguments.StartsWith(Environment.GetCommandLineArgs()[0])) startInfo.Arguments = startInfo.Arguments.Substring(Environment.GetCommandLineArgs()[0].Length).Trim();
+
             // Removes a launcher name left behind when the path was not quoted. The match ignores
             // case, and as a regex the dot matches any character.
             startInfo.Arguments = Regex.Replace(startInfo.Arguments, "setup.exe", string.Empty, RegexOptions.IgnoreCase).Trim();

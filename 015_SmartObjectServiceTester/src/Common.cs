@@ -390,7 +390,9 @@ namespace SmartObjectServiceTester
             form.Cursor = Cursors.Default;
             form.BringToFront();
             form.Focus();
-            SetForegroundWindow(form.Handle.ToInt32());
+            // user32 is not there under Mono; focusing the form above is then all that happens.
+            try { SetForegroundWindow(form.Handle.ToInt32()); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
         }
         #endregion
 

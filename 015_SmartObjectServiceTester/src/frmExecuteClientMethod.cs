@@ -466,7 +466,9 @@ namespace SmartObjectServiceTester
         {
             // Redrawing is suspended while dozens of panels are created, then resumed below.
             // Without the matching resume the form would stop painting.
-            SendMessage(this.Handle, WM_SETREDRAW, false, 0);
+            // user32 is not there under Mono; the form then just repaints as it goes.
+            try { SendMessage(this.Handle, WM_SETREDRAW, false, 0); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
 
             var method = cboMethods.SelectedItem as SmartMethodBase;
             // Old property rows are removed before new ones are added; each call rebuilds the
@@ -658,7 +660,9 @@ namespace SmartObjectServiceTester
 
             this.UpdateTextBoxValues(this.scInput);
 
-            SendMessage(this.Handle, WM_SETREDRAW, true, 0);
+            // user32 is not there under Mono; the form then just repaints as it goes.
+            try { SendMessage(this.Handle, WM_SETREDRAW, true, 0); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
             this.Refresh();
         }
 

@@ -929,7 +929,7 @@ namespace SmartObjectServiceTester
                                 tnChild.SelectedImageKey = "SmartObjectOpen";
                                 tnChild.ImageKey = "SmartObjectClose";
 
-                                this.PopulateSmartObjectNode(smo, tnChild);
+                                PopulateSmartObjectNode(smo, tnChild);
 
                                 treeNode.Nodes.Add(tnChild);
                             }

@@ -142,7 +142,7 @@ namespace SourceCode.Workflow.SharePoint.Offline
 		/// <param name="k2SPSite">Site object that needs to be taken offline</param>
 		public void TakeSiteOffline(SourceCode.SharePoint.WebServices.K2SPSite k2SPSite)
 		{
-			string fileName = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\" + SiteURL.Replace("http://", "") + ".dat";
+			string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), SiteURL.Replace("http://", "").Replace('/', '_') + ".dat");
 			if (!File.Exists(fileName))
 			{
 				StreamWriter sw = new StreamWriter(fileName);
@@ -169,7 +169,7 @@ namespace SourceCode.Workflow.SharePoint.Offline
 		/// <param name="k2SPSite">Site object that needs to be taken back online</param>
 		public void TakeSiteOnline(SourceCode.SharePoint.WebServices.K2SPSite k2SPSite)
 		{
-			string fileName = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\" + SiteURL.Replace("http://", "") + ".dat";
+			string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), SiteURL.Replace("http://", "").Replace('/', '_') + ".dat");
 			if (File.Exists(fileName))
 			{
 				File.Delete(fileName);
@@ -197,7 +197,7 @@ namespace SourceCode.Workflow.SharePoint.Offline
 			try
 			{
 			
-				string fileName = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\" + SiteURL.Replace("http://", "") + ".dat";
+				string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), SiteURL.Replace("http://", "").Replace('/', '_') + ".dat");
 				//check if file exists
 				if (File.Exists(fileName))
 				{

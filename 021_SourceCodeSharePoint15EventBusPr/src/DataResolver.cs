@@ -82,7 +82,7 @@ namespace SourceCode.SharePoint15.EventBus.ProcessStarterXmlResolver
             // throws from Parse.
             if (_xElementRoot == null)
             {
-                string xmlContext = this.ResolverManager.Context;
+                string xmlContext = (string)this.ResolverManager.Context;
 
                 _xElementRoot = XElement.Parse(xmlContext);
             }

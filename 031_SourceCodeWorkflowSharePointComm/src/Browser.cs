@@ -8,6 +8,8 @@ using SourceCode.Workflow.SharePoint.Common;
 
 namespace SourceCode.Workflow.SharePoint.Common
 {
+    using SharePoint = SourceCode.Workflow.SharePoint.Common;
+    using Version = System.Version;
     /// <summary>
     /// Each public method opens its own service wrapper for SiteURL and passes CredCache with it.
     /// Changes to SiteURL, CredCache or the filter flags therefore apply from the next call onward.

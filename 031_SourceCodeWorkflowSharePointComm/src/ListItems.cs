@@ -1,8 +1,7 @@
 using System;
 using System.Net;
 using System.Windows.Forms;
-using ResExceptions = SourceCode.Workflow.SharePoint.Exceptions;
-using Resource = SourceCode.Workflow.SharePoint.Resources.Resource;
+using Resource = SourceCode.Workflow.SharePoint.Common.Resource;
 using SourceCode.Workflow.Common.Authentication;
 using SourceCode.Workflow.Common.Validation;
 using SourceCode.SharePoint.WebServices;

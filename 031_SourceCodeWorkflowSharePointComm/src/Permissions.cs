@@ -1,8 +1,7 @@
 using System;
 using System.Net;
 using System.Windows.Forms;
-using ResExceptions = SourceCode.Workflow.SharePoint.Exceptions;
-using Resource = SourceCode.Workflow.SharePoint.Resources.Resource;
+using Resource = SourceCode.Workflow.SharePoint.Common.Resource;
 using SourceCode.Workflow.Common.Authentication;
 using SourceCode.Workflow.Common.Validation;
 using SourceCode.Workflow.Design;
@@ -93,7 +92,7 @@ namespace SourceCode.Workflow.SharePoint.Common
 								   DesignHelper.GetSmartObjectServerConnectionString());
 					// This asks for web-level permissions. The empty GUIDs mean no specific list
 					// or item is named.
-					permList = _permService.GetPermissions(K2SPObjectType.sucWeb, 
+					permList = _permService.GetPermissions(K2SPObjectType.Web, 
 														   Guid.Empty, 
 														   Guid.Empty);
 					httpStatusCode = HttpStatusCode.Continue;

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Windows.Forms;
 using SourceCode.SharePoint.WebServices;
+using Version = System.Version;
 
 namespace SourceCode.Workflow.SharePoint.Common
 {

@@ -3,7 +3,6 @@ using System.Net;
 using System.IO;
 
 using SourceCode.Workflow.Common.Validation;
-using SourceCode.Workflow.Common.WorkflowIntegration;
 using SourceCode.Workflow.Design;
 
 using SourceCode.SharePoint.WebServices;
@@ -96,7 +95,7 @@ namespace SourceCode.Workflow.SharePoint.Common
 		/// <param name="formType">enumerated list of values. Defined <see>SourceCode.Workflow.Common.WorkflowIntegration.WorkflowMode</see></param>
 		/// <param name="StartOptions">Association settings for the new workflow instance.</param>
 		/// <param name="CredCache">The credentials to authetnicate with SharePoint</param>
-		public System.Guid AssociateWorkflowWithList(Guid FeatureID, string ListName, string TaskName, string HistoryName, string AssocationName, string WorkflowFullName, string formType, WorkflowStartOptions StartOptions, CredentialCache CredCache)
+		public System.Guid AssociateWorkflowWithList(Guid FeatureID, string ListName, string TaskName, string HistoryName, string AssocationName, string WorkflowFullName, string formType, K2SPWorkflowStartOptions StartOptions, CredentialCache CredCache)
 		{
 			// The connection string is looked up lazily and cached, so later calls reuse the first
 			// value unless a caller replaces it.
@@ -125,7 +124,7 @@ namespace SourceCode.Workflow.SharePoint.Common
       /// <param name="updateSitesAndListContentTypes">Indicates whether to update the child sites during the association process.</param>
       /// <param name="StartOptions">Association settings for the new workflow instance.</param>
       /// <param name="CredCache">The credentials to authetnicate with SharePoint</param>
-      public System.Guid AssociateWorkflowWithContentType(Guid FeatureID, string ListName, string TaskName, string HistoryName, string ContentTypeName, string WorkflowFullName, string formType, bool updateSitesAndListContentTypes, WorkflowStartOptions StartOptions, CredentialCache CredCache)
+      public System.Guid AssociateWorkflowWithContentType(Guid FeatureID, string ListName, string TaskName, string HistoryName, string ContentTypeName, string WorkflowFullName, string formType, bool updateSitesAndListContentTypes, K2SPWorkflowStartOptions StartOptions, CredentialCache CredCache)
 		{
 			if (string.IsNullOrEmpty(SmartObjectServerConnectionString))
 			{
@@ -149,8 +148,8 @@ namespace SourceCode.Workflow.SharePoint.Common
 			webServices.SetProperties(workflowService, serviceURL, credCache, false, SmartObjectServerConnectionString);
 			// Both files are read completely into memory before the upload, and a missing path
 			// throws before any request is sent.
-			byte[] aspxFile = Files.FileToByteArray(AspxFilePath);
-			byte[] aspxAssemblyFile = Files.FileToByteArray(AspxAssemblyPath);
+			byte[] aspxFile = SourceCode.Workflow.Common.IO.Files.FileToByteArray(AspxFilePath);
+			byte[] aspxAssemblyFile = SourceCode.Workflow.Common.IO.Files.FileToByteArray(AspxAssemblyPath);
 			// Only the file names are sent with the bytes, so the local directory structure is not
 			// passed to the server.
 			string aspxFileName = Path.GetFileName(AspxFilePath);
@@ -166,8 +165,8 @@ namespace SourceCode.Workflow.SharePoint.Common
 				SmartObjectServerConnectionString = DesignHelper.GetSmartObjectServerConnectionString();
 			}
 			webServices.SetProperties(workflowService, serviceURL, credCache, false, SmartObjectServerConnectionString);
-			byte[] aspxFile = Files.FileToByteArray(aspxFilePath);
-			byte[] aspxAssemblyFile = Files.FileToByteArray(aspxAssemblyPath);
+			byte[] aspxFile = SourceCode.Workflow.Common.IO.Files.FileToByteArray(aspxFilePath);
+			byte[] aspxAssemblyFile = SourceCode.Workflow.Common.IO.Files.FileToByteArray(aspxAssemblyPath);
 			string aspxFileName = System.IO.Path.GetFileName(aspxFilePath);
 			string aspxAssemblyFileName = System.IO.Path.GetFileName(aspxAssemblyPath);
 			// Unlike UploadASPXFile, this method returns the service's boolean outcome to the

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Common.Authentication;
 using SourceCode.Workflow.Design;
-using SourceCode.Workflow.Common.SharePoint;
 using SourceCode.Workflow.Common.Validation;
 using SourceCode.SharePoint.WebServices;
 

@@ -75,7 +75,7 @@ namespace SourceCode.Workflow.WizardSDK
                     else if (projs.Count > 1)
                     {
                         SetWizardProjectEnviroment(projs);
-                        if (_safewizardProj != null || _safewizardProj != string.Empty)
+                        if (_safewizardProj != null && _safewizardProj != string.Empty)
                         {
                             SetSolutionEnvironment(sln);
                         }

@@ -120,7 +120,7 @@ namespace SourceCode.Workflow.WizardSDK
 
         private void InitializeResources()
         {
-            ResManager resource = new ResManager("SourceCode.Workflow.WizardSDK.Resources");
+            ResManager resource = new ResManager("SourceCode.Workflow.WizardSDK.Properties.Resources");
             resource.InitializeResources(this);
         }
 

@@ -318,12 +318,6 @@ namespace SourceCode.SharePoint.WebServices {
 	public delegate void ActivateFormTemplateCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-	public delegate void AddAttachmentCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
-
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-	public delegate void AddAttachmentFromListNameCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
-
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
 	public delegate void AddContentTypeFromSiteCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
@@ -419,9 +413,6 @@ namespace SourceCode.SharePoint.WebServices {
 	public delegate void BatchCopyDocumentFromXMLCompletedEventHandler(object sender, BatchCopyDocumentFromXMLCompletedEventArgs e);
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-	public delegate void BatchCopyListItemFromXmlCompletedEventHandler(object sender, BatchCopyListItemFromXmlCompletedEventArgs e);
-
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
 	public delegate void BatchMoveDocumentFromXMLCompletedEventHandler(object sender, BatchMoveDocumentFromXMLCompletedEventArgs e);
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
@@ -451,6 +442,8 @@ namespace SourceCode.SharePoint.WebServices {
 	public enum ChildObjectTypes {
 
 		None, 
+
+		Object,
 
 		ExcludeChildsObjects, 
 
@@ -483,9 +476,6 @@ namespace SourceCode.SharePoint.WebServices {
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
 	public delegate void CopyDocumentFromXMLCompletedEventHandler(object sender, CopyDocumentFromXMLCompletedEventArgs e);
-
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-	public delegate void CopyListItemFromXmlCompletedEventHandler(object sender, CopyListItemFromXmlCompletedEventArgs e);
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
 	public delegate void CopyPublishingPageCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);

@@ -280,10 +280,6 @@ namespace SourceCode.SharePoint.WebServices {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetItemDetailsFromListNameItemIdCompletedEventHandler(object sender, GetItemDetailsFromListNameItemIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
     public delegate void GetListContentTypeFieldsCompletedEventHandler(object sender, GetListContentTypeFieldsCompletedEventArgs e);
     
     /// <remarks/>
@@ -320,63 +316,11 @@ namespace SourceCode.SharePoint.WebServices {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemCompletedEventHandler(object sender, GetListItemCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemDetailsFromIDCompletedEventHandler(object sender, GetListItemDetailsFromIDCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemDetailsFromListNameItemIdCompletedEventHandler(object sender, GetListItemDetailsFromListNameItemIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemFromListIdItemIdCompletedEventHandler(object sender, GetListItemFromListIdItemIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemFromListNameItemIdCompletedEventHandler(object sender, GetListItemFromListNameItemIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemFromListNameListItemIdCompletedEventHandler(object sender, GetListItemFromListNameListItemIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemFromListNameListItemNameCompletedEventHandler(object sender, GetListItemFromListNameListItemNameCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemFromListNameListItemUniqueIdCompletedEventHandler(object sender, GetListItemFromListNameListItemUniqueIdCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemsByQueryCompletedEventHandler(object sender, GetListItemsByQueryCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemsCompletedEventHandler(object sender, GetListItemsCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemsFromIDCompletedEventHandler(object sender, GetListItemsFromIDCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemsFromListNameByQueryCompletedEventHandler(object sender, GetListItemsFromListNameByQueryCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
     public delegate void GetListItemsFromListNameByQueryCompletedEventHandler1(object sender, GetListItemsFromListNameByQueryCompletedEventArgs1 e);
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
     public delegate void GetListItemsFromListNameByQueryWithFilterCompletedEventHandler(object sender, GetListItemsFromListNameByQueryWithFilterCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]
-    public delegate void GetListItemsFromNameCompletedEventHandler(object sender, GetListItemsFromNameCompletedEventArgs e);
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("SourceCode.Common.SharePoint.WebserviceUtility", "4.0.0.0")]

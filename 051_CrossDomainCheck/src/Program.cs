@@ -83,9 +83,7 @@ namespace CrossDomainCheck
 
 			var result = true;
 
-			// This logging call loads the library and builds an instance outside the try, so a
-			// load failure here escapes to Main and skips the $ERROR line.
-			Console.WriteLine("Try to get service '{0}'.", Create(dllName, "SourceCode.Office.InfoPath.Server.Administration.FormsServices"));
+			Console.WriteLine("Try to get service '{0}'.", "SourceCode.Office.InfoPath.Server.Administration.FormsServices");
 			try
 			{
 				_service = Create(dllName, "SourceCode.Office.InfoPath.Server.Administration.FormsServices");
@@ -99,7 +97,7 @@ namespace CrossDomainCheck
 				if (ex.InnerException != null)
 					_error += Environment.NewLine + ex.InnerException.Message;
 
-				Console.WriteLine("Error tryingto get service '{0}'.", Create(dllName, "SourceCode.Office.InfoPath.Server.Administration.FormsServices"));
+				Console.WriteLine("Error tryingto get service '{0}'.", "SourceCode.Office.InfoPath.Server.Administration.FormsServices");
 				Console.WriteLine("Exception Message: '{0}'.", ex.Message);
 			}
 
@@ -182,7 +180,7 @@ namespace CrossDomainCheck
 		private static bool Repair(string dllName)
 		{
 			Console.WriteLine("Start CrossDomainDataConnections Repair");
-			Console.WriteLine("Try to get service '{0}'.", Create(dllName, "SourceCode.Office.InfoPath.Server.Administration.FormsServices"));
+			Console.WriteLine("Try to get service '{0}'.", "SourceCode.Office.InfoPath.Server.Administration.FormsServices");
 
 			var result = true;
 
@@ -205,7 +203,7 @@ namespace CrossDomainCheck
 					if (ex.InnerException != null)
 						_error += Environment.NewLine + ex.InnerException.Message;
 
-					Console.WriteLine("Error tryingto get service '{0}'.", Create(dllName, "SourceCode.Office.InfoPath.Server.Administration.FormsServices"));
+					Console.WriteLine("Error tryingto get service '{0}'.", "SourceCode.Office.InfoPath.Server.Administration.FormsServices");
 					Console.WriteLine("Exception Message: '{0}'.", ex.Message);
 				}
 			}
@@ -222,10 +220,10 @@ namespace CrossDomainCheck
 				// With a null service, Get returns null and the bool cast throws, so Repair
 				// reports no permission instead of trying to set the value.
 				if (dllName.Equals(InfoPath14))
+				{
 					_hasDBPermission = (bool)Get(_service, "IsLocalServerFarmAvailable");
-
-				// This line runs for both flavours, so it also prints for flavour 12.
-				Console.WriteLine("Office 14 detected.");
+					Console.WriteLine("Office 14 detected.");
+				}
 			}
 			catch (Exception ex)
 			{

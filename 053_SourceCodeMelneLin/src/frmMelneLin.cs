@@ -198,6 +198,10 @@ namespace SourceCode.MelneLin
             _melneLin.ApplicationManager.AddService(typeof(IHelpService), OnCreateService);
             _melneLin.ApplicationManager.AddService(typeof(IOleUndoManager), OnCreateService);
             _melneLin.ApplicationManager.AddService(typeof(IAppicationFileMenu), OnCreateService);
+            _melneLin.ApplicationManager.AddService(typeof(IWizardService), OnCreateService);
+            _melneLin.ApplicationManager.AddService(typeof(IContextBrowserService), OnCreateService);
+            _melneLin.ApplicationManager.AddService(typeof(IObjectBrowserService), OnCreateService);
+            _melneLin.ApplicationManager.AddService(typeof(IEnvironmentLibraryService), OnCreateService);
         }
 
         /// <summary>

@@ -66,9 +66,9 @@ namespace SourceCode.MelneLin
             this.Location = new Point(screen.Left + (screen.Width - this.Width) / 2,
                                 screen.Top + (screen.Height - this.Height) / 2);
 
-            versionLine1 = "Version " + Application.ProductVersion + Environment.NewLine;
-            copyrightLine1 = Resources.Resource2.String_SplashCopyrightLine1 + Environment.NewLine;
-            copyrightLine2 = Resources.Resource2.String_SplashCopyrightLine2 + Environment.NewLine;
+            versionLine1 = "Version " + Application.ProductVersion + System.Environment.NewLine;
+            copyrightLine1 = Resources.Resource2.String_SplashCopyrightLine1 + System.Environment.NewLine;
+            copyrightLine2 = Resources.Resource2.String_SplashCopyrightLine2 + System.Environment.NewLine;
         }
 
         /// <summary>

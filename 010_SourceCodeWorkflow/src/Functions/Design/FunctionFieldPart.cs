@@ -6,7 +6,6 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using System.Text;
 using System.Xml.Linq;
-using SourceCode.Workflow.Authoring.Framework;
 namespace SourceCode.Workflow.Functions.Design
 {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using SourceCode.Framework.Data;
-using SourceCode.Workflow.Authoring.Framework;
 using System.Xml.Linq;
 
 namespace SourceCode.Workflow.Functions.Design

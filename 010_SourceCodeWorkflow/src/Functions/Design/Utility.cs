@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Framework.Serialization;
-using SourceCode.Framework.Serialization.Attributes;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -25,9 +24,9 @@ namespace SourceCode.Workflow.Functions.Design
             // Function libraries are found only as *.dll files in the "Functions" subfolder of the
             // configuration folder; the search does not include subdirectories.
             string functionsFolder = global::SourceCode.Configuration.ConfigurationManager.ConfigurationFolder;
-            if (!String.IsNullOrEmpty(functionsFolder) && Directory.Exists(functionsFolder + @"\Functions"))
+            if (!String.IsNullOrEmpty(functionsFolder) && Directory.Exists(Path.Combine(functionsFolder, "Functions")))
             {
-                return Directory.GetFiles(functionsFolder + @"\Functions", "*.dll");
+                return Directory.GetFiles(Path.Combine(functionsFolder, "Functions"), "*.dll");
             }
             else
             {

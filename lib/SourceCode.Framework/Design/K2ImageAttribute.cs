@@ -1,0 +1,19 @@
+using System;
+
+namespace SourceCode.Framework.Design
+{
+    /// <summary>
+    /// Names the type of the image (an icon control or a bitmap resource's type) that the
+    /// designer shows for the class.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+    public sealed class K2ImageAttribute : Attribute
+    {
+        public K2ImageAttribute(Type imageType)
+        {
+            ImageType = imageType;
+        }
+
+        public Type ImageType { get; private set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace SourceCode.KO
+{
+    /// <summary>
+    /// An activity of a process instance and the destinations (users) it was sent to.
+    /// </summary>
+    public class ActivityInstance
+    {
+        public List<ActivityInstanceDestination> Destinations { get; } = new List<ActivityInstanceDestination>();
+    }
+
+    /// <summary>
+    /// One destination of an activity instance: the user the work is for.
+    /// </summary>
+    public class ActivityInstanceDestination
+    {
+        public User User { get; set; }
+    }
+}

@@ -1,0 +1,198 @@
+using System;
+using SourceCode.Framework;
+using SourceCode.Framework.Deployment;
+
+namespace SourceCode.Workflow.Authoring
+{
+    /// <summary>Types of process and activity data fields.</summary>
+    public enum DataTypes
+    {
+        String,
+        Text,
+        Boolean,
+        YesNo,
+        Integer,
+        Long,
+        Float,
+        Double,
+        Decimal,
+        Number,
+        Date,
+        DateTime,
+        Binary
+    }
+
+    /// <summary>A data field of a process or an activity.</summary>
+    public class DataField : K2Object
+    {
+        private DataTypes _type;
+        private object _value;
+
+        public DataField()
+        {
+        }
+
+        public DataField(DataTypes type)
+        {
+            _type = type;
+        }
+
+        public DataField(string name, object value)
+        {
+            Name = name;
+            _value = value;
+        }
+
+        public DataTypes Type
+        {
+            get { return _type; }
+            set { OnNotifyPropertyChanged("Type", ref _type, value); }
+        }
+
+        /// <summary>The initial value of the field.</summary>
+        public object Value
+        {
+            get { return _value; }
+            set { OnNotifyPropertyChanged("Value", ref _value, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("Type", _type);
+            if (_value != null)
+                content.SetProperty("Value", _value);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Type"))
+                _type = (DataTypes)content.GetPropertyAsEnum("Type", typeof(DataTypes));
+            if (content.HasProperty("Value"))
+                _value = content.GetPropertyAsString("Value");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            DataField field = clone as DataField;
+            if (field != null)
+            {
+                field._type = _type;
+                field._value = _value;
+            }
+            return clone;
+        }
+    }
+
+    /// <summary>An XML field of a process or an activity: its schema and its initial XML.</summary>
+    public class XmlField : K2Object
+    {
+        private string _schemaUri;
+        private string _value;
+        private string _category;
+
+        public XmlField()
+        {
+        }
+
+        public XmlField(string name)
+        {
+            Name = name;
+        }
+
+        public XmlField(string name, string schema)
+            : this(name)
+        {
+            _schemaUri = schema;
+        }
+
+        /// <summary>The XML schema of the field.</summary>
+        public string SchemaURI
+        {
+            get { return _schemaUri; }
+            set { OnNotifyPropertyChanged("SchemaURI", ref _schemaUri, value); }
+        }
+
+        /// <summary>The initial XML of the field.</summary>
+        public string Value
+        {
+            get { return _value; }
+            set { OnNotifyPropertyChanged("Value", ref _value, value); }
+        }
+
+        public string Category
+        {
+            get { return _category; }
+            set { OnNotifyPropertyChanged("Category", ref _category, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_schemaUri != null)
+                content.SetProperty("SchemaURI", _schemaUri);
+            if (_value != null)
+                content.SetProperty("Value", _value);
+            if (_category != null)
+                content.SetProperty("Category", _category);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("SchemaURI"))
+                _schemaUri = content.GetPropertyAsString("SchemaURI");
+            if (content.HasProperty("Value"))
+                _value = content.GetPropertyAsString("Value");
+            if (content.HasProperty("Category"))
+                _category = content.GetPropertyAsString("Category");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            XmlField field = clone as XmlField;
+            if (field != null)
+            {
+                field._schemaUri = _schemaUri;
+                field._value = _value;
+                field._category = _category;
+            }
+            return clone;
+        }
+    }
+
+    public class DataFieldCollection : K2ObjectCollection<K2Object, DataField>
+    {
+        public DataFieldCollection(K2Object parent)
+            : base(parent)
+        {
+        }
+    }
+
+    public class XmlFieldCollection : K2ObjectCollection<K2Object, XmlField>
+    {
+        public XmlFieldCollection(K2Object parent)
+            : base(parent)
+        {
+        }
+    }
+
+    /// <summary>
+    /// What a designer keeps of a process beside the process itself (a layout, ...). At
+    /// deployment each view may add resources to the package.
+    /// </summary>
+    public class WorkflowView : K2Object
+    {
+        public Process Process
+        {
+            get { return FindContainer<Process>(); }
+        }
+
+        protected internal virtual void OnPrepareForDeployment(DeploymentPackage package)
+        {
+        }
+    }
+}

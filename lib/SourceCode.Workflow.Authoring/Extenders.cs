@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using SourceCode.Configuration;
+using SourceCode.Framework;
+
+namespace SourceCode.Workflow.Authoring
+{
+    /// <summary>
+    /// The settings an event item hands to its runtime extender, by key. Each value is a field
+    /// whose runtime data the extender resolves when the event runs.
+    /// </summary>
+    public class ExtenderConfiguration : PersistableObjectDictionary<SolriVo>
+    {
+        public ExtenderConfiguration(PersistableObject parent)
+            : base(parent)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The runtime part of an event item: the configuration it is given at run time.
+    /// </summary>
+    public class Extender : PersistableContainerObject
+    {
+        private readonly ExtenderConfiguration _configuration;
+
+        public Extender()
+        {
+            _configuration = new ExtenderConfiguration(this);
+        }
+
+        public ExtenderConfiguration Configuration
+        {
+            get { return _configuration; }
+        }
+
+        /// <summary>The process the extender's event item belongs to, or null.</summary>
+        public Process Process
+        {
+            get
+            {
+                for (PersistableObject c = Container; c != null; c = c.Container)
+                    if (c is Process)
+                        return (Process)c;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The configuration as the runtime reads it:
+        /// &lt;Configuration&gt;&lt;Item Key="..."&gt;resolver XML of the field&lt;/Item&gt;...&lt;/Configuration&gt;.
+        /// </summary>
+        public string GetConfigurationXml()
+        {
+            XElement root = new XElement("Configuration");
+            foreach (PersistableObjectDictionaryEntry entry in _configuration)
+            {
+                SolriVo field = entry.Value as SolriVo;
+                root.Add(new XElement("Item", new XAttribute("Key", entry.Key), field == null ? string.Empty : field.GetGetRuntimeData()));
+            }
+            return root.ToString(SaveOptions.DisableFormatting);
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_configuration.Count > 0)
+                content.SetListProperty("Configuration", _configuration);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            content.GetListProperty("Configuration", _configuration);
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            Extender extender = clone as Extender;
+            if (extender != null)
+                foreach (PersistableObjectDictionaryEntry entry in _configuration)
+                    extender._configuration[entry.Key] = entry.Value == null ? null : entry.Value.Clone<SolriVo>();
+            return clone;
+        }
+    }
+
+    /// <summary>An extender that runs code files compiled with the process.</summary>
+    public class CodeExtender : Extender
+    {
+        private readonly PersistableObjectList<CodeFile> _codeFiles;
+
+        public CodeExtender()
+        {
+            _codeFiles = new PersistableObjectList<CodeFile>(this);
+        }
+
+        public PersistableObjectList<CodeFile> CodeFiles
+        {
+            get { return _codeFiles; }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_codeFiles.Count > 0)
+                content.SetListProperty("CodeFiles", _codeFiles);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            content.GetListProperty("CodeFiles", _codeFiles);
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            CodeExtender extender = clone as CodeExtender;
+            if (extender != null)
+                foreach (CodeFile file in _codeFiles)
+                    extender._codeFiles.Add(file.Clone<CodeFile>());
+            return clone;
+        }
+    }
+
+    /// <summary>A code extender whose code runs as a Windows Workflow.</summary>
+    public class WindowsWorkflowExtender : CodeExtender
+    {
+    }
+
+    /// <summary>A source file of an extender: the template file it came from and its text.</summary>
+    public class CodeFile : PersistableObject
+    {
+        private string _originalFileName;
+        private string _content;
+
+        public string OriginalFileName
+        {
+            get { return _originalFileName; }
+            set { OnNotifyPropertyChanged("OriginalFileName", ref _originalFileName, value); }
+        }
+
+        public string Content
+        {
+            get { return _content; }
+            set { OnNotifyPropertyChanged("Content", ref _content, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_originalFileName != null)
+                content.SetProperty("OriginalFileName", _originalFileName);
+            if (_content != null)
+                content.SetProperty("Content", _content);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("OriginalFileName"))
+                _originalFileName = content.GetPropertyAsString("OriginalFileName");
+            if (content.HasProperty("Content"))
+                _content = content.GetPropertyAsString("Content");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            CodeFile file = clone as CodeFile;
+            if (file != null)
+            {
+                file._originalFileName = _originalFileName;
+                file._content = _content;
+            }
+            return clone;
+        }
+    }
+
+    /// <summary>
+    /// Reads the code templates of an event item from the Templates folder of the configuration
+    /// folder. A template name "Folder\Prefix" gives the files of Templates/Folder whose name
+    /// starts with "Prefix."; a name without a file part gives all files of the folder.
+    /// </summary>
+    public class CodeFileResolver : IDisposable
+    {
+        public const string TemplatesFolderName = "Templates";
+
+        private readonly Extender _extender;
+        private readonly string _template;
+
+        public CodeFileResolver(Extender extender, string template)
+        {
+            _extender = extender;
+            _template = template;
+        }
+
+        public Extender Extender
+        {
+            get { return _extender; }
+        }
+
+        public CodeFile[] GetCodeFilesFromDisk()
+        {
+            string root = Path.Combine(ConfigurationManager.ConfigurationFolder, TemplatesFolderName);
+            string path = Path.Combine(root, _template.Replace('\\', Path.DirectorySeparatorChar));
+            IEnumerable<string> files;
+            if (Directory.Exists(path))
+                files = Directory.GetFiles(path);
+            else if (Directory.Exists(Path.GetDirectoryName(path)))
+                files = Directory.GetFiles(Path.GetDirectoryName(path), Path.GetFileName(path) + ".*");
+            else
+                files = Enumerable.Empty<string>();
+
+            return files.OrderBy(f => f, StringComparer.OrdinalIgnoreCase)
+                .Select(f => new CodeFile { OriginalFileName = Path.GetFileName(f), Content = File.ReadAllText(f) })
+                .ToArray();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

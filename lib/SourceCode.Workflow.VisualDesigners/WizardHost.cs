@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Interop;
+using SourceCode.Framework;
+using SourceCode.Workflow.Plugins;
+using SourceCode.Workflow.WizardFramework;
+
+namespace SourceCode.Workflow.VisualDesigners.WizardHost
+{
+    /// <summary>Told when the wizards run by RunWizard close.</summary>
+    public delegate void WizardClosedHandler(WizardInitializeArgs[] wizardsInitializeArgs, bool cancelled);
+
+    /// <summary>
+    /// Runs wizards in the designer: each wizard is initialized on its object, then shown in a
+    /// window with its page list and Back / Next / Finish / Cancel; Finish finishes every wizard
+    /// run (OnFinish, Complete), Cancel cancels them.
+    /// </summary>
+    public class WizardHost : IWizardHostService
+    {
+        /// <summary>The message boxes and modal windows, also reached as WizardHost.ModalWindow.</summary>
+        public class ModalWindow : global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow
+        {
+            private ModalWindow()
+            {
+            }
+        }
+
+        private readonly List<PropertyWizard> _wizards = new List<PropertyWizard>();
+        private readonly IntPtr _owner;
+        private Window _window;
+        private ListBox _pageList;
+        private ContentControl _content;
+        private TextBlock _infoBar;
+        private PropertyWizard _current;
+        private bool _pagesHidden;
+
+        public WizardHost(IntPtr owner, IServiceProvider serviceProvider)
+        {
+            _owner = owner;
+            ServiceProvider = serviceProvider;
+            AllowUserToShowHideWizardPages = true;
+        }
+
+        public IntPtr WindowHandle
+        {
+            get { return _window == null ? _owner : new WindowInteropHelper(_window).Handle; }
+        }
+
+        public IServiceProvider ServiceProvider { get; private set; }
+
+        public object CurrentWizard
+        {
+            get { return _current; }
+        }
+
+        public object AvalonWindowObject
+        {
+            get { return _window; }
+        }
+
+        public bool AllowUserToShowHideWizardPages { get; set; }
+        public WizardHostFinishBehaviour FinishButtonBehaviour { get; set; }
+
+        /// <summary>The wizards this host runs, in order.</summary>
+        public IList<PropertyWizard> Wizards
+        {
+            get { return _wizards; }
+        }
+
+        /// <summary>Runs one wizard on its object; see the array form.</summary>
+        public static bool RunWizard(IntPtr owner, IPropertyWizard wizard, WizardInitializeArgs args, object context, object project, WizardClosedHandler closed,
+            bool showPageList, bool allowBack, bool allowNext, bool allowFinish, bool allowCancel, bool modal)
+        {
+            return RunWizard(owner, new[] { wizard }, new[] { args }, context, project, closed, showPageList, allowBack, allowNext, allowFinish, allowCancel, modal);
+        }
+
+        /// <summary>
+        /// Initializes each wizard on its arguments (new/delayed/re-execution for toolbox wizards by
+        /// their status, Initialize for property wizards), shows them and tells closed the outcome.
+        /// </summary>
+        public static bool RunWizard(IntPtr owner, IPropertyWizard[] wizards, WizardInitializeArgs[] args, object context, object project, WizardClosedHandler closed,
+            bool showPageList, bool allowBack, bool allowNext, bool allowFinish, bool allowCancel, bool modal)
+        {
+            IServiceProvider services = project as IServiceProvider ?? context as IServiceProvider;
+            WizardHost host = new WizardHost(owner, services);
+            for (int i = 0; i < wizards.Length; i++)
+            {
+                if (!wizards[i].CanConfigureInstance(args[i].Parent))
+                    throw new InvalidOperationException(wizards[i].GetType().Name + " cannot configure " + args[i].Parent + ".");
+                wizards[i].Initialize(args[i]);
+                host.AddWizard(wizards[i], args[i].Parent);
+            }
+            bool finished = host.Run(showPageList && allowBack && allowNext, allowFinish, allowCancel, modal);
+            if (closed != null)
+                closed(args, !finished);
+            return finished;
+        }
+
+        public void AddWizard(IPropertyWizard wizard, object parent)
+        {
+            PropertyWizard w = wizard as PropertyWizard;
+            if (w == null)
+                throw new ArgumentException("Only wizards of the wizard framework can be hosted.", "wizard");
+            w.Host = this;
+            _wizards.Add(w);
+        }
+
+        /// <summary>Finishes the wizards (all, or the current one as FinishButtonBehaviour says); false when one refuses.</summary>
+        public bool FinishAll()
+        {
+            IEnumerable<PropertyWizard> wizards = FinishButtonBehaviour == WizardHostFinishBehaviour.SaveAll || _current == null ? _wizards : new List<PropertyWizard> { _current };
+            foreach (PropertyWizard wizard in wizards)
+            {
+                _current = wizard;
+                if (!wizard.Finish(this))
+                    return false;
+            }
+            return true;
+        }
+
+        public void CancelAll()
+        {
+            foreach (PropertyWizard wizard in _wizards)
+                wizard.Cancel(this);
+        }
+
+        private bool Run(bool showPageList, bool allowFinish, bool allowCancel, bool modal)
+        {
+            if (_wizards.Count == 0)
+                return false;
+            bool finished = false;
+            _window = new Window { Width = 720, Height = 520, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            if (_owner != IntPtr.Zero)
+                new WindowInteropHelper(_window).Owner = _owner;
+            DockPanel root = new DockPanel();
+            StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4) };
+            DockPanel.SetDock(buttons, Dock.Bottom);
+            root.Children.Add(buttons);
+            _infoBar = new TextBlock { TextWrapping = TextWrapping.Wrap, Margin = new Thickness(4) };
+            DockPanel.SetDock(_infoBar, Dock.Top);
+            root.Children.Add(_infoBar);
+            _pageList = new ListBox { Width = 160, Visibility = showPageList ? Visibility.Visible : Visibility.Collapsed };
+            DockPanel.SetDock(_pageList, Dock.Left);
+            _pageList.SelectionChanged += (s, e) =>
+            {
+                WizardPage page = _pageList.SelectedItem as WizardPage;
+                if (page != null && page != _current.CurrentPage)
+                    Show(page);
+            };
+            root.Children.Add(_pageList);
+            _content = new ContentControl();
+            root.Children.Add(_content);
+            Button back = Add(buttons, "< Back", ShowPreviousPage);
+            Button next = Add(buttons, "Next >", ShowNextPage);
+            Button finish = Add(buttons, "Finish", () => { if (FinishAll()) { finished = true; _window.Close(); } });
+            finish.IsEnabled = allowFinish;
+            Button cancel = Add(buttons, "Cancel", CancelWizard);
+            cancel.IsEnabled = allowCancel;
+            _window.Content = root;
+
+            _current = _wizards[0];
+            foreach (PropertyWizard wizard in _wizards)
+                wizard.Execute(this);
+            _current = _wizards[0];
+            Show(_current.CurrentPage ?? _current.Pages.FirstOrDefault(p => p.Enabled));
+            if (modal)
+                _window.ShowDialog();
+            else
+                _window.Show();
+            if (!finished)
+                CancelAll();
+            return finished;
+        }
+
+        private static Button Add(Panel panel, string text, Action click)
+        {
+            Button button = new Button { Content = text, MinWidth = 75, Margin = new Thickness(4, 0, 0, 0) };
+            button.Click += (s, e) => click();
+            panel.Children.Add(button);
+            return button;
+        }
+
+        private void Show(WizardPage page)
+        {
+            if (page == null || !_current.NavigateTo(page))
+                return;
+            _content.Content = page;
+            _infoBar.Text = page.IsInfoBarVisible ? page.InfoBarContent : null;
+            _window.Title = page.TitleBarContent;
+            _pageList.ItemsSource = _pagesHidden ? null : _current.Pages.Where(p => p.Visible).ToList();
+            _pageList.SelectedItem = page;
+        }
+
+        /// <summary>The next enabled, visible page of the current wizard.</summary>
+        public void ShowNextPage()
+        {
+            if (_current == null)
+                return;
+            WizardPage current = _current.CurrentPage;
+            if (current != null && !current.Validate())
+                return;
+            Show(_current.Pages.Skip(_current.CurrentPageIndex + 1).FirstOrDefault(p => p.Enabled && p.Visible));
+        }
+
+        public void ShowPreviousPage()
+        {
+            if (_current == null)
+                return;
+            Show(_current.Pages.Take(Math.Max(0, _current.CurrentPageIndex)).LastOrDefault(p => p.Enabled && p.Visible));
+        }
+
+        public void HideWizardPages()
+        {
+            _pagesHidden = true;
+            if (_pageList != null)
+                _pageList.Visibility = Visibility.Collapsed;
+        }
+
+        public void ChangeMouseCursorToWaiting()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+        }
+
+        public void ResetMouseCursor()
+        {
+            Mouse.OverrideCursor = null;
+        }
+
+        public void CancelWizard()
+        {
+            if (_window != null)
+                _window.Close();
+        }
+
+        public void Close()
+        {
+            if (_window != null)
+                _window.Close();
+        }
+
+        public IModalWindow ShowModalWindow(IWizardPage[] pages, System.Drawing.Size size, bool topMost)
+        {
+            return global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowModalWindow(WindowHandle, pages, size, topMost);
+        }
+
+        public void ShowK2Error(object control, string message)
+        {
+            WizardPage page = _current == null ? null : _current.CurrentPage;
+            if (page != null)
+                page.ShowK2Error(control as FrameworkElement, message);
+        }
+
+        /// <summary>Points the designer's context browser at the object the current wizard works on.</summary>
+        public void ShowObjectBrowser()
+        {
+            IContextBrowserService browser = ServiceProvider == null ? null : ServiceProvider.GetService(typeof(IContextBrowserService)) as IContextBrowserService;
+            if (browser != null && _current != null)
+                browser.Context = _current.Parent;
+        }
+
+        public IDisposable CreateTransaction(string name)
+        {
+            return new Transaction();
+        }
+
+        private sealed class Transaction : IDisposable
+        {
+            public void Dispose()
+            {
+            }
+        }
+    }
+}

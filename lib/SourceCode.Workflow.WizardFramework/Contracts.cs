@@ -1,0 +1,211 @@
+using System;
+using System.Drawing;
+
+namespace SourceCode.Framework
+{
+    /// <summary>How a wizard is being run; the framework sets it before the pages are built.</summary>
+    public enum WizardStatus
+    {
+        New,
+        NewExecution = New,
+        NewDelayed,
+        NewDelayedExecution = NewDelayed,
+        ReExec,
+        ReExecution = ReExec,
+        ReRun = ReExec,
+        ReExecDelayed,
+        DelayedExecution = ReExecDelayed,
+        Delayed = NewDelayed,
+        RerunDelayed = ReExecDelayed,
+        Initialize,
+        Reconfigure,
+        Reconfigured,
+        Imported,
+        NewActivityA,
+        NewActivityM,
+        ReconfiguringA,
+        ReconfiguringM,
+        Reviewing,
+        FinishingUp,
+        FinishStage,
+        Complete,
+        Completed = Complete,
+        EndUserCanceled
+    }
+
+    /// <summary>The mode the user runs a wizard in (basic pages only, or all pages).</summary>
+    public enum WizardModes
+    {
+        Simple,
+        Standard = Simple,
+        Basic = Simple,
+        Normal = Simple,
+        WizardOnly = Simple,
+        Advanced,
+        Extended = Advanced,
+        WizardAndAdvanced = Advanced,
+        New,
+        Create = New,
+        NewDelayed,
+        Edit,
+        Configure = Edit,
+        Manage,
+        Design,
+        View
+    }
+
+    /// <summary>The buttons of a modal window or message box.</summary>
+    public enum ModalWindowButtonTypes
+    {
+        None,
+        OK,
+        Ok = OK,
+        Okay = OK,
+        Cancel,
+        Yes,
+        No,
+        Ignore,
+        Close,
+        Next,
+        Back,
+        Finish,
+        Apply,
+        Reset,
+        Window
+    }
+
+    /// <summary>The icon of a message box.</summary>
+    public enum ModalWindowIconTypes
+    {
+        None,
+        Information,
+        Question,
+        Warning,
+        Error,
+        Critical,
+        Very_Bad
+    }
+
+    /// <summary>What the host's Finish button does with the wizards it runs.</summary>
+    public enum WizardHostFinishBehaviour
+    {
+        SaveCurrent,
+        SaveAll
+    }
+
+    /// <summary>Raised when a button of a modal window is clicked; Cancelled keeps the window open.</summary>
+    public class ModalWindowButtonClickEventArgs : EventArgs
+    {
+        public ModalWindowButtonClickEventArgs(ModalWindowButtonTypes button)
+        {
+            Button = button;
+        }
+
+        public ModalWindowButtonTypes Button { get; private set; }
+        public bool Cancelled { get; set; }
+    }
+
+    /// <summary>The object (activity, event, process...) a wizard is run on and where a new item goes.</summary>
+    public class WizardInitializeArgs : EventArgs
+    {
+        public WizardInitializeArgs(object parent, bool isDropped, int insertIndex)
+        {
+            Parent = parent;
+            IsDropped = isDropped;
+            InsertIndex = insertIndex;
+        }
+
+        public object Parent { get; private set; }
+        public bool IsDropped { get; private set; }
+        public int InsertIndex { get; private set; }
+    }
+
+    /// <summary>A page a wizard host shows.</summary>
+    public interface IWizardPage
+    {
+        bool Enabled { get; set; }
+    }
+
+    /// <summary>A window a wizard host shows over its own, holding pages or a canvas.</summary>
+    public interface IModalWindow : IDisposable
+    {
+        event EventHandler<ModalWindowButtonClickEventArgs> OKClicked;
+        event EventHandler<ModalWindowButtonClickEventArgs> CancelClicked;
+        event EventHandler<ModalWindowButtonClickEventArgs> FinishClicked;
+        event EventHandler<ModalWindowButtonClickEventArgs> ResetClicked;
+        event EventHandler<ModalWindowButtonClickEventArgs> BackClicked;
+        event EventHandler<ModalWindowButtonClickEventArgs> NextClicked;
+        event EventHandler WindowClosed;
+
+        object AvalonWindowObject { get; }
+        IWizardPage CurrentPage { get; }
+        ModalWindowButtonTypes MostRecentButtonClicked { get; }
+        bool IsDefaultButtonBehaviourEnabled { get; set; }
+
+        void Show();
+        void Close();
+        void SetTitle(string title);
+        void ShowButton(ModalWindowButtonTypes button);
+        void HideButton(ModalWindowButtonTypes button);
+        void EnableButton(ModalWindowButtonTypes button);
+        void DisableButton(ModalWindowButtonTypes button);
+        void CreateButtonArea(bool show);
+        void EnableStandardWizardBehaviour();
+        void EnabledUndoTransaction(bool enabled);
+        void ShowK2Error(object control, string message);
+        void ShowObjectBrowser(object context, bool show);
+    }
+
+    /// <summary>The content of a modal window, which knows the window it stands in.</summary>
+    public interface IModalWindowCanvas
+    {
+        IModalWindow ModalWindow { get; }
+    }
+
+    /// <summary>The host running a wizard: its window, services and page navigation.</summary>
+    public interface IWizardHostService
+    {
+        IntPtr WindowHandle { get; }
+        IServiceProvider ServiceProvider { get; }
+        object CurrentWizard { get; }
+        object AvalonWindowObject { get; }
+        bool AllowUserToShowHideWizardPages { get; set; }
+        WizardHostFinishBehaviour FinishButtonBehaviour { get; set; }
+
+        IModalWindow ShowModalWindow(IWizardPage[] pages, Size size, bool topMost);
+        void ShowNextPage();
+        void ShowPreviousPage();
+        void HideWizardPages();
+        void ChangeMouseCursorToWaiting();
+        void ResetMouseCursor();
+        void CancelWizard();
+        void Close();
+        void AddWizard(IPropertyWizard wizard, object parent);
+        void ShowK2Error(object control, string message);
+        void ShowObjectBrowser();
+        IDisposable CreateTransaction(string name);
+    }
+
+    /// <summary>A wizard run on an existing object (the property wizards).</summary>
+    public interface IPropertyWizard : IDisposable
+    {
+        WizardStatus Status { get; }
+        WizardDefinitionBase Definition { get; }
+        void Initialize(WizardInitializeArgs e);
+        bool CanConfigureInstance(object parent);
+        void Execute(IWizardHostService host);
+        bool Complete();
+        bool Finish(IWizardHostService host);
+        bool Cancel(IWizardHostService host);
+    }
+
+    /// <summary>A wizard that creates an object (dropped from the toolbox).</summary>
+    public interface IWizard : IPropertyWizard
+    {
+        void InitializeForNewExecution(WizardInitializeArgs e);
+        void InitializeForNewDelayedExecution(WizardInitializeArgs e);
+        void InitializeForReExecution(WizardInitializeArgs e);
+        void InitializeForDelayedExecution(WizardInitializeArgs e);
+        bool WizardDroppedMustContinue(object parent, IWizardHostService host);
+    }
+}

@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using SourceCode.Workflow.Authoring;
+
+namespace SourceCode.Workflow.WizardFramework.Controls
+{
+    /// <summary>A combo box of field values: the selected or typed item is its SolriVo.</summary>
+    public class K2ComboBox : ComboBox, IDisposable
+    {
+        private SolriVo _solriVo = new SolriVo();
+        private readonly List<Type> _filters = new List<Type>();
+
+        public event FieldPartAddedHandler FieldPartAdded;
+        public event AddingPartHandler AddingFieldPart;
+
+        public K2ComboBox()
+        {
+            AllowUserInput = true;
+            SelectionChanged += (s, e) =>
+            {
+                SolriVoPart part = SelectedItem as SolriVoPart;
+                if (part != null)
+                    _solriVo = part as SolriVo ?? new SolriVo(part.Clone<SolriVoPart>());
+            };
+        }
+
+        public SolriVo SolriVo
+        {
+            get { return _solriVo; }
+            set
+            {
+                _solriVo = value ?? new SolriVo();
+                Text = _solriVo.Text;
+            }
+        }
+
+        public string DesignTimeValue
+        {
+            get { return _solriVo.DesignTimeValue; }
+        }
+
+        /// <summary>The parts offered in the list.</summary>
+        public IList<SolriVoPart> FieldItems
+        {
+            get { return Items.OfType<SolriVoPart>().ToList(); }
+        }
+
+        public bool AllowUserInput { get; set; }
+        public bool SingleField { get; set; }
+        public bool IsRequired { get; set; }
+        public bool CollapseRequiredVisualSpace { get; set; }
+        public string InfoMessage { get; set; }
+        public Type[] FieldPartFilter
+        {
+            get { return _filters.ToArray(); }
+            set { _filters.Clear(); if (value != null) _filters.AddRange(value); }
+        }
+        public Window ParentWindow { get; set; }
+        public IntPtr ParentWindowHandle { get; set; }
+        public object PluginContext { get; set; }
+        public object ContextService { get; private set; }
+        public Button ContextBrowserButton { get; set; }
+
+        public void AddContextService(object contextProvider)
+        {
+            ContextService = contextProvider;
+        }
+
+        public void AddFieldPartFilter(Type type)
+        {
+            if (!_filters.Contains(type))
+                _filters.Add(type);
+        }
+
+        public void AddFieldPartFilters(IEnumerable<Type> types)
+        {
+            foreach (Type type in types)
+                AddFieldPartFilter(type);
+        }
+
+        public void FindContextButton(FrameworkElement container)
+        {
+            ContextBrowserButton = container == null ? null : LogicalTreeHelper.GetChildren(container).OfType<Button>().FirstOrDefault();
+        }
+
+        /// <summary>Offers the part in the list, when the filters allow it.</summary>
+        public bool AddField(SolriVoPart part)
+        {
+            if (part == null || (_filters.Count > 0 && !_filters.Any(t => t.IsInstanceOfType(part))))
+                return false;
+            if (AddingFieldPart != null && !AddingFieldPart(this, part))
+                return false;
+            Items.Add(part);
+            if (FieldPartAdded != null)
+                FieldPartAdded(this, part);
+            return true;
+        }
+
+        public int GetPartIndex(SolriVoPart part)
+        {
+            return _solriVo.Parts.IndexOf(part);
+        }
+
+        public void Clear()
+        {
+            Items.Clear();
+            SolriVo = new SolriVo();
+        }
+
+        public void Dispose()
+        {
+            ContextBrowserButton = null;
+        }
+    }
+
+    /// <summary>The tree of actions a wizard offers.</summary>
+    public class K2ActionSelector : TreeView, IDisposable
+    {
+        public void Dispose()
+        {
+            Items.Clear();
+        }
+    }
+
+    /// <summary>An action of the action selector.</summary>
+    public class K2ActionItem : TreeViewItem, IDisposable
+    {
+        public K2ActionItem()
+        {
+        }
+
+        public K2ActionItem(string text)
+        {
+            Text = text;
+        }
+
+        public event MouseButtonEventHandler DoubleClick
+        {
+            add { MouseDoubleClick += value; }
+            remove { MouseDoubleClick -= value; }
+        }
+
+        public string Text
+        {
+            get { return Header as string; }
+            set { Header = value; }
+        }
+
+        public void Dispose()
+        {
+            Items.Clear();
+        }
+    }
+
+    /// <summary>The tool strip of a page.</summary>
+    public class K2Ribbon : ToolBar
+    {
+    }
+
+    /// <summary>A button of a page's tool strip: an image and a caption.</summary>
+    public class K2RibbonItem : Button, IDisposable
+    {
+        public void SetContent(string text, ImageSource image)
+        {
+            StackPanel panel = new StackPanel { Orientation = Orientation.Horizontal };
+            if (image != null)
+                panel.Children.Add(new Image { Source = image, Width = 16, Height = 16, Margin = new Thickness(0, 0, 4, 0) });
+            panel.Children.Add(new TextBlock { Text = text });
+            Content = panel;
+            ToolTip = text;
+        }
+
+        public void SetContent(string text, System.Drawing.Image image, ImageFormat format)
+        {
+            SetContent(text, CommonMethods.CreateBitmapFromSource(image, format));
+        }
+
+        /// <summary>The menu opens on click.</summary>
+        public void SetContextMenu(ContextMenu menu)
+        {
+            ContextMenu = menu;
+            Click += (s, e) =>
+            {
+                if (ContextMenu != null)
+                {
+                    ContextMenu.PlacementTarget = this;
+                    ContextMenu.IsOpen = true;
+                }
+            };
+        }
+
+        public void Dispose()
+        {
+            ContextMenu = null;
+        }
+    }
+
+    public class K2RibbonSeperator : Separator
+    {
+    }
+
+    public class K2ContextMenu : ContextMenu
+    {
+    }
+
+    /// <summary>A menu item; checkable ones raise CheckedChanged.</summary>
+    public class K2MenuItem : MenuItem, IDisposable
+    {
+        public event RoutedEventHandler CheckedChanged;
+
+        public void SetAsCheckable()
+        {
+            IsCheckable = true;
+            Checked += (s, e) => CheckedChanged?.Invoke(this, e);
+            Unchecked += (s, e) => CheckedChanged?.Invoke(this, e);
+        }
+
+        public void Dispose()
+        {
+            Items.Clear();
+        }
+    }
+
+    /// <summary>A collapsible section (expander).</summary>
+    public class K2Twisty : Expander
+    {
+    }
+
+    public class K2GridViewColumn : GridViewColumn
+    {
+    }
+
+    public class SearchEventArgs : EventArgs
+    {
+        public string DataField { get; set; }
+        public string SearchValue { get; set; }
+    }
+
+    public class SortEventArgs : EventArgs
+    {
+        public string DataField { get; set; }
+        public ListSortDirection SortDirection { get; set; }
+    }
+
+    /// <summary>
+    /// A column header that sorts its column on click (alternating direction) and raises
+    /// OnSearching with the text typed while it has the focus.
+    /// </summary>
+    public class K2ColumnHeader : GridViewColumnHeader
+    {
+        private ListSortDirection _direction = ListSortDirection.Descending;
+
+        public event EventHandler<SearchEventArgs> OnSearching;
+        public event EventHandler<SortEventArgs> OnSorting;
+
+        public string DataField { get; set; }
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            _direction = _direction == ListSortDirection.Ascending ? ListSortDirection.Descending : ListSortDirection.Ascending;
+            OnSorting?.Invoke(this, new SortEventArgs { DataField = DataField, SortDirection = _direction });
+        }
+
+        protected override void OnTextInput(TextCompositionEventArgs e)
+        {
+            base.OnTextInput(e);
+            OnSearching?.Invoke(this, new SearchEventArgs { DataField = DataField, SearchValue = e.Text });
+        }
+    }
+
+    /// <summary>A list view over a data table that filters and sorts by column.</summary>
+    public class K2FilterGridView : ListView
+    {
+        /// <summary>Highlights the search text in the text blocks under the element.</summary>
+        public static void HighlightText(DependencyObject element, string searchText)
+        {
+            if (element == null)
+                return;
+            TextBlock block = element as TextBlock;
+            if (block != null)
+            {
+                string text = block.Text;
+                block.Inlines.Clear();
+                int index = string.IsNullOrEmpty(searchText) ? -1 : text.IndexOf(searchText, StringComparison.OrdinalIgnoreCase);
+                if (index < 0)
+                {
+                    block.Inlines.Add(new Run(text));
+                    return;
+                }
+                block.Inlines.Add(new Run(text.Substring(0, index)));
+                block.Inlines.Add(new Run(text.Substring(index, searchText.Length)) { Background = Brushes.Yellow });
+                block.Inlines.Add(new Run(text.Substring(index + searchText.Length)));
+                return;
+            }
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
+                HighlightText(VisualTreeHelper.GetChild(element, i), searchText);
+        }
+    }
+}
+
+namespace SourceCode.Workflow.WizardFramework.Controls.K2DatePicker.DateControls
+{
+    /// <summary>A date (and time) picker with a nullable value.</summary>
+    public class DatePicker : System.Windows.Controls.DatePicker
+    {
+        public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
+            typeof(RoutedPropertyChangedEventHandler<DateTime?>), typeof(DatePicker));
+
+        public DatePicker()
+        {
+            SelectedDateChanged += (s, e) => RaiseEvent(new RoutedPropertyChangedEventArgs<DateTime?>(
+                e.RemovedItems.Count > 0 ? (DateTime?)e.RemovedItems[0] : null, SelectedDate, ValueChangedEvent));
+        }
+
+        public event RoutedPropertyChangedEventHandler<DateTime?> ValueChanged
+        {
+            add { AddHandler(ValueChangedEvent, value); }
+            remove { RemoveHandler(ValueChangedEvent, value); }
+        }
+
+        public DateTime? Value
+        {
+            get { return SelectedDate; }
+            set { SelectedDate = value; }
+        }
+
+        public bool IsValid
+        {
+            get { return SelectedDate.HasValue; }
+        }
+    }
+}

@@ -1,0 +1,468 @@
+// Stands in for a SharePoint site collection with the product's web services under _vti_bin
+// (K2SP*.asmx) and the runtime SharePoint service: an HttpListener on loopback answers the SOAP calls
+// of the part 040/005 proxies from an in-memory site that keeps what it is sent.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web.Services.Protocols;
+using System.Xml;
+using System.Xml.Serialization;
+using SourceCode.SharePoint.WebServices;
+using SourceCode.Workflow.RuntimeServices.Client;
+
+namespace SharePointSite
+{
+    /// <summary>A call the site received: service (asmx name), method and its arguments by name.</summary>
+    public class SiteCall
+    {
+        public string Service;
+        public string Method;
+        public Dictionary<string, object> Args;
+    }
+
+    /// <summary>A process started through the runtime service and its worklist item.</summary>
+    public class StartedProcess
+    {
+        public int ID;
+        public string Name;
+        public string Folio;
+        public string SerialNumber;
+        public string ActionResult;
+        public bool Finished;
+    }
+
+    public class SharePointSite : IDisposable
+    {
+        private const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
+        private static readonly Dictionary<string, XmlSerializer> Serializers = new Dictionary<string, XmlSerializer>();
+        private static readonly Dictionary<string, List<MethodInfo>> Actions = new Dictionary<string, List<MethodInfo>>();
+        private readonly object _lock = new object();
+        private readonly HttpListener _listener = new HttpListener();
+        private Thread _thread;
+        private int _nextItemId = 1;
+
+        public string Url { get; private set; }
+        public string Version = "14.0.0.0";
+        public bool ClaimsSite;
+        public K2SPWeb RootWeb { get; private set; }
+        public readonly List<SiteCall> Calls = new List<SiteCall>();
+        public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        public readonly List<string> EventReceivers = new List<string>();
+        public readonly List<K2SPFormTemplate> FormTemplates = new List<K2SPFormTemplate>();
+        public readonly List<StartedProcess> Processes = new List<StartedProcess>();
+
+        static SharePointSite()
+        {
+            foreach (Type proxy in new Type[] { typeof(K2SPLists), typeof(SharePointService) }.SelectMany(t => t.Assembly.GetTypes()).Where(t => typeof(SoapHttpClientProtocol).IsAssignableFrom(t)))
+            {
+                foreach (MethodInfo method in proxy.GetMethods())
+                {
+                    SoapDocumentMethodAttribute soap = (SoapDocumentMethodAttribute)Attribute.GetCustomAttribute(method, typeof(SoapDocumentMethodAttribute));
+                    if (soap == null) continue;
+                    List<MethodInfo> list;
+                    if (!Actions.TryGetValue(soap.Action, out list)) Actions[soap.Action] = list = new List<MethodInfo>();
+                    list.Add(method);
+                }
+            }
+        }
+
+        /// <param name="url">Loopback address of the site, e.g. http://127.0.0.1:8080/</param>
+        public SharePointSite(string url)
+        {
+            Url = url.EndsWith("/") ? url : url + "/";
+            Load(new K2SPWeb { Title = "Home", Name = "" });
+        }
+
+        /// <summary>A free loopback port for a test's site.</summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>Takes a web tree as the site's root web; URLs and IDs are filled in from the site URL.</summary>
+        public void Load(K2SPWeb rootWeb)
+        {
+            RootWeb = rootWeb;
+            Prepare(rootWeb, Url.TrimEnd('/'), "/");
+        }
+
+        private void Prepare(K2SPWeb web, string url, string serverRelativeUrl)
+        {
+            web.Url = url;
+            web.ServerRelativeUrl = serverRelativeUrl;
+            if (web.ID == Guid.Empty) web.ID = Guid.NewGuid();
+            web.Exists = true;
+            foreach (K2SPList list in web.Lists ?? new K2SPList[0]) PrepareList(web, list);
+            foreach (K2SPWeb sub in web.Webs ?? new K2SPWeb[0])
+                Prepare(sub, url + "/" + sub.Name, serverRelativeUrl.TrimEnd('/') + "/" + sub.Name);
+        }
+
+        private void PrepareList(K2SPWeb web, K2SPList list)
+        {
+            if (list.ID == Guid.Empty) list.ID = Guid.NewGuid();
+            list.ParentWebUrl = web.Url;
+            list.BaseTemplateID = (int)list.BaseTemplate;
+            if (list.RootFolder == null) list.RootFolder = new K2SPFolder { Name = list.Title };
+            list.RootFolderURL = list.RootFolder.Url = web.Url + "/" + list.RootFolder.Name;
+            PrepareFolder(list, list.RootFolder);
+            list.ItemCount = list.Items == null ? 0 : list.Items.Length;
+        }
+
+        private static void PrepareFolder(K2SPList list, K2SPFolder folder)
+        {
+            folder.ParentListId = list.ID;
+            folder.ParentListTitle = list.Title;
+            folder.Exists = true;
+            if (folder.UniqueId == Guid.Empty) folder.UniqueId = Guid.NewGuid();
+            folder.SubFolders = folder.SubFolders ?? new K2SPFolder[0];
+            folder.SubFolderCount = folder.SubFolders.Length;
+            foreach (K2SPFolder sub in folder.SubFolders)
+            {
+                sub.Url = folder.Url + "/" + sub.Name;
+                PrepareFolder(list, sub);
+            }
+        }
+
+        /// <summary>All webs of the site, root first.</summary>
+        public IEnumerable<K2SPWeb> AllWebs()
+        {
+            Stack<K2SPWeb> open = new Stack<K2SPWeb>(new[] { RootWeb });
+            while (open.Count > 0)
+            {
+                K2SPWeb web = open.Pop();
+                yield return web;
+                foreach (K2SPWeb sub in (web.Webs ?? new K2SPWeb[0]).Reverse()) open.Push(sub);
+            }
+        }
+
+        public void Start()
+        {
+            _listener.Prefixes.Add(Url);
+            _listener.Start();
+            _thread = new Thread(Serve) { IsBackground = true, Name = "SharePointSite" };
+            _thread.Start();
+        }
+
+        public void Dispose()
+        {
+            if (_listener.IsListening) _listener.Stop();
+            _listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = _listener.GetContext(); }
+                catch (Exception) { return; }
+                try { Answer(context); }
+                catch (Exception) { }
+                finally { context.Response.Close(); }
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            if (request.HttpMethod != "POST")
+            {
+                // A plain page for the site address (the forms sign-in probe reads its headers).
+                Write(context.Response, 200, "text/html", "<html><body>" + RootWeb.Title + "</body></html>");
+                return;
+            }
+            string path = request.Url.AbsolutePath;
+            int vtiBin = path.IndexOf("/_vti_bin/", StringComparison.OrdinalIgnoreCase);
+            string webPath = vtiBin < 0 ? "/" : path.Substring(0, vtiBin);
+            string service = Path.GetFileNameWithoutExtension(path);
+            string action = (request.Headers["SOAPAction"] ?? "").Trim('"');
+            XmlDocument envelope = new XmlDocument();
+            envelope.Load(request.InputStream);
+            XmlElement call = envelope.GetElementsByTagName("Body", SoapNs).Cast<XmlElement>().First().ChildNodes.OfType<XmlElement>().First();
+            List<MethodInfo> candidates;
+            if (!Actions.TryGetValue(action, out candidates))
+            {
+                Fault(context.Response, "Unknown SOAP action " + action);
+                return;
+            }
+            MethodInfo method = candidates.FirstOrDefault(m => m.DeclaringType.Name.Equals(service, StringComparison.OrdinalIgnoreCase)) ?? candidates[0];
+            string ns = call.NamespaceURI;
+            Dictionary<string, object> args = new Dictionary<string, object>();
+            foreach (ParameterInfo p in method.GetParameters())
+            {
+                XmlElement element = call.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == p.Name);
+                args[p.Name] = element == null ? null : Serializer(p.ParameterType, p.Name, ns).Deserialize(new XmlNodeReader(element));
+            }
+            object result;
+            try
+            {
+                lock (_lock)
+                {
+                    Calls.Add(new SiteCall { Service = method.DeclaringType.Name, Method = method.Name, Args = args });
+                    K2SPWeb web = AllWebs().FirstOrDefault(w => w.ServerRelativeUrl.TrimEnd('/') == webPath.TrimEnd('/'));
+                    if (web == null) throw new InvalidOperationException("There is no web at " + webPath);
+                    result = Invoke(web, method.Name, args);
+                }
+            }
+            catch (Exception ex)
+            {
+                Fault(context.Response, ex.Message);
+                return;
+            }
+            StringBuilder text = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { Encoding = Encoding.UTF8 }))
+            {
+                writer.WriteStartElement("soap", "Envelope", SoapNs);
+                writer.WriteStartElement("soap", "Body", SoapNs);
+                writer.WriteStartElement(method.Name + "Response", ns);
+                if (method.ReturnType != typeof(void) && result != null)
+                    Serializer(method.ReturnType, method.Name + "Result", ns).Serialize(writer, result);
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+            }
+            Write(context.Response, 200, "text/xml; charset=utf-8", text.ToString().Replace("encoding=\"utf-16\"", "encoding=\"utf-8\""));
+        }
+
+        private static XmlSerializer Serializer(Type type, string element, string ns)
+        {
+            string key = type.FullName + "|" + element + "|" + ns;
+            lock (Serializers)
+            {
+                XmlSerializer serializer;
+                if (!Serializers.TryGetValue(key, out serializer))
+                    Serializers[key] = serializer = new XmlSerializer(type, new XmlRootAttribute(element) { Namespace = ns });
+                return serializer;
+            }
+        }
+
+        private static void Fault(HttpListenerResponse response, string message)
+        {
+            Write(response, 500, "text/xml; charset=utf-8", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + SoapNs + "\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode><faultstring>"
+                + System.Security.SecurityElement.Escape(message) + "</faultstring><detail /></soap:Fault></soap:Body></soap:Envelope>");
+        }
+
+        private static void Write(HttpListenerResponse response, int status, string contentType, string body)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            response.StatusCode = status;
+            response.ContentType = contentType;
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+
+        // The web methods the stand-in answers, from and into the in-memory site.
+        private object Invoke(K2SPWeb web, string method, Dictionary<string, object> a)
+        {
+            switch (method)
+            {
+                // K2SPSites
+                case "GetSPVersion": return Version;
+                case "IsClaimsSite": return ClaimsSite;
+                case "GetSiteContext": return new K2SPSite { Url = Url.TrimEnd('/'), RootWeb = RootWeb, AllWebs = AllWebs().ToArray(), Port = new Uri(Url).Port, HostName = new Uri(Url).Host };
+                // K2SPWebs
+                case "Exists": return true;
+                case "GetWeb": return web;
+                case "GetSubWebs": return web.Webs ?? new K2SPWeb[0];
+                // K2SPLists
+                case "GetAllLists2": return Lists(web, (bool)a["includeHidden"]).ToArray();
+                case "GetListsExcludeTemplateTypes2":
+                    return Lists(web, (bool)a["includeHidden"]).Where(l => !Array.Exists((K2SPListTemplateType[])a["templateTypes"] ?? new K2SPListTemplateType[0], t => t == l.BaseTemplate)).ToArray();
+                case "GetListsOfTypes2":
+                    return Lists(web, (bool)a["includeHidden"]).Where(l => Array.IndexOf((K2SPBaseType[])a["baseTypes"], l.BaseType) >= 0 && OfTemplates(l, (K2SPListTemplateType[])a["templateTypes"])).ToArray();
+                case "GetListDetail2": return List(web, (string)a["listName"]);
+                case "ListExist": return FindList(web, (string)a["listName"]) != null;
+                case "CreateFeatureList": return CreateList(web, (string)a["listTitle"], (string)a["description"], (K2SPListTemplateType)a["listType"], (bool)a["isHidden"]).ID;
+                case "DeleteList":
+                    web.Lists = web.Lists.Where(l => l != List(web, (string)a["listNameOrTitle"])).ToArray();
+                    return null;
+                case "GetListFoldersByNameOrTitle": return List(web, (string)a["listNameOrTitle"]).RootFolder.SubFolders;
+                case "GetListSubFolders2":
+                    {
+                        K2SPList list = List(web, (string)a["listNameOrTitle"]);
+                        K2SPFolder folder = FindFolder(list.RootFolder, (string)a["folderURL"]);
+                        if (folder == null) throw new ArgumentException("The folder " + a["folderURL"] + " is not in " + list.Title);
+                        return folder.SubFolders;
+                    }
+                case "GetListFields": return (List(web, (string)a["listName"]).Fields ?? new K2SPField[0]).Where(f => (bool)a["includeReadOnly"] || !f.ReadOnlyField).ToArray();
+                case "GetContentTypesForListByTitle2": return List(web, (string)a["ListTitle"]).ContentTypes ?? new K2SPContentType[0];
+                // K2SPDocumentLibraries
+                case "GetDocumentLibraries":
+                case "GetDocumentLibraries2":
+                    return Lists(web, (bool)a["includeHidden"]).OfType<K2SPDocumentLibrary>().Where(l => OfTemplates(l, (K2SPListTemplateType[])a["templates"])).ToArray();
+                // K2SPListItems
+                case "CreateListItemUsingListId":
+                    {
+                        K2SPList list = (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => l.ID == (Guid)a["listId"]);
+                        if (list == null) throw new ArgumentException("The list " + a["listId"] + " does not exist.");
+                        K2SPField[] fields = (K2SPField[])a["fields"] ?? new K2SPField[0];
+                        K2SPField title = fields.FirstOrDefault(f => f.InternalName == "Title" || f.Title == "Title");
+                        K2SPListItem item = new K2SPListItem { ID = _nextItemId++, UniqueID = Guid.NewGuid(), Fields = fields, Title = title == null ? null : title.Value };
+                        list.Items = (list.Items ?? new K2SPListItem[0]).Concat(new[] { item }).ToArray();
+                        list.ItemCount = list.Items.Length;
+                        return item.ID;
+                    }
+                case "DeleteListItem":
+                    {
+                        K2SPList list = List(web, (string)a["listName"]);
+                        if (!(list.Items ?? new K2SPListItem[0]).Any(i => i.ID == (int)a["listItemId"])) throw new ArgumentException("Item " + a["listItemId"] + " does not exist in " + list.Title);
+                        list.Items = list.Items.Where(i => i.ID != (int)a["listItemId"]).ToArray();
+                        list.ItemCount = list.Items.Length;
+                        return null;
+                    }
+                // K2SPContentTypes
+                case "GetContentTypesForWeb2":
+                    return ((bool)a["includeRootWebContentTypes"] && web != RootWeb ? RootWeb.ContentTypes ?? new K2SPContentType[0] : new K2SPContentType[0]).Concat(web.ContentTypes ?? new K2SPContentType[0]).ToArray();
+                case "ContentTypeExist": return (web.ContentTypes ?? new K2SPContentType[0]).Any(c => c.Name == (string)a["contentTypeName"]);
+                case "DeleteContentType":
+                    if (!(web.ContentTypes ?? new K2SPContentType[0]).Any(c => c.Name == (string)a["contentTypeName"])) throw new ArgumentException("The content type " + a["contentTypeName"] + " does not exist.");
+                    web.ContentTypes = web.ContentTypes.Where(c => c.Name != (string)a["contentTypeName"]).ToArray();
+                    return null;
+                case "AddOrUpdateWorkflowTaskContentType":
+                    {
+                        Files[(string)a["TaskFileName"]] = (byte[])a["TaskFileBuffer"];
+                        Files[(string)a["AssemblyFileName"]] = (byte[])a["AssemblyFileBuffer"];
+                        K2SPContentType type = (web.ContentTypes ?? new K2SPContentType[0]).FirstOrDefault(c => c.Name == (string)a["ProjectName"]);
+                        if (type == null)
+                        {
+                            type = new K2SPContentType { Name = (string)a["ProjectName"], ID = "0x0108" + Guid.NewGuid().ToString("N").ToUpperInvariant(), Group = "Workflow Task" };
+                            web.ContentTypes = (web.ContentTypes ?? new K2SPContentType[0]).Concat(new[] { type }).ToArray();
+                        }
+                        type.EditFormUrl = type.DisplayFormUrl = "_layouts/" + a["TaskFileName"];
+                        return type.ID;
+                    }
+                // K2SPEvents
+                case "AddEventsToList":
+                    List(web, (string)a["listTite"]);
+                    foreach (K2SPEventReceiverType type in (K2SPEventReceiverType[])a["events"] ?? new K2SPEventReceiverType[0])
+                        EventReceivers.Add(a["listTite"] + "|" + type + "|" + a["workflowName"]);
+                    return null;
+                // K2SPFeatures
+                case "AddWorkflowFeature":
+                    {
+                        K2SPFeature feature = new K2SPFeature { DefinitionId = Guid.NewGuid() };
+                        feature.Definition = new K2SPFeatureDefinition { Id = feature.DefinitionId, DisplayName = (string)a["featureTitle"], Title = (string)a["featureTitle"], Description = (string)a["description"], Scope = K2SPFeatureScope.Site };
+                        web.Features = (web.Features ?? new K2SPFeature[0]).Concat(new[] { feature }).ToArray();
+                        return feature.DefinitionId;
+                    }
+                // K2SPFormsServices
+                case "VerifyFormTemplate":
+                    {
+                        string base64 = (string)a["base64FormTemplate"];
+                        try
+                        {
+                            if (Convert.FromBase64String(base64 ?? "").Length > 0) return new K2SPConverterMessage[0];
+                        }
+                        catch (FormatException) { }
+                        return new[] { new K2SPConverterMessage { MessageType = K2SPMessageType.Error, ShortMessage = "The form template " + a["fileName"] + " is empty or not readable.", DetailedMessage = "No form template content was received." } };
+                    }
+                case "RegisterFormTemplate":
+                    {
+                        string name = (string)a["fileName"];
+                        Files[name] = Convert.FromBase64String((string)a["base64FormTemplate"]);
+                        FormTemplates.RemoveAll(t => t.Name == name);
+                        FormTemplates.Add(new K2SPFormTemplate { Name = name, Url = Url + "FormServerTemplates/" + name });
+                        return null;
+                    }
+                case "GetFormTemplates": return FormTemplates.ToArray();
+                case "FormTemplateExists": return FormTemplates.Any(t => t.Name == (string)a["URN"] || t.Url == (string)a["URN"]);
+                // K2SPWorkflowAssociations
+                case "AddOrUpdateAspxFile":
+                    Files[(string)a["AspxFileName"]] = (byte[])a["AspxFileBuffer"];
+                    Files[(string)a["AssemblyFileName"]] = (byte[])a["AssemblyFileBuffer"];
+                    return null;
+                // K2SPUsersGroups and K2SPPermissions
+                case "GetSiteGroups": return RootWeb.SiteGroups ?? new K2SPGroup[0];
+                case "GetUsersInGroup":
+                    {
+                        K2SPGroup group = (RootWeb.SiteGroups ?? new K2SPGroup[0]).FirstOrDefault(g => g.Name == (string)a["GroupName"]);
+                        if (group == null) throw new ArgumentException("Group cannot be found.");
+                        return group.Users ?? new K2SPUser[0];
+                    }
+                case "GetPermissions":
+                    return (web.RoleDefinitions ?? RootWeb.RoleDefinitions ?? new K2SPRoleDefinition[0]).Where(r => !r.Hidden).Select(r => new K2SPPermission { Name = r.Name, Description = r.Description }).ToArray();
+                // SharePointService (runtime)
+                case "StartProcess":
+                    {
+                        StartedProcess process = new StartedProcess { ID = Processes.Count + 1, Name = (string)a["processName"], Folio = (string)a["Folio"] };
+                        process.SerialNumber = process.ID + "_1";
+                        Processes.Add(process);
+                        return process.ID;
+                    }
+                case "ActionWFIntegrationWorklistItem":
+                    {
+                        StartedProcess process = Worklist((string)a["serialNr"]);
+                        process.ActionResult = (string)a["actionResult"];
+                        process.Finished = (bool)a["finishItem"];
+                        return null;
+                    }
+                case "FinishWFIntegrationWorklistItem":
+                    Worklist((string)a["serialNr"]).Finished = true;
+                    return null;
+            }
+            throw new NotSupportedException("The SharePoint site stand-in does not answer " + method + ".");
+        }
+
+        private StartedProcess Worklist(string serialNumber)
+        {
+            StartedProcess process = Processes.FirstOrDefault(p => p.SerialNumber == serialNumber && !p.Finished);
+            if (process == null) throw new ArgumentException("The worklist item " + serialNumber + " is not open.");
+            return process;
+        }
+
+        private static IEnumerable<K2SPList> Lists(K2SPWeb web, bool includeHidden)
+        {
+            return (web.Lists ?? new K2SPList[0]).Where(l => includeHidden || !l.Hidden);
+        }
+
+        private static bool OfTemplates(K2SPList list, K2SPListTemplateType[] templates)
+        {
+            return templates == null || templates.Length == 0 || Array.IndexOf(templates, K2SPListTemplateType.All) >= 0 || Array.IndexOf(templates, list.BaseTemplate) >= 0;
+        }
+
+        private static K2SPList FindList(K2SPWeb web, string nameOrTitle)
+        {
+            return (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => string.Equals(l.Title, nameOrTitle, StringComparison.OrdinalIgnoreCase) || string.Equals(l.RootFolder.Name, nameOrTitle, StringComparison.OrdinalIgnoreCase) || l.ID.ToString("B").Equals(nameOrTitle, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static K2SPList List(K2SPWeb web, string nameOrTitle)
+        {
+            K2SPList list = FindList(web, nameOrTitle);
+            if (list == null) throw new ArgumentException("List '" + nameOrTitle + "' does not exist at site with URL '" + web.Url + "'.");
+            return list;
+        }
+
+        private static K2SPFolder FindFolder(K2SPFolder folder, string url)
+        {
+            if (string.Equals(folder.Url, url, StringComparison.OrdinalIgnoreCase) || string.Equals(folder.Name, url, StringComparison.OrdinalIgnoreCase)) return folder;
+            return folder.SubFolders.Select(f => FindFolder(f, url)).FirstOrDefault(f => f != null);
+        }
+
+        private K2SPList CreateList(K2SPWeb web, string title, string description, K2SPListTemplateType template, bool hidden)
+        {
+            if (FindList(web, title) != null) throw new ArgumentException("A list, survey, discussion board, or document library with the specified title already exists in this Web site.");
+            bool library = template == K2SPListTemplateType.DocumentLibrary || template == K2SPListTemplateType.PictureLibrary || template == K2SPListTemplateType.XMLForm
+                || template == K2SPListTemplateType.WebPageLibrary || template == K2SPListTemplateType.WiKiPageLibrary || template == K2SPListTemplateType.DataConnectionLibrary;
+            K2SPList list = library ? new K2SPDocumentLibrary() : new K2SPList();
+            list.Title = title;
+            list.Description = description;
+            list.BaseTemplate = template;
+            list.BaseType = library ? K2SPBaseType.DocumentLibrary : template == K2SPListTemplateType.Survey ? K2SPBaseType.Survey : template == K2SPListTemplateType.DiscussionBoard ? K2SPBaseType.DiscussionBoard : K2SPBaseType.GenericList;
+            list.Hidden = hidden;
+            list.RootFolder = new K2SPFolder { Name = library ? title : "Lists/" + title };
+            PrepareList(web, list);
+            web.Lists = (web.Lists ?? new K2SPList[0]).Concat(new[] { list }).ToArray();
+            return list;
+        }
+    }
+}

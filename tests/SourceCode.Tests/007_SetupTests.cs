@@ -1,0 +1,20 @@
+using System.IO;
+using Xunit;
+
+namespace SourceCode.Tests
+{
+    public class SetupTests
+    {
+        [Fact]
+        public void Main_StartsSetupManagerWithTheArgumentsAndReturnsItsExitCode()
+        {
+            using (var medium = new InstallMedium())
+            {
+                var run = MonoProgram.Run(Path.Combine(medium.Root, "Installation", "setup.exe"), medium.Environment, null, "/exitcode:7", "two words");
+
+                Assert.Equal(7, run.ExitCode);
+                Assert.Contains("exit 7: [/exitcode:7] [two words]", File.ReadAllText(medium.SetupManagerLog));
+            }
+        }
+    }
+}
