@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Framework;
+using SourceCode.Framework.Collections;
 using SourceCode.Framework.Design;
 
 

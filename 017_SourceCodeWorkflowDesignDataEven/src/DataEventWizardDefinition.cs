@@ -4,11 +4,9 @@ using SourceCode.Framework;
 using SourceCode.Framework.Collections;
 using SourceCode.Framework.Design;
 using SourceCode.Framework.Serialization;
-using SourceCode.Framework.Serialization.Design;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.DataEvent.Resources;
-using SourceCode.Workflow.Design.Package;
 
 namespace SourceCode.Workflow.Design.DataEvent
 {

@@ -5,11 +5,8 @@ using System.Collections.Generic;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Framework.Collections;
-using SourceCode.Framework.Exceptions;
 using SourceCode.Framework.Serialization;
-using SourceCode.Framework.Serialization.Design;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Design.Package;
 
 namespace SourceCode.Workflow.Design.DataEvent
 {
@@ -84,7 +81,7 @@ namespace SourceCode.Workflow.Design.DataEvent
 				var ContainerItem = Container as DataEventItem;
 
 				// only validate items whose action is set to "transfer to"
-				if (ContainerItem != null && ContainerItem.Action == DataMappingAction.Transfer)
+				if (ContainerItem != null && ContainerItem.Action == DataEventItem.eAction.TRANSFERDATA)
 				{
 					var ContainerEvent = ContainerItem.Event as DataEvent;
 					// The event name is only used in the message, so a missing event falls back to

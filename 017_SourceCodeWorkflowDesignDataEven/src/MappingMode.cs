@@ -19,5 +19,10 @@ namespace SourceCode.Workflow.Design.DataEvent
         /// A meaning-based mapping of the step's values.
         /// </summary>
         Sense = 2,
+
+        /// <summary>
+        /// A plain copy of the values, without the nil handling of the other modes.
+        /// </summary>
+        Standard = 3,
     }
 }

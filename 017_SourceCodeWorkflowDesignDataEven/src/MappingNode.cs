@@ -4,9 +4,7 @@ using System.ComponentModel;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Framework.Collections;
-using SourceCode.Framework.Exceptions;
 using SourceCode.Framework.Serialization;
-using SourceCode.Framework.Serialization.Design;
 using SourceCode.Workflow.Authoring;
 
 namespace SourceCode.Workflow.Design.DataEvent

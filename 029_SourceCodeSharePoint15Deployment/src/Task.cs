@@ -14,7 +14,7 @@ namespace SourceCode.SharePoint15.DeploymentTask
     /// This class defines the behavior of the SharePoint Deployment task.
     /// Inherits from DeploymentTask class.
     /// </summary>
-    public class Task : DeploymentTask 
+    public class Task : DeploymentTasks.DeploymentTask 
     { 
         #region Data Memebers
 

@@ -8,7 +8,7 @@ namespace MelneLinFileReader
     /// An activity of a process with its rules, events, escalations, fields, schedule, lines and
     /// layout.
     /// </summary>
-    public class Activity : Super
+    public partial class Activity : Super
     {
         private Events m_Events;
         private Escalations m_Escalations;

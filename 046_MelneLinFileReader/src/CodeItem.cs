@@ -4,7 +4,7 @@ namespace MelneLinFileReader
     /// Code attached to a rule, event or escalation, with the property template list chosen by its
     /// kind.
     /// </summary>
-    public class CodeItem
+    public partial class CodeItem
     {
         private int m_FileVersion;
         private string m_Code;

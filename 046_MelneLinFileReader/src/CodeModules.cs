@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Read-only list of code modules.
     /// </summary>
-    public class CodeModules : SuperCollection<CodeModule>
+    public partial class CodeModules : SuperCollection<CodeModule>
     {
     }
 }

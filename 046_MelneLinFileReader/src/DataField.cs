@@ -6,7 +6,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Typed data field; Value is held as object, so callers must cast by Type.
     /// </summary>
-    public class DataField : Super
+    public partial class DataField : Super
     {
         private int m_Type;
         private object m_Value;

@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Data fields plus the property template that applies to the group.
     /// </summary>
-    public class DataFields : SuperCollection<DataField>
+    public partial class DataFields : SuperCollection<DataField>
     {
         private PropertyTemplate m_PropertyTemplate = new PropertyTemplate();
 

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Queue entry holding a raw data string. Nothing in this class assigns its property template.
     /// </summary>
-    public class DestinationQueue : Super
+    public partial class DestinationQueue : Super
     {
         private String m_Data;
         PropertyTemplate m_PropertyTemplate;

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Escalation with a rule deciding when it fires and an action run when it does.
     /// </summary>
-    public class Escalation : Super
+    public partial class Escalation : Super
     {
         private string m_Description;
         private CodeItem m_Rule;

@@ -8,7 +8,7 @@ namespace MelneLinFileReader
     /// An event inside an activity, with its code, exception handler, timing, notes, templates and
     /// icon.
     /// </summary>
-    public class Event : Super
+    public partial class Event : Super
     {
         private string m_Description;
         private CodeItem m_CodeItem;

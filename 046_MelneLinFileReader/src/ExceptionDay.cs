@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Working time for one calendar day given as month and day, overriding the week schedule.
     /// </summary>
-    public class ExceptionDay : Super
+    public partial class ExceptionDay : Super
     {
         private int m_Month;
         private int m_Day;

@@ -6,7 +6,7 @@ namespace MelneLinFileReader
     /// Settings for one export target: the server, the connection string, the authentication mode
     /// and its string table.
     /// </summary>
-    public class ExportServer : Super
+    public partial class ExportServer : Super
     {
         private String m_Server;
         private String m_ConnectionString;
@@ -27,7 +27,7 @@ namespace MelneLinFileReader
     /// Collection of export servers. It creates its own property template when constructed, so the
     /// property is never null after construction.
     /// </summary>
-    public class ExportServers : SuperCollection<ExportServer>
+    public partial class ExportServers : SuperCollection<ExportServer>
     {
         PropertyTemplate m_PropertyTemplate;
 

@@ -4,7 +4,7 @@ namespace MelneLinFileReader
     /// Collection of imports. It creates its own property template, like the other collections
     /// here.
     /// </summary>
-    public class Imports  : SuperCollection<Import>
+    public partial class Imports  : SuperCollection<Import>
     {
         PropertyTemplate m_PropertyTemplate;
 

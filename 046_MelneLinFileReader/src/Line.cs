@@ -21,7 +21,7 @@ namespace MelneLinFileReader
         internal int m_Left;
     }
 
-    public class Line : Super
+    public partial class Line : Super
     {
         private String m_Description;
         private CodeItem m_LineRule;    

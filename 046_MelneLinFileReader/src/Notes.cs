@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Note text in plain and rich form with its position and size.
     /// </summary>
-    public class Notes
+    public partial class Notes
     {
         private int m_FileVersion;
         private string m_Text;

@@ -4,7 +4,7 @@ namespace MelneLinFileReader
     /// Object fields plus their group property template; internal only, so it is not exposed on
     /// Activity.
     /// </summary>
-    internal class ObjectFields : SuperCollection<ObjectField>
+    internal partial class ObjectFields : SuperCollection<ObjectField>
     {
         private PropertyTemplate m_PropertyTemplate = new PropertyTemplate();
 

@@ -109,7 +109,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Collection of the processes in a folder.
     /// </summary>
-    public class Processes  : SuperCollection<Process>
+    public partial class Processes  : SuperCollection<Process>
     {
         public Processes()
         {

@@ -1,6 +1,6 @@
 namespace MelneLinFileReader
 {
-    public class ProcessFolder : Super
+    public partial class ProcessFolder : Super
     {
         Processes m_Processes;
         ProcessFolders m_ProcessFolders;

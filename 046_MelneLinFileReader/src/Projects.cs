@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Collection of the projects that belong to a solution.
     /// </summary>
-    public class Projects :  SuperCollection<Project>
+    public partial class Projects :  SuperCollection<Project>
     {
         public Projects()
         {

@@ -7,7 +7,7 @@ namespace MelneLinFileReader
     /// One property template entry, read from XML attributes and optionally completed from a type
     /// lookup.
     /// </summary>
-    public class PropertyTemplate : Super
+    public partial class PropertyTemplate : Super
     {
         private string m_AssemblyPath;
         internal string m_Type;

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// One referenced assembly of a project, exposed read-only.
     /// </summary>
-    public class Reference : Super
+    public partial class Reference : Super
     {
         private Boolean m_GlobalAssemblyCache;
         private String m_FullName;
@@ -20,7 +20,7 @@ namespace MelneLinFileReader
     /// Collection of a project's assembly references. It creates its own property template when
     /// constructed.
     /// </summary>
-    public class References : SuperCollection<Reference>
+    public partial class References : SuperCollection<Reference>
     {
         PropertyTemplate m_PropertyTemplate;
 

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// One named string in a string table, with its value.
     /// </summary>
-    public class StringTableEntry : Super
+    public partial class StringTableEntry : Super
     {
         private String m_Value;
 
@@ -15,7 +15,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Named string entries that belong to an export server.
     /// </summary>
-    public class StringTable : SuperCollection<StringTableEntry>
+    public partial class StringTable : SuperCollection<StringTableEntry>
     {
         PropertyTemplate m_PropertyTemplate;
 

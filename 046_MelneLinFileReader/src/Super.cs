@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Common base holding the identifier, file version and display name shared by model items.
     /// </summary>
-    public class Super
+    public partial class Super
     {
         internal int m_ID;
         internal int m_FileVersion;

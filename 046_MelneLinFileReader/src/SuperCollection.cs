@@ -9,7 +9,7 @@ namespace MelneLinFileReader
     /// Read-only list base: items are added only through the internal Add, so callers outside the
     /// assembly can enumerate but never change contents.
     /// </summary>
-    public class SuperCollection<T> : IEnumerable<T>
+    public partial class SuperCollection<T> : IEnumerable<T>
     {
         protected int m_NewID;
         internal int m_FileVersion;

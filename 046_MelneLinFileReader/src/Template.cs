@@ -7,7 +7,7 @@ namespace MelneLinFileReader
     /// Template entry read from XML, with description and group beyond the fields of a property
     /// template.
     /// </summary>
-    public class Template : Super
+    public partial class Template : Super
     {
         private string m_Description;
         private string m_AssemblyPath;

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Working time for one day of the week, from hour and minute to hour and minute.
     /// </summary>
-    public class WeekDay : Super
+    public partial class WeekDay : Super
     {
         private int m_Day;
         private int m_FromHour;

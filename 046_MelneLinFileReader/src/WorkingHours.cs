@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// Week and exception schedules; both lists exist from construction, so they are never null.
     /// </summary>
-    public class WorkingHours
+    public partial class WorkingHours
     {
         private int m_FileVersion;
         private WeekDays m_WeekDays = new WeekDays();

@@ -5,7 +5,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// XML field carrying a schema and XSL text along with the same flags as data fields.
     /// </summary>
-    public class XmlField : Super
+    public partial class XmlField : Super
     {
         private string m_Schema;
         private string m_MetaData;

@@ -3,7 +3,7 @@ namespace MelneLinFileReader
     /// <summary>
     /// XML fields plus the group property template.
     /// </summary>
-    public class XmlFields : SuperCollection<XmlField>
+    public partial class XmlFields : SuperCollection<XmlField>
     {
         private PropertyTemplate m_PropertyTemplate = new PropertyTemplate();
 

@@ -9,7 +9,7 @@ namespace SourceCode.Workflow.Common.Exchange
     {
         public bool Equals(string x, string y)
         {
-            return string.Equals(x?.ToLowerInvariant(), y?.ToLowerInvariant());
+            return x.ToLowerInvariant() == y.ToLowerInvariant();
         }
 
         public int GetHashCode(string obj)

@@ -106,7 +106,6 @@ namespace SourceCode.MelneLin
         {
             K2Toolbox toolbox = (K2Toolbox)Service<System.Drawing.Design.IToolboxService>();
             ToolPages.AddPage("Toolbox", toolbox.Control);
-            ToolPages.KryptonNavigator.SelectedIndex = ToolPages.KryptonNavigator.Pages.Count - 1;
         }
 
         /// <summary>

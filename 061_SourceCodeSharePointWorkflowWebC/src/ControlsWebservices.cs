@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using SourceCode.Workflow.Common.Authentication;
 using System.Web.Services.Protocols;
 
 namespace SourceCode.SharePoint.Workflow.WebControls

@@ -701,7 +701,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 if (AssociationData == null)
                     AssociationData = "";
 
-                _associationTemplate.AssociationData = "<Test></Test>";
+                _associationTemplate.AssociationData = AssociationData;
 
                 if (_contentType != null)
                 {

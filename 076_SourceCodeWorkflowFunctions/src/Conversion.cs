@@ -7,7 +7,6 @@ using SourceCode.Framework.Design;
 using SourceCode.ServerManagement.SecurityManagement;
 using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.Common.Authentication;
-using SourceCode.Workflow.Common.SharePoint;
 
 namespace SourceCode.Workflow.Functions
 {

@@ -6,12 +6,9 @@ using System.Text;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Functions.Design;
 using SourceCode.Workflow.Common;
-using SourceCode.Workflow.Common.Serialization;
 using SourceCode.Workflow.Common.Authentication;
-using SourceCode.Workflow.Common.SharePoint;
 using SourceCode.Workflow.Common.Encoding;
 using SourceCode.Framework;
-using SourceCode.Framework.ConfigurationTools;
 using System.Runtime.InteropServices;
 using System.IO;
 

@@ -4,7 +4,6 @@ using System.Web;
 using SourceCode.Workflow.Functions.Design;
 using SourceCode.Workflow.Common;
 using SourceCode.Framework;
-using SourceCode.Framework.ConfigurationTools;
 
 namespace SourceCode.Workflow.Functions
 {

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using SourceCode.Workflow.Functions.Design;
 using SourceCode.Framework;
-using SourceCode.Framework.ConfigurationTools;
 
 namespace SourceCode.Workflow.Functions
 {

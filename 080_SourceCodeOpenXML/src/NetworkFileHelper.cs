@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using SourceCode.Workflow.Common;
-using SourceCode.Workflow.Common.SharePoint;
 using SourceCode.Workflow.Common.Authentication;
 using System.Web.Services;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SourceCode.Workflow.Common;
-using SourceCode.Workflow.Common.SharePoint;
 using SourceCode.Workflow.Common.Authentication;
 using System.Web.Services;
 using System.Net;
@@ -408,7 +407,7 @@ namespace SourceCode.OpenXML
         /// A connection string adds an SSL certificate step for the proxy before the same AD
         /// credentials are built.
         /// </summary>
-        private static ICredentials GetCredentials(object proxy, string spUrl, string k2HostServerConnectionString)
+        private static ICredentials GetCredentials(System.Web.Services.Protocols.HttpWebClientProtocol proxy, string spUrl, string k2HostServerConnectionString)
         {
             ICredentials cred;
             if (string.IsNullOrEmpty(k2HostServerConnectionString))

@@ -171,7 +171,7 @@ namespace SourceCode.OpenXML
                             }
 
                             //// Save the sdtblock.
-                            wDoc.Package.Flush();
+                            wDoc.Save();
                         }
                     }
                     catch (FileFormatException)

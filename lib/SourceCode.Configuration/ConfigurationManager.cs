@@ -216,6 +216,12 @@ namespace SourceCode.Configuration
             get { Load(); return _plugins; }
         }
 
+        /// <summary>The environments of the configuration file.</summary>
+        public static EnvironmentElementCollection Environments
+        {
+            get { return EnvironmentElementCollection.Read(FilePath); }
+        }
+
         private static void Load()
         {
             lock (_lock)

@@ -331,7 +331,7 @@ namespace SourceCode.Framework
         private void Adopt(object value)
         {
             PersistableObject item = value as PersistableObject;
-            if (_parent != null && item != null)
+            if (_parent != null && item != null && item.Container == null)
                 item.Container = _parent;
         }
     }

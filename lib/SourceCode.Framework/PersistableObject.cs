@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace SourceCode.Framework
@@ -147,13 +148,29 @@ namespace SourceCode.Framework
         /// <summary>Called by the lists this object owns before an item leaves them.</summary>
         protected internal virtual void OnItemRemoving(PersistableObject item, int index)
         {
-            ItemChangeEventArgs e = new ItemChangeEventArgs(this, item, index);
+            RaiseRemoving(new ItemChangeEventArgs(this, item, index));
+            foreach (PersistableObject contained in item.ContainedItems)
+                if (contained != null)
+                    item.RaiseRemoving(new ItemChangeEventArgs(item, contained, -1));
+        }
+
+        private void RaiseRemoving(ItemChangeEventArgs e)
+        {
             for (PersistableObject c = this; c != null; c = c._container)
             {
                 EventHandler<ItemChangeEventArgs> any = c.AnyItemRemoving;
                 if (any != null)
                     any(c, e);
             }
+        }
+
+        /// <summary>
+        /// Objects that leave together with this one when it is removed from a list; each is
+        /// announced by AnyItemRemoving too.
+        /// </summary>
+        protected internal virtual IEnumerable<PersistableObject> ContainedItems
+        {
+            get { return new PersistableObject[0]; }
         }
 
         /// <summary>Called by the lists this object owns after an item was added.</summary>

@@ -28,6 +28,8 @@ namespace SourceCode.Framework
         Guid GetPropertyAsGuid(string name);
         Enum GetPropertyAsEnum(string name, Type enumType);
         PersistableObject GetPropertyAsPersistableObject(string name);
+        /// <summary>Loads the saved object's state into the given object.</summary>
+        void GetPropertyAsPersistableObject(string name, PersistableObject target);
 
         /// <summary>Writes the persistable items of a list, or the entries of a dictionary.</summary>
         void SetListProperty(string name, IEnumerable list);
@@ -99,7 +101,11 @@ namespace SourceCode.Framework
         internal PersistableObject FromElement(XElement element, PersistableObjectFactory factory)
         {
             Type type = ResolveType((string)element.Attribute("Type"));
-            PersistableObject value = (PersistableObject)(factory != null ? factory(type) : PersistableObject.CreateInstance(type));
+            return LoadInto((PersistableObject)(factory != null ? factory(type) : PersistableObject.CreateInstance(type)), element);
+        }
+
+        internal PersistableObject LoadInto(PersistableObject value, XElement element)
+        {
             if (value.Container == null && _containers.Count > 0)
                 value.Container = _containers.Peek();
             _containers.Push(value);
@@ -235,6 +241,13 @@ namespace SourceCode.Framework.Serialization
         {
             XElement value = Property(name).Element(SerializationInfoProvider.ObjectElement);
             return value == null ? null : _provider.FromElement(value, null);
+        }
+
+        public void GetPropertyAsPersistableObject(string name, PersistableObject target)
+        {
+            XElement value = Property(name).Element(SerializationInfoProvider.ObjectElement);
+            if (value != null && target != null)
+                _provider.LoadInto(target, value);
         }
 
         public void SetListProperty(string name, IEnumerable list)

@@ -1,7 +1,9 @@
 using System;
+using System.Data.SqlTypes;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SourceCode.Hosting.Client.BaseAPI
@@ -97,7 +99,7 @@ namespace SourceCode.Hosting.Client.BaseAPI
         {
             using (var buffer = new MemoryStream())
             {
-                new BinaryFormatter().Serialize(buffer, message);
+                Formatter().Serialize(buffer, message);
                 var length = BitConverter.GetBytes((int)buffer.Length);
                 stream.Write(length, 0, 4);
                 buffer.Position = 0;
@@ -117,7 +119,30 @@ namespace SourceCode.Hosting.Client.BaseAPI
                 throw new IOException("The connection was closed in the middle of a message.");
             using (var buffer = new MemoryStream(body))
             {
-                return new BinaryFormatter().Deserialize(buffer);
+                return Formatter().Deserialize(buffer);
+            }
+        }
+
+        /// <summary>SqlBytes travel as their bytes (Mono cannot binary-serialize SqlBytes itself).</summary>
+        private static BinaryFormatter Formatter()
+        {
+            var selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(SqlBytes), new StreamingContext(StreamingContextStates.All), new SqlBytesSurrogate());
+            return new BinaryFormatter { SurrogateSelector = selector };
+        }
+
+        private sealed class SqlBytesSurrogate : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                var bytes = (SqlBytes)obj;
+                info.AddValue("Value", bytes.IsNull ? null : bytes.Value);
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                var value = (byte[])info.GetValue("Value", typeof(byte[]));
+                return value == null ? SqlBytes.Null : new SqlBytes(value);
             }
         }
 

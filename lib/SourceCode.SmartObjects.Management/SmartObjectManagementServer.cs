@@ -49,12 +49,12 @@ namespace SourceCode.SmartObjects.Management
 
         public SmartObjectExplorer GetSmartObjects(string[] names)
         {
-            return Explorer("GetSmartObjects", names);
+            return Explorer("GetSmartObjects", (object)names);
         }
 
         public SmartObjectExplorer GetSmartObjects(string name)
         {
-            return Explorer("GetSmartObjects", new[] { name });
+            return Explorer("GetSmartObjects", (object)new[] { name });
         }
 
         public string GetSmartObjectDefinition(bool includeAll, Guid guid)
@@ -70,12 +70,12 @@ namespace SourceCode.SmartObjects.Management
 
         public void PublishSmartObject(string definitionXml)
         {
-            Call("PublishSmartObjects", new[] { definitionXml });
+            Call("PublishSmartObjects", (object)new[] { definitionXml });
         }
 
         public void PublishSmartObjects(string publishXml)
         {
-            Call("PublishSmartObjects", SmartObjectDefinitionsPublish.Create(publishXml).SmartObjects.Select(s => s.ToXml()).ToArray());
+            Call("PublishSmartObjects", (object)SmartObjectDefinitionsPublish.Create(publishXml).SmartObjects.Select(s => s.ToXml()).ToArray());
         }
 
         public void DeleteSmartObject(Guid guid, bool deleteAllVersions)

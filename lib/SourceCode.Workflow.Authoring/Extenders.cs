@@ -9,14 +9,65 @@ using SourceCode.Framework;
 namespace SourceCode.Workflow.Authoring
 {
     /// <summary>
-    /// The settings an event item hands to its runtime extender, by key. Each value is a field
-    /// whose runtime data the extender resolves when the event runs.
+    /// The settings an event item hands to its runtime extender, by key, in the order the keys
+    /// were first set. Each value is a field whose runtime data the extender resolves when the
+    /// event runs.
     /// </summary>
-    public class ExtenderConfiguration : PersistableObjectDictionary<SolriVo>
+    public class ExtenderConfiguration : IEnumerable<KeyValuePair<string, SolriVo>>
     {
-        public ExtenderConfiguration(PersistableObject parent)
-            : base(parent)
+        private readonly PersistableObjectDictionary<SolriVo> _items;
+
+        internal ExtenderConfiguration(PersistableObject parent)
         {
+            _items = new PersistableObjectDictionary<SolriVo>(parent);
+        }
+
+        internal PersistableObjectDictionary<SolriVo> Items
+        {
+            get { return _items; }
+        }
+
+        /// <summary>The field of the key, or null.</summary>
+        public SolriVo this[string key]
+        {
+            get { return _items[key]; }
+            set { _items[key] = value; }
+        }
+
+        public int Count
+        {
+            get { return _items.Count; }
+        }
+
+        public ICollection<string> Keys
+        {
+            get { return _items.Keys; }
+        }
+
+        public bool ContainsKey(string key)
+        {
+            return _items.ContainsKey(key);
+        }
+
+        public void Remove(string key)
+        {
+            _items.Remove(key);
+        }
+
+        public void Clear()
+        {
+            _items.Clear();
+        }
+
+        public IEnumerator<KeyValuePair<string, SolriVo>> GetEnumerator()
+        {
+            foreach (PersistableObjectDictionaryEntry entry in _items)
+                yield return new KeyValuePair<string, SolriVo>(entry.Key, (SolriVo)entry.Value);
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 
@@ -56,11 +107,8 @@ namespace SourceCode.Workflow.Authoring
         public string GetConfigurationXml()
         {
             XElement root = new XElement("Configuration");
-            foreach (PersistableObjectDictionaryEntry entry in _configuration)
-            {
-                SolriVo field = entry.Value as SolriVo;
-                root.Add(new XElement("Item", new XAttribute("Key", entry.Key), field == null ? string.Empty : field.GetGetRuntimeData()));
-            }
+            foreach (KeyValuePair<string, SolriVo> entry in _configuration)
+                root.Add(new XElement("Item", new XAttribute("Key", entry.Key), entry.Value == null ? string.Empty : entry.Value.GetGetRuntimeData()));
             return root.ToString(SaveOptions.DisableFormatting);
         }
 
@@ -68,13 +116,13 @@ namespace SourceCode.Workflow.Authoring
         {
             base.OnSave(content);
             if (_configuration.Count > 0)
-                content.SetListProperty("Configuration", _configuration);
+                content.SetListProperty("Configuration", _configuration.Items);
         }
 
         protected override void OnLoad(ISerializationInfo content)
         {
             base.OnLoad(content);
-            content.GetListProperty("Configuration", _configuration);
+            content.GetListProperty("Configuration", _configuration.Items);
         }
 
         public override T Clone<T>()
@@ -82,7 +130,7 @@ namespace SourceCode.Workflow.Authoring
             T clone = base.Clone<T>();
             Extender extender = clone as Extender;
             if (extender != null)
-                foreach (PersistableObjectDictionaryEntry entry in _configuration)
+                foreach (KeyValuePair<string, SolriVo> entry in _configuration)
                     extender._configuration[entry.Key] = entry.Value == null ? null : entry.Value.Clone<SolriVo>();
             return clone;
         }

@@ -73,3 +73,456 @@ namespace SourceCode.Workflow.Design
         }
     }
 }
+
+namespace SourceCode.Workflow.Design
+{
+    using System.Xml.Linq;
+
+    /// <summary>Helpers of the designer's build steps.</summary>
+    public static class DesignHelper
+    {
+        /// <summary>The appSettings key of the designer configuration naming the SmartObject server.</summary>
+        public const string SmartObjectServerSetting = "SmartObjectServerConnectionString";
+
+        /// <summary>
+        /// The connection string of the SmartObject server that processes built here use, as set
+        /// in the designer configuration; empty when none is set.
+        /// </summary>
+        public static string GetSmartObjectServerConnectionString()
+        {
+            return SourceCode.Configuration.ConfigurationManager.AppSettings[SmartObjectServerSetting] ?? string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// A reference to a process or activity field (Scope "PROCESS" or "ACTIVITY") read at run
+    /// time from the process instance.
+    /// </summary>
+    public abstract class FieldReferencePart : SolriVoPart
+    {
+        public const string ProcessScope = "PROCESS";
+        public const string ActivityScope = "ACTIVITY";
+
+        private string _scope;
+        private string _fieldName;
+
+        protected FieldReferencePart()
+        {
+        }
+
+        protected FieldReferencePart(string scope, string fieldName)
+        {
+            _scope = scope;
+            _fieldName = fieldName;
+        }
+
+        /// <summary>The scope of the field of the given item.</summary>
+        protected static string ScopeOf(K2Object field)
+        {
+            for (PersistableObject c = field == null ? null : field.Container; c != null; c = c.Container)
+            {
+                if (c is Activity)
+                    return ActivityScope;
+                if (c is Process)
+                    return ProcessScope;
+            }
+            return ProcessScope;
+        }
+
+        public string Scope
+        {
+            get { return _scope; }
+            set { OnNotifyPropertyChanged("Scope", ref _scope, value); }
+        }
+
+        protected string FieldName
+        {
+            get { return _fieldName; }
+            set { OnNotifyPropertyChanged("FieldName", ref _fieldName, value); }
+        }
+
+        public override bool CanWrite
+        {
+            get { return true; }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return _fieldName ?? string.Empty; }
+        }
+
+        public override string OnGetGetRuntimeData()
+        {
+            return RuntimeElement().ToString(SaveOptions.DisableFormatting);
+        }
+
+        protected virtual XElement RuntimeElement()
+        {
+            return new XElement("Field", new XAttribute("Scope", _scope ?? ProcessScope), new XAttribute("Name", _fieldName ?? string.Empty));
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_scope != null)
+                content.SetProperty("Scope", _scope);
+            if (_fieldName != null)
+                content.SetProperty("FieldName", _fieldName);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Scope"))
+                _scope = content.GetPropertyAsString("Scope");
+            if (content.HasProperty("FieldName"))
+                _fieldName = content.GetPropertyAsString("FieldName");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            FieldReferencePart part = clone as FieldReferencePart;
+            if (part != null)
+            {
+                part._scope = _scope;
+                part._fieldName = _fieldName;
+            }
+            return clone;
+        }
+    }
+
+    /// <summary>A process or activity data field.</summary>
+    public class DataFieldPart : FieldReferencePart
+    {
+        public const string DataFieldResolverId = "3c1d7f52-0b8e-4e0a-9d43-6a0f5b2e8c71";
+
+        public DataFieldPart()
+        {
+        }
+
+        public DataFieldPart(DataField field)
+            : base(ScopeOf(field), field.Name)
+        {
+        }
+
+        public string DataFieldName
+        {
+            get { return FieldName; }
+            set { FieldName = value; }
+        }
+
+        protected override string ResolverId
+        {
+            get { return DataFieldResolverId; }
+        }
+    }
+
+    /// <summary>A node (XPath) of a process or activity XML field; no XPath means the whole field.</summary>
+    public class XmlFieldPart : FieldReferencePart
+    {
+        public const string XmlFieldResolverId = "e2a6c4b8-5f13-47d9-8b20-1c9e3d7a4f65";
+
+        private string _xpath;
+        private string _extendedXPath;
+
+        public XmlFieldPart()
+        {
+        }
+
+        public XmlFieldPart(XmlField field)
+            : this(field, string.Empty)
+        {
+        }
+
+        public XmlFieldPart(XmlField field, string xpath)
+            : this(ScopeOf(field), field.Name, xpath)
+        {
+        }
+
+        public XmlFieldPart(string scope, string xmlFieldName, string xpath)
+            : base(scope, xmlFieldName)
+        {
+            _xpath = xpath;
+        }
+
+        public string XmlFieldName
+        {
+            get { return FieldName; }
+            set { FieldName = value; }
+        }
+
+        public string XPath
+        {
+            get { return _xpath; }
+            set { OnNotifyPropertyChanged("XPath", ref _xpath, value); }
+        }
+
+        /// <summary>The XPath as the runtime evaluates it; XPath unless set otherwise.</summary>
+        public string ExtendedXPath
+        {
+            get { return string.IsNullOrEmpty(_extendedXPath) ? _xpath : _extendedXPath; }
+            set { OnNotifyPropertyChanged("ExtendedXPath", ref _extendedXPath, value); }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return string.IsNullOrEmpty(_xpath) ? XmlFieldName ?? string.Empty : XmlFieldName + "/" + _xpath; }
+        }
+
+        protected override string ResolverId
+        {
+            get { return XmlFieldResolverId; }
+        }
+
+        protected override XElement RuntimeElement()
+        {
+            XElement element = base.RuntimeElement();
+            if (!string.IsNullOrEmpty(ExtendedXPath))
+                element.Add(new XAttribute("XPath", ExtendedXPath));
+            return element;
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_xpath != null)
+                content.SetProperty("XPath", _xpath);
+            if (_extendedXPath != null)
+                content.SetProperty("ExtendedXPath", _extendedXPath);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("XPath"))
+                _xpath = content.GetPropertyAsString("XPath");
+            if (content.HasProperty("ExtendedXPath"))
+                _extendedXPath = content.GetPropertyAsString("ExtendedXPath");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            XmlFieldPart part = clone as XmlFieldPart;
+            if (part != null)
+            {
+                part._xpath = _xpath;
+                part._extendedXPath = _extendedXPath;
+            }
+            return clone;
+        }
+    }
+}
+
+namespace SourceCode.Workflow.Design
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Xml.Linq;
+
+    /// <summary>Properties of the running workflow that a field can refer to.</summary>
+    public enum WorkflowContextProperty
+    {
+        FolioProperty
+    }
+
+    /// <summary>A property of the running process instance (its folio, ...).</summary>
+    public class WorkflowContextFieldPart : SolriVoPart
+    {
+        public const string WorkflowContextResolverId = "8d2f6a14-3c7b-49e5-a1d0-6e9b4f2c7a33";
+
+        private WorkflowContextProperty _property;
+
+        public WorkflowContextFieldPart()
+        {
+        }
+
+        public WorkflowContextFieldPart(WorkflowContextProperty property)
+        {
+            _property = property;
+        }
+
+        public WorkflowContextProperty WorkflowContextProperty
+        {
+            get { return _property; }
+            set { OnNotifyPropertyChanged("WorkflowContextProperty", ref _property, value); }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return _property.ToString(); }
+        }
+
+        protected override string ResolverId
+        {
+            get { return WorkflowContextResolverId; }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("WorkflowContextProperty", _property);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("WorkflowContextProperty"))
+                _property = (WorkflowContextProperty)content.GetPropertyAsEnum("WorkflowContextProperty", typeof(WorkflowContextProperty));
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            WorkflowContextFieldPart part = clone as WorkflowContextFieldPart;
+            if (part != null)
+                part._property = _property;
+            return clone;
+        }
+    }
+
+    /// <summary>A property a SmartObject method returns, and whether the field part reads it.</summary>
+    public class Return : PersistableObject
+    {
+        private string _name;
+        private string _type;
+        private bool _selected;
+
+        public string Name
+        {
+            get { return _name; }
+            set { OnNotifyPropertyChanged("Name", ref _name, value); }
+        }
+
+        /// <summary>The SmartObject property type (Text, Number, Date, ...).</summary>
+        public string Type
+        {
+            get { return _type; }
+            set { OnNotifyPropertyChanged("Type", ref _type, value); }
+        }
+
+        public bool Selected
+        {
+            get { return _selected; }
+            set { OnNotifyPropertyChanged("Selected", ref _selected, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("Name", _name);
+            content.SetProperty("Type", _type);
+            content.SetProperty("Selected", _selected);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            _name = content.GetPropertyAsString("Name");
+            _type = content.GetPropertyAsString("Type");
+            _selected = content.GetPropertyAsBoolean("Selected");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            Return r = clone as Return;
+            if (r != null)
+            {
+                r._name = _name;
+                r._type = _type;
+                r._selected = _selected;
+            }
+            return clone;
+        }
+    }
+
+    /// <summary>The selected returns of a SmartObject method, read at run time.</summary>
+    public class SmartObjectFieldPart : SolriVoPart
+    {
+        public const string SmartObjectResolverId = "c4a9e7d2-61b3-4f8e-9a25-0d7c3b1e6f94";
+
+        private string _smartObjectName;
+        private string _methodName;
+        private readonly PersistableObjectList<Return> _returns;
+
+        public SmartObjectFieldPart()
+        {
+            _returns = new PersistableObjectList<Return>(this);
+        }
+
+        public string SmartObjectName
+        {
+            get { return _smartObjectName; }
+            set { OnNotifyPropertyChanged("SmartObjectName", ref _smartObjectName, value); }
+        }
+
+        public string MethodName
+        {
+            get { return _methodName; }
+            set { OnNotifyPropertyChanged("MethodName", ref _methodName, value); }
+        }
+
+        public PersistableObjectList<Return> Returns
+        {
+            get { return _returns; }
+        }
+
+        /// <summary>The returns the part reads.</summary>
+        public List<Return> GetSelectedReturn
+        {
+            get { return _returns.Where(r => r.Selected).ToList(); }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return _smartObjectName + "." + _methodName + "(" + string.Join(", ", GetSelectedReturn.Select(r => r.Name)) + ")"; }
+        }
+
+        protected override string ResolverId
+        {
+            get { return SmartObjectResolverId; }
+        }
+
+        public override string OnGetGetRuntimeData()
+        {
+            return new XElement("SmartObject", new XAttribute("Name", _smartObjectName ?? string.Empty), new XAttribute("Method", _methodName ?? string.Empty),
+                GetSelectedReturn.Select(r => new XElement("Return", new XAttribute("Name", r.Name ?? string.Empty)))).ToString(SaveOptions.DisableFormatting);
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_smartObjectName != null)
+                content.SetProperty("SmartObjectName", _smartObjectName);
+            if (_methodName != null)
+                content.SetProperty("MethodName", _methodName);
+            content.SetListProperty("Returns", _returns);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("SmartObjectName"))
+                _smartObjectName = content.GetPropertyAsString("SmartObjectName");
+            if (content.HasProperty("MethodName"))
+                _methodName = content.GetPropertyAsString("MethodName");
+            content.GetListProperty("Returns", _returns);
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            SmartObjectFieldPart part = clone as SmartObjectFieldPart;
+            if (part != null)
+            {
+                part._smartObjectName = _smartObjectName;
+                part._methodName = _methodName;
+                foreach (Return r in _returns)
+                    part._returns.Add(r.Clone<Return>());
+            }
+            return clone;
+        }
+    }
+}

@@ -243,11 +243,13 @@ namespace SourceCode.Workflow.Authoring
     {
         private readonly K2ObjectCollection<Activity, Event> _events;
         private readonly DataFieldCollection _dataFields;
+        private readonly XmlFieldCollection _xmlFields;
 
         public Activity()
         {
             _events = new K2ObjectCollection<Activity, Event>(this);
             _dataFields = new DataFieldCollection(this);
+            _xmlFields = new XmlFieldCollection(this);
         }
 
         public Activity(string name)
@@ -271,10 +273,16 @@ namespace SourceCode.Workflow.Authoring
             get { return _dataFields; }
         }
 
+        public XmlFieldCollection XmlFields
+        {
+            get { return _xmlFields; }
+        }
+
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
             content.SetListProperty("DataFields", _dataFields);
+            content.SetListProperty("XmlFields", _xmlFields);
             content.SetListProperty("Events", _events);
         }
 
@@ -282,6 +290,7 @@ namespace SourceCode.Workflow.Authoring
         {
             base.OnLoad(content);
             content.GetListProperty("DataFields", _dataFields);
+            content.GetListProperty("XmlFields", _xmlFields);
             content.GetListProperty("Events", _events);
         }
     }
@@ -334,7 +343,11 @@ namespace SourceCode.Workflow.Authoring
         Server,
         Client,
         IPC,
-        CLR
+        CLR,
+        Event,
+        Incoming,
+        IntermediateCatch,
+        ServerEvent = Server
     }
 
     /// <summary>
@@ -422,6 +435,12 @@ namespace SourceCode.Workflow.Authoring
             return clone;
         }
 
+        /// <summary>The event item leaves with the event.</summary>
+        protected override IEnumerable<PersistableObject> ContainedItems
+        {
+            get { return _eventItem == null ? new PersistableObject[0] : new PersistableObject[] { _eventItem }; }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && _eventItem != null)
@@ -445,7 +464,8 @@ namespace SourceCode.Workflow.Authoring
     /// </summary>
     public class EventItem : K2Object
     {
-        private Extender _extender;
+        private CodeExtender _extender;
+        private PlaceHolderCollection _placeHolders = new PlaceHolderCollection();
 
         public Event Event
         {
@@ -462,7 +482,8 @@ namespace SourceCode.Workflow.Authoring
             get { return FindContainer<Process>(); }
         }
 
-        public Extender Extender
+        /// <summary>The extender that runs the item's code files with its configuration.</summary>
+        public CodeExtender Extender
         {
             get { return _extender; }
             set
@@ -481,6 +502,17 @@ namespace SourceCode.Workflow.Authoring
 
         protected virtual void PrepareCodeFiles()
         {
+        }
+
+        /// <summary>The placeholders of the item's code templates and their values.</summary>
+        protected virtual PlaceHolderCollection GetPlaceHolders()
+        {
+            return _placeHolders;
+        }
+
+        protected virtual void SetPlaceHolders(PlaceHolderCollection items)
+        {
+            _placeHolders = items ?? new PlaceHolderCollection();
         }
 
         protected virtual void PrepareConfigurationForBuild()
@@ -512,7 +544,7 @@ namespace SourceCode.Workflow.Authoring
         {
             base.OnLoad(content);
             if (content.HasProperty("Extender"))
-                Extender = (Extender)content.GetPropertyAsPersistableObject("Extender");
+                Extender = (CodeExtender)content.GetPropertyAsPersistableObject("Extender");
         }
 
         /// <summary>A copy with a clone of the extender.</summary>
@@ -521,9 +553,32 @@ namespace SourceCode.Workflow.Authoring
             T clone = base.Clone<T>();
             EventItem item = clone as EventItem;
             if (item != null && _extender != null)
-                item.Extender = _extender.Clone<Extender>();
+                item.Extender = _extender.Clone<CodeExtender>();
             return clone;
         }
+    }
+
+    /// <summary>A named placeholder of a code template and its value.</summary>
+    public class PlaceHolder : PersistableObject
+    {
+        private string _name;
+        private string _value;
+
+        public string Name
+        {
+            get { return _name; }
+            set { OnNotifyPropertyChanged("Name", ref _name, value); }
+        }
+
+        public string Value
+        {
+            get { return _value; }
+            set { OnNotifyPropertyChanged("Value", ref _value, value); }
+        }
+    }
+
+    public class PlaceHolderCollection : PersistableObjectList<PlaceHolder>
+    {
     }
 
     /// <summary>What the build step of an event item gave.</summary>

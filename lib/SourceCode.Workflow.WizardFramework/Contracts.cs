@@ -209,3 +209,49 @@ namespace SourceCode.Framework
         bool WizardDroppedMustContinue(object parent, IWizardHostService host);
     }
 }
+
+namespace SourceCode.Framework
+{
+    using System.Collections.Generic;
+    using System.Drawing.Design;
+    using SourceCode.Configuration;
+
+    /// <summary>
+    /// A toolbox entry for one wizard: the wizard type (Initialize), where it shows (Category,
+    /// Category2, TargetDesigner) and the settings the wizard gets on its registered item when
+    /// it is dropped.
+    /// </summary>
+    [System.Serializable]
+    public class ToolboxItemWizard : ToolboxItem
+    {
+        private readonly Dictionary<string, string> _settings = new Dictionary<string, string>();
+
+        public string Name { get; set; }
+        public string Category { get; set; }
+        public string Category2 { get; set; }
+        public string TargetDesigner { get; set; }
+
+        public Dictionary<string, string> Settings
+        {
+            get { return _settings; }
+        }
+
+        /// <summary>The wizard's registration with this item's settings added: what a dropped wizard's definition refers to.</summary>
+        public WizardElement CreateRegisteredItem(WizardElement wizardElement)
+        {
+            WizardElement item = new WizardElement { Name = wizardElement.Name, Text = DisplayName ?? wizardElement.Text, Type = wizardElement.Type };
+            foreach (SettingElement setting in wizardElement.Settings)
+                if (!_settings.ContainsKey(setting.Name))
+                    item.Settings.Add(new SettingElement(setting.Name, setting.Value));
+            foreach (KeyValuePair<string, string> setting in _settings)
+                item.Settings.Add(new SettingElement(setting.Key, setting.Value));
+            return item;
+        }
+    }
+
+    /// <summary>A wizard that puts several entries in the toolbox (one per template, folder...).</summary>
+    public interface IDynamicToolboxItemHandler
+    {
+        IEnumerable<ToolboxItemWizard> GetToolboxItems(WizardElement wizardElement);
+    }
+}

@@ -48,7 +48,10 @@ namespace SourceCode.Workflow.WizardFramework
     public class PropertyWizard : PersistableObject, IPropertyWizard
     {
         private WizardDefinitionBase _definition;
-        private WizardPageCollection _pages;
+        // Kept untyped: a field of a page type would make the runtime load WPF with the wizard,
+        // and the wizard's non-visual work (initializing, finishing) must run without it.
+        private object _pages;
+        private object _startupPage;
         private WizardModes _wizardMode = WizardModes.Simple;
         private int _currentPageIndex = -1;
 
@@ -74,11 +77,15 @@ namespace SourceCode.Workflow.WizardFramework
         /// <summary>The pages; created on first use.</summary>
         public WizardPageCollection Pages
         {
-            get { return _pages ?? (_pages = new WizardPageCollection(this)); }
+            get { return (WizardPageCollection)(_pages ?? (_pages = new WizardPageCollection(this))); }
         }
 
         /// <summary>The page the host shows first; the first enabled page when none is set.</summary>
-        public WizardPage StartupPage { get; set; }
+        public WizardPage StartupPage
+        {
+            get { return (WizardPage)_startupPage; }
+            set { _startupPage = value; }
+        }
 
         public WizardPage CurrentPage
         {
@@ -184,7 +191,7 @@ namespace SourceCode.Workflow.WizardFramework
         protected virtual bool OnFinish(IWizardHostService host)
         {
             WizardPage current = CurrentPage;
-            if (current != null && (!current.Validate() || !current.Deactivate()))
+            if (current != null && (!current.VerifyComplete() || !current.Deactivate()))
                 return false;
             if (_definition != null)
                 _definition.SetModified();
@@ -204,14 +211,17 @@ namespace SourceCode.Workflow.WizardFramework
             return true;
         }
 
+        private void DisposePages()
+        {
+            foreach (WizardPage page in Pages)
+                page.Dispose();
+            Pages.Clear();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && _pages != null)
-            {
-                foreach (WizardPage page in _pages)
-                    page.Dispose();
-                _pages.Clear();
-            }
+                DisposePages();
             base.Dispose(disposing);
         }
     }
@@ -270,6 +280,28 @@ namespace SourceCode.Workflow.WizardFramework
         protected virtual bool OnWizardDroppedMustContinue(object parent, IWizardHostService wizardHost)
         {
             return true;
+        }
+    }
+}
+
+namespace SourceCode.Workflow.WizardFramework
+{
+    using SourceCode.Workflow.Authoring;
+
+    /// <summary>
+    /// A wizard that configures a field part dropped into a field text box: the box gives it the
+    /// part (InitializeFieldPart) and the object the box belongs to (ContainerObject), and takes
+    /// FieldPart back when the wizard finished (Cancelled false).
+    /// </summary>
+    public class SolriVoPartWizard : Wizard
+    {
+        public SolriVoPart FieldPart { get; set; }
+        public object ContainerObject { get; set; }
+        public bool Cancelled { get; set; } = true;
+
+        public virtual void InitializeFieldPart(SolriVoPart part)
+        {
+            FieldPart = part;
         }
     }
 }

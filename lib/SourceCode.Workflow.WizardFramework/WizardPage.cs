@@ -87,6 +87,17 @@ namespace SourceCode.Workflow.WizardFramework
             return OnValidate();
         }
 
+        /// <summary>Whether the page counts as complete when the wizard finishes.</summary>
+        public bool VerifyComplete()
+        {
+            return OnVerifyComplete();
+        }
+
+        protected virtual bool OnVerifyComplete()
+        {
+            return OnValidate();
+        }
+
         protected virtual bool OnActivate()
         {
             return true;

@@ -47,7 +47,7 @@ namespace ComponentFactory.Krypton.Ribbon
         public KryptonRibbon()
         {
             Dock = DockStyle.Top;
-            Height = 120;
+            Height = 140;
             RibbonAppButton = new RibbonAppButton();
             RibbonTabs = new RibbonCollection<KryptonRibbonTab>(TabsChanged);
             RibbonContexts = new RibbonCollection<KryptonRibbonContext>(delegate { });
@@ -71,7 +71,7 @@ namespace ComponentFactory.Krypton.Ribbon
         public bool MinimizedMode
         {
             get { return _minimizedMode; }
-            set { _minimizedMode = value; Height = value ? 28 : 120; }
+            set { _minimizedMode = value; Height = value ? 28 : 140; }
         }
 
         public KryptonRibbonTab SelectedTab

@@ -136,7 +136,7 @@ namespace ComponentFactory.Krypton.Ribbon
 
         internal override Control CreateControl()
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = Direction, AutoSize = true, WrapContents = false, Margin = new Padding(2) };
+            FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = Direction, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = new Padding(2) };
             foreach (KryptonRibbonGroupItem item in Items)
                 if (item.Visible)
                     panel.Controls.Add(item.CreateControl());
@@ -193,7 +193,7 @@ namespace ComponentFactory.Krypton.Ribbon
         internal Control CreateControl()
         {
             GroupBox box = new GroupBox { Text = _textLine2.Length == 0 ? _textLine1 : _textLine1 + " " + _textLine2, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Margin = new Padding(2) };
-            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = false };
+            FlowLayoutPanel panel = new FlowLayoutPanel { Location = new Point(3, 14), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty };
             foreach (KryptonRibbonGroupContainer item in Items)
                 if (item.Visible)
                     panel.Controls.Add(item.CreateControl());

@@ -1,6 +1,7 @@
 // Stands in for a SharePoint site collection with the product's web services under _vti_bin
-// (K2SP*.asmx) and the runtime SharePoint service: an HttpListener on loopback answers the SOAP calls
-// of the part 040/005 proxies from an in-memory site that keeps what it is sent.
+// (K2SP*.asmx), the runtime SharePoint service and the client object model's client.svc: an
+// HttpListener on loopback answers the SOAP calls of the part 040/005 proxies and the ProcessQuery
+// requests of stubs/Microsoft.SharePoint.Client from an in-memory site that keeps what it is sent.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +13,7 @@ using System.Text;
 using System.Threading;
 using System.Web.Services.Protocols;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.RuntimeServices.Client;
@@ -56,6 +58,8 @@ namespace SharePointSite
         public readonly List<string> EventReceivers = new List<string>();
         public readonly List<K2SPFormTemplate> FormTemplates = new List<K2SPFormTemplate>();
         public readonly List<StartedProcess> Processes = new List<StartedProcess>();
+        /// <summary>The processes the runtime service knows: full name to the process XML it answers GetK2Process with.</summary>
+        public readonly Dictionary<string, string> ProcessDefinitions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         static SharePointSite()
         {
@@ -184,6 +188,11 @@ namespace SharePointSite
             string path = request.Url.AbsolutePath;
             int vtiBin = path.IndexOf("/_vti_bin/", StringComparison.OrdinalIgnoreCase);
             string webPath = vtiBin < 0 ? "/" : path.Substring(0, vtiBin);
+            if (path.EndsWith("/_vti_bin/client.svc/ProcessQuery", StringComparison.OrdinalIgnoreCase))
+            {
+                ProcessQuery(context.Response, webPath, XElement.Load(request.InputStream));
+                return;
+            }
             string service = Path.GetFileNameWithoutExtension(path);
             string action = (request.Headers["SOAPAction"] ?? "").Trim('"');
             XmlDocument envelope = new XmlDocument();
@@ -409,8 +418,69 @@ namespace SharePointSite
                 case "FinishWFIntegrationWorklistItem":
                     Worklist((string)a["serialNr"]).Finished = true;
                     return null;
+                case "GetK2Process":
+                    {
+                        XElement fullName = XElement.Parse((string)a["K2ProcessXml"]).Element("FullName");
+                        string definition;
+                        if (fullName == null || !ProcessDefinitions.TryGetValue(fullName.Value, out definition))
+                            throw new ArgumentException("Process '" + (fullName == null ? "" : fullName.Value) + "' was not found on server " + a["K2Server"] + ".");
+                        return definition;
+                    }
+                // Only items shared by another user are listed; the user's own item is read with GetK2WorkListItem.
+                case "GetWorkListSharedUsers":
+                    return string.IsNullOrEmpty((string)a["SharedUser"]) ? new object[0] : new object[] { WorklistXml(Worklist((string)a["Serial"]), new XElement("K2Worklist")) };
+                case "GetK2WorkListItem":
+                    {
+                        XElement item = XElement.Parse((string)a["WorklistXml"]);
+                        StartedProcess process = Processes.FirstOrDefault(p => p.SerialNumber == (string)item.Element("SerialNumber") && !p.Finished);
+                        if (process == null) throw new ArgumentException("Worklist item not found: " + (string)item.Element("SerialNumber"));
+                        return WorklistXml(process, item);
+                    }
             }
             throw new NotSupportedException("The SharePoint site stand-in does not answer " + method + ".");
+        }
+
+        private static string WorklistXml(StartedProcess process, XElement item)
+        {
+            item.SetElementValue("SerialNumber", process.SerialNumber);
+            item.SetElementValue("ProcessName", process.Name);
+            item.SetElementValue("Folio", process.Folio);
+            return item.ToString();
+        }
+
+        // client.svc: the queued actions of a client object model request, carried out in order.
+        private void ProcessQuery(HttpListenerResponse response, string webPath, XElement query)
+        {
+            try
+            {
+                lock (_lock)
+                {
+                    K2SPWeb web = AllWebs().FirstOrDefault(w => w.ServerRelativeUrl.TrimEnd('/') == webPath.TrimEnd('/'));
+                    if (web == null) throw new InvalidOperationException("There is no web at " + webPath);
+                    foreach (XElement action in query.Elements("Action"))
+                    {
+                        Calls.Add(new SiteCall { Service = "client.svc", Method = (string)action.Attribute("Name"), Args = action.Attributes().ToDictionary(x => x.Name.LocalName, x => (object)x.Value) });
+                        switch ((string)action.Attribute("Name"))
+                        {
+                            case "AddEventReceiver":
+                                {
+                                    K2SPList list = (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => l.ID == (Guid)action.Attribute("ListId"));
+                                    if (list == null) throw new ArgumentException("List '" + (string)action.Attribute("ListId") + "' does not exist at site with URL '" + web.Url + "'.");
+                                    EventReceivers.Add(list.Title + "|" + (string)action.Attribute("EventType") + "|" + (string)action.Attribute("ReceiverUrl"));
+                                    break;
+                                }
+                            default:
+                                throw new NotSupportedException("The SharePoint site stand-in does not carry out " + (string)action.Attribute("Name") + ".");
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Write(response, 500, "text/plain; charset=utf-8", ex.Message);
+                return;
+            }
+            Write(response, 200, "text/xml; charset=utf-8", "<Response />");
         }
 
         private StartedProcess Worklist(string serialNumber)

@@ -27,6 +27,7 @@ namespace SourceCode.Tests
 
             var layout = view.ActivityLayoutData(approve);
             layout.Location = new Point(40, 60);
+            layout.DisplayName = "Approve";
             layout.IsStart = true;
             layout.Width = 120;
             layout.EventLayoutData(submit);

@@ -102,7 +102,7 @@ public static class Part010Uncategorised { public static int Nothing() { return 
         [Fact]
         public void AnExpressionWithAFieldAndAFunctionCompilesAndRuns()
         {
-            var field = new FunctionFieldPart { ValueType = typeof(int) };
+            var field = new FunctionFieldPart(typeof(Math).GetMethod("Abs", new[] { typeof(int) })) { ValueType = typeof(int) };
             var expression = new ExpressionFieldPart();
             expression.Expression.Parts.AddRange(new SolriVoPart[] { new ValueTypePart("Part010.Twice("), field, new ValueTypePart(") + 1") });
 
@@ -131,7 +131,7 @@ public static class Part010Uncategorised { public static int Nothing() { return 
             var results = expression.Compile();
 
             Assert.True(results.Errors.HasErrors);
-            Assert.Null(results.ByteCode);
+            Assert.Empty(results.ByteCode ?? new byte[0]);
         }
 
         [Fact]

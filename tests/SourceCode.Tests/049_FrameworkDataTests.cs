@@ -139,7 +139,7 @@ namespace SourceCode.Tests
         {
             IRuntimeDataProvider2 field = new Part049Field("part049-echo", "hello");
             Assert.Equal("hello", ResolverManager.GetValue(field.GetGetRuntimeData(), new Part049EchoResolver()));
-            Assert.Equal("<Resolver id=\"part049-echo\" />", field.GetRuntimeData().Substring(field.GetRuntimeData().IndexOf("<Resolver", StringComparison.Ordinal)));
+            Assert.Equal("<Resolver id=\"part049-echo\" />", field.GetRuntimeData());
 
             var typed = Data("part049-echo", "5", new RuntimeDataValueInfo(typeof(int), false, false, true));
             Assert.Contains("tc=\"9\"", typed);

@@ -53,9 +53,12 @@ namespace SourceCode.Tests
     [ConfigurationName("test-wizard")]
     public class StudioTestWizard { }
 
+    [Collection("ConfigurationManager")]
     public class Part053MelneLinTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "melnelin-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldFilePath = ConfigurationManager.FilePath;
+        private readonly string _oldProfilePath = Shared.ProfileConfigurationPath;
 
         public Part053MelneLinTests()
         {
@@ -75,6 +78,8 @@ namespace SourceCode.Tests
 
         public void Dispose()
         {
+            ConfigurationManager.FilePath = _oldFilePath;
+            Shared.ProfileConfigurationPath = _oldProfilePath;
             Directory.Delete(_folder, true);
         }
 

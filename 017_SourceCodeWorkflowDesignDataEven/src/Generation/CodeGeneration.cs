@@ -54,7 +54,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 				new CodeAttributeArgument(new CodePrimitiveExpression("K2")),
 				new CodeAttributeArgument(new CodePrimitiveExpression(assemblyName.Version.ToString()))
 			}));
-			type.Comments.Add(new CodeCommentStatement(Resources.CodeWarning));
+			type.Comments.Add(new CodeCommentStatement(Properties.Resources.CodeWarning));
 			CodeTypeConstructor ctor = new CodeTypeConstructor();
 			type.Members.Add(ctor);
 			AddWarning(ctor.Statements);
@@ -944,7 +944,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 
 		private static void AddWarning(CodeStatementCollection statements)
 		{
-			statements.Add(new CodeCommentStatement(Resources.CodeWarning, false));
+			statements.Add(new CodeCommentStatement(Properties.Resources.CodeWarning, false));
 		}
 
 		private static void GenerateGetValue(CodeStatementCollection method, CodeFieldReferenceExpression resolverRef, string varName, string source)
@@ -1078,7 +1078,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 					{
 						// Guid values can only go to Guid or string destinations. Any other
 						// destination fails generation.
-						throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, Resources.GuidToNonString, new object[1]
+						throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, Properties.Resources.GuidToNonString, new object[1]
 						{
 							destinationType
 						}));

@@ -42,7 +42,7 @@ namespace SourceCode.Workflow.Interop
 				{
 					codeModule = MelneLinFileReader.CodeModule.LoadFromFile(fileName);
 
-					convertedCodeFile = UpgradeCodeModule(codeModule, MelneLin.EnumLanguage.CS);
+					convertedCodeFile = UpgradeCodeModule(codeModule, MelneLin.EnumLanguage.CSharp);
 
 					// The output name is the module name plus ".cs", because the language passed
 					// is CS.
@@ -100,7 +100,7 @@ namespace SourceCode.Workflow.Interop
 				
 			projectFile.Type = SourceCode.Framework.FileTypes.K2Code;
 			// Any language other than VB gets the ".cs" extension.
-			projectFile.FileName = language == MelneLin.EnumLanguage.VB ? codeModule.Name + ".vb" : codeModule.Name + ".cs";
+			projectFile.FileName = language == MelneLin.EnumLanguage.VBasic ? codeModule.Name + ".vb" : codeModule.Name + ".cs";
 
 			return projectFile;
 		}

@@ -11,8 +11,6 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Interop;
 using SourceCode.Workflow.VisualDesigners;
-using MelneLin=SourceCode.Workflow.Interop.MelneLin;
-using MelneLinFileReader=SourceCode.Workflow.Interop.MelneLinFileReader;
 
 namespace SourceCode.Workflow.Interop
 {
@@ -111,7 +109,7 @@ namespace SourceCode.Workflow.Interop
                 // Only "VisualBasic", compared without regard to case, selects VB. Any other
                 // value, including null, selects C#.
                 if (String.Compare(language, "VisualBasic", StringComparison.OrdinalIgnoreCase) == 0)
-                    _originalLanguage = MelneLin.EnumLanguage.VB;
+                    _originalLanguage = MelneLin.EnumLanguage.VBasic;
                 else
                     _originalLanguage = MelneLin.EnumLanguage.CSharp;
 
@@ -183,7 +181,7 @@ namespace SourceCode.Workflow.Interop
                 case MelneLin.EnumLanguage.CSharp:
                     newProcess.DefaultLanguage = SupportedLanguages.CSharp;
                     break;
-                case MelneLin.EnumLanguage.VB:
+                case MelneLin.EnumLanguage.VBasic:
                     newProcess.DefaultLanguage = SupportedLanguages.VisualBasic;
                     break;
                 default:

@@ -820,16 +820,16 @@ namespace SourceCode.Workflow.Interop
 					{
 						case 1:
 
-							procFile.OriginalLanguage = MelneLin.EnumLanguage.eCSharp;
+							procFile.OriginalLanguage = MelneLin.EnumLanguage.CSharp;
 							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;						
 							break;
 						case 2:
 
-							procFile.OriginalLanguage = MelneLin.EnumLanguage.eVB;
+							procFile.OriginalLanguage = MelneLin.EnumLanguage.VBasic;
 							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.VB;						
 							break;
 						default:
-							procFile.OriginalLanguage = MelneLin.EnumLanguage.eCSharp;
+							procFile.OriginalLanguage = MelneLin.EnumLanguage.CSharp;
 							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;						
 							break;
 					}

@@ -278,9 +278,101 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         }
     }
 
-    /// <summary>A list view over a data table that filters and sorts by column.</summary>
+    /// <summary>How a column of a grid view shows its value.</summary>
+    public enum ControlType
+    {
+        Label,
+        SolriVo
+    }
+
+    /// <summary>
+    /// A list view over a data table: columns bound to table columns, rows added through the
+    /// table, a search that keeps the rows whose column holds the text, and a column header menu.
+    /// </summary>
     public class K2FilterGridView : ListView
     {
+        private readonly DataTable _table = new DataTable();
+        private readonly GridView _view = new GridView();
+
+        public K2FilterGridView()
+        {
+            View = _view;
+        }
+
+        /// <summary>The table behind the rows.</summary>
+        public DataTable Table
+        {
+            get { return _table; }
+        }
+
+        public void AddColumn(string dataField, string header, double width, ControlType type)
+        {
+            AddColumn(dataField, header, width, type, false, null);
+        }
+
+        public void AddColumn(string dataField, string header, double width, ControlType type, bool searchable)
+        {
+            AddColumn(dataField, header, width, type, searchable, null);
+        }
+
+        /// <summary>A table column and the view column showing it; SolriVo columns show the field's text.</summary>
+        public void AddColumn(string dataField, string header, double width, ControlType type, bool searchable, List<K2MenuItem> headerMenu)
+        {
+            if (!_table.Columns.Contains(dataField))
+                _table.Columns.Add(dataField, type == ControlType.SolriVo ? typeof(SolriVo) : typeof(string));
+            K2ColumnHeader columnHeader = new K2ColumnHeader { Content = header, DataField = dataField };
+            if (headerMenu != null && headerMenu.Count > 0)
+            {
+                ContextMenu menu = new ContextMenu();
+                foreach (K2MenuItem item in headerMenu)
+                    menu.Items.Add(item);
+                columnHeader.ContextMenu = menu;
+            }
+            if (searchable)
+                columnHeader.OnSearching += (s, e) => Search(e.DataField, e.SearchValue);
+            columnHeader.OnSorting += (s, e) => _table.DefaultView.Sort = e.DataField + (e.SortDirection == ListSortDirection.Ascending ? " ASC" : " DESC");
+            string path = type == ControlType.SolriVo ? "[" + dataField + "].Text" : "[" + dataField + "]";
+            _view.Columns.Add(new GridViewColumn { Header = columnHeader, Width = width, DisplayMemberBinding = new System.Windows.Data.Binding(path) });
+        }
+
+        public void AddDataTableColumn(string name)
+        {
+            AddDataTableColumn(name, typeof(string));
+        }
+
+        public void AddDataTableColumn(string name, Type type)
+        {
+            if (!_table.Columns.Contains(name))
+                _table.Columns.Add(name, type);
+        }
+
+        public DataRow NewRow()
+        {
+            return _table.NewRow();
+        }
+
+        public void AddRow(DataRow row)
+        {
+            _table.Rows.Add(row);
+        }
+
+        public void ClearRows()
+        {
+            _table.Rows.Clear();
+        }
+
+        public void DataBind()
+        {
+            ItemsSource = _table.DefaultView;
+        }
+
+        /// <summary>Keeps the rows whose column contains the text (all rows for no text).</summary>
+        public void Search(string dataField, string value)
+        {
+            _table.DefaultView.RowFilter = string.IsNullOrEmpty(value) ? string.Empty
+                : string.Format(System.Globalization.CultureInfo.InvariantCulture, "Convert([{0}], 'System.String') LIKE '%{1}%'", dataField.Replace("]", "\\]"), value.Replace("'", "''").Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]"));
+        }
+
         /// <summary>Highlights the search text in the text blocks under the element.</summary>
         public static void HighlightText(DependencyObject element, string searchText)
         {
@@ -304,6 +396,52 @@ namespace SourceCode.Workflow.WizardFramework.Controls
             }
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
                 HighlightText(VisualTreeHelper.GetChild(element, i), searchText);
+        }
+    }
+}
+
+namespace SourceCode.Workflow.WizardFramework.Controls
+{
+    /// <summary>A list view of plain rows (object arrays) under columns added by header.</summary>
+    public class GenericListView : ListView
+    {
+        private readonly DataTable _table = new DataTable();
+
+        public GenericListView()
+        {
+            View = new GridView();
+            ItemsSource = _table.DefaultView;
+        }
+
+        public void AddColumn(string header, double width)
+        {
+            AddColumn(header, width, typeof(string), true);
+        }
+
+        /// <summary>A column of the given type (a zero width only carries data).</summary>
+        public void AddColumn(string header, double width, Type type, bool readOnly)
+        {
+            DataColumn column = _table.Columns.Add("Column" + _table.Columns.Count, type);
+            column.Caption = header;
+            column.ReadOnly = readOnly;
+            ((GridView)View).Columns.Add(new GridViewColumn { Header = header, Width = width, DisplayMemberBinding = new System.Windows.Data.Binding("[" + column.ColumnName + "]") });
+        }
+
+        public void AddRow(object[] values)
+        {
+            _table.Rows.Add(values);
+        }
+
+        public void RemoveAllRows()
+        {
+            _table.Rows.Clear();
+        }
+
+        public void RemoveAllColumns()
+        {
+            _table.Rows.Clear();
+            _table.Columns.Clear();
+            ((GridView)View).Columns.Clear();
         }
     }
 }

@@ -15,7 +15,6 @@ using SourceCode.Workflow.Functions.Wizard;
 using SourceCode.Workflow.Functions.Wizard.Properties;
 using SourceCode.Workflow.VisualDesigners;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
-using SourceCode.Workflow.Wizards;
 using SourceCode.Workflow.WizardFramework;
 
 using DS = SourceCode.Workflow.Design;

@@ -8,6 +8,7 @@ namespace SourceCode.Workflow.Expressions.Wizard
     using SourceCode.Workflow.Expressions.Design;
     using SourceCode.Workflow.Functions.Wizard;
 
+    [SourceCode.Configuration.ConfigurationName("Expression FieldPart Wizard")]
     public class ExpressionFieldPartWizard : SolriVoPartWizard
     {
         private SourceCode.Workflow.Expressions.Wizard.ConfigurePage _configurePage;

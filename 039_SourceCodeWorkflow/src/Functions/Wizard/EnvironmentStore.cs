@@ -45,7 +45,7 @@ namespace SourceCode.Workflow.Functions.Wizard
                     XDocument document = null;
                     // Settings with no value under the key, or with a null document, are skipped
                     // silently.
-                    if (!setting.TryGetValue(FieldPartValueKey, ref document) || document == null)
+                    if (!setting.TryGetValue(FieldPartValueKey, out document) || document == null)
                         continue;
 
                     using (XmlReader reader = document.CreateReader())

@@ -4,7 +4,6 @@ using SourceCode.Expressions;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Functions.Design;
-using SourceCode.Workflow.Functions.Design.Plugin;
 using SourceCode.Workflow.Functions.Wizard.Properties;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
 using SourceCode.Framework;

@@ -11,6 +11,7 @@ using SourceCode.Workflow.Functions.Wizard.Plugin;
 
 namespace SourceCode.Workflow.Functions.Wizard
 {
+	[ConfigurationName("Function FieldPart Wizard")]
 	public class FunctionFieldPartWizard : SolriVoPartWizard
 	{
 		private ConfigurePage _configurePage;

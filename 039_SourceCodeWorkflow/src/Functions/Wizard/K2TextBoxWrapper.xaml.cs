@@ -6,8 +6,6 @@ using System.Windows.Threading;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.Authoring.Design;
-using SourceCode.Workflow.Wizards.Mail;
 
 
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Authoring.Tools;
 using SourceCode.Workflow.Design;
 using System.Windows.Forms;
 using SourceCode.Workflow.SmartWizards.Framework;
@@ -68,14 +67,12 @@ namespace SourceCode.Workflow.SmartWizards.Design
                     if (System.IO.File.Exists(System.IO.Path.Combine(EventItem.WizardPath, "redirect.txt")))
                     {
                         string newPath = System.IO.File.ReadAllText(System.IO.Path.Combine(EventItem.WizardPath, "redirect.txt"));
-                        // The redirect is resolved against the parent of WizardPath, cut at the
-                        // last backslash, so a path with no backslash makes Substring throw and
-                        // falls to the default icon.
-                        EventItem.WizardPath = System.IO.Path.Combine(EventItem.WizardPath.Substring(0, EventItem.WizardPath.LastIndexOf('\\')), newPath);
+                        // The redirect is resolved against the parent folder of WizardPath.
+                        EventItem.WizardPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(EventItem.WizardPath), newPath);
                     }
                     // Any failure here, such as a missing folder or a missing or bad Wizard.ico,
                     // drops to the embedded designer icon; if that also fails, null is returned.
-                    result = new K2Image(new Icon(_rendering.createWizardPath(EventItem.WizardPath) + "\\Wizard.ico"));
+                    result = new K2Image(new Icon(System.IO.Path.Combine(_rendering.createWizardPath(EventItem.WizardPath), "Wizard.ico")));
                 }
                 catch
                 {

@@ -1,6 +1,5 @@
 #region Imports
 
-using SourceCode.Framework.Interfaces;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design;
 

@@ -8,7 +8,6 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Framework.Serialization;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design.Filters;
-using SourceCode.Workflow.Authoring.SmartObjects;
 
 #endregion
 

@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using SourceCode.Configuration;
+using SourceCode.Workflow.Functions;
+using SourceCode.Workflow.Functions.Design;
+using Xunit;
+
+namespace SourceCode.Tests
+{
+    /// <summary>
+    /// The function libraries land in the Functions folder beside the program at build time;
+    /// these tests point the configuration folder at the test's own folder to find them.
+    /// </summary>
+    [Collection("ConfigurationManager")]
+    public class Part076WorkflowFunctionsTests : IDisposable
+    {
+        readonly string _oldFolder = ConfigurationManager.ConfigurationFolder;
+
+        public Part076WorkflowFunctionsTests()
+        {
+            ConfigurationManager.ConfigurationFolder = AppDomain.CurrentDomain.BaseDirectory;
+            FunctionCache.Reload();
+        }
+
+        public void Dispose()
+        {
+            ConfigurationManager.ConfigurationFolder = _oldFolder;
+            FunctionCache.Reload();
+        }
+
+        [Fact]
+        public void TheFunctionsOfTheLibrariesInTheFunctionsFolderAreListed()
+        {
+            var names = FunctionCache.GetFunctions().Select(f => f.FullyQualifiedName).ToList();
+
+            Assert.Contains("Text.Left", names);
+            Assert.Contains("DateandTime.AddDays", names);
+            Assert.Contains("Data.GenerateGuid", names);
+            Assert.Contains("SharePoint.GetK2FQNForSharePointUsers", names);
+            Assert.Contains("ExcelServicesFunctions.GetCellWithInput", names);
+            Assert.Contains("ExcelServicesFunctions.GetContent", names);
+            var today = FunctionCache.GetInformation("DateandTime.Today");
+            Assert.Equal("Returns today's date.", today.Description);
+            Assert.NotNull(today.Icon);
+        }
+
+        [Fact]
+        public void TextMathsAndDateFunctionsRunThroughTheCache()
+        {
+            Assert.Equal("ab", FunctionCache.GetInformation("Text.Left").Execute(new object[] { "abc", 2L }));
+            Assert.Equal(8m, FunctionCache.GetInformation("Mathematical.Power").Execute(new object[] { 2L, 3L }));
+            Assert.Equal(new DateTime(2024, 3, 1), FunctionCache.GetInformation("DateandTime.AddDays").Execute(new object[] { new DateTime(2024, 2, 28), 2L }));
+        }
+
+        [Theory]
+        [InlineData(3, 10, "cdef")]
+        [InlineData(5, -3, "cde")]
+        [InlineData(-2, 5, "abc")]
+        [InlineData(-2, 2, "")]
+        [InlineData(7, 1, "")]
+        public void MidCountsFromOneAndBackwardsForANegativeLength(int start, int length, string expected)
+        {
+            Assert.Equal(expected, TextManipulation.Mid("abcdef", start, length));
+        }
+
+        [Theory]
+        [InlineData(1, "a")]
+        [InlineData(3, "c")]
+        [InlineData(4, "none")]
+        [InlineData(0, "none")]
+        public void IndexIsOneBasedAndFallsBackOutsideTheList(long index, string expected)
+        {
+            Assert.Equal(expected, Lists.Index(new[] { "a", "b", "c" }, index, "none"));
+        }
+
+        [Theory]
+        [InlineData("2024-03-31T10:00:00", "2024-01-01T00:00:00", "2024-03-31T23:59:59.999")]
+        [InlineData("2024-04-01T00:00:00", "2024-04-01T00:00:00", "2024-06-30T23:59:59.999")]
+        [InlineData("2024-09-30T12:00:00", "2024-07-01T00:00:00", "2024-09-30T23:59:59.999")]
+        [InlineData("2024-10-01T00:00:00", "2024-10-01T00:00:00", "2024-12-31T23:59:59.999")]
+        public void QuartersBeginAndEndOnTheirMonthBoundaries(string date, string beginning, string end)
+        {
+            Assert.Equal(DateTime.Parse(beginning), DateAndTime.BeginningOfQuarter(DateTime.Parse(date)));
+            Assert.Equal(DateTime.Parse(end), DateAndTime.EndOfQuarter(DateTime.Parse(date)));
+        }
+
+        [Fact]
+        public void NoMatchAndAListLocatedInOneValueAnswerWithTheirResourceTexts()
+        {
+            Assert.Equal(new[] { "No match found" }, RegularExpressions.RegexMatchMultiValue("abc", "x", true));
+            Assert.Equal(new[] { "b", "B" }, RegularExpressions.RegexMatchMultiValue("abB", "b", false));
+            var error = Assert.Throws<ArgumentException>(() => Lists.Contains("a", new[] { "a" }));
+            Assert.Equal("A list cannot be located in a single value.", error.Message);
+        }
+    }
+}
