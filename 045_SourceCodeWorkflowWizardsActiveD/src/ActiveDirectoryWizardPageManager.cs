@@ -59,7 +59,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory
             pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.UpdateGroup), WizardPageAction.Replace,
                                                () => new SetGroupToUpdatePage(AdEvent), () => new SetUpdateGroupDetailsPage(AdEvent), () => new UpdateGroupManagementPage(AdEvent)));
             
-            pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.DeleteGroup), WizardPageAction.Replace, 
+            pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.RemoveGroup), WizardPageAction.Replace, 
                                                () => new SetGroupToRemovePage(AdEvent)));
 
             pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.AddUserToGroup), WizardPageAction.Replace,
@@ -71,10 +71,10 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory
             pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.RemoveUserFromAllGroups), WizardPageAction.Replace,
                                                () => new RemoveUserFromAllGroupsPage(AdEvent)));
 
-            pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.AddGroupMembers), WizardPageAction.Replace,
+            pageStates.Add(new WizardPageState((state, m) => state.Is(ActiveDirectoryEventAction.AddMembersToGroup), WizardPageAction.Replace,
                                                () => new AddGroupMembersPage(AdEvent)));
 
-            pageStates.Add(new WizardPageState((whenState, m) => whenState.Is(ActiveDirectoryEventAction.RemoveGroupMembers), WizardPageAction.Replace, 
+            pageStates.Add(new WizardPageState((whenState, m) => whenState.Is(ActiveDirectoryEventAction.RemoveMembersFromGroup), WizardPageAction.Replace, 
                                                () => new RemoveGroupMembersPage(AdEvent)));
 
             // An empty condition list means the summary page is always included as the last page.

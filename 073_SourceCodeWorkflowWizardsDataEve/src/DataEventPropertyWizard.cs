@@ -1,12 +1,9 @@
 using System;
 
 using SourceCode.Configuration;
-using SourceCode.Designers.Framework;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.ClientAPI;
 using SourceCode.Workflow.Design.DataEvent;
-using SourceCode.Workflow.DesignToolkit;
 using SourceCode.Workflow.WizardFramework;
 
 namespace SourceCode.Workflow.Wizards.DataEvent

@@ -250,10 +250,10 @@ namespace SourceCode.Workflow.ReferenceEvent
 		{
 			if (isBefore && Retrieve != null)
 			{
-				ctx.Writer.WriteStartElement("input", ReferenceEvent2.Schema);
+				ctx.Writer.WriteStartElement("input", ReferenceEvent.NamespaceUri);
 				ctx.Writer.WriteAttributeString("index", XmlConvert.ToString(parameterIndex));
 
-				ctx.Writer.WriteStartElement("retrieve", ReferenceEvent2.Schema);
+				ctx.Writer.WriteStartElement("retrieve", ReferenceEvent.NamespaceUri);
 
 				// An instance name takes priority over a field when writing, the reverse of the
 				// Retrieve getter's order.
@@ -275,7 +275,7 @@ namespace SourceCode.Workflow.ReferenceEvent
 			}
 			else if (!isBefore && Store != null)
 			{
-				ctx.Writer.WriteStartElement("output", ReferenceEvent2.Schema);
+				ctx.Writer.WriteStartElement("output", ReferenceEvent.NamespaceUri);
 				ctx.Writer.WriteAttributeString("index", XmlConvert.ToString(parameterIndex));
 				this.WriteStoreBody(ctx);
 				ctx.Writer.WriteEndElement(); // output
@@ -284,7 +284,7 @@ namespace SourceCode.Workflow.ReferenceEvent
 
 		internal void WriteStoreBody(XmlGenerationContext ctx)
 		{
-			ctx.Writer.WriteStartElement("store", ReferenceEvent2.Schema);
+			ctx.Writer.WriteStartElement("store", ReferenceEvent.NamespaceUri);
 
 			if (!String.IsNullOrEmpty(StoreInstance))
 			{

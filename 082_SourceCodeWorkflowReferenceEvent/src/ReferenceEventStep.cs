@@ -338,7 +338,7 @@ namespace SourceCode.Workflow.ReferenceEvent
             }
 
             //write step
-            ctx.Writer.WriteStartElement("step", "http://schemas.vendor.example/runtime/events:ReferenceEvent2");
+            ctx.Writer.WriteStartElement("step", ReferenceEvent.NamespaceUri);
             //calculate "against" attribute statically
             if (!string.IsNullOrEmpty(_instanceCall))
                 ctx.Writer.WriteAttributeString("against", XmlConvert.ToString(ctx.GetInstance(InstanceCall)));

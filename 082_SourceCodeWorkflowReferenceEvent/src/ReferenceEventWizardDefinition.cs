@@ -2,7 +2,6 @@ using SourceCode.Framework.Design;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.ReferenceEvent.Resources;
-using SourceCode.ResolverFramework;
 
 namespace SourceCode.Workflow.ReferenceEvent
 {

@@ -288,7 +288,7 @@ namespace SourceCode.Workflow.ReferenceEvent
 		/// </summary>
 		internal void Write(XmlGenerationContext ctx)
 		{
-			ctx.Writer.WriteStartElement("call", ReferenceEvent2.Schema);
+			ctx.Writer.WriteStartElement("call", ReferenceEvent.NamespaceUri);
 			ctx.Writer.WriteAttributeString("on", this is RuntimeContructorInformation ? "constructor" : "method");
 			ctx.Writer.WriteAttributeString("static", XmlConvert.ToString(StaticMethod));
 			ctx.Writer.WriteAttributeString("type", ContainingType.ToString());

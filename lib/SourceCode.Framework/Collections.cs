@@ -85,9 +85,15 @@ namespace SourceCode.Framework
         /// <summary>Disposes the items.</summary>
         public void Dispose()
         {
-            foreach (T item in ToArray())
-                if (item != null)
-                    item.Dispose();
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (T item in ToArray())
+                    if (item != null)
+                        item.Dispose();
         }
 
         public new IEnumerator<T> GetEnumerator()

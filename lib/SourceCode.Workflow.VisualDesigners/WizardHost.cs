@@ -52,7 +52,7 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
 
         public IServiceProvider ServiceProvider { get; private set; }
 
-        public object CurrentWizard
+        public PropertyWizard CurrentWizard
         {
             get { return _current; }
         }

@@ -37,17 +37,21 @@ namespace SourceCode.Framework
     public enum WizardModes
     {
         Simple,
+        SimpleMode = Simple,
         Standard = Simple,
         Basic = Simple,
         Normal = Simple,
         WizardOnly = Simple,
         Advanced,
+        AdvancedMode = Advanced,
         Extended = Advanced,
         WizardAndAdvanced = Advanced,
         New,
+        NewMode = New,
         Create = New,
         NewDelayed,
         Edit,
+        EditMode = Edit,
         Configure = Edit,
         Manage,
         Design,
@@ -167,7 +171,7 @@ namespace SourceCode.Framework
     {
         IntPtr WindowHandle { get; }
         IServiceProvider ServiceProvider { get; }
-        object CurrentWizard { get; }
+        SourceCode.Workflow.WizardFramework.PropertyWizard CurrentWizard { get; }
         object AvalonWindowObject { get; }
         bool AllowUserToShowHideWizardPages { get; set; }
         WizardHostFinishBehaviour FinishButtonBehaviour { get; set; }

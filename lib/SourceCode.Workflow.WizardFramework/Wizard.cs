@@ -87,9 +87,11 @@ namespace SourceCode.Workflow.WizardFramework
             set { _startupPage = value; }
         }
 
+        /// <summary>The page shown; setting it moves there.</summary>
         public WizardPage CurrentPage
         {
             get { return _currentPageIndex >= 0 && _currentPageIndex < Pages.Count ? Pages[_currentPageIndex] : null; }
+            set { NavigateTo(value); }
         }
 
         public int CurrentPageIndex

@@ -67,11 +67,19 @@ namespace SourceCode.Workflow.WizardFramework
         }
     }
 
+}
+
+namespace SourceCode.Workflow.WizardFramework.Controls
+{
+    using System.Drawing.Imaging;
+    using System.IO;
+    using System.Windows.Media.Imaging;
+
     /// <summary>Image helpers of the wizard pages.</summary>
     public static class CommonMethods
     {
         /// <summary>A WPF image of a GDI+ image, written through the given format.</summary>
-        public static BitmapSource CreateBitmapFromSource(System.Drawing.Image image, ImageFormat format)
+        public static BitmapSource CreateBitmapFromSource(this System.Drawing.Image image, ImageFormat format)
         {
             if (image == null)
                 return null;

@@ -22,7 +22,7 @@ namespace Microsoft.SharePoint.WebControls
     {
     }
 
-    /// <summary>Takes the people as text, one account per line or separated by ';'.</summary>
+    /// <summary>A people picker: the account names as text.</summary>
     public class PeopleEditor : TextBox
     {
     }

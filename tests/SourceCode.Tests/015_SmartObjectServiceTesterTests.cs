@@ -25,33 +25,85 @@ namespace SourceCode.Tests
         }
     }
 
-    /// <summary>Drives the tester's forms (without showing them) against the host-server stand-in. The forms built on
-    /// image lists (main window, execute, generate) do not load under Mono yet: their image resources are missing.</summary>
+    /// <summary>Drives the tester's forms against the host-server stand-in; its recent servers are kept in a temporary folder.</summary>
     public class SmartObjectServiceTesterTests : IDisposable
     {
         private readonly HostServer.HostServer _server = HostServer.HostServer.Start(0);
         private readonly string _connection;
         private readonly Guid _instanceGuid = Guid.NewGuid();
+        private readonly string _dataHome = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string _savedDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 
         public SmartObjectServiceTesterTests()
         {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
             _connection = "Host=localhost;Port=" + _server.Port + ";Integrated=True;IsPrimaryLogin=True";
             frmSmartObjectServiceTester.SmartObjectServerConnectionStringBuilder = new SCConnectionStringBuilder(_connection);
         }
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _savedDataHome);
+            if (Directory.Exists(_dataHome))
+                Directory.Delete(_dataHome, true);
             _server.Dispose();
+        }
+
+        /// <summary>Runs the action while a timer answers the dialogs it opens; gives the message boxes' texts.</summary>
+        private static List<string> Answering(Action action, Action<Form> answer = null)
+        {
+            var messages = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList())
+                    {
+                        if (dialog.GetType().Name == "MessageBoxForm")
+                        {
+                            messages.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { (string)dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) })));
+                            dialog.Close();
+                        }
+                        else if (answer != null)
+                            answer(dialog);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
+        }
+
+        private static void Click(TreeView tree, TreeNode node, MouseButtons button = MouseButtons.Left)
+        {
+            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, button, 1, 0, 0) });
+        }
+
+        /// <summary>Shows the main window the way Program.Main does, until its first refresh is done.</summary>
+        private static List<string> ShowMainWindow(frmSmartObjectServiceTester form, Action<Form> answer = null)
+        {
+            return Answering(() =>
+            {
+                form.Show();
+                for (int i = 0; i < 20; i++)
+                    Application.DoEvents();
+            }, answer);
         }
 
         private static object Call(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
         private static T Field<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
         }
 
         /// <summary>Registers the shop type and an instance through the tester's dialogs, then generates its SmartObjects.</summary>
@@ -84,6 +136,115 @@ namespace SourceCode.Tests
             var smartObject = client.GetSmartObject("Shop1_Product");
             client.Connection.Close();
             return smartObject;
+        }
+
+        [Fact]
+        public void Connect_ThroughServerProperties_BrowsesTypesInstancesAndSmartObjects_AndViewsXml()
+        {
+            RegisterAndGenerate();
+            frmSmartObjectServiceTester.SmartObjectServerConnectionStringBuilder = new SCConnectionStringBuilder();
+            using (var form = new frmSmartObjectServiceTester())
+            {
+                ShowMainWindow(form, dialog =>
+                {
+                    Field<TextBox>(dialog, "_host").Text = "localhost";
+                    Field<TextBox>(dialog, "_port").Text = _server.Port.ToString();
+                    Field<Button>(dialog, "btnOK").PerformClick();
+                });
+
+                var tree = Field<TreeView>(form, "tvMain");
+                var serviceType = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Shop");
+                Click(tree, serviceType);
+                Assert.Equal("Shop One", serviceType.Nodes[_instanceGuid.ToString()].Text);
+                var category = tree.Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Text == "Shop One");
+                Click(tree, category);
+                var smartObject = category.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("Shop One Product", smartObject.Text);
+
+                Click(tree, smartObject, MouseButtons.Right);
+                Call(form, "tsmViewSmartObjectXml_Click", null, EventArgs.Empty);
+                Assert.Equal("Shop1_Product", (string)System.Xml.Linq.XElement.Parse(Field<RichTextBox>(form, "rtfXml").Text).Attribute("name"));
+                Assert.Equal(_server.Port, (int)new ServerConfiguration().GetAllServerConfiguration().Single().Port);
+            }
+        }
+
+        [Fact]
+        public void Connect_ToAWrongAddress_ShowsTheErrorInsteadOfTheTree()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int closedPort = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            new ServerConfiguration().CreateNewServerConfig(new SCConnectionStringBuilder("Host=localhost;Port=" + closedPort + ";Integrated=True;IsPrimaryLogin=True"));
+            using (var form = new frmSmartObjectServiceTester())
+            {
+                var messages = ShowMainWindow(form);
+
+                Assert.Contains(messages, m => m.Contains("Could not connect to server [localhost]:[" + closedPort + "]"));
+                Assert.StartsWith("ERROR: Could not connect to server", Field<ToolStripStatusLabel>(form, "Status").Text);
+                Assert.Empty(Field<TreeView>(form, "tvMain").Nodes);
+            }
+        }
+
+        [Theory]
+        [InlineData("List", null, new[] { "Pen", "Book", "Lamp" })]
+        [InlineData("Read", "2", new[] { "Book" })]
+        public void ExecuteMethod_ShowsTheReturnedRows(string method, string id, string[] names)
+        {
+            var smartObject = RegisterAndGenerate();
+            using (var form = new frmExecuteClientMethod(_server.Store.FindSmartObject(smartObject.Name).Guid, method))
+            {
+                if (id != null)
+                    FindTextBox(Field<Control>(form, "scInput"), "ID").Text = id;
+
+                Call(form, "Execute");
+
+                var grid = Field<DataGridView>(form, "dgReturn");
+                var table = grid.DataSource as DataTable ?? (DataTable)((BindingSource)grid.DataSource).DataSource;
+                Assert.Equal(names, table.Rows.Cast<DataRow>().Select(r => r["Name"]));
+            }
+        }
+
+        private static Control FindTextBox(Control parent, string propertyName)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control.Tag is SmartProperty && ((SmartProperty)control.Tag).Name == propertyName)
+                    return control;
+                var found = FindTextBox(control, propertyName);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void JoinSmartObjects_OnAProperty_ExecutesTheJoin()
+        {
+            RegisterAndGenerate();
+            SourceCode.SmartObjects.Management.SmartObjectInfo info;
+            using (var management = new K2Server<SourceCode.SmartObjects.Management.SmartObjectManagementServer>(_connection))
+                info = management.Server.GetSmartObjects("Shop1_Product").SmartObjects[0];
+            using (var form = new frmSmartObjectJoin(info, _connection))
+            {
+                Answering(() => { form.Show(); Application.DoEvents(); });
+                Call(form, "GetAllSmartObjects");
+                var all = Field<DataGridView>(form, "dgAllSmartObjects");
+                Call(form, "ChangeToSmartObject", all, new DataGridViewCellEventArgs(0, 0));
+                var to = Field<DataGridView>(form, "dgToProperties");
+                var from = Field<DataGridView>(form, "dgFromProperties");
+                var nameRow = info.Properties.Cast<object>().ToList().FindIndex(p => ((SourceCode.SmartObjects.Management.SmartPropertyInfo)p).Name == "Name");
+                to.ClearSelection();
+                from.ClearSelection();
+                to.Rows[nameRow].Selected = true;
+                from.Rows[nameRow].Selected = true;
+
+                var messages = Answering(() => { Call(form, "GenerateJoin"); Call(form, "Execute"); });
+
+                Assert.Empty(messages);
+                var grid = Field<DataGridView>(form, "dgReturn");
+                Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            }
         }
 
         [Fact]

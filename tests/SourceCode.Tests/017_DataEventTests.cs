@@ -21,7 +21,7 @@ namespace SourceCode.Tests
             var total = new DataField(DataTypes.Integer) { Name = "Total" };
             host.Process.DataFields.Add(amount);
             host.Process.DataFields.Add(total);
-            var mapping = new Mapping(e.EventItem);
+            var mapping = new Mapping(e.EventItem) { MappingMode = MappingMode.Standard };
             mapping.Source = new SolriVo(new DataFieldPart(amount) { ValueType = typeof(int) });
             mapping.Destination = new SolriVo(new DataFieldPart(total) { ValueType = typeof(int) });
             e.EventItem.MappingCollection.Add(mapping);

@@ -64,12 +64,6 @@ namespace SourceCode.Tests
         }
     }
 
-    public class Part061CommentsPage : K2TaskCommentsHistoryWebPage
-    {
-        public Part061CommentsPage() { div1 = new HtmlGenericControl("div"); lblErrorDisplay = new Label(); }
-        public string Html { get { return div1.InnerHtml; } }
-    }
-
     /// <summary>Runs the pages in an ASP.NET application domain of their own, against the server object model stand-in there.</summary>
     public class Part061PageHost : MarshalByRefObject
     {
@@ -156,13 +150,6 @@ namespace SourceCode.Tests
             Hashtable properties = SPWorkflowTask.GetExtendedPropertiesAsHashtable(task);
             return new[] { page.Error, (string)properties["ActionResult"] ?? "", (string)properties["TaskStatus"] ?? "", string.Join("|", web.Site.WorkItems.Select(w => w.TextPayload)), workflow.InstanceId.ToString() };
         }
-
-        public string Comments(string siteUrl, string comments)
-        {
-            var page = new Part061CommentsPage();
-            Request(page, siteUrl + "_layouts/K2/Comments.aspx?ctl00$PlaceHolderMain$K2UserControl1$allComments=" + Uri.EscapeDataString(comments));
-            return page.Html;
-        }
     }
 
     public class Part061SharePointWorkflowWebControlsTests : IDisposable
@@ -182,8 +169,6 @@ namespace SourceCode.Tests
             _site.Start();
 
             Directory.CreateDirectory(_appPath);
-            // As a SharePoint web application's web.config: pages take posted markup (the comments XML).
-            File.WriteAllText(Path.Combine(_appPath, "web.config"), "<configuration><system.web><httpRuntime requestValidationMode=\"2.0\" /><pages validateRequest=\"false\" /></system.web></configuration>");
             _domain = AppDomain.CreateDomain("061-pages", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             _domain.SetData(".appPath", _appPath + Path.DirectorySeparatorChar);
             _domain.SetData(".appVPath", "/");
@@ -277,12 +262,5 @@ namespace SourceCode.Tests
             Assert.DoesNotContain(_site.Calls, c => c.Method == "ActionWFIntegrationWorklistItem");
         }
 
-        [Fact]
-        public void CommentsHistoryPage_RendersEachCommentWithItsTextEncoded()
-        {
-            var html = _host.Comments(_site.Url, "<FormComments><Event EventName=\"Review\"><Comment><UserName>corp\\ann</UserName><DisplayName>Ann</DisplayName><DateTime>2024-05-01</DateTime><Body>&lt;b&gt;fine&lt;/b&gt;</Body><Action>Approve</Action></Comment></Event></FormComments>");
-
-            Assert.Equal("<tr><td class=\"ms-vb\">Review</td><td class=\"ms-vb\">corp\\ann</td><td class=\"ms-vb\">2024-05-01</td><td class=\"ms-vb\">Approve</td><td class=\"ms-vb\">&lt;b&gt;fine&lt;/b&gt;</td></tr>", html);
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Functions;
@@ -45,11 +46,23 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void TextMathsAndDateFunctionsRunThroughTheCache()
+        public void AFunctionOfEachLibraryWithoutAHostRunsThroughTheCache()
         {
-            Assert.Equal("ab", FunctionCache.GetInformation("Text.Left").Execute(new object[] { "abc", 2L }));
-            Assert.Equal(8m, FunctionCache.GetInformation("Mathematical.Power").Execute(new object[] { 2L, 3L }));
-            Assert.Equal(new DateTime(2024, 3, 1), FunctionCache.GetInformation("DateandTime.AddDays").Execute(new object[] { new DateTime(2024, 2, 28), 2L }));
+            Func<string, object[], object> run = (name, arguments) => FunctionCache.GetInformation(name).Execute(arguments);
+            var letter = Path.Combine(Path.GetTempPath(), "p076-" + Guid.NewGuid().ToString("N") + ".docx");
+            File.WriteAllBytes(letter, Part080Documents.WithControls(null, "Name", "Ann"));
+            try
+            {
+                Assert.Equal("ab", run("Text.Left", new object[] { "abc", 2L }));
+                Assert.Equal(8m, run("Mathematical.Power", new object[] { 2L, 3L }));
+                Assert.Equal(new DateTime(2024, 3, 1), run("DateandTime.AddDays", new object[] { new DateTime(2024, 2, 28), 2L }));
+                Assert.True(Guid.TryParse((string)run("Data.GenerateGuid", new object[0]), out _));
+                Assert.Equal("Ann", run("ExcelServicesFunctions.GetContent", new object[] { letter, "Name" }));
+            }
+            finally
+            {
+                File.Delete(letter);
+            }
         }
 
         [Theory]

@@ -17,7 +17,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
         /// <summary>
         /// With no action given, the wizard starts on Create.
         /// </summary>
-        public ExchangeWizardPageManager(PropertyWizard wizard) : base(wizard, ExchangeEventAction.Create) { }
+        public ExchangeWizardPageManager(PropertyWizard wizard) : base(wizard, ExchangeEventAction.CreateMailbox) { }
         public ExchangeWizardPageManager(PropertyWizard wizard, ExchangeEventAction action) : base(wizard, action) { }
 
         /// <summary>
@@ -45,19 +45,19 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
             // Each of the following states matches one action, so only the detail pages for the
             // chosen action are shown.
             states.Add(new WizardPageState(
-                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.Create),
+                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.CreateMailbox),
                            default(WizardPageAction),
                            () => new SetCreateMailboxDetailsPage(ExEvent))
                 );
 
             states.Add(new WizardPageState(
-                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.Export),
+                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.ExportMailbox),
                            default(WizardPageAction),
                            () => new SetExportMailboxDetailsPage(ExEvent))
                 );
 
             states.Add(new WizardPageState(
-                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.Disable),
+                           (whenWizardState, m) => whenWizardState.Is(ExchangeEventAction.DisableMailbox),
                            default(WizardPageAction),
                            () => new SetDisableMailboxDetailsPage(ExEvent))
                 );

@@ -232,7 +232,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             var deleteGroup = new K2ActionItem
             {
                 Text = ActiveDirectoryWizardResources.txtActionRemoveGroup,
-                Tag = ActiveDirectoryEventAction.DeleteGroup,
+                Tag = ActiveDirectoryEventAction.RemoveGroup,
             };
 
             var addmemberToGroup = new K2ActionItem

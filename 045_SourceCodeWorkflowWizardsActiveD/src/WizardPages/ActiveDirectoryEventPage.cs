@@ -16,7 +16,7 @@ using SourceCode.Workflow.Design.Common;
 
 namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 {
-    public class ActiveDirectoryEventPage : BasePage
+    public partial class ActiveDirectoryEventPage : BasePage
     {
         /// <summary>
         /// Keyed by name; subclasses register validators here so the shared validation loop checks

@@ -335,14 +335,12 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             Control controlTop = this.txtDomain;
             Control controlBottom = this.txtLocation;
 
-            // Domain and location stay visible only for CreateUser and
-            // AddUserAdditionalProperties; every other action hides them.
+            // Domain and location stay visible only for CreateUser; every other action hides them.
             Visibility visibility = Visibility.Hidden;
 
             switch (state)
             {
                 case ActiveDirectoryEventAction.CreateUser:
-                case ActiveDirectoryEventAction.AddUserAdditionalProperties:
                     visibility = Visibility.Visible;
                     break;
             }

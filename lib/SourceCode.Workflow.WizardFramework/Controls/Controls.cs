@@ -48,6 +48,11 @@ namespace SourceCode.Workflow.WizardFramework.Controls
             get { return _solriVo.DesignTimeValue; }
         }
 
+        public bool IsEmpty
+        {
+            get { return _solriVo.Parts.Count == 0 && string.IsNullOrEmpty(Text); }
+        }
+
         /// <summary>The parts offered in the list.</summary>
         public IList<SolriVoPart> FieldItems
         {
@@ -171,9 +176,18 @@ namespace SourceCode.Workflow.WizardFramework.Controls
     {
         public void SetContent(string text, ImageSource image)
         {
+            SetContent(text, image == null ? null : new Image { Source = image });
+        }
+
+        public void SetContent(string text, Image image)
+        {
             StackPanel panel = new StackPanel { Orientation = Orientation.Horizontal };
             if (image != null)
-                panel.Children.Add(new Image { Source = image, Width = 16, Height = 16, Margin = new Thickness(0, 0, 4, 0) });
+            {
+                image.Width = image.Height = 16;
+                image.Margin = new Thickness(0, 0, 4, 0);
+                panel.Children.Add(image);
+            }
             panel.Children.Add(new TextBlock { Text = text });
             Content = panel;
             ToolTip = text;

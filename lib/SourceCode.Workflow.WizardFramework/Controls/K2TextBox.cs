@@ -55,9 +55,23 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         }
 
         /// <summary>The text box itself, for callers that work on the rich text box.</summary>
-        public RichTextBox TextBoxBase
+        public K2TextBox TextBoxBase
         {
             get { return this; }
+        }
+
+        /// <summary>While set, typing is not turned into parts (the caller edits the document itself).</summary>
+        public bool SkipTextChanged { get; set; }
+
+        /// <summary>Shows a required, empty box as such; true when the box is empty.</summary>
+        public bool CheckIfEmpty()
+        {
+            bool empty = IsEmpty;
+            if (IsRequired && empty)
+                BorderBrush = Brushes.Red;
+            else
+                ClearValue(BorderBrushProperty);
+            return empty;
         }
 
         public string DesignTimeValue
@@ -284,7 +298,7 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            if (_rendering)
+            if (_rendering || SkipTextChanged)
                 return;
             if (!AllowUserInput)
             {

@@ -231,18 +231,18 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
             var createDocument = new K2ActionItem { Text = WordDocumentsResource.txtCreateDocument, Tag = WordDocumentsEventAction.CreateDocument };
 
             var convertDocument = new K2ActionItem { Text = WordDocumentsResource.txtConvertDocument, IsExpanded = false };
-            var convertDocumentFromReferenceItem = new K2ActionItem { Text = WordDocumentsResource.txtFromReferenceItem, Tag = WordDocumentsEventAction.ConvertDocumentFromReferenceItem };
-            var convertDocumentFromSP = new K2ActionItem { Text = WordDocumentsResource.txtFromSPDocLib, Tag = WordDocumentsEventAction.ConvertDocumentFromSPDocumentLibrary };
+            var convertDocumentFromReferenceItem = new K2ActionItem { Text = WordDocumentsResource.txtFromReferenceItem, Tag = WordDocumentsEventAction.ConvertDocumentsFromReference };
+            var convertDocumentFromSP = new K2ActionItem { Text = WordDocumentsResource.txtFromSPDocLib, Tag = WordDocumentsEventAction.ConvertDocumentsFromSharePoint };
             
             convertDocument.Items.Add(convertDocumentFromReferenceItem);
             convertDocument.Items.Add(convertDocumentFromSP);
 
             var updateDocumentContent = new K2ActionItem { Text = WordDocumentsResource.txtUpdateDocumentContentControl, IsExpanded = false };
-            var updateDocumentContentFromText = new K2ActionItem { Text = WordDocumentsResource.txtFromText, Tag = WordDocumentsEventAction.UpdateDocumentFromText };
-            var updateDocumentContentFromList = new K2ActionItem { Text = WordDocumentsResource.txtFromList, Tag = WordDocumentsEventAction.UpdateDocumentFromList };
-            var updateDocumentContentFromReference = new K2ActionItem { Text = WordDocumentsResource.txtFromReferenceItem, Tag = WordDocumentsEventAction.UpdateDocumentFromReferenceItem };
-            var updateDocumentContentFromLocalOrNetwork = new K2ActionItem { Text = WordDocumentsResource.txtFromLocalOrNetworkLocation, Tag = WordDocumentsEventAction.UpdateDocumentFromLocalOrNetwork };
-            var updateDocumentContentFromSPDocLib = new K2ActionItem { Text = WordDocumentsResource.txtFromSPDocLib, Tag = WordDocumentsEventAction.UpdateDocumentFromSPDocumentLibrary };
+            var updateDocumentContentFromText = new K2ActionItem { Text = WordDocumentsResource.txtFromText, Tag = WordDocumentsEventAction.UpdateDocumentContentControlFromText };
+            var updateDocumentContentFromList = new K2ActionItem { Text = WordDocumentsResource.txtFromList, Tag = WordDocumentsEventAction.UpdateDocumentContentControlFromList };
+            var updateDocumentContentFromReference = new K2ActionItem { Text = WordDocumentsResource.txtFromReferenceItem, Tag = WordDocumentsEventAction.UpdateDocumentContentControlFromReference };
+            var updateDocumentContentFromLocalOrNetwork = new K2ActionItem { Text = WordDocumentsResource.txtFromLocalOrNetworkLocation, Tag = WordDocumentsEventAction.UpdateDocumentContentControlFromLocation };
+            var updateDocumentContentFromSPDocLib = new K2ActionItem { Text = WordDocumentsResource.txtFromSPDocLib, Tag = WordDocumentsEventAction.UpdateDocumentContentControlFromSharePoint };
            
             updateDocumentContent.Items.Add(updateDocumentContentFromText);
             updateDocumentContent.Items.Add(updateDocumentContentFromList);

@@ -11,7 +11,7 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
     public class WordDocumentsWizardPageManager : WizardPageManager
     {
         public WordDocumentsWizardPageManager(PropertyWizard wizard)
-            : base(wizard, WordDocumentsEventAction.Create)
+            : base(wizard, WordDocumentsEventAction.CreateDocument)
         {
         }
 
@@ -37,27 +37,27 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
 
             // page states for: CreateDocument
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.Create); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.CreateDocument); },
                 WizardPageAction.AddPage,
                 () => new CreateDocumentPage(WordDocumentsEvent)));
 
             // page states for: ConvertDocument
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.Convert_FromReferenceItem); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.ConvertDocumentsFromReference); },
                 WizardPageAction.AddPage,
                 () => new ConvertFromReferenceItemPage(WordDocumentsEvent),
                 () => new ConvertDocumentsOutputPage(WordDocumentsEvent)));
 
             // Every Convert source shares the same output page. Only the source page differs.
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.Convert_FromDocumentLibrary); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.ConvertDocumentsFromSharePoint); },
                 WizardPageAction.AddPage,
                 () => new ConvertFromDocumentLibraryPage(WordDocumentsEvent),
                 () => new ConvertDocumentsOutputPage(WordDocumentsEvent)));
 
             // page states for: UpdateContentControl
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateContentControl_FromText); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateDocumentContentControlFromText); },
                 WizardPageAction.AddPage,
                 () => new UpdateContentControlFromTextPage(WordDocumentsEvent),
                 () => new UpdateContentControlOutputPage(WordDocumentsEvent)));
@@ -65,26 +65,26 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
             // Each update-content-control source has its own input page followed by the shared
             // UpdateContentControlOutputPage.
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateContentControl_FromList); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateDocumentContentControlFromList); },
                 WizardPageAction.AddPage,
                 () => new UpdateContentControlFromListPage(WordDocumentsEvent),
                 () => new UpdateContentControlOutputPage(WordDocumentsEvent)));
 
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateContentControl_FromReferenceItem); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateDocumentContentControlFromReference); },
                 WizardPageAction.AddPage,
                 () => new UpdateContentControlFromReferenceItemPage(WordDocumentsEvent),
                 () => new UpdateContentControlOutputPage(WordDocumentsEvent)));
 
             // The FromFolder action uses the location page.
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateContentControl_FromFolder); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateDocumentContentControlFromLocation); },
                 WizardPageAction.AddPage,
                 () => new UpdateContentControlFromLocationPage(WordDocumentsEvent),
                 () => new UpdateContentControlOutputPage(WordDocumentsEvent)));
 
             states.Add(new WizardPageState(
-                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateContentControl_FromSharePoint); },
+                (WizardState wizardState, WizardMode m) => { return wizardState.Is(WordDocumentsEventAction.UpdateDocumentContentControlFromSharePoint); },
                 WizardPageAction.AddPage,
                 () => new UpdateContentControlFromSharePointPage(WordDocumentsEvent),
                 () => new UpdateContentControlOutputPage(WordDocumentsEvent)));

@@ -8,7 +8,6 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.DataEvent;
-using SourceCode.Workflow.Design.UI.ActivityFieldsExtractorPlugins;
 using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages;
 using SourceCode.Workflow.Wizards.DataEvent.Xml.XPath;

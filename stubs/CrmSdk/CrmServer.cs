@@ -1,0 +1,92 @@
+// Stand-in for a Dynamics CRM 4.0 server: the organisations, entity metadata and records that the
+// CRM 4.0 SOAP proxies (CrmService, MetadataService, CrmDiscoveryService) read. Kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
+{
+    /// <summary>An organisation of the in-memory CRM server: its entities and their records.</summary>
+    public class CrmOrganizationData
+    {
+        public CrmOrganizationData(string name, string friendlyName)
+        {
+            Name = name;
+            FriendlyName = friendlyName;
+            Entities = new List<Metadata.EntityMetadata>();
+            Records = new Dictionary<string, List<Dictionary<string, string>>>(StringComparer.OrdinalIgnoreCase);
+        }
+
+        public string Name { get; private set; }
+        public string FriendlyName { get; private set; }
+        public List<Metadata.EntityMetadata> Entities { get; private set; }
+        /// <summary>Records by entity logical name; each record maps attribute names to values.</summary>
+        public Dictionary<string, List<Dictionary<string, string>>> Records { get; private set; }
+
+        /// <summary>Adds a record of an entity.</summary>
+        public void AddRecord(string entityName, Dictionary<string, string> record)
+        {
+            List<Dictionary<string, string>> records;
+            if (!Records.TryGetValue(entityName, out records))
+                Records[entityName] = records = new List<Dictionary<string, string>>();
+            records.Add(record);
+        }
+    }
+
+    /// <summary>The organisations every proxy of this process talks to, by unique name.</summary>
+    public static class CrmServer
+    {
+        private static readonly Dictionary<string, CrmOrganizationData> _organizations = new Dictionary<string, CrmOrganizationData>(StringComparer.OrdinalIgnoreCase);
+
+        public static IDictionary<string, CrmOrganizationData> Organizations
+        {
+            get { return _organizations; }
+        }
+
+        internal static CrmOrganizationData Find(string organizationName)
+        {
+            CrmOrganizationData organization;
+            if (organizationName == null || !_organizations.TryGetValue(organizationName, out organization))
+                throw new System.Web.Services.Protocols.SoapException("The organization '" + organizationName + "' does not exist.", System.Web.Services.Protocols.SoapException.ClientFaultCode);
+            return organization;
+        }
+
+        /// <summary>
+        /// Runs a FetchXML query (entity, all-attributes or attribute list, an "and" filter of
+        /// "eq" conditions, page and count) and gives the &lt;resultset&gt; of the matches.
+        /// </summary>
+        internal static string Fetch(string organizationName, string fetchXml)
+        {
+            CrmOrganizationData organization = Find(organizationName);
+            XElement fetch = XElement.Parse(fetchXml);
+            XElement entity = fetch.Element("entity");
+            string entityName = (string)entity.Attribute("name");
+            if (!organization.Entities.Any(e => string.Equals(e.LogicalName, entityName, StringComparison.OrdinalIgnoreCase)))
+                throw new System.Web.Services.Protocols.SoapException("The entity '" + entityName + "' does not exist.", System.Web.Services.Protocols.SoapException.ClientFaultCode);
+
+            List<Dictionary<string, string>> records;
+            IEnumerable<Dictionary<string, string>> matches = organization.Records.TryGetValue(entityName, out records) ? records : Enumerable.Empty<Dictionary<string, string>>();
+            XElement filter = entity.Element("filter");
+            if (filter != null)
+                foreach (XElement condition in filter.Elements("condition"))
+                {
+                    string attribute = (string)condition.Attribute("attribute");
+                    string value = (string)condition.Attribute("value");
+                    matches = matches.Where(r => r.ContainsKey(attribute) && r[attribute] == value);
+                }
+
+            int page = (int?)fetch.Attribute("page") ?? 0;
+            int count = (int?)fetch.Attribute("count") ?? 0;
+            List<Dictionary<string, string>> result = matches.ToList();
+            if (page > 0 && count > 0)
+                result = result.Skip((page - 1) * count).Take(count).ToList();
+
+            bool all = entity.Element("all-attributes") != null;
+            string[] attributes = entity.Elements("attribute").Select(a => (string)a.Attribute("name")).ToArray();
+            return new XElement("resultset",
+                result.Select(r => new XElement("result",
+                    r.Where(a => all || attributes.Contains(a.Key)).Select(a => new XElement(a.Key, a.Value))))).ToString(SaveOptions.DisableFormatting);
+        }
+    }
+}

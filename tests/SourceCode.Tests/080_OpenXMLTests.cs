@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+using SourceCode.OpenXML;
+using Xunit;
+
+namespace SourceCode.Tests
+{
+    /// <summary>Word documents made for the tests: one block content control per tag.</summary>
+    public static class Part080Documents
+    {
+        public static byte[] WithControls(DocumentProtectionValues? protection, params string[] tagsAndTexts)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var document = WordprocessingDocument.Create(stream, WordprocessingDocumentType.Document))
+                {
+                    var main = document.AddMainDocumentPart();
+                    var body = new Body();
+                    for (int i = 0; i < tagsAndTexts.Length; i += 2)
+                        body.Append(new SdtBlock(new SdtProperties(new Tag { Val = tagsAndTexts[i] }),
+                            new SdtContentBlock(new Paragraph(new Run(new Text(tagsAndTexts[i + 1]))))));
+                    main.Document = new Document(body);
+                    main.AddNewPart<DocumentSettingsPart>().Settings = protection == null
+                        ? new Settings() : new Settings(new DocumentProtection { Edit = protection.Value, Enforcement = true });
+                }
+                return stream.ToArray();
+            }
+        }
+    }
+
+    public class Part080OpenXMLTests : IDisposable
+    {
+        readonly string _folder = Path.Combine(Path.GetTempPath(), "p080-" + Guid.NewGuid().ToString("N"));
+
+        public Part080OpenXMLTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void AContentControlIsReadFromAFileAndItsTextReplaced()
+        {
+            var path = Path.Combine(_folder, "letter.docx");
+            File.WriteAllBytes(path, Part080Documents.WithControls(null, "Name", "Ann", "City", "Paris"));
+
+            Assert.Equal("Paris", new WordDocumentHelper(path).GetContentControl("City"));
+            Assert.Equal("", new WordDocumentHelper(path).GetContentControl("city"));
+
+            var updated = new WordDocumentHelper(File.ReadAllBytes(path)).UpdateContentControl("Name", "Bob");
+            Assert.Equal("Bob", new WordDocumentHelper(updated).GetContentControl("Name"));
+            Assert.Equal("Paris", new WordDocumentHelper(updated).GetContentControl("City"));
+        }
+
+        [Fact]
+        public void ReferencedDocumentsTakeThePlaceOfTheControlInOrder()
+        {
+            File.WriteAllBytes(Path.Combine(_folder, "a.docx"), Part080Documents.WithControls(null, "A", "first"));
+            File.WriteAllBytes(Path.Combine(_folder, "b.docx"), Part080Documents.WithControls(null, "B", "second"));
+            var references = new List<IReferenceItem> { new NetworkReferenceItem(_folder, "a.docx"), new NetworkReferenceItem(_folder, "b.docx") };
+
+            var merged = new WordDocumentHelper(Part080Documents.WithControls(null, "Body", "x")).UpdateContentControl("Body", references);
+
+            using (var document = WordprocessingDocument.Open(new MemoryStream(merged), false))
+            {
+                Assert.Empty(document.MainDocumentPart.Document.Body.Elements<SdtBlock>());
+                var chunks = document.MainDocumentPart.Document.Body.Elements<AltChunk>().ToList();
+                Assert.Equal(2, chunks.Count);
+                var texts = chunks.Select(c => new WordDocumentHelper(ReadAll(document.MainDocumentPart.GetPartById(c.Id).GetStream()))).ToList();
+                Assert.Equal("first", texts[0].GetContentControl("A"));
+                Assert.Equal("second", texts[1].GetContentControl("B"));
+            }
+        }
+
+        [Fact]
+        public void ATemplateBecomesADocumentLinkedToIt()
+        {
+            byte[] template;
+            using (var stream = new MemoryStream())
+            {
+                var bytes = Part080Documents.WithControls(null, "T", "t");
+                stream.Write(bytes, 0, bytes.Length);
+                using (var document = WordprocessingDocument.Open(stream, true))
+                    document.ChangeDocumentType(WordprocessingDocumentType.Template);
+                template = stream.ToArray();
+            }
+
+            var created = WordDocumentHelper.CreateDocument(template, "http://127.0.0.1/templates/letter.dotx");
+
+            using (var document = WordprocessingDocument.Open(new MemoryStream(created), false))
+            {
+                Assert.Equal(WordprocessingDocumentType.Document, document.DocumentType);
+                var link = Assert.Single(document.MainDocumentPart.DocumentSettingsPart.ExternalRelationships);
+                Assert.Equal("http://127.0.0.1/templates/letter.dotx", link.Uri.ToString());
+            }
+        }
+
+        [Theory]
+        [InlineData(DocumentProtectionValues.ReadOnly, "The document is read-only. Some options might be limited.")]
+        [InlineData(DocumentProtectionValues.Comments, "The document has Track Comments enabled. Some options might be limited.")]
+        [InlineData(DocumentProtectionValues.Forms, "The document has Forms protection. Some options might be limited.")]
+        [InlineData(DocumentProtectionValues.TrackedChanges, "The document has Track Changes enabled. Some options might be limited.")]
+        [InlineData(DocumentProtectionValues.None, null)]
+        public void AProtectedDocumentIsNotChanged(DocumentProtectionValues protection, string message)
+        {
+            var helper = new WordDocumentHelper(Part080Documents.WithControls(protection, "Name", "Ann"));
+
+            var error = Record.Exception(() => helper.UpdateContentControl("Name", "Bob"));
+
+            Assert.Equal(message, error?.Message);
+            Assert.Equal(message == null ? "Bob" : "Ann", helper.GetContentControl("Name"));
+        }
+
+        static byte[] ReadAll(Stream stream)
+        {
+            using (stream)
+            using (var copy = new MemoryStream())
+            {
+                stream.CopyTo(copy);
+                return copy.ToArray();
+            }
+        }
+    }
+}
