@@ -226,7 +226,8 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
             ShowPage(_index);
         }
 
-        public void EnabledUndoTransaction(bool enabled)
+        /// <summary>Changes made while the window is open belong to the given object's undo transaction (none kept here).</summary>
+        public void EnabledUndoTransaction(object transactionContext)
         {
         }
 
@@ -239,8 +240,15 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
                 MessageBox.Show(_window, message, _window.Title, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
-        public void ShowObjectBrowser(object context, bool show)
+        /// <summary>The object browser beside the window shows the given context.</summary>
+        public void ShowObjectBrowser(object context, object pluginContext)
         {
+            foreach (UIElement page in _pages)
+            {
+                WizardPage wizardPage = page as WizardPage;
+                if (wizardPage != null && wizardPage.DataObject == null && context is SourceCode.Framework.PersistableContainerObject)
+                    wizardPage.DataObject = (SourceCode.Framework.PersistableContainerObject)context;
+            }
         }
 
         private void ShowPage(int index)

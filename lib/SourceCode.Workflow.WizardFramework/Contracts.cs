@@ -155,9 +155,9 @@ namespace SourceCode.Framework
         void DisableButton(ModalWindowButtonTypes button);
         void CreateButtonArea(bool show);
         void EnableStandardWizardBehaviour();
-        void EnabledUndoTransaction(bool enabled);
+        void EnabledUndoTransaction(object transactionContext);
         void ShowK2Error(object control, string message);
-        void ShowObjectBrowser(object context, bool show);
+        void ShowObjectBrowser(object context, object pluginContext);
     }
 
     /// <summary>The content of a modal window, which knows the window it stands in.</summary>

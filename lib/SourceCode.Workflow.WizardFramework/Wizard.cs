@@ -27,6 +27,12 @@ namespace SourceCode.Workflow.WizardFramework
             _wizard = wizard;
         }
 
+        /// <summary>The page of that name (its x:Name); null when none has it.</summary>
+        public WizardPage this[string name]
+        {
+            get { return this.FirstOrDefault(p => p.Name == name); }
+        }
+
         protected override void InsertItem(int index, WizardPage item)
         {
             item.Wizard = _wizard;

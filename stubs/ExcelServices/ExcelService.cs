@@ -3,10 +3,12 @@
 // its location (a file path or URL) and reads, writes and calculates it with ClosedXML.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using ClosedXML.Excel;
+using ExcelNumberFormat;
 
 namespace SourceCode.Workflow.Functions.ExcelServices.ExcelServiceReference
 {
@@ -18,6 +20,15 @@ namespace SourceCode.Workflow.Functions.ExcelServices.ExcelServiceReference
 
     public class ExcelService
     {
+        // The number formats a workbook names by id only (ECMA-376 part 1, 18.8.30).
+        private static readonly Dictionary<int, string> BuiltInFormats = new Dictionary<int, string>
+        {
+            { 0, "General" }, { 1, "0" }, { 2, "0.00" }, { 3, "#,##0" }, { 4, "#,##0.00" }, { 9, "0%" }, { 10, "0.00%" },
+            { 11, "0.00E+00" }, { 12, "# ?/?" }, { 13, "# ??/??" }, { 14, "mm-dd-yy" }, { 15, "d-mmm-yy" }, { 16, "d-mmm" },
+            { 17, "mmm-yy" }, { 18, "h:mm AM/PM" }, { 19, "h:mm:ss AM/PM" }, { 20, "h:mm" }, { 21, "h:mm:ss" },
+            { 22, "m/d/yy h:mm" }, { 37, "#,##0 ;(#,##0)" }, { 38, "#,##0 ;[Red](#,##0)" }, { 39, "#,##0.00;(#,##0.00)" },
+            { 40, "#,##0.00;[Red](#,##0.00)" }, { 45, "mm:ss" }, { 46, "[h]:mm:ss" }, { 47, "mmss.0" }, { 48, "##0.0E+0" }, { 49, "@" },
+        };
         private readonly Dictionary<string, XLWorkbook> _sessions = new Dictionary<string, XLWorkbook>();
 
         public string Url { get; set; }
@@ -44,7 +55,7 @@ namespace SourceCode.Workflow.Functions.ExcelServices.ExcelServiceReference
         {
             status = new Status[0];
             return Range(sessionId, sheetName, rangeName).Rows()
-                .Select(row => (object)row.Cells().Select(cell => formatted ? cell.GetFormattedString() : cell.Value).ToArray())
+                .Select(row => (object)row.Cells().Select(cell => formatted ? Formatted(cell) : cell.Value).ToArray())
                 .ToArray();
         }
 
@@ -70,6 +81,15 @@ namespace SourceCode.Workflow.Functions.ExcelServices.ExcelServiceReference
         {
             Session(sessionId).Dispose();
             _sessions.Remove(sessionId);
+        }
+
+        /// <summary>The cell's value (a formula calculated) as its number format shows it.</summary>
+        private static string Formatted(IXLCell cell)
+        {
+            string format = cell.Style.NumberFormat.Format;
+            if (string.IsNullOrWhiteSpace(format) && !BuiltInFormats.TryGetValue(cell.Style.NumberFormat.NumberFormatId, out format))
+                format = "General";
+            return new NumberFormat(format).Format(cell.Value, CultureInfo.CurrentCulture);
         }
 
         private XLWorkbook Session(string sessionId)
