@@ -196,13 +196,6 @@ namespace SourceCode.Workflow.Wizards.References.Event
 					host.CurrentWizard.CurrentPage = errorPage;
 				}
 
-				// Tagging the advanced settings page as "Required" lets that page flag its
-				// required state when shown.
-				if (errorPage is Wizards.AdvancedSettings.AdvancedSettingsPage)
-				{
-					((System.Windows.FrameworkElement)errorPage).Tag = "Required";
-				}
-
 				Result = false;
 			}
 

@@ -12,8 +12,6 @@ using SourceCode.Workflow.Design.Common;
 using SourceCode.Configuration;
 using SourceCode.EnvironmentSettings.Client;
 using SourceCode.SmartObjects.Client;
-using SourceCode.Workflow.Design.SmartObjectProviders;
-using SourceCode.Workflow.Common.SmartObject;
 
 namespace SourceCode.Workflow.Design.ActiveDirectory
 {

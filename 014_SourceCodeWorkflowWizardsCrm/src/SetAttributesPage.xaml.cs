@@ -18,6 +18,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 	using SourceCode.Workflow.Common.Crm;
 	using SourceCode.Workflow.Wizards.Crm.Common;
 	using SourceCode.Workflow.VisualDesigners;
+	using SourceCode.Workflow.VisualDesigners.WizardHost;
 	using SourceCode.Workflow.WizardFramework;
 	using SourceCode.Workflow.WizardFramework.Localization;
 

@@ -704,8 +704,8 @@ namespace SourceCode.MelneLin.ProcessGuide
 		/// <param name="contextName">Name of the context.</param>
 		public ContextShowType ContextShown(string contextName)
 		{
-			// Always None for every context name.
-			return ContextShowType.None;
+			// Always Agnostic (leave the ribbon as it is) for every context name.
+			return ContextShowType.Agnostic;
 		}
 
 		/// <summary>

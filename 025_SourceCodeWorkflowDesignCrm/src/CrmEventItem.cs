@@ -305,7 +305,7 @@ namespace SourceCode.Workflow.Design.Crm
 			{
 				using (CodeFileResolver phr = new CodeFileResolver(this.Extender, "CrmEntities"))
 				{
-					List<CodeFile> files = phr.GetCodeFilesFromDisk();
+					List<CodeFile> files = new List<CodeFile>(phr.GetCodeFilesFromDisk());
 					foreach (CodeFile f in files)
 						Extender.CodeFiles.Add(f);
 				}

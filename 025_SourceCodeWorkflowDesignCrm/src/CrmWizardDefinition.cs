@@ -2,7 +2,6 @@ using System.Security;
 using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
-using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.Crm.ReferenceFields;

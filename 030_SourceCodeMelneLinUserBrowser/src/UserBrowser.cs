@@ -310,7 +310,7 @@ namespace SourceCode.MelneLin.UserBrowser
 
             get
             {
-                return (K2ExceptionManager)ApplicationManager.GetService(typeof(SourceCode.MelneLin.Environment.IExceptionManager));
+                return (K2ExceptionManager)ApplicationManager.GetService(typeof(SourceCode.MelneLin.Common.IExceptionManager));
             }
 
         }

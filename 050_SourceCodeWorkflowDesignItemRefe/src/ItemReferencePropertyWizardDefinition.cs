@@ -1,3 +1,4 @@
+using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Workflow.Design.ItemReference.Properties;
 

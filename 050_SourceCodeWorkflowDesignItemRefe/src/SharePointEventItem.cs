@@ -4,7 +4,6 @@ using SourceCode.Workflow.Common.SharePoint.Search;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.SharePoint.Search;
 using System.Globalization;
-using SourceCode.Utilities.ResourcesUtilities;
 
 namespace SourceCode.Workflow.Design.ItemReference
 {

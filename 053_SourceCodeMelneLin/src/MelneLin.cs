@@ -128,7 +128,7 @@ namespace SourceCode.MelneLin
                     }
                     catch (Exception ex)
                     {
-                        Service<IExceptionManager>().PublishException(new InvalidOperationException(element.Text + ": " + (ex.InnerException ?? ex).Message, ex));
+                        Service<IExceptionManager>().PublishException(new SourceCode.MelneLin.Common.Exceptions.PluginLoadException(element.Text, ex));
                     }
                 }
             }

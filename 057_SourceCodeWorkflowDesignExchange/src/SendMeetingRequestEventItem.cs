@@ -4,7 +4,6 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.Common;
 using SourceCode.Workflow.Design.Common.Extensions;
-using SourceCode.Workflow.Design.Runtime.Xml;
 
 namespace SourceCode.Workflow.Design.Exchange
 {

@@ -15,6 +15,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
     using System.IO;
     using SourceCode.Workflow.Authoring;
     using SourceCode.Workflow.VisualDesigners;
+    using SourceCode.Workflow.VisualDesigners.WizardHost;
     using SourceCode.Workflow.SmartWizards.Wizards.Pages;
     using SourceCode.Workflow.Wizards;
     using SourceCode.Workflow.SmartWizards.Design;

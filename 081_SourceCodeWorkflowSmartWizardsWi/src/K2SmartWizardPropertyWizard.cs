@@ -10,6 +10,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
     using System.Windows.Media.Effects;
     using SourceCode.Workflow.Authoring;
     using SourceCode.Workflow.VisualDesigners;
+    using SourceCode.Workflow.VisualDesigners.WizardHost;
     using SourceCode.Workflow.SmartWizards.Framework;
     using SourceCode.Workflow.SmartWizards.Wizards.Pages;
     using SourceCode.Workflow.SmartWizards.Design;

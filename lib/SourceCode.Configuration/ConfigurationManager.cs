@@ -216,6 +216,19 @@ namespace SourceCode.Configuration
             get { Load(); return _plugins; }
         }
 
+        /// <summary>The appSettings key of the host server's connection string.</summary>
+        public const string HostServerSetting = "HostServer";
+
+        /// <summary>
+        /// Connection string of the host server the designer works with (SmartObject,
+        /// environment settings and workflow services), from appSettings "HostServer".
+        /// </summary>
+        public static string HostServer
+        {
+            get { return AppSettings[HostServerSetting]; }
+            set { AppSettings[HostServerSetting] = value; }
+        }
+
         /// <summary>The environments of the configuration file.</summary>
         public static EnvironmentElementCollection Environments
         {

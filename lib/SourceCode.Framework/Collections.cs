@@ -28,7 +28,7 @@ namespace SourceCode.Framework
             get { return _parent; }
         }
 
-        public T this[int index]
+        public virtual T this[int index]
         {
             get { return (T)List[index]; }
             set { List[index] = value; }
@@ -198,13 +198,21 @@ namespace SourceCode.Framework
             get { return (TParent)base.Parent; }
         }
 
-        /// <summary>The item with the name, or null.</summary>
-        public TItem this[string name]
+        /// <summary>The item with the name, or null; setting replaces that item or adds the value.</summary>
+        public virtual TItem this[string name]
         {
             get
             {
                 int index = GetItemIndexByName(name);
                 return index < 0 ? null : this[index];
+            }
+            set
+            {
+                int index = GetItemIndexByName(name);
+                if (index < 0)
+                    Add(value);
+                else
+                    this[index] = value;
             }
         }
 
@@ -236,7 +244,7 @@ namespace SourceCode.Framework
     /// Persistable objects by string key. Enumerating it gives
     /// <see cref="PersistableObjectDictionaryEntry"/> items in the order the keys were added.
     /// </summary>
-    public class PersistableObjectDictionary<T> : DictionaryBase, IEnumerable where T : PersistableObject
+    public class PersistableObjectDictionary<T> : DictionaryBase, IEnumerable, IDisposable where T : PersistableObject
     {
         private readonly PersistableObject _parent;
         private readonly List<string> _order = new List<string>();
@@ -291,6 +299,20 @@ namespace SourceCode.Framework
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+
+        /// <summary>Disposes the values.</summary>
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (T value in Values)
+                    if (value != null)
+                        value.Dispose();
         }
 
         /// <summary>Creates the items of the dictionary while it is loaded.</summary>

@@ -14,12 +14,17 @@ namespace SourceCode.MelneLin.Common
     public interface IK2Environment
     {
         SourceCode.ProjectSystem.Project ActiveProject { get; set; }
+        SourceCode.MelneLin.Environment.Project.ProjectItemDesignerLoader ActiveItem { get; set; }
     }
 
-    /// <summary>The object browser panel: a tree of the object-browser plug-ins' nodes.</summary>
+    /// <summary>
+    /// The object browser panel: a tree of the object-browser plug-ins' nodes, and the plug-ins
+    /// it shows (ObjectBrowserTreeView).
+    /// </summary>
     public interface IObjectBrowser
     {
         TreeView TreeView { get; }
+        SourceCode.Workflow.Plugins.UI.ObjectBrowserTreeView ObjectBrowserTreeView { get; }
     }
 
     /// <summary>The studio's status strip.</summary>
@@ -54,5 +59,21 @@ namespace SourceCode.MelneLin.Environment.Services
     public interface IEnvironmentService
     {
         IServiceProvider Site { get; set; }
+    }
+}
+
+namespace SourceCode.MelneLin.Common.Exceptions
+{
+    /// <summary>A studio plug-in that failed, or refused, to load; the inner exception says why.</summary>
+    public class PluginLoadException : InvalidOperationException
+    {
+        public PluginLoadException(string pluginText, Exception innerException)
+            : base(pluginText + ": " + (innerException.InnerException ?? innerException).Message, innerException)
+        {
+            PluginText = pluginText;
+        }
+
+        /// <summary>The text the plug-in is registered under.</summary>
+        public string PluginText { get; private set; }
     }
 }

@@ -22,6 +22,7 @@ namespace SourceCode.MelneLin
         private IPlugin[] _plugins = new IPlugin[0];
         private string _wait = string.Empty;
         private bool _doubleBuffer;
+        private SourceCode.MelneLin.Environment.MelneLinGuidesConfiguration _guides;
 
         public K2ApplicationManager(Form mainForm)
         {
@@ -37,6 +38,17 @@ namespace SourceCode.MelneLin
         public Form MainForm { get; private set; }
         public K2ServiceProvider ServiceProvider { get { return _serviceProvider; } }
         public MelneLinProfileConfiguration MelneLinProfileConfiguration { get; private set; }
+
+        /// <summary>The guides the studio shows (Guides/MelneLinGuides.xml beside the studio), read on first use.</summary>
+        public SourceCode.MelneLin.Environment.MelneLinGuidesConfiguration MelneLinGuidesConfiguration
+        {
+            get
+            {
+                if (_guides == null)
+                    _guides = SourceCode.MelneLin.Environment.MelneLinGuidesConfiguration.Load(Path.Combine(Path.Combine(Application.StartupPath, "Guides"), "MelneLinGuides.xml"));
+                return _guides;
+            }
+        }
 
         /// <summary>Designer loaders of the open project items, by item guid.</summary>
         public Dictionary<string, object> DesignerLoaderItems { get { return _designerLoaderItems; } }
@@ -180,12 +192,15 @@ namespace SourceCode.MelneLin
             return Uri.UnescapeDataString(folderUri.MakeRelativeUri(new Uri(Path.GetFullPath(file))).ToString());
         }
 
-        /// <summary>Writes the active project.</summary>
+        /// <summary>Writes the active project, after the open designers have put their changes in their items.</summary>
         public void Save()
         {
             K2Environment environment = Environment;
             if (environment != null && environment.ActiveProject != null)
+            {
+                environment.CompileStarted();
                 environment.ActiveProject.Save();
+            }
         }
 
         public void Undo()

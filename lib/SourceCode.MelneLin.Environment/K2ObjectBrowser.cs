@@ -16,6 +16,7 @@ namespace SourceCode.MelneLin
     {
         private readonly K2ApplicationManager _applicationManager;
         private readonly TreeView _tree = new TreeView { Name = "ObjectBrowser", ShowNodeToolTips = true, ImageList = new ImageList() };
+        private readonly SourceCode.Workflow.Plugins.UI.ObjectBrowserTreeView _plugins = new SourceCode.Workflow.Plugins.UI.ObjectBrowserTreeView();
 
         public K2ObjectBrowser(K2ApplicationManager applicationManager)
         {
@@ -26,6 +27,9 @@ namespace SourceCode.MelneLin
         }
 
         public TreeView TreeView { get { return _tree; } }
+
+        /// <summary>The loaded plug-ins, one tab item each.</summary>
+        public SourceCode.Workflow.Plugins.UI.ObjectBrowserTreeView ObjectBrowserTreeView { get { return _plugins; } }
 
         private IObjectBrowserService Service
         {
@@ -47,6 +51,7 @@ namespace SourceCode.MelneLin
                 {
                     ObjectBrowserPlugin plugin = service.ObjectBrowserPluginsManager.LoadPlugin(typeName, _applicationManager.ServiceProvider, _applicationManager.MainForm.Handle);
                     plugin.ResetPlugin += delegate { ShowPlugins(); };
+                    _plugins.Items.Add(new SourceCode.Workflow.Plugins.UI.ObjectBrowserTabItem(plugin));
                 }
                 catch (Exception ex)
                 {

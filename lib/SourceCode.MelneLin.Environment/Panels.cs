@@ -150,14 +150,26 @@ namespace SourceCode.MelneLin
             if (TreeView1.Nodes.Count > 0)
             {
                 TreeView1.Nodes.Clear();
-                if (ProjectItemUnLoaded != null)
-                    ProjectItemUnLoaded(this, EventArgs.Empty);
+                ItemHasUnLoaded();
             }
             TreeNode root = AddFolder(TreeView1.Nodes, project);
             root.Text = project.Name;
             root.Expand();
+            ItemHasLoaded();
+        }
+
+        /// <summary>Tells the plug-ins that an item was loaded (the environment's ActiveItem is it).</summary>
+        public void ItemHasLoaded()
+        {
             if (ProjectItemLoaded != null)
                 ProjectItemLoaded(this, EventArgs.Empty);
+        }
+
+        /// <summary>Tells the plug-ins that the open item was closed.</summary>
+        public void ItemHasUnLoaded()
+        {
+            if (ProjectItemUnLoaded != null)
+                ProjectItemUnLoaded(this, EventArgs.Empty);
         }
 
         private static TreeNode AddFolder(TreeNodeCollection nodes, ProjectFolder folder)

@@ -12,7 +12,10 @@ using SourceCode.ProjectSystem;
 
 namespace SourceCode.MelneLin
 {
-    /// <summary>The studio's environment: the services and the open project.</summary>
+    /// <summary>
+    /// The studio's environment: the services, the open project and the project item open in the
+    /// designer.
+    /// </summary>
     public class K2Environment : IK2Environment
     {
         public K2Environment(IServiceProvider serviceProvider, K2ApplicationManager applicationManager)
@@ -21,9 +24,21 @@ namespace SourceCode.MelneLin
             ApplicationManager = applicationManager;
         }
 
+        /// <summary>Raised before the project is written, so open designers put their changes in their items.</summary>
+        public event EventHandler OnCompileStarted;
+
         public IServiceProvider ServiceProvider { get; private set; }
         public K2ApplicationManager ApplicationManager { get; private set; }
         public Project ActiveProject { get; set; }
+
+        /// <summary>The designer loader of the item open in the designer; null when none is open.</summary>
+        public SourceCode.MelneLin.Environment.Project.ProjectItemDesignerLoader ActiveItem { get; set; }
+
+        internal void CompileStarted()
+        {
+            if (OnCompileStarted != null)
+                OnCompileStarted(this, EventArgs.Empty);
+        }
     }
 
     /// <summary>

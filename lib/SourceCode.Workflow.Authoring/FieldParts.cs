@@ -81,16 +81,28 @@ namespace SourceCode.Workflow.Design
     /// <summary>Helpers of the designer's build steps.</summary>
     public static class DesignHelper
     {
-        /// <summary>The appSettings key of the designer configuration naming the SmartObject server.</summary>
-        public const string SmartObjectServerSetting = "SmartObjectServerConnectionString";
-
         /// <summary>
-        /// The connection string of the SmartObject server that processes built here use, as set
-        /// in the designer configuration; empty when none is set.
+        /// The connection string of the SmartObject server that processes built here use: the
+        /// host server of the designer configuration; empty when none is set.
         /// </summary>
         public static string GetSmartObjectServerConnectionString()
         {
-            return SourceCode.Configuration.ConfigurationManager.AppSettings[SmartObjectServerSetting] ?? string.Empty;
+            return SourceCode.Configuration.ConfigurationManager.HostServer ?? string.Empty;
+        }
+
+        /// <summary>
+        /// A field holding the default field of the given class in the current environment of
+        /// the host server's environment library; null when there is none.
+        /// </summary>
+        public static SolriVo GetDefaultFieldFromEnvironment(Type fieldType)
+        {
+            using (SourceCode.EnvironmentSettings.Client.EnvironmentSettingsManager manager = new SourceCode.EnvironmentSettings.Client.EnvironmentSettingsManager(true, false))
+            {
+                manager.ConnectionString = SourceCode.Configuration.ConfigurationManager.HostServer;
+                manager.InitializeSettingsManager(true);
+                SourceCode.EnvironmentSettings.Client.EnvironmentField field = manager.CurrentEnvironment == null ? null : manager.CurrentEnvironment.GetDefaultField(fieldType);
+                return field == null ? null : new SolriVo(new ArtifactLibraryFieldPart(field));
+            }
         }
     }
 
@@ -523,6 +535,110 @@ namespace SourceCode.Workflow.Design
                     part._returns.Add(r.Clone<Return>());
             }
             return clone;
+        }
+    }
+}
+
+namespace SourceCode.Workflow.Design
+{
+    using System.IO;
+    using System.Runtime.Serialization.Formatters.Binary;
+    using System.Xml.Linq;
+    using SourceCode.EnvironmentSettings.Client;
+
+    /// <summary>
+    /// A field of the environment library (a server, a site, ...): its value at design time is
+    /// the field's value, and at run time the field is looked up again by its id in the
+    /// environment the process runs in.
+    /// </summary>
+    public class ArtifactLibraryFieldPart : SolriVoPart
+    {
+        public const string EnvironmentFieldResolverId = "a7e3c5b1-2d94-4f68-8c0a-5b1e9d4f7c26";
+
+        private EnvironmentField _field;
+
+        public ArtifactLibraryFieldPart()
+        {
+        }
+
+        public ArtifactLibraryFieldPart(EnvironmentField field)
+        {
+            _field = field;
+        }
+
+        public EnvironmentField Field
+        {
+            get { return _field; }
+            set { OnNotifyPropertyChanged("Field", ref _field, value); }
+        }
+
+        public override string Text
+        {
+            get { return _field == null ? string.Empty : _field.DisplayName; }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return _field == null ? string.Empty : _field.Value ?? string.Empty; }
+        }
+
+        protected override string ResolverId
+        {
+            get { return EnvironmentFieldResolverId; }
+        }
+
+        public override string OnGetGetRuntimeData()
+        {
+            return _field == null ? string.Empty : new XElement("EnvironmentField", new XAttribute("Id", _field.FieldId ?? string.Empty), new XAttribute("Name", _field.FieldName ?? string.Empty), new XAttribute("TypeId", _field.FieldTypeId ?? string.Empty)).ToString(SaveOptions.DisableFormatting);
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            if (_field == null)
+                return;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, _field);
+                content.SetProperty("Field", Convert.ToBase64String(stream.ToArray()));
+            }
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Field"))
+                using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(content.GetPropertyAsString("Field"))))
+                    _field = (EnvironmentField)new BinaryFormatter().Deserialize(stream);
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            ArtifactLibraryFieldPart part = clone as ArtifactLibraryFieldPart;
+            if (part != null && _field != null)
+                part._field = _field.Clone<EnvironmentField>();
+            return clone;
+        }
+    }
+}
+
+namespace SourceCode.Workflow.Design.EnvironmentSettings
+{
+    using System.Runtime.Serialization;
+    using SourceCode.EnvironmentSettings.Client;
+
+    /// <summary>An environment field naming a SmartObject server: its value is the connection string.</summary>
+    [Serializable]
+    public class SmartObjectField : EnvironmentField
+    {
+        public SmartObjectField()
+        {
+        }
+
+        protected SmartObjectField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
         }
     }
 }

@@ -184,6 +184,7 @@ namespace SourceCode.Workflow.Authoring
     public class SolriVo : SolriVoPart
     {
         private readonly SolriVoPartCollection _parts;
+        private bool _locked;
 
         public SolriVo()
         {
@@ -212,6 +213,13 @@ namespace SourceCode.Workflow.Authoring
         public SolriVoPartCollection Parts
         {
             get { return _parts; }
+        }
+
+        /// <summary>True when the designer must not let the user change the field.</summary>
+        public bool Locked
+        {
+            get { return _locked; }
+            set { OnNotifyPropertyChanged("Locked", ref _locked, value); }
         }
 
         /// <summary>The object the field belongs to.</summary>
@@ -274,12 +282,16 @@ namespace SourceCode.Workflow.Authoring
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
+            if (_locked)
+                content.SetProperty("Locked", true);
             content.SetListProperty("Parts", _parts);
         }
 
         protected override void OnLoad(ISerializationInfo content)
         {
             base.OnLoad(content);
+            if (content.HasProperty("Locked"))
+                _locked = content.GetPropertyAsBoolean("Locked");
             content.GetListProperty("Parts", _parts);
         }
 
@@ -288,6 +300,8 @@ namespace SourceCode.Workflow.Authoring
         {
             T clone = base.Clone<T>();
             SolriVo field = clone as SolriVo;
+            if (field != null)
+                field._locked = _locked;
             if (field != null)
                 foreach (SolriVoPart part in _parts)
                     field._parts.Add(part == null ? null : part.Clone<SolriVoPart>());

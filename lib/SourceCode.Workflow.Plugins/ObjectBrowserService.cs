@@ -36,11 +36,31 @@ namespace SourceCode.Workflow.Plugins
     }
 
     /// <summary>
+    /// Settings of the object-browser plug-ins: the &lt;settings&gt;&lt;add name value/&gt; of the
+    /// plug-in's entry under &lt;plugins&gt; in the configuration file.
+    /// </summary>
+    public class ObjectBrowserPluginSetting
+    {
+        /// <summary>The named setting of the named plug-in; throws when either is not configured.</summary>
+        public string GetPluginSettings(string pluginName, string settingName)
+        {
+            SourceCode.Configuration.PluginElement plugin = SourceCode.Configuration.ConfigurationManager.Plugins[pluginName];
+            if (plugin == null)
+                throw new ArgumentException("No object browser plug-in is configured as '" + pluginName + "'.", "pluginName");
+            SourceCode.Configuration.SettingElement setting = plugin.Settings[settingName];
+            if (setting == null)
+                throw new ArgumentException("The plug-in '" + pluginName + "' has no setting '" + settingName + "'.", "settingName");
+            return setting.Value;
+        }
+    }
+
+    /// <summary>
     /// Object browser of the studio: its plug-ins and the context they follow.
     /// </summary>
     public interface IObjectBrowserService
     {
         ObjectBrowserPluginsManager ObjectBrowserPluginsManager { get; }
+        UI.ObjectBrowserUIManager ObjectBrowserUIManager { get; }
         object Context { get; set; }
     }
 
@@ -56,11 +76,17 @@ namespace SourceCode.Workflow.Plugins
     public class ObjectBrowserService : IObjectBrowserService, IContextBrowserService
     {
         private readonly ObjectBrowserPluginsManager _manager = new ObjectBrowserPluginsManager();
+        private readonly UI.ObjectBrowserUIManager _uiManager = new UI.ObjectBrowserUIManager();
         private object _context;
 
         public ObjectBrowserPluginsManager ObjectBrowserPluginsManager
         {
             get { return _manager; }
+        }
+
+        public UI.ObjectBrowserUIManager ObjectBrowserUIManager
+        {
+            get { return _uiManager; }
         }
 
         /// <summary>The designer's current object; each plug-in is told of a change.</summary>

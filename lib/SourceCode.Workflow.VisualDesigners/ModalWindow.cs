@@ -240,15 +240,12 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
                 MessageBox.Show(_window, message, _window.Title, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
-        /// <summary>The object browser beside the window shows the given context.</summary>
+        /// <summary>What the object browser beside the window shows (set by ShowObjectBrowser).</summary>
+        public object ObjectBrowserContext { get; private set; }
+
         public void ShowObjectBrowser(object context, object pluginContext)
         {
-            foreach (UIElement page in _pages)
-            {
-                WizardPage wizardPage = page as WizardPage;
-                if (wizardPage != null && wizardPage.DataObject == null && context is SourceCode.Framework.PersistableContainerObject)
-                    wizardPage.DataObject = (SourceCode.Framework.PersistableContainerObject)context;
-            }
+            ObjectBrowserContext = pluginContext ?? context;
         }
 
         private void ShowPage(int index)

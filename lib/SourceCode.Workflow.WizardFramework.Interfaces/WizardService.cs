@@ -1,20 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Linq;
+using System.Windows;
 using SourceCode.Configuration;
-
-namespace SourceCode.Framework
-{
-    /// <summary>
-    /// The studio's wizard service (asked for by the designers and the wizards' pages).
-    /// </summary>
-    public interface IWizardService
-    {
-        /// <summary>The wizard class registered under configurationName.</summary>
-        Type GetWizardType(string configurationName);
-
-        /// <summary>A new instance of the wizard registered under configurationName.</summary>
-        object CreateWizard(string configurationName);
-    }
-}
+using SourceCode.Framework;
+using SourceCode.Workflow.VisualDesigners.WizardHost;
 
 namespace SourceCode.Workflow.WizardFramework.Interfaces
 {
@@ -43,6 +34,34 @@ namespace SourceCode.Workflow.WizardFramework.Interfaces
         public object CreateWizard(string configurationName)
         {
             return Activator.CreateInstance(GetWizardType(configurationName));
+        }
+
+        // The running of wizards and windows is the wizard host's (lib/SourceCode.Workflow.VisualDesigners).
+
+        public bool RunWizard(IntPtr owner, IPropertyWizard wizard, WizardInitializeArgs args, IServiceProvider serviceProvider, bool modeless, WizardClosedHandler closed)
+        {
+            return SourceCode.Workflow.VisualDesigners.WizardHost.WizardHost.RunWizard(owner, wizard, args, serviceProvider, serviceProvider, closed, true, true, true, true, true, !modeless);
+        }
+
+        public IModalWindow RunMiniWizard(IntPtr owner, IList<IWizardPage> pages, System.Drawing.Size? size, IServiceProvider serviceProvider, string title, bool topMost, IHelpService helpService)
+        {
+            IModalWindow window = ModalWindow.ShowModalWindow(owner, pages.ToArray(), size ?? new System.Drawing.Size(560, 380), topMost);
+            window.SetTitle(title);
+            window.EnableStandardWizardBehaviour();
+            window.Show();
+            return window;
+        }
+
+        public IModalWindow CreateModalWindow(IntPtr owner, object content)
+        {
+            FrameworkElement element = content as FrameworkElement;
+            return ModalWindow.ShowModalWindow(owner, (UIElement)content, element == null ? new Size(350, 150) : new Size(element.Width > 0 ? element.Width : 350, element.Height > 0 ? element.Height : 150), false);
+        }
+
+        public ModalWindowButtonTypes ShowMessage(object owner, string title, string message, string details, ModalWindowIconTypes icon, ModalWindowButtonTypes[] buttons)
+        {
+            IntPtr handle = owner is IntPtr ? (IntPtr)owner : owner is Window ? new System.Windows.Interop.WindowInteropHelper((Window)owner).Handle : IntPtr.Zero;
+            return ModalWindow.ShowMessage(handle, icon, title, message, details, buttons);
         }
     }
 }

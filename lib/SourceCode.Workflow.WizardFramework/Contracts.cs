@@ -259,3 +259,12 @@ namespace SourceCode.Framework
         IEnumerable<ToolboxItemWizard> GetToolboxItems(WizardElement wizardElement);
     }
 }
+
+namespace SourceCode.Framework.Design
+{
+    /// <summary>Marks a wizard the designer offers in its toolbox.</summary>
+    [System.AttributeUsage(System.AttributeTargets.Class, Inherited = false)]
+    public sealed class WizardToolboxItemAttribute : System.Attribute
+    {
+    }
+}

@@ -69,6 +69,15 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Common
             return new SolriVo(new ValueTypePart(value));
         }
 
+        /// <summary>Whether a mouse event landed on a row of a list view (its text or the row border).</summary>
+        public static bool IsListViewItemSelected(System.Windows.Input.MouseButtonEventArgs e)
+        {
+            object target = e.Device == null ? null : e.Device.Target;
+            if (target is System.Windows.Controls.TextBlock && ((System.Windows.Controls.TextBlock)target).Parent is System.Windows.Controls.GridViewRowPresenter)
+                return true;
+            return target is System.Windows.Controls.Border && ((System.Windows.Controls.Border)target).Child is System.Windows.Controls.GridViewRowPresenter;
+        }
+
         public static System.Windows.Controls.Image GetImage(Bitmap image)
         {
             return new System.Windows.Controls.Image { Source = CommonMethods.CreateBitmapFromSource(image, ImageFormat.Png) };

@@ -48,8 +48,17 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
         {
             CrmOrganizationData organization;
             if (organizationName == null || !_organizations.TryGetValue(organizationName, out organization))
-                throw new System.Web.Services.Protocols.SoapException("The organization '" + organizationName + "' does not exist.", System.Web.Services.Protocols.SoapException.ClientFaultCode);
+                throw Fault("The organization '" + organizationName + "' does not exist.");
             return organization;
+        }
+
+        /// <summary>A SOAP fault as the server sends it, with the error description in its detail.</summary>
+        internal static System.Web.Services.Protocols.SoapException Fault(string description)
+        {
+            System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+            document.LoadXml("<detail><error><description /></error></detail>");
+            document.SelectSingleNode("//description").InnerText = description;
+            return new System.Web.Services.Protocols.SoapException("Server was unable to process request.", System.Web.Services.Protocols.SoapException.ServerFaultCode, null, document.DocumentElement);
         }
 
         /// <summary>
@@ -63,7 +72,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
             XElement entity = fetch.Element("entity");
             string entityName = (string)entity.Attribute("name");
             if (!organization.Entities.Any(e => string.Equals(e.LogicalName, entityName, StringComparison.OrdinalIgnoreCase)))
-                throw new System.Web.Services.Protocols.SoapException("The entity '" + entityName + "' does not exist.", System.Web.Services.Protocols.SoapException.ClientFaultCode);
+                throw Fault("The entity '" + entityName + "' does not exist.");
 
             List<Dictionary<string, string>> records;
             IEnumerable<Dictionary<string, string>> matches = organization.Records.TryGetValue(entityName, out records) ? records : Enumerable.Empty<Dictionary<string, string>>();

@@ -14,6 +14,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
     }
 
     /// <summary>The CRM data service: FetchXML queries over the organisation's records.</summary>
+    [System.Web.Services.WebServiceBinding(Name = "CrmServiceSoap", Namespace = "http://schemas.microsoft.com/crm/2007/WebServices")]
     public class CrmService : SoapHttpClientProtocol
     {
         public CrmAuthenticationToken CrmAuthenticationTokenValue { get; set; }
@@ -129,6 +130,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Metadata
     }
 
     /// <summary>The CRM metadata service: the entities of the organisation and their attributes.</summary>
+    [System.Web.Services.WebServiceBinding(Name = "MetadataServiceSoap", Namespace = "http://schemas.microsoft.com/crm/2007/WebServices")]
     public class MetadataService : SoapHttpClientProtocol
     {
         public CrmAuthenticationToken CrmAuthenticationTokenValue { get; set; }
@@ -141,12 +143,12 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Metadata
             {
                 EntityMetadata entity = organization.Entities.FirstOrDefault(e => string.Equals(e.LogicalName, entityRequest.LogicalName, System.StringComparison.OrdinalIgnoreCase));
                 if (entity == null)
-                    throw new SoapException("The entity '" + entityRequest.LogicalName + "' does not exist.", SoapException.ClientFaultCode);
+                    throw CrmServer.Fault("The entity '" + entityRequest.LogicalName + "' does not exist.");
                 return new RetrieveEntityResponse { EntityMetadata = entity };
             }
             if (request is RetrieveAllEntitiesRequest)
                 return new RetrieveAllEntitiesResponse { CrmMetadata = organization.Entities.ToArray() };
-            throw new SoapException("The request is not supported.", SoapException.ClientFaultCode);
+            throw CrmServer.Fault("The request is not supported.");
         }
     }
 }
@@ -177,6 +179,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Discovery
     }
 
     /// <summary>The CRM discovery service: the organisations of the server.</summary>
+    [System.Web.Services.WebServiceBinding(Name = "CrmDiscoveryServiceSoap", Namespace = "http://schemas.microsoft.com/crm/2007/WebServices")]
     public class CrmDiscoveryService : SoapHttpClientProtocol
     {
         public Response Execute(Request request)
@@ -186,7 +189,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Discovery
                 {
                     OrganizationDetails = CrmServer.Organizations.Values.Select(o => new OrganizationDetail { OrganizationName = o.Name, FriendlyName = o.FriendlyName }).ToArray()
                 };
-            throw new SoapException("The request is not supported.", SoapException.ClientFaultCode);
+            throw CrmServer.Fault("The request is not supported.");
         }
     }
 }

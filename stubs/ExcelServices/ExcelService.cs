@@ -1,6 +1,7 @@
 // Stands in for the Excel Services SOAP proxy (ExcelServiceReference, the service reference to
 // _vti_bin/ExcelService.asmx): instead of calling the server, each session opens the workbook at
-// its location (a file path or URL) and reads, writes and calculates it with ClosedXML.
+// its location (a file path or URL), reads, writes and calculates it with ClosedXML and formats
+// values with ExcelNumberFormat.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

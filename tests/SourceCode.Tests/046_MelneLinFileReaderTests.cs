@@ -178,6 +178,15 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void CodeModuleReadsItsNameAndCode()
+        {
+            R.CodeModule module = R.CodeModule.LoadFromFile(LegacyArchive.CodeModule(P("Util.kcm"), "Util", "class Util {}"));
+
+            Assert.True(module.IsLoaded);
+            Assert.Equal(new[] { "Util", "class Util {}", P("Util.kcm") }, new[] { module.Name, module.Code, module.FileName });
+        }
+
+        [Fact]
         public void SolutionKeepsAProjectWhoseFileCannotBeReadAsNotLoaded()
         {
             LegacyArchive.Project(P("A.kpj"), "A", new string[0], new string[0]);

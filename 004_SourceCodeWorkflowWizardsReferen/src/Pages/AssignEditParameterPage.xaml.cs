@@ -5,7 +5,6 @@ using SourceCode.Workflow.WizardFramework;
 using SourceCode.Framework.Design;
 using SourceCode.Framework;
 using SourceCode.Workflow.Wizards.References.Event.Resources;
-using SourceCode.Workflow.Wizards.References.Event.WizardPages;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Wizards.References.Event.Shared;
 
@@ -80,7 +79,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			{
 				// Initialization errors are shown to the user instead of propagating, so the page
 				// still activates with partial setup.
-				VisualDesigners.WizardHost.ModalWindow.ShowMessage(WizardHostService.WindowHandle, ModalWindowIconTypes.Error, Resources.Resources.MessageBoxTitle_Exception, ex.Message.ToString(), ModalWindowButtonTypes.OK);
+				VisualDesigners.WizardHost.ModalWindow.ShowMessage(WizardHostService.WindowHandle, ModalWindowIconTypes.Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception, ex.Message.ToString(), ModalWindowButtonTypes.OK);
 			}
 		}
 
@@ -163,7 +162,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			// Every parameter mapping needs a value; an empty box blocks leaving the page.
 			if (txtAssignEditParameterPage_AssignValue.IsEmpty)
 			{
-				ShowK2Error(txtAssignEditParameterPage_AssignValue, Resources.Resources.errorFieldTypeValue);
+				ShowK2Error(txtAssignEditParameterPage_AssignValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorFieldTypeValue);
 				return false;
 			}
 			else
@@ -177,7 +176,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 				// more than one part, such as a loaded mapping.
 				if (txtAssignEditParameterPage_AssignValue.SolriVo.Parts.Count != 1)
 				{
-					ShowK2Error(txtAssignEditParameterPage_AssignValue, Resources.Resources.errorOneField);
+					ShowK2Error(txtAssignEditParameterPage_AssignValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorOneField);
 					return false;
 				}
 			}

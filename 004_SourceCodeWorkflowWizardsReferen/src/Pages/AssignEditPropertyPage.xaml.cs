@@ -10,7 +10,6 @@ using System.Windows;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Wizards.References.Event.Resources;
-using SourceCode.Workflow.Wizards.References.Event.WizardPages;
 using SourceCode.Workflow.Wizards.References.Event.Shared;
 
 namespace SourceCode.Workflow.Wizards.References.Event.Pages
@@ -67,10 +66,10 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 				{
 					rmgr.InitializeResources(this);
 				}
-				cbAssignEditPropertyPage_AssignAfter.Content = Resources.Resources.lblAfter;
-				cbAssignEditPropertyPage_RetrieveAfter.Content = Resources.Resources.lblAfter;
-				cbAssignEditPropertyPage_AssignBefore.Content = Resources.Resources.lblBefore;
-				cbAssignEditPropertyPage_RetrieveBefore.Content = Resources.Resources.lblBefore;
+				cbAssignEditPropertyPage_AssignAfter.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblAfter;
+				cbAssignEditPropertyPage_RetrieveAfter.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblAfter;
+				cbAssignEditPropertyPage_AssignBefore.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblBefore;
+				cbAssignEditPropertyPage_RetrieveBefore.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblBefore;
 
 				if (_isctor)		//	Bug 77463 - Setting AssignBefore to true when  "UseClassInstances" is inactive
   				{
@@ -230,7 +229,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			// the assign box.
 			if (assignEnabled && assignIsEmpty && retrieveEnabled && retrieveIsEmpty)
 			{
-				ShowK2Error(txtAssignEditPropertyPage_AssignValue, Resources.Resources.errorFieldTypeValue);
+				ShowK2Error(txtAssignEditPropertyPage_AssignValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorFieldTypeValue);
 				return false;
 			}
 			else
@@ -241,7 +240,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			// A write-only property must have an assign value.
 			if (assignEnabled && assignIsEmpty && !retrieveEnabled)
 			{
-				ShowK2Error(txtAssignEditPropertyPage_AssignValue, Resources.Resources.errorFieldTypeValue);
+				ShowK2Error(txtAssignEditPropertyPage_AssignValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorFieldTypeValue);
 				return false;
 			}
 			else
@@ -252,7 +251,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			// A read-only property must have a retrieve target.
 			if (!assignEnabled && retrieveEnabled && retrieveIsEmpty)
 			{
-				ShowK2Error(txtAssignEditPropertyPage_RetrieveValue, Resources.Resources.errorAtLeastOneField);
+				ShowK2Error(txtAssignEditPropertyPage_RetrieveValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorAtLeastOneField);
 				return false;
 			}
 			else
@@ -269,7 +268,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 				{
 					if (!assignEnabled || (assignEnabled && assignIsEmpty))
 					{
-						ShowK2Error(txtAssignEditPropertyPage_RetrieveValue, Resources.Resources.errorFieldTypeValue);
+						ShowK2Error(txtAssignEditPropertyPage_RetrieveValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorFieldTypeValue);
 						return false;
 					}
 					else if (assignEnabled && !assignIsEmpty)

@@ -16,7 +16,6 @@ using SourceCode.Workflow.Wizards.References.Event.Shared;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework.Localization;
-using SourceCode.Workflow.WizardFramework.Validation;
 using ResourceStrings = SourceCode.Workflow.Wizards.References.Event.Resources.Resources;
 
 namespace SourceCode.Workflow.Wizards.References.Event.Pages
@@ -775,6 +774,25 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
         void tvReferences_GotFocus(object sender, RoutedEventArgs e)
         {
             SelectTreeItem();
+        }
+
+        /// <summary>
+        /// Selects the member of the call edited before: the tree node of its reference is
+        /// expanded down to it. Nothing changes once the user has selected a node.
+        /// </summary>
+        private void SelectTreeItem()
+        {
+            if (_prevObj == null || _prevObj.Type == null || tvReferences.SelectedItem != null)
+                return;
+            foreach (object item in tvReferences.Items)
+            {
+                Reference reference = item as Reference ?? (item is TypeInfoItem ? ((TypeInfoItem)item).CurrentReference : null);
+                if (reference != null && reference.Name == _prevObj.Reference)
+                {
+                    ExpandAndSelectItem(tvReferences, item);
+                    return;
+                }
+            }
         }
 
         void tvReferences_Loaded(object sender, RoutedEventArgs e)

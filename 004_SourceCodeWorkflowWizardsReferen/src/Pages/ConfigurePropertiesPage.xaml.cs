@@ -127,13 +127,13 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                 lblConfigurePropertiesPage_ActiveClass.Content = executableMemberCall.ExecutableMethodItem.ReflectedType.FullName;
 
                 //set the title bar
-                this.TitleBarContent = Resources.Resources.configurePropertiesPage_TitleContent;
+                this.TitleBarContent = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.configurePropertiesPage_TitleContent;
 
                 //set the ribbon actions
-                assignProperty.SetContent(Resources.Resources.riAssign_Text, Resources.Resources.AssignImage, System.Drawing.Imaging.ImageFormat.Png);
-                editProperty.SetContent(Resources.Resources.riEdit_Text, Resources.Resources.EditImage, System.Drawing.Imaging.ImageFormat.Png);
-                clearProperty.SetContent(Resources.Resources.riClear_Text, Resources.Resources.ClearImage, System.Drawing.Imaging.ImageFormat.Png);
-                clearAllProperties.SetContent(Resources.Resources.riClearAll_Text, Resources.Resources.ClearAllImage, System.Drawing.Imaging.ImageFormat.Png);
+                assignProperty.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riAssign_Text, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.AssignImage, System.Drawing.Imaging.ImageFormat.Png);
+                editProperty.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riEdit_Text, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.EditImage, System.Drawing.Imaging.ImageFormat.Png);
+                clearProperty.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riClear_Text, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.ClearImage, System.Drawing.Imaging.ImageFormat.Png);
+                clearAllProperties.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riClearAll_Text, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.ClearAllImage, System.Drawing.Imaging.ImageFormat.Png);
 
                 //localize the list view
                 if (this.lvConfigurePropertiesPage_Props.View is GridView)
@@ -142,11 +142,11 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                     // order of GridViewColumns in the XAML (Name, Direction, Type, Assign,
                     // Retrieve).
                     GridView gridview = (this.lvConfigurePropertiesPage_Props.View as GridView);
-                    gridview.Columns[0].Header = Resources.Resources.lblPropertyName;
-                    gridview.Columns[1].Header = Resources.Resources.lblDirection;
-                    gridview.Columns[2].Header = Resources.Resources.lblType;
-                    gridview.Columns[3].Header = Resources.Resources.lblAssign;
-                    gridview.Columns[4].Header = Resources.Resources.lblRetrieve;
+                    gridview.Columns[0].Header = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblPropertyName;
+                    gridview.Columns[1].Header = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblDirection;
+                    gridview.Columns[2].Header = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblType;
+                    gridview.Columns[3].Header = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblAssign;
+                    gridview.Columns[4].Header = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblRetrieve;
                 }
 
                 //set the datacontext (used when editing)
@@ -157,7 +157,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                 // Relies on _wizardHostService being set before activation; if it is null the
                 // error message itself throws from inside this catch.
                 global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(_wizardHostService.WindowHandle,
-                        ModalWindowIconTypes.Error, Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
+                        ModalWindowIconTypes.Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
                         new ModalWindowButtonTypes[] { ModalWindowButtonTypes.OK });
             }
         }
@@ -241,7 +241,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             IModalWindow modalwindow = this.WizardHostService.ShowModalWindow(new IWizardPage[] { _assignEdit }, new System.Drawing.Size(400, 145), false);
 			// The dialog is shown with OK and Cancel only; SetRibbon runs right after Show returns
 			// to reflect any change made in it.
-			modalwindow.SetTitle(Resources.Resources.assignEditPropertyPage_Title);
+			modalwindow.SetTitle(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.assignEditPropertyPage_Title);
 			modalwindow.ShowButton(ModalWindowButtonTypes.OK);
 			modalwindow.ShowButton(ModalWindowButtonTypes.Cancel);
 			modalwindow.Show();
@@ -273,16 +273,16 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                     //set the direction
                     if (property.CanRead == true && property.CanWrite == false)
                     {
-                        observableProperty.Direction = Resources.Resources.lblOut;
+                        observableProperty.Direction = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblOut;
                     }
                     else if (property.CanRead == false && property.CanWrite == true)
                     {
-                        observableProperty.Direction = Resources.Resources.lblIn;
+                        observableProperty.Direction = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblIn;
                     }
 
                     if (property.CanRead == true && property.CanWrite == true)
                     {
-                        observableProperty.Direction = Resources.Resources.lblInOut;
+                        observableProperty.Direction = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblInOut;
                     }
 
 
@@ -440,7 +440,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             catch (System.Exception exception)
             {
                 global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(_wizardHostService.WindowHandle,
-                        ModalWindowIconTypes.Error, Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
+                        ModalWindowIconTypes.Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
                         new ModalWindowButtonTypes[] { ModalWindowButtonTypes.OK });
             }
 

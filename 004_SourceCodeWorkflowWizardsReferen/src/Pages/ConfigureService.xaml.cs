@@ -11,7 +11,6 @@ using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.VisualDesigners;
 using SourceCode.Workflow.Wizards.References.Event.Resources;
 
-using SourceCode.Workflow.WizardFramework.Serialization;
 using SourceCode.Workflow.Design.References.Event;
 using SourceCode.Workflow.Wizards.SharePoint.Common;
 using SourceCode.Workflow.Authoring;
@@ -67,7 +66,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             catch (Exception exception)
             {
                 global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(this.Wizard.Host.WindowHandle,
-                        ModalWindowIconTypes.Error, Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
+                        ModalWindowIconTypes.Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
                         new ModalWindowButtonTypes[] { ModalWindowButtonTypes.OK });
             }
         }
@@ -134,7 +133,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             // error is hidden and the design-time text becomes the event name.
             if (this.txtConfigureService_EventName.SolriVo.Parts.Count == 0)
             {
-				this.ShowK2Error(txtConfigureService_EventName, Resources.Resources.errorEventName);
+				this.ShowK2Error(txtConfigureService_EventName, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorEventName);
                 return false;
             }
 			else

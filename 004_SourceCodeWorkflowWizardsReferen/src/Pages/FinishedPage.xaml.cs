@@ -50,7 +50,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             catch (Exception exception)
             {
                 global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(this.Wizard.Host.WindowHandle,
-                        ModalWindowIconTypes.Error, Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
+                        ModalWindowIconTypes.Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception, exception.Message.ToString(),
                         new ModalWindowButtonTypes[] { ModalWindowButtonTypes.OK });
             }
         }

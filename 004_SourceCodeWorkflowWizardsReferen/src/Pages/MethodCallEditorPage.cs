@@ -135,19 +135,19 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 		private void InitializeK2Ribbon()
 		{
 			// Add methodcall
-			addMethodCall.SetContent(Resources.Resources.riAdd_Text, GetImage(Resources.Resources.AddImage));
+			addMethodCall.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riAdd_Text, GetImage(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.AddImage));
 			K2ContextMenu cm = new K2ContextMenu();
 			_addConstructorItem = new K2MenuItem();
 
 			TextBlock addConstructorText = new TextBlock();
-			addConstructorText.Text = Resources.Resources.lblAddConstructor;
+			addConstructorText.Text = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblAddConstructor;
 			_addConstructorItem.Header = addConstructorText;
 			_addConstructorItem.Click += new RoutedEventHandler(AddConstructorItem_Click);
 			cm.Items.Add(_addConstructorItem);
 
 			_addMethodItem = new K2MenuItem();
 			TextBlock addMethodText = new TextBlock();
-			addMethodText.Text = Resources.Resources.lblAddMethod;
+			addMethodText.Text = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblAddMethod;
 			_addMethodItem.Header = addMethodText;
 			_addMethodItem.Click += new RoutedEventHandler(AddMethodItem_Click);
 			cm.Items.Add(_addMethodItem);
@@ -155,17 +155,17 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 			addMethodCall.SetContextMenu(cm);
 
 			// Edit methodcall
-			editMethodCall.SetContent(Resources.Resources.riEdit_Text, GetImage(Resources.Resources.EditImage));
+			editMethodCall.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riEdit_Text, GetImage(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.EditImage));
 
 			// Remove methodcall
-			removeMethodCall.SetContent(Resources.Resources.riRemove_Text, GetImage(Resources.Resources.RemoveImage));
+			removeMethodCall.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riRemove_Text, GetImage(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.RemoveImage));
 
 			// Remove all methodcalls
-			removeAllMethodCalls.SetContent(Resources.Resources.riRemoveAll_Text, GetImage(Resources.Resources.RemoveAllImage));
+			removeAllMethodCalls.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.riRemoveAll_Text, GetImage(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.RemoveAllImage));
 			// Move up the methodcalls
-			moveup.SetContent(Resources.Resources.Move_Up, Resources.Resources.MoveUp, System.Drawing.Imaging.ImageFormat.Gif);
+			moveup.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.Move_Up, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MoveUp, System.Drawing.Imaging.ImageFormat.Gif);
 			// Move down the methodcalls
-			movedown.SetContent(Resources.Resources.Move_Down, Resources.Resources.MoveDown, System.Drawing.Imaging.ImageFormat.Gif);
+			movedown.SetContent(global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.Move_Down, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MoveDown, System.Drawing.Imaging.ImageFormat.Gif);
 
 			// Moving is not possible until a call is selected, so both buttons start disabled.
 			movedown.IsEnabled = false;
@@ -354,7 +354,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 		{
 			if (!Validate())
 			{
-				ShowK2Error(_methodCallEditor, Resources.Resources.MethodEditor_InComplete_Error, Resources.Resources.MethodEditor_Titel);
+				ShowK2Error(_methodCallEditor, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MethodEditor_InComplete_Error, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MethodEditor_Titel);
 				return false;
 			}
 			return true;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design.References;
 using SourceCode.Workflow.Design.References.Event;
-using SourceCode.Workflow.VisualDesigners;
+using SourceCode.Workflow.VisualDesigners.WizardHost;
 
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Localization;
@@ -38,7 +38,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                 WizardHost.ModalWindow.ShowMessage(
                     Wizard.Host.WindowHandle,
                     ModalWindowIconTypes.Error,
-                    Resources.Resources.MessageBoxTitle_Exception,
+                    global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.MessageBoxTitle_Exception,
                     ex.Message.ToString(),
                     ModalWindowButtonTypes.OK);
 			}

@@ -1,14 +1,7 @@
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
-using SourceCode.Framework.Diagnostics.Instrumentation;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Authoring.Definitions;
-using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
 using SourceCode.Workflow.Design.WordDocuments.Extensions;
-using SourceCode.Workflow.Diagnostics;
-using SourceCode.Workflow.Design.WordDocuments.Utilities;
-using SourceCode.Framework.Diagnostics.Extensions;
-using SourceCode.Interop.WordOmniApps;
 using System.Resources;
 
 namespace SourceCode.Workflow.Design.WordDocuments.EventItems

@@ -1,13 +1,8 @@
 using System;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
-using SourceCode.Framework.Diagnostics.Extensions;
-using SourceCode.Framework.Diagnostics.Instrumentation;
-using SourceCode.Interop.WordOmniApps;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
 using SourceCode.Workflow.Design.WordDocuments.Extensions;
-using SourceCode.Workflow.Diagnostics;
 
 namespace SourceCode.Workflow.Design.WordDocuments.EventItems
 {

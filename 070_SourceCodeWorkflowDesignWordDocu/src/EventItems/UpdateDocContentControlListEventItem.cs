@@ -1,10 +1,6 @@
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
-using SourceCode.Framework.Diagnostics.Instrumentation;
-using SourceCode.Workflow.Design.WordDocuments.Design.Dialogs;
 using SourceCode.Workflow.Design.WordDocuments.Extensions;
-using SourceCode.Workflow.Design.WordDocuments.Utilities;
-using SourceCode.Workflow.Diagnostics;
 
 namespace SourceCode.Workflow.Design.WordDocuments.EventItems
 {

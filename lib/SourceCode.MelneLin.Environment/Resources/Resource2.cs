@@ -53,5 +53,55 @@ namespace SourceCode.MelneLin.Resources {
         public static string String_Enviroment_K2PrjExt {
             get { return ResourceManager.GetString("String_Enviroment_K2PrjExt", resourceCulture); }
         }
+    
+
+        /// <summary>
+        ///   Looks up a localized string similar to Microsoft Sans Serif.
+        /// </summary>
+        public static string String_Enviroment_FontType {
+            get { return ResourceManager.GetString("String_Enviroment_FontType", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to CF_PERSISTABLEOBJECTFORMAT.
+        /// </summary>
+        public static string String_Enviroment_PresistableObjFormat {
+            get { return ResourceManager.GetString("String_Enviroment_PresistableObjFormat", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Refresh.
+        /// </summary>
+        public static string String_ProcessHelper_ContextRefresh {
+            get { return ResourceManager.GetString("String_ProcessHelper_ContextRefresh", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string String_ProcessHelper_ContextEdit {
+            get { return ResourceManager.GetString("String_ProcessHelper_ContextEdit", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap Image_Destinations_16x16 {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Image_Destinations_16x16", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap Image_Edit_16x16 {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Image_Edit_16x16", resourceCulture); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap Image_Refresh_16x16 {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Image_Refresh_16x16", resourceCulture); }
+        }
     }
 }

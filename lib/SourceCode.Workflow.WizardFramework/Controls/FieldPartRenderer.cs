@@ -3,8 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Workflow.Design;
 
-namespace SourceCode.Workflow.Design
+namespace SourceCode.Workflow.WizardFramework.Controls
 {
     /// <summary>Shows a field value read-only, as the field text box shows it: one run per part, field parts shaded.</summary>
     public class FieldPartRenderer : ContentControl, IDisposable

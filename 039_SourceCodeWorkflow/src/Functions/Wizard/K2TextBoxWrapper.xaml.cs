@@ -6,6 +6,7 @@ using System.Windows.Threading;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework.Controls;
+using SourceCode.Workflow.Wizards.Mail;
 
 
 

@@ -73,6 +73,17 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
             treeView.AddHandler(ScrollViewer.ScrollChangedEvent, new ScrollChangedEventHandler((s, e) => ForceUpdate()));
         }
 
+        /// <summary>Gives an existing line the colour, or adds the line in that colour.</summary>
+        public bool AddMapping(TreeViewItem source, TreeViewItem destination, Color color)
+        {
+            Line line = _lines.FirstOrDefault(l => l.Source == source && l.Destination == destination);
+            if (line == null && !AddMapping(source, destination))
+                return false;
+            (line ?? _lines[_lines.Count - 1]).Color = color;
+            ForceUpdate();
+            return true;
+        }
+
         /// <summary>Adds a line unless a handler cancels it; false when cancelled or already there.</summary>
         public bool AddMapping(TreeViewItem source, TreeViewItem destination)
         {

@@ -16,6 +16,7 @@ using SourceCode.Workflow.Wizards.DataEvent.Properties;
 using SourceCode.Workflow.WizardFramework.Controls;
 using System.Drawing;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Workflow.Design;
 using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework.Localization;
 using System.Windows.Media;

@@ -4,6 +4,7 @@ using SourceCode.Workflow.Functions.Design;
 using System.Drawing.Imaging;
 using System.ComponentModel.Design;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Framework;
 using Microsoft.Win32;
 
 namespace SourceCode.Workflow.Functions.Wizard.Plugin

@@ -28,14 +28,21 @@ namespace SourceCode.MelneLin.Common
         }
     }
 
+}
+
+namespace SourceCode.MelneLin
+{
+    using SourceCode.MelneLin.Common;
+
     /// <summary>
-    /// Reads and writes the profile file.
+    /// Helpers of the studio and its plug-ins: the user's profile file, text files, and the
+    /// environment library's SharePoint site.
     /// </summary>
     public static class Shared
     {
         private static readonly XmlSerializer _profileSerializer = new XmlSerializer(typeof(MelneLinProfileConfiguration));
         private static string _profilePath = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData),
             Path.Combine("SourceCode", Path.Combine("MelneLin", "MelneLinProfile.xml")));
 
         /// <summary>
@@ -77,5 +84,41 @@ namespace SourceCode.MelneLin.Common
                 _profileSerializer.Serialize(stream, configuration);
             }
         }
+
+        /// <summary>The text of a file; empty when the file does not exist.</summary>
+        public static string ReadFile(string path)
+        {
+            return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+        }
+
+        /// <summary>
+        /// The SharePoint site of the environment library's current environment (its default
+        /// SharePoint site field, else its first); empty when there is none or the library cannot
+        /// be read.
+        /// </summary>
+        public static string EnvironmentLibrarySharePointURL(K2ApplicationManager applicationManager)
+        {
+            SourceCode.Workflow.Design.IEnvironmentLibraryService library = applicationManager.GetService(typeof(SourceCode.Workflow.Design.IEnvironmentLibraryService)) as SourceCode.Workflow.Design.IEnvironmentLibraryService;
+            if (library == null)
+                return string.Empty;
+            try
+            {
+                SourceCode.EnvironmentSettings.Client.EnvironmentInstance environment = library.EnvironmentSettingsManager.CurrentEnvironment;
+                if (environment == null)
+                    return string.Empty;
+                SourceCode.EnvironmentSettings.Client.EnvironmentField site = null;
+                foreach (SourceCode.EnvironmentSettings.Client.EnvironmentField field in environment.EnvironmentFields)
+                    if (field.GetType().Name == SharePointSiteFieldName && (site == null || field.IsDefaultField && !site.IsDefaultField))
+                        site = field;
+                return site == null ? string.Empty : site.Value ?? string.Empty;
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>Class name of the environment fields that hold a SharePoint site address (SourceCode.Workflow.Design.EnvironmentSettings).</summary>
+        public const string SharePointSiteFieldName = "SharePointURL";
     }
 }
