@@ -15,7 +15,6 @@ using SourceCode.SharePoint.WebServices;
 using SourceCode.MelneLin.ProcessHelper.Resources;
 using SourceCode.MelneLin.Common;
 using SourceCode.MelneLin.Resources;
-using SourceCode.Workflow.SharePoint.Common.Authentication;
 
 namespace SourceCode.MelneLin.ProcessHelper
 {

@@ -6,13 +6,11 @@ using System.Xml.XPath;
 using System.Drawing;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
-using SourceCode.Design;
 using System.Resources;
 using System.Reflection;
 using SourceCode.MelneLin.ProcessHelper.Resources;
 using SourceCode.MelneLin.Common;
 using SourceCode.Workflow.SharePoint.Common;
-using SourceCode.Workflow.SharePoint.Common.Authentication;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process;
 

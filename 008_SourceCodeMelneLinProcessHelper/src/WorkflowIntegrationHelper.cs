@@ -17,6 +17,7 @@ using SourceCode.Workflow.SharePoint.Common;
 using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.Common.Validation;
 using SourceCode.Workflow.Common.Authentication;
+using TreeViewOptions = SourceCode.MelneLin.ProcessHelper.ProcessHelper.TreeViewOptions;
 #endregion
 
 namespace SourceCode.MelneLin.ProcessHelper

@@ -58,7 +58,15 @@ namespace SourceCode.Framework
         private bool _isModified;
         private bool _isDisposed;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        private PropertyChangedEventHandler _notifyPropertyChanged;
+
+        public event EventHandler<PropertyChangedEventArgs> PropertyChanged;
+
+        event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged
+        {
+            add { _notifyPropertyChanged += value; }
+            remove { _notifyPropertyChanged -= value; }
+        }
         public event EventHandler<ItemChangeEventArgs> ItemAdded;
         public event EventHandler<ItemChangeEventArgs> ItemRemoved;
         public event EventHandler<ItemChangeEventArgs> AnyItemAdded;
@@ -130,9 +138,12 @@ namespace SourceCode.Framework
 
         protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            PropertyChangedEventHandler handler = PropertyChanged;
+            EventHandler<PropertyChangedEventArgs> handler = PropertyChanged;
             if (handler != null)
                 handler(this, e);
+            PropertyChangedEventHandler notify = _notifyPropertyChanged;
+            if (notify != null)
+                notify(this, e);
             for (PersistableObject c = _container; c != null; c = c._container)
             {
                 EventHandler<PropertyChangedEventArgs> any = c.AnyItemPropertyChanged;

@@ -15,6 +15,8 @@ using System.Web.Services.Protocols;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
 using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.RuntimeServices.Client;
 
@@ -390,6 +392,62 @@ namespace SharePointSite
                     Files[(string)a["AspxFileName"]] = (byte[])a["AspxFileBuffer"];
                     Files[(string)a["AssemblyFileName"]] = (byte[])a["AssemblyFileBuffer"];
                     return null;
+                // K2SPFiles: a file's content is kept in Files under its URL.
+                case "UploadDocument": return Upload(web, (string)a["libraryName"], (string)a["folderPath"], (string)a["fileName"], (byte[])a["fileBuffer"], (bool)a["overwrite"], (string)a["checkInComment"]);
+                case "GetDocument": return Content(web, (string)a["libraryName"], (string)a["folderName"], (string)a["documentName"]);
+                case "GetFile":
+                    {
+                        byte[] content;
+                        return Files.TryGetValue(Key((string)a["fileUrl"]), out content) ? content : null;
+                    }
+                // K2SPQuery: the documents of lists (and their folders) as item-reference rows.
+                case "GetSiteDataUsingListNames":
+                    {
+                        string[] names = (string[])a["ListNames"] ?? new string[0];
+                        IEnumerable<K2SPWeb> webs = (SiteDataQueryScope)a["scope"] == SiteDataQueryScope.CurrentWeb ? new[] { web } : AllWebs().Where(w => w.Url.StartsWith(web.Url, StringComparison.OrdinalIgnoreCase));
+                        return Rows(webs.SelectMany(w => (w.Lists ?? new K2SPList[0]).Where(l => names.Any(n => FindList(w, n) == l)).SelectMany(l => Documents(w, l, l.RootFolder, ""))), a);
+                    }
+                case "GetSiteDataUsingListNameAndFolder":
+                    {
+                        K2SPList list = List(web, (string)a["ListName"]);
+                        return Rows(Documents(web, list, Folder(list, (string)a["folder"]), ((string)a["folder"] ?? "").Trim('/')), a);
+                    }
+                // K2SPDocumentLibraries
+                case "GetDocumentLibrary":
+                    {
+                        K2SPDocumentLibrary library = FindList(web, (string)a["documentLibraryUrl"]) as K2SPDocumentLibrary;
+                        if (library == null) throw new ArgumentException("Document library '" + a["documentLibraryUrl"] + "' does not exist at site with URL '" + web.Url + "'.");
+                        return library;
+                    }
+                // K2SPWordConversions: Word documents are saved again in another Word Open XML format.
+                case "ConvertDocument2":
+                    {
+                        WordprocessingDocumentType type;
+                        if (!WordTypes.TryGetValue((string)a["saveAsType"] ?? "", out type)) throw new NotSupportedException("The SharePoint site stand-in saves documents only as " + string.Join(", ", WordTypes.Keys) + ", not as " + a["saveAsType"] + ".");
+                        byte[] source = Content(WebAt((string)a["sourceSiteUrl"]), (string)a["sourceLibrary"], (string)a["sourceFolder"], (string)a["sourceFileName"]);
+                        using (MemoryStream stream = new MemoryStream())
+                        {
+                            stream.Write(source, 0, source.Length);
+                            using (WordprocessingDocument document = WordprocessingDocument.Open(stream, true)) document.ChangeDocumentType(type);
+                            Upload(WebAt((string)a["destinationSiteUrl"]), (string)a["destinationLibrary"], (string)a["destinationFolder"], (string)a["destinationFileName"], stream.ToArray(), true, "");
+                        }
+                        return null;
+                    }
+                // K2SPUsersGroups: users are matched on the login or claim value the site holds for them.
+                case "GetSPUserLoginNameFromK2FQN":
+                    {
+                        string fqn = (string)a["k2FQN"];
+                        string name = fqn.Substring(fqn.IndexOf(':') + 1);
+                        K2SPUser user = Users().FirstOrDefault(u => string.Equals(u.ClaimInfo == null ? u.LoginName : u.ClaimInfo.Value, name, StringComparison.OrdinalIgnoreCase));
+                        if (user == null) throw new ArgumentException("The user " + fqn + " cannot be found on the site.");
+                        return user.LoginName;
+                    }
+                case "DecodeClaimUser":
+                    {
+                        K2SPUser user = Users().FirstOrDefault(u => u.ClaimInfo != null && string.Equals(u.LoginName, (string)a["spClaimsUser"], StringComparison.OrdinalIgnoreCase));
+                        if (user == null) throw new ArgumentException((string)a["spClaimsUser"] + " is not a claims user of the site.");
+                        return user.ClaimInfo;
+                    }
                 // K2SPUsersGroups and K2SPPermissions
                 case "GetSiteGroups": return RootWeb.SiteGroups ?? new K2SPGroup[0];
                 case "GetUsersInGroup":
@@ -516,6 +574,93 @@ namespace SharePointSite
         {
             if (string.Equals(folder.Url, url, StringComparison.OrdinalIgnoreCase) || string.Equals(folder.Name, url, StringComparison.OrdinalIgnoreCase)) return folder;
             return folder.SubFolders.Select(f => FindFolder(f, url)).FirstOrDefault(f => f != null);
+        }
+
+        private static readonly Dictionary<string, WordprocessingDocumentType> WordTypes = new Dictionary<string, WordprocessingDocumentType>
+        {
+            { "Document", WordprocessingDocumentType.Document }, { "DocumentMacroEnabled", WordprocessingDocumentType.MacroEnabledDocument },
+            { "Template", WordprocessingDocumentType.Template }, { "TemplateMacroEnabled", WordprocessingDocumentType.MacroEnabledTemplate }
+        };
+
+        private static string Key(string url)
+        {
+            return Uri.UnescapeDataString(url ?? "");
+        }
+
+        private K2SPWeb WebAt(string url)
+        {
+            K2SPWeb web = AllWebs().FirstOrDefault(w => Key(w.Url).Equals(Key(url).TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
+            if (web == null) throw new ArgumentException("There is no web at " + url);
+            return web;
+        }
+
+        /// <summary>The folder at a path below the list's root folder ("" or null is the root folder).</summary>
+        private static K2SPFolder Folder(K2SPList list, string path)
+        {
+            K2SPFolder folder = list.RootFolder;
+            foreach (string name in (path ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                folder = folder.SubFolders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (folder == null) throw new ArgumentException("The folder " + path + " is not in " + list.Title);
+            }
+            return folder;
+        }
+
+        private bool Upload(K2SPWeb web, string libraryName, string folderPath, string fileName, byte[] content, bool overwrite, string checkInComment)
+        {
+            K2SPFolder folder = Folder(List(web, libraryName), folderPath);
+            K2SPFile file = (folder.Files ?? new K2SPFile[0]).FirstOrDefault(f => string.Equals(f.Name, fileName, StringComparison.OrdinalIgnoreCase));
+            if (file != null && !overwrite) throw new ArgumentException("A file with the name " + folder.Url + "/" + fileName + " already exists.");
+            if (file == null)
+            {
+                file = new K2SPFile { Name = fileName, Url = folder.Url + "/" + fileName, UniqueId = Guid.NewGuid(), Exists = true, InDocumentLibrary = true };
+                folder.Files = (folder.Files ?? new K2SPFile[0]).Concat(new[] { file }).ToArray();
+            }
+            content = content ?? new byte[0];
+            file.Length = file.TotalLength = content.Length;
+            file.CheckInComment = checkInComment;
+            file.TimeLastModified = DateTime.Now;
+            Files[Key(file.Url)] = content;
+            return true;
+        }
+
+        private byte[] Content(K2SPWeb web, string libraryName, string folderPath, string fileName)
+        {
+            K2SPFolder folder = Folder(List(web, libraryName), folderPath);
+            K2SPFile file = (folder.Files ?? new K2SPFile[0]).FirstOrDefault(f => string.Equals(f.Name, fileName, StringComparison.OrdinalIgnoreCase));
+            if (file == null) throw new FileNotFoundException("The file " + folder.Url + "/" + fileName + " does not exist.");
+            return Files[Key(file.Url)];
+        }
+
+        /// <summary>Each file of the folder and its sub-folders as (web, library, folder path, file).</summary>
+        private static IEnumerable<Tuple<K2SPWeb, K2SPList, string, K2SPFile>> Documents(K2SPWeb web, K2SPList list, K2SPFolder folder, string path)
+        {
+            return (folder.Files ?? new K2SPFile[0]).Select(f => Tuple.Create(web, list, path, f))
+                .Concat(folder.SubFolders.SelectMany(s => Documents(web, list, s, path.Length == 0 ? s.Name : path + "/" + s.Name)));
+        }
+
+        /// <summary>Rows of SiteURL, ListURL, Item, URL, ListID, ListTitle, FolderURL; only the empty where-clause is understood.</summary>
+        private static KeyValueCollection[] Rows(IEnumerable<Tuple<K2SPWeb, K2SPList, string, K2SPFile>> documents, Dictionary<string, object> a)
+        {
+            if (XElement.Parse((string)a["camlQuery"]).HasElements) throw new NotSupportedException("The SharePoint site stand-in answers queries without conditions only.");
+            if ((uint)a["rowLimit"] > 0) documents = documents.Take((int)(uint)a["rowLimit"]);
+            return documents.Select(d => new KeyValueCollection
+            {
+                KeyValuePairs = new[]
+                {
+                    new KeyValuePair { Key = "SiteURL", Value = d.Item1.Url }, new KeyValuePair { Key = "ListURL", Value = d.Item2.RootFolder.Name },
+                    new KeyValuePair { Key = "Item", Value = d.Item4.Name }, new KeyValuePair { Key = "URL", Value = d.Item4.Url },
+                    new KeyValuePair { Key = "ListID", Value = d.Item2.ID.ToString("B") }, new KeyValuePair { Key = "ListTitle", Value = d.Item2.Title },
+                    new KeyValuePair { Key = "FolderURL", Value = d.Item3 }
+                }
+            }).ToArray();
+        }
+
+        /// <summary>The users the site holds: site users, all users and the members of its groups, of every web.</summary>
+        private IEnumerable<K2SPUser> Users()
+        {
+            return AllWebs().SelectMany(w => (w.SiteUsers ?? new K2SPUser[0]).Concat(w.AllUsers ?? new K2SPUser[0])
+                .Concat((w.SiteGroups ?? new K2SPGroup[0]).SelectMany(g => g.Users ?? new K2SPUser[0])));
         }
 
         private K2SPList CreateList(K2SPWeb web, string title, string description, K2SPListTemplateType template, bool hidden)

@@ -15,7 +15,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory.Extensions
             var listField = new SolriVo
             {
                 IsList = true,
-                ListType = SourceCode.Framework.Data.ListType.None,
+                ListType = SourceCode.Framework.Data.ListType.SingleDimensional,
                 ValueType = typeof(string)
             };
 

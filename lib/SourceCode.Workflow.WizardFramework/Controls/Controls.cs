@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
+using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 
 namespace SourceCode.Workflow.WizardFramework.Controls
@@ -72,12 +73,23 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         public Window ParentWindow { get; set; }
         public IntPtr ParentWindowHandle { get; set; }
         public object PluginContext { get; set; }
-        public object ContextService { get; private set; }
+        public IWizardHostService ContextService { get; private set; }
         public Button ContextBrowserButton { get; set; }
 
-        public void AddContextService(object contextProvider)
+        public void AddContextService(PropertyWizard baseWizard)
         {
-            ContextService = contextProvider;
+            if (baseWizard != null)
+                AddContextService(baseWizard.Host);
+        }
+
+        public void AddContextService(IWizardHostService host)
+        {
+            ContextService = host;
+            if (host == null)
+                return;
+            PluginContext = K2TextBox.ContextOf(host) ?? (object)host.ServiceProvider;
+            if (ParentWindow == null)
+                ParentWindowHandle = host.WindowHandle;
         }
 
         public void AddFieldPartFilter(Type type)
@@ -86,15 +98,28 @@ namespace SourceCode.Workflow.WizardFramework.Controls
                 _filters.Add(type);
         }
 
-        public void AddFieldPartFilters(IEnumerable<Type> types)
+        public void AddFieldPartFilter(string fieldPartTypeName)
+        {
+            AddFieldPartFilter(FieldPartTypes.ByName(fieldPartTypeName));
+        }
+
+        public void AddFieldPartFilters(params Type[] types)
         {
             foreach (Type type in types)
                 AddFieldPartFilter(type);
         }
 
-        public void FindContextButton(FrameworkElement container)
+        public Button FindContextButton(FrameworkElement container)
         {
-            ContextBrowserButton = container == null ? null : LogicalTreeHelper.GetChildren(container).OfType<Button>().FirstOrDefault();
+            return K2TextBox.FindButton(this, container);
+        }
+
+        public bool IsNotEmpty(string message)
+        {
+            if (!IsEmpty)
+                return true;
+            K2TextBox.ShowError(this, message);
+            return false;
         }
 
         /// <summary>Offers the part in the list, when the filters allow it.</summary>

@@ -123,8 +123,8 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         /// <summary>The object (process, activity, event) whose fields the context browser offers.</summary>
         public object PluginContext { get; set; }
 
-        /// <summary>The wizard or host whose services the context browser uses.</summary>
-        public object ContextService { get; private set; }
+        /// <summary>The host whose services the context browser uses.</summary>
+        public IWizardHostService ContextService { get; private set; }
 
         /// <summary>The button that opens the context browser for this box.</summary>
         public Button ContextBrowserButton
@@ -140,16 +140,38 @@ namespace SourceCode.Workflow.WizardFramework.Controls
             }
         }
 
-        public void AddContextService(object contextProvider)
+        public void AddContextService(PropertyWizard baseWizard)
         {
-            AddContextService(contextProvider, null);
+            if (baseWizard != null)
+                AddContextService(baseWizard.Host);
         }
 
-        public void AddContextService(object contextProvider, Type defaultType)
+        /// <summary>The environment field type an empty box takes by default, then the wizard's context.</summary>
+        public void AddContextService(PropertyWizard baseWizard, Type environmentField)
         {
-            ContextService = contextProvider;
-            if (defaultType != null)
-                DefaultTypeToSelect = defaultType;
+            DefaultTypeToSelect = environmentField;
+            AddContextService(baseWizard);
+        }
+
+        /// <summary>
+        /// The context the box browses: the activity of the event the host's wizard configures,
+        /// or the host's services; the browser's owner is the host's window.
+        /// </summary>
+        public void AddContextService(IWizardHostService host)
+        {
+            ContextService = host;
+            if (host == null)
+                return;
+            PluginContext = ContextOf(host) ?? (object)host.ServiceProvider;
+            if (ParentWindow == null)
+                ParentWindowHandle = host.WindowHandle;
+        }
+
+        internal static object ContextOf(IWizardHostService host)
+        {
+            Wizard wizard = host.CurrentWizard as Wizard;
+            Event evt = wizard == null || wizard.Definition == null ? null : wizard.Definition.Container as Event;
+            return evt == null ? null : evt.Activity;
         }
 
         public void AddFieldPartFilter(Type type)
@@ -158,33 +180,48 @@ namespace SourceCode.Workflow.WizardFramework.Controls
                 _filters.Add(type);
         }
 
-        public void AddFieldPartFilters(IEnumerable<Type> types)
+        /// <summary>A field part type by its class name (SmartObjectFieldPart, DataFieldPart, ...).</summary>
+        public void AddFieldPartFilter(string fieldPartTypeName)
+        {
+            AddFieldPartFilter(FieldPartTypes.ByName(fieldPartTypeName));
+        }
+
+        public void AddFieldPartFilters(params Type[] types)
         {
             foreach (Type type in types)
                 AddFieldPartFilter(type);
         }
 
-        /// <summary>Finds the context browser button among the container's children (named after this box + "ContextButton" or the only button).</summary>
-        public void FindContextButton(FrameworkElement container)
+        /// <summary>The context browser button beside the box: the button named after it ("txtName" -> "btnNameContextBrowser").</summary>
+        public Button FindContextButton(FrameworkElement container)
         {
-            if (container == null)
-                return;
-            Button found = null;
-            Find(container, ref found);
-            if (found != null)
-                ContextBrowserButton = found;
+            return FindButton(this, container);
         }
 
-        private void Find(DependencyObject element, ref Button found)
+        internal static Button FindButton(FrameworkElement box, FrameworkElement container)
         {
-            foreach (object child in LogicalTreeHelper.GetChildren(element))
-            {
-                Button button = child as Button;
-                if (button != null && (found == null || button.Name.StartsWith(Name, StringComparison.OrdinalIgnoreCase)))
-                    found = button;
-                if (child is DependencyObject)
-                    Find((DependencyObject)child, ref found);
-            }
+            if (container == null || string.IsNullOrEmpty(box.Name))
+                return null;
+            return container.FindName(box.Name.Replace("txt", "btn") + "ContextBrowser") as Button
+                ?? LogicalTreeHelper.FindLogicalNode(container, box.Name.Replace("txt", "btn") + "ContextBrowser") as Button;
+        }
+
+        /// <summary>Whether the box has a value; when it has none, the page it is on shows the message beside it.</summary>
+        public bool IsNotEmpty(string message)
+        {
+            if (!IsEmpty)
+                return true;
+            ShowError(this, message);
+            return false;
+        }
+
+        internal static void ShowError(FrameworkElement control, string message)
+        {
+            DependencyObject parent = control;
+            while (parent != null && !(parent is WizardPage))
+                parent = LogicalTreeHelper.GetParent(parent) ?? VisualTreeHelper.GetParent(parent);
+            if (parent != null)
+                ((WizardPage)parent).ShowK2Error(control, message);
         }
 
         /// <summary>Whether the part may go into this box: its type passes the filters.</summary>
@@ -336,10 +373,8 @@ namespace SourceCode.Workflow.WizardFramework.Controls
 
         private void ContextBrowserButton_Click(object sender, RoutedEventArgs e)
         {
-            PropertyWizard wizard = ContextService as PropertyWizard;
-            IWizardHostService host = wizard != null ? wizard.Host : ContextService as IWizardHostService;
-            if (host != null)
-                host.ShowObjectBrowser();
+            if (ContextService != null)
+                ContextService.ShowObjectBrowser();
             Focus();
         }
 
@@ -352,6 +387,18 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         protected virtual void Dispose(bool disposing)
         {
             ContextBrowserButton = null;
+        }
+    }
+
+    /// <summary>The field part types the boxes can be limited to, by class name.</summary>
+    internal static class FieldPartTypes
+    {
+        public static Type ByName(string name)
+        {
+            Type type = typeof(ValueTypePart).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(SolriVoPart).IsAssignableFrom(t));
+            if (type == null)
+                throw new ArgumentException("No field part is called " + name + ".", "name");
+            return type;
         }
     }
 

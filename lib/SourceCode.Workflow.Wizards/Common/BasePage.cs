@@ -97,9 +97,9 @@ namespace SourceCode.Workflow.Wizards.Common
                 {
                     // Enum.Parse throws when a return type name does not match a PropertyType
                     // member, so an unknown type raises an exception instead of returning false.
-                    var propertyType = (SmartObjects.Client.PropertyType)Enum.Parse(typeof(SmartObjects.Client.PropertyType), returnType.Type);
+                    var propertyType = (global::SourceCode.SmartObjects.Client.PropertyType)Enum.Parse(typeof(global::SourceCode.SmartObjects.Client.PropertyType), returnType.Type);
 
-                    if (propertyType != SmartObjects.Client.PropertyType.DateTime && propertyType != SmartObjects.Client.PropertyType.Text)
+                    if (propertyType != global::SourceCode.SmartObjects.Client.PropertyType.DateTime && propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Text)
                         return false;
                 }
             }
@@ -126,9 +126,9 @@ namespace SourceCode.Workflow.Wizards.Common
             {
                 foreach (var returnType in ((Design.SmartObjectFieldPart)part).GetSelectedReturn)
                 {
-                    var propertyType = (SmartObjects.Client.PropertyType)Enum.Parse(typeof(SmartObjects.Client.PropertyType), returnType.Type);
+                    var propertyType = (global::SourceCode.SmartObjects.Client.PropertyType)Enum.Parse(typeof(global::SourceCode.SmartObjects.Client.PropertyType), returnType.Type);
 
-                    if (propertyType != SmartObjects.Client.PropertyType.Number && propertyType != SmartObjects.Client.PropertyType.Text)
+                    if (propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Number && propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Text)
                         return false;
                 }
             }
@@ -158,11 +158,11 @@ namespace SourceCode.Workflow.Wizards.Common
             {
                 foreach (var returnType in ((Design.SmartObjectFieldPart)part).GetSelectedReturn)
                 {
-                    var propertyType = (SmartObjects.Client.PropertyType)Enum.Parse(typeof(SmartObjects.Client.PropertyType), returnType.Type);
+                    var propertyType = (global::SourceCode.SmartObjects.Client.PropertyType)Enum.Parse(typeof(global::SourceCode.SmartObjects.Client.PropertyType), returnType.Type);
 
-                    if (propertyType != SmartObjects.Client.PropertyType.Decimal
-                        && propertyType != SmartObjects.Client.PropertyType.Number
-                        && propertyType != SmartObjects.Client.PropertyType.Text)
+                    if (propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Decimal
+                        && propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Number
+                        && propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Text)
                         return false;
                 }
             }
@@ -184,11 +184,11 @@ namespace SourceCode.Workflow.Wizards.Common
             {
                 foreach (var returnType in ((Design.SmartObjectFieldPart)part).GetSelectedReturn)
                 {
-                    var propertyType = (SmartObjects.Client.PropertyType)Enum.Parse(typeof(SmartObjects.Client.PropertyType), returnType.Type);
+                    var propertyType = (global::SourceCode.SmartObjects.Client.PropertyType)Enum.Parse(typeof(global::SourceCode.SmartObjects.Client.PropertyType), returnType.Type);
 
                     // Memo counts as a string for SmartObject returns, but data fields must be
                     // exactly Text.
-                    if (propertyType != SmartObjects.Client.PropertyType.Text && propertyType != SmartObjects.Client.PropertyType.Memo)
+                    if (propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Text && propertyType != global::SourceCode.SmartObjects.Client.PropertyType.Memo)
                         return false;
                 }
             }

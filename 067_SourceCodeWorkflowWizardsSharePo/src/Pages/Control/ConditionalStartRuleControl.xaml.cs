@@ -20,6 +20,9 @@ using SourceCode.SmartObjects.Client;
 
 namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 {
+    // The Filter* strings are in Resources/Resource.resx, not in the Resource beside this part's root.
+    using Resource = SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Resources.Resource;
+
     public class PropertyItem
     {
         public PropertyItem()

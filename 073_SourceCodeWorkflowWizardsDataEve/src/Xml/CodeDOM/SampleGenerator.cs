@@ -57,11 +57,20 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Xml.CodeDOM
 			if (info.IsRepeating && info != _info)
 				return;
 			_writer.WriteStartElement(info.LocalName, info.NamespaceUri);
-			foreach (var i in info.Children)
+			foreach (var i in AttributesFirst(info.Children))
 			{
 				Generate(i);
 			}
 			_writer.WriteEndElement();
+		}
+
+		/// <summary>
+		/// The schema lists a type's attributes after its child elements; they are written first,
+		/// while the start tag is still open.
+		/// </summary>
+		private static IEnumerable<SchemaObjectInfo> AttributesFirst(SchemaObjectInfo[] children)
+		{
+			return children.OrderBy(c => !(c is SchemaPropertyInfo ? ((SchemaPropertyInfo)c).IsAttribute : c is SchemaType && ((SchemaType)c).IsAttribute));
 		}
 
 		private void Generate(SchemaType info)
@@ -75,7 +84,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Xml.CodeDOM
 			if (info.IsRepeating)
 				return;
 			_writer.WriteStartElement(info.LocalName, info.NamespaceUri);
-			foreach (var i in info.Children)
+			foreach (var i in AttributesFirst(info.Children))
 			{
 				Generate(i);
 			}
