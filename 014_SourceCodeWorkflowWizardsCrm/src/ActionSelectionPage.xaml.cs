@@ -175,7 +175,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             string message = String.Empty;
             K2ActionItem selectedItem = _actionSelector.SelectedItem as K2ActionItem;
-            if (!StandardValidation.IsValidK2ObjectName(Event, _k2TxtEventName.DesignTimeValue, ref message))
+            if (!StandardValidation.IsValidK2ObjectName(Event, _k2TxtEventName.DesignTimeValue, out message))
             {
                 ShowK2Error(_k2TxtEventName, message);
                 isValid = false;

@@ -1211,7 +1211,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                 _validCrmServerUrl = false;
                 return false;
             }
-            url = SourceCode.Workflow.Wizards.Validation.StandardValidation.GetFormattedUri(_k2TxtCrmServerUrl, ref _errorMessage);
+            url = SourceCode.Workflow.Wizards.Validation.StandardValidation.GetFormattedUri(_k2TxtCrmServerUrl, out _errorMessage);
 
             return true;
         }

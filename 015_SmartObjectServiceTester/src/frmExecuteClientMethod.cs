@@ -1714,7 +1714,10 @@ namespace SmartObjectServiceTester
             // If methodName is null or names no method, the first method in AllMethods is
             // selected. That list may be ordered differently from the sorted DataSource shown to
             // the user.
-            cboMethods.SelectedItem = smartObject.AllMethods.FirstOrDefault(i => i.Name == methodName) ?? smartObject.AllMethods[0];
+            // Binding the list selects its first method, whose handler may bind a fresh copy; the
+            // method is therefore looked up by name in the list that is bound now.
+            var bound = (List<SmartMethodBase>)cboMethods.DataSource;
+            cboMethods.SelectedItem = bound.FirstOrDefault(i => i.Name == methodName) ?? bound.First(i => i.Name == smartObject.AllMethods[0].Name);
 
             if (!String.IsNullOrEmpty(statusMessage))
             {

@@ -21,9 +21,9 @@ namespace SourceCode.MelneLin
         /// <summary>Empty when the server answers; otherwise the reason it does not.</summary>
         public string DoTest()
         {
-            string connectionString = ConfigurationManager.AppSettings[SourceCode.Workflow.Plugins.EnvironmentLibraryService.HostServerSetting];
+            string connectionString = ConfigurationManager.HostServer;
             if (string.IsNullOrEmpty(connectionString))
-                return "No host server is configured (" + SourceCode.Workflow.Plugins.EnvironmentLibraryService.HostServerSetting + " in " + ConfigurationManager.FilePath + ").";
+                return "No host server is configured (" + ConfigurationManager.HostServerSetting + " in " + ConfigurationManager.FilePath + ").";
             try
             {
                 _connection = new BaseAPI().CreateConnection();

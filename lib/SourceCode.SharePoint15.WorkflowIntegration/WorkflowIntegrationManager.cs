@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Microsoft.SharePoint.Client;
 using SourceCode.SharePoint15.WorkflowIntegration.Objects;
+using SourceCode.SharePoint15.WorkflowIntegration.Utilities;
 using SourceCode.SmartObjects.Client;
 
 namespace SourceCode.SharePoint15.WorkflowIntegration
@@ -95,6 +96,28 @@ namespace SourceCode.SharePoint15.WorkflowIntegration
                     { "WorkflowId", workflowId }, { "SettingsId", settingsId }, { "EventType", eventType }, { "SiteUrl", siteUrl }, { "ListId", listId },
                     { "ConditionalStartRule", rule == null ? null : rule.ToString(SaveOptions.DisableFormatting) }
                 }));
+            }
+        }
+
+        /// <summary>
+        /// The fields of the list (hidden ones left out) on the web at the root site URL and
+        /// site-relative URL, each with the .NET type the named type mapping gives its SharePoint type.
+        /// </summary>
+        public SharePointFields GetListFields(string rootSiteUrl, string siteRelativeUrl, Guid listId, string typeMapping)
+        {
+            using (ClientContext context = new ClientContext(SiteUrl.Combine(rootSiteUrl, siteRelativeUrl)))
+            {
+                FieldCollection fields = context.Web.Lists.GetById(listId).Fields;
+                context.Load(fields);
+                context.ExecuteQuery();
+                SharePointFields result = new SharePointFields();
+                foreach (Field field in fields.Where(f => !f.Hidden))
+                    result.SharePointFieldsCollection.Add(new SharePointFieldData
+                    {
+                        FieldInternalName = field.InternalName, FieldTitle = field.Title, Title = field.Title, FieldTypeAsString = field.TypeAsString, IsReadOnly = field.ReadOnlyField,
+                        FieldSmartObjectPropertyType = General.GetPropertyType(typeMapping, field.TypeAsString), SourceId = (string)XElement.Parse(field.SchemaXml).Attribute("SourceID")
+                    });
+                return result;
             }
         }
 

@@ -45,7 +45,7 @@ namespace SourceCode.Workflow.Plugins.UserBrowser
         /// <summary>Lists the labels (none with no host server configured), then the found users.</summary>
         protected override void OnLoadItems()
         {
-            string connectionString = ConfigurationManager.AppSettings[EnvironmentLibraryService.HostServerSetting];
+            string connectionString = ConfigurationManager.HostServer;
             if (!string.IsNullOrEmpty(connectionString))
             {
                 UserRoleManagerServer server = new UserRoleManagerServer();

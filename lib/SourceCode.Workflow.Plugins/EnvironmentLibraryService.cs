@@ -22,7 +22,7 @@ namespace SourceCode.Workflow.Plugins
     /// </summary>
     public class EnvironmentLibraryService : SourceCode.Workflow.Design.IEnvironmentLibraryService, IDisposable
     {
-        public const string HostServerSetting = "HostServer";
+        public const string HostServerSetting = ConfigurationManager.HostServerSetting;
 
         private EnvironmentSettingsManager _manager;
 
@@ -35,7 +35,7 @@ namespace SourceCode.Workflow.Plugins
                 if (_manager == null)
                 {
                     EnvironmentSettingsManager manager = new EnvironmentSettingsManager(true, false);
-                    manager.ConnectionString = ConfigurationManager.AppSettings[HostServerSetting];
+                    manager.ConnectionString = ConfigurationManager.HostServer;
                     manager.InitializeSettingsManager(false);
                     _manager = manager;
                 }

@@ -109,6 +109,15 @@ namespace SourceCode.Framework
         public bool Cancelled { get; set; }
     }
 
+    /// <summary>How a wizard started by another wizard is to run.</summary>
+    public enum WizardExecutionModes
+    {
+        NewExecution,
+        NewDelayedExecution,
+        ReExecution,
+        DelayedExecution
+    }
+
     /// <summary>The object (activity, event, process...) a wizard is run on and where a new item goes.</summary>
     public class WizardInitializeArgs : EventArgs
     {
@@ -118,6 +127,15 @@ namespace SourceCode.Framework
             IsDropped = isDropped;
             InsertIndex = insertIndex;
         }
+
+        /// <summary>For a wizard another wizard starts: a new item goes after the activity's last event.</summary>
+        public WizardInitializeArgs(object parent, bool isDropped, WizardExecutionModes executionMode)
+            : this(parent, isDropped, parent is SourceCode.Workflow.Authoring.Activity ? ((SourceCode.Workflow.Authoring.Activity)parent).Events.Count : 0)
+        {
+            ExecutionMode = executionMode;
+        }
+
+        public WizardExecutionModes ExecutionMode { get; private set; }
 
         public object Parent { get; private set; }
         public bool IsDropped { get; private set; }

@@ -32,11 +32,20 @@ namespace SourceCode.Workflow.WizardFramework
         /// <summary>The wizard the page belongs to (set when the page is added to its pages).</summary>
         public PropertyWizard Wizard { get; internal set; }
 
+        /// <summary>Raised when Enabled changes.</summary>
+        public event EventHandler EnabledChanged;
+
         /// <summary>Whether the host may move to this page.</summary>
         public bool Enabled
         {
             get { return _enabled; }
-            set { _enabled = value; }
+            set
+            {
+                if (_enabled == value)
+                    return;
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>Whether the page shows in the wizard's page list (the advanced pages hide in simple mode).</summary>

@@ -139,6 +139,12 @@ namespace SharePointSite
             }
         }
 
+        /// <summary>Puts a file into a folder ("" the root) of a library of the web, as an upload would.</summary>
+        public void AddFile(K2SPWeb web, string libraryName, string folderPath, string fileName, byte[] content)
+        {
+            lock (_lock) Upload(web, libraryName, folderPath, fileName, content, true, null);
+        }
+
         /// <summary>All webs of the site, root first.</summary>
         public IEnumerable<K2SPWeb> AllWebs()
         {
@@ -509,27 +515,34 @@ namespace SharePointSite
         // client.svc: the queued actions of a client object model request, carried out in order.
         private void ProcessQuery(HttpListenerResponse response, string webPath, XElement query)
         {
+            XElement answer = new XElement("Response");
             try
             {
                 lock (_lock)
                 {
                     K2SPWeb web = AllWebs().FirstOrDefault(w => w.ServerRelativeUrl.TrimEnd('/') == webPath.TrimEnd('/'));
                     if (web == null) throw new InvalidOperationException("There is no web at " + webPath);
+                    int index = 0;
                     foreach (XElement action in query.Elements("Action"))
                     {
                         Calls.Add(new SiteCall { Service = "client.svc", Method = (string)action.Attribute("Name"), Args = action.Attributes().ToDictionary(x => x.Name.LocalName, x => (object)x.Value) });
+                        K2SPList list = (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => l.ID == (Guid)action.Attribute("ListId"));
+                        if (list == null) throw new ArgumentException("List '" + (string)action.Attribute("ListId") + "' does not exist at site with URL '" + web.Url + "'.");
                         switch ((string)action.Attribute("Name"))
                         {
                             case "AddEventReceiver":
-                                {
-                                    K2SPList list = (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => l.ID == (Guid)action.Attribute("ListId"));
-                                    if (list == null) throw new ArgumentException("List '" + (string)action.Attribute("ListId") + "' does not exist at site with URL '" + web.Url + "'.");
-                                    EventReceivers.Add(list.Title + "|" + (string)action.Attribute("EventType") + "|" + (string)action.Attribute("ReceiverUrl"));
-                                    break;
-                                }
+                                EventReceivers.Add(list.Title + "|" + (string)action.Attribute("EventType") + "|" + (string)action.Attribute("ReceiverUrl"));
+                                break;
+                            // The list's own fields have the list as source, those of its base type the web.
+                            case "LoadFields":
+                                answer.Add(new XElement("Result", new XAttribute("Action", index), (list.Fields ?? new K2SPField[0]).Select(f => new XElement("Field",
+                                    new XAttribute("ID", f.ID.ToString("B")), new XAttribute("Name", f.InternalName ?? ""), new XAttribute("DisplayName", f.Title ?? ""), new XAttribute("Type", f.Type ?? ""),
+                                    new XAttribute("ReadOnly", f.ReadOnlyField ? "TRUE" : "FALSE"), new XAttribute("Hidden", f.Hidden ? "TRUE" : "FALSE"), new XAttribute("SourceID", (f.FromBaseType ? web.ID : list.ID).ToString("B"))))));
+                                break;
                             default:
                                 throw new NotSupportedException("The SharePoint site stand-in does not carry out " + (string)action.Attribute("Name") + ".");
                         }
+                        index++;
                     }
                 }
             }
@@ -538,7 +551,7 @@ namespace SharePointSite
                 Write(response, 500, "text/plain; charset=utf-8", ex.Message);
                 return;
             }
-            Write(response, 200, "text/xml; charset=utf-8", "<Response />");
+            Write(response, 200, "text/xml; charset=utf-8", answer.ToString());
         }
 
         private StartedProcess Worklist(string serialNumber)

@@ -26,6 +26,13 @@ namespace SourceCode.Tests
             }
         }
 
+        [Fact]
+        public void TheControlIsReadFromADocumentAtAnHttpLocation()
+        {
+            using (var site = Part080Documents.Site())
+                Assert.Equal("Ann", OpenXMLFunctions.GetWordContent(site.Url + "Shared%20Documents/Letters/letter.docx", "Name"));
+        }
+
         public static TheoryData<object, string> Contents => new TheoryData<object, string>
         {
             { Letter, null },

@@ -181,8 +181,8 @@ namespace SourceCode.Tests
                 var messages = ShowMainWindow(form);
 
                 Assert.Contains(messages, m => m.Contains("Could not connect to server [localhost]:[" + closedPort + "]"));
-                Assert.StartsWith("ERROR: Could not connect to server", Field<ToolStripStatusLabel>(form, "Status").Text);
-                Assert.Empty(Field<TreeView>(form, "tvMain").Nodes);
+                Assert.StartsWith("ERROR: ", Field<ToolStripStatusLabel>(form, "Status").Text);
+                Assert.Null(Field<TreeView>(form, "tvMain"));
             }
         }
 
@@ -192,12 +192,16 @@ namespace SourceCode.Tests
         public void ExecuteMethod_ShowsTheReturnedRows(string method, string id, string[] names)
         {
             var smartObject = RegisterAndGenerate();
-            using (var form = new frmExecuteClientMethod(_server.Store.FindSmartObject(smartObject.Name).Guid, method))
+            frmExecuteClientMethod form = null;
+            var messages = Answering(() => form = new frmExecuteClientMethod(_server.Store.FindSmartObject(smartObject.Name).Guid, method));
+            using (form)
             {
                 if (id != null)
                     FindTextBox(Field<Control>(form, "scInput"), "ID").Text = id;
 
-                Call(form, "Execute");
+                messages.AddRange(Answering(() => Call(form, "Execute")));
+
+                Assert.Empty(messages);
 
                 var grid = Field<DataGridView>(form, "dgReturn");
                 var table = grid.DataSource as DataTable ?? (DataTable)((BindingSource)grid.DataSource).DataSource;

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using SourceCode.Configuration;
+using SourceCode.OpenXML;
+using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.Functions;
 using SourceCode.Workflow.Functions.Design;
 using Xunit;
@@ -63,6 +66,30 @@ namespace SourceCode.Tests
             {
                 File.Delete(letter);
             }
+        }
+
+        [Fact]
+        public void AFileIsTakenFromASharePointLibraryByNameAndByItemReference()
+        {
+            using (var site = Part080Documents.Site())
+            {
+                var file = XElement.Parse(Files.GetFileFromSharePoint(site.Url, "Documents", "Letters", "letter.docx")).Element("file");
+                Assert.Equal("SharePoint", (string)file.Attribute("encoding"));
+                Assert.Equal("letter.docx", (string)file.Element("name"));
+                Assert.Equal("Ann", new WordDocumentHelper(Convert.FromBase64String((string)file.Element("content"))).GetContentControl("Name"));
+
+                var reference = new XElement("Items", new XAttribute("Type", "Documents"), new XElement("Item",
+                    new XElement("SiteURL", site.Url), new XElement("ListURL", "Shared Documents"), new XElement("FolderURL", "Letters"), new XElement("Item", "letter.docx")));
+                Assert.Equal(file.ToString(), Assert.Single(XElement.Parse(Files.GetFileFromSharePointItemReference(reference.ToString())).Elements()).ToString());
+            }
+        }
+
+        [Fact]
+        public void FqnsBecomeTheSharePointLoginsOfTheClaimsTheSiteHolds()
+        {
+            Func<string, K2SPUser> user = name => new K2SPUser { LoginName = @"i:0#.w|corp\" + name, ClaimInfo = new K2SPClaimInfo { Value = @"corp\" + name, OriginalIssuer = "Windows" } };
+            using (var site = Part080Documents.Site(user("ann"), user("bob")))
+                Assert.Equal(@"i:0#.w|corp\ann;i:0#.w|corp\bob", Conversion.ToSharePointClaimsUser("", site.Url, @"K2:corp\ann; K2:CORP\bob;"));
         }
 
         [Theory]

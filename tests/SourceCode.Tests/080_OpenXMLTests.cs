@@ -6,6 +6,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using SourceCode.OpenXML;
+using SourceCode.SharePoint.WebServices;
 using Xunit;
 
 namespace SourceCode.Tests
@@ -30,6 +31,25 @@ namespace SourceCode.Tests
                 }
                 return stream.ToArray();
             }
+        }
+
+        /// <summary>
+        /// A started site on a free loopback port holding the users given and the library "Documents"
+        /// (at "Shared Documents") with "Letters/letter.docx" (control Name = Ann) and its template "Forms/template.dotx".
+        /// </summary>
+        public static SharePointSite.SharePointSite Site(params K2SPUser[] users)
+        {
+            var site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/");
+            site.Load(new K2SPWeb
+            {
+                Title = "Home", SiteUsers = users,
+                Lists = new K2SPList[] { new K2SPDocumentLibrary { Title = "Documents", BaseTemplate = K2SPListTemplateType.DocumentLibrary, BaseType = K2SPBaseType.DocumentLibrary,
+                    DocumentTemplateUrl = "Shared Documents/Forms/template.dotx", RootFolder = new K2SPFolder { Name = "Shared Documents", SubFolders = new[] { new K2SPFolder { Name = "Letters" }, new K2SPFolder { Name = "Forms" } } } } }
+            });
+            site.AddFile(site.RootWeb, "Documents", "Letters", "letter.docx", WithControls(null, "Name", "Ann"));
+            site.AddFile(site.RootWeb, "Documents", "Forms", "template.dotx", WithControls(null, "Name", "template"));
+            site.Start();
+            return site;
         }
     }
 
@@ -118,6 +138,47 @@ namespace SourceCode.Tests
 
             Assert.Equal(message, error?.Message);
             Assert.Equal(message == null ? "Bob" : "Ann", helper.GetContentControl("Name"));
+        }
+
+        [Theory]
+        [InlineData("Shared Documents")]
+        [InlineData("Documents")]
+        public void ADocumentSavedToSharePointIsLoadedByItsUrlOrElseByLibraryFolderAndName(string library)
+        {
+            using (var site = Part080Documents.Site())
+            {
+                var saved = new SharePointFileHelper(site.Url, null).Save(Part080Documents.WithControls(null, "Name", "Bob"), library, "Letters", "reply.docx");
+
+                Assert.Equal(site.Url + library + "/Letters/reply.docx", saved.Location);
+                Assert.Equal("Bob", new WordDocumentHelper(SharePointFileHelper.LoadFile(site.Url, library, "Letters", "reply.docx", null)).GetContentControl("Name"));
+            }
+        }
+
+        [Theory]
+        [InlineData("Letters", new[] { "letter.dotx" })]
+        [InlineData("", new[] { "letter.dotx", "template.dotx" })]
+        public void ConvertingAFolderOrLibrarySavesEachDocumentInTheNewFormatUnderTheNewExtension(string folder, string[] names)
+        {
+            using (var site = Part080Documents.Site())
+            {
+                var converted = new SharePointFileHelper(site.Url, null).Convert(site.Url, "Documents", folder, null, "Documents", "", false, "Template", ".DOTX");
+
+                Assert.Equal(names, converted.Select(c => c.Filename).OrderBy(n => n));
+                using (var document = WordprocessingDocument.Open(new MemoryStream(SharePointFileHelper.LoadFile(site.Url, "Documents", "", "letter.dotx", null)), false))
+                    Assert.Equal(WordprocessingDocumentType.Template, document.DocumentType);
+            }
+        }
+
+        [Fact]
+        public void TheTemplateOfALibraryWithoutContentTypesIsItsDocumentTemplate()
+        {
+            using (var site = Part080Documents.Site())
+            {
+                var template = SharePointFileHelper.LoadDocumentTemplate(site.Url, "Documents", null, out string url, null);
+
+                Assert.Equal(site.Url + "Shared Documents/Forms/template.dotx", url);
+                Assert.Equal("template", new WordDocumentHelper(template).GetContentControl("Name"));
+            }
         }
 
         static byte[] ReadAll(Stream stream)

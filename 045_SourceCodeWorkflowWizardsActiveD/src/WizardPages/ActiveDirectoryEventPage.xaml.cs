@@ -7,11 +7,6 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 {
     public partial class ActiveDirectoryEventPage : BasePage
     {
-        public ActiveDirectoryEventPage(ActiveDirectoryEvent adEvent) : base(adEvent)
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Before this page counts as complete, sends the author to the first incomplete page
         /// elsewhere in the wizard. That keeps the wizard from finishing with an earlier page

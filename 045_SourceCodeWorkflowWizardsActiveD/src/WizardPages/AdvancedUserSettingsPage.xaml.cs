@@ -117,7 +117,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void btnBrowseDomain_Click(object sender, RoutedEventArgs e)
         {
-            this.OpenBrowser(ADBrowserMode.Domains);
+            this.OpenBrowser(ADBrowserMode.Domain);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             {
                 try
                 {
-                    this.OpenBrowser(ADBrowserMode.OrganizationUnits);
+                    this.OpenBrowser(ADBrowserMode.OrganizationalUnit);
                 }
                 catch (Exception ex)
                 {
@@ -315,12 +315,12 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             // are replaced rather than merged.
             solriVo.Parts.Add(new ValueTypePart(item.NodeValue));
 
-            if (this._adBrowser.Mode == ADBrowserMode.Domains)
+            if (this._adBrowser.Mode == ADBrowserMode.Domain)
             {
                 this.txtDomain.SolriVo = solriVo;
             }
 
-            if (this._adBrowser.Mode == ADBrowserMode.OrganizationUnits)
+            if (this._adBrowser.Mode == ADBrowserMode.OrganizationalUnit)
             {
                 this.txtLocation.SolriVo = solriVo;
             }

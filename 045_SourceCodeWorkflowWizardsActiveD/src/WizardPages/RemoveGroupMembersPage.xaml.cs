@@ -90,7 +90,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 
         protected override void InitializeResources()
         {
-            this.childrenControl.ValueName = Resources.ActiveDirectoryWizardResources.UserOrGroupName;
+            this.childrenControl.ValueName = global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.UserOrGroupName;
             base.InitializeResources();
         }
 

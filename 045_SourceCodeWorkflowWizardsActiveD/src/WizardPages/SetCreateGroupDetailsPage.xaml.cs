@@ -44,7 +44,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 		private GroupScope GetGroupScopeValue()
 		{
 			if (radGroupScopeDomainLocal.IsChecked.Value)
-				return GroupScope.DomainLocal;
+				return GroupScope.Local;
 			else if (radGroupScopeGlobal.IsChecked.Value)
 				return GroupScope.Global;
 			else if (radGroupScopeUniversal.IsChecked.Value)
@@ -76,7 +76,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 		/// </summary>
 		private void SetGroupScopeRadioButtons(GroupScope groupScope)
 		{
-            this.radGroupScopeDomainLocal.IsChecked = (groupScope == GroupScope.DomainLocal);
+            this.radGroupScopeDomainLocal.IsChecked = (groupScope == GroupScope.Local);
             this.radGroupScopeGlobal.IsChecked = (groupScope == GroupScope.Global);
             this.radGroupScopeUniversal.IsChecked = (groupScope == GroupScope.Universal);
 
@@ -137,7 +137,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 		/// </summary>
 		private void radGroupScopeDomainLocal_Click(object sender, RoutedEventArgs e)
 		{
-			SetGroupScopeRadioButtons(GroupScope.DomainLocal);
+			SetGroupScopeRadioButtons(GroupScope.Local);
 		}
 
 		private void radGroupScopeGlobal_Click(object sender, RoutedEventArgs e)

@@ -44,7 +44,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// </summary>
         private GroupType GetGroupType()
         {
-            const GroupType Unknown = GroupType.Unknown;
+            const GroupType Unknown = GroupType.None;
             if (radGroupTypeSecurity.IsChecked.Value)
                 return GroupType.Security;
             else if (radGroupTypeDistribution.IsChecked.Value)
@@ -58,9 +58,9 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// </summary>
         private GroupScope GetGroupScopeValue()
         {
-            const GroupScope Unknown = GroupScope.Unknown;
+            const GroupScope Unknown = GroupScope.None;
             if (radGroupScopeDomainLocal.IsChecked.Value)
-                return GroupScope.DomainLocal;
+                return GroupScope.Local;
             if (radGroupScopeGlobal.IsChecked.Value)
                 return GroupScope.Global;
             if (radGroupScopeUniversal.IsChecked.Value)
@@ -86,7 +86,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         private void SetGroupScopeRadioButtons(GroupScope groupScope)
         {
             // Exactly one scope button is checked for a known scope, and none for Unknown.
-            radGroupScopeDomainLocal.IsChecked = groupScope == GroupScope.DomainLocal;
+            radGroupScopeDomainLocal.IsChecked = groupScope == GroupScope.Local;
             radGroupScopeGlobal.IsChecked = groupScope == GroupScope.Global;
             radGroupScopeUniversal.IsChecked = groupScope == GroupScope.Universal;
         }
@@ -154,7 +154,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// </summary>
         private void radGroupScopeDomainLocal_Click(object sender, RoutedEventArgs e)
         {
-            SetGroupScopeRadioButtons(GroupScope.DomainLocal);
+            SetGroupScopeRadioButtons(GroupScope.Local);
         }
 
         private void radGroupScopeGlobal_Click(object sender, RoutedEventArgs e)

@@ -56,15 +56,15 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 
             // Full name, logon name and password are required; first name, initials and last name
             // may be left empty.
-            this.Validate(this.txtFullName.IsNotEmpty(Resources.ActiveDirectoryWizardResources.errorEmptyFullName));
-            this.Validate(this.txtUserLogonName.IsNotEmpty(Resources.ActiveDirectoryWizardResources.errorEmptyLogonName));
-            this.Validate(this.txtPassword.IsNotEmpty(Resources.ActiveDirectoryWizardResources.errorEmptyPassword));
+            this.Validate(this.txtFullName.IsNotEmpty(global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorEmptyFullName));
+            this.Validate(this.txtUserLogonName.IsNotEmpty(global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorEmptyLogonName));
+            this.Validate(this.txtPassword.IsNotEmpty(global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorEmptyPassword));
            
             // The length limit applies only when the field holds literal values; a field that
             // resolves at runtime cannot be measured at design time. A 28-character name passes
             // and a 29-character one fails, matching the 28 in the message.
             this.ValidateControl(txt => !this.txtUserLogonName.SolriVo.IsOnlyValueTypes() || (this.txtUserLogonName.SolriVo).DesignTimeValue.Length < 29,
-                this.txtUserLogonName, string.Format(Resources.ActiveDirectoryWizardResources.errorValueTooLong, "User Logon Name", 28));
+                this.txtUserLogonName, string.Format(global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorValueTooLong, "User Logon Name", 28));
 
             // Same guard as the length check: characters are inspected only in a design-time
             // literal value, never in a value bound to process data.
@@ -76,7 +76,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
                     {   
                         // Setting IsValid directly is needed because ShowK2Error on its own does
                         // not fail the page here.
-                        this.ShowK2Error(this.txtUserLogonName, Resources.ActiveDirectoryWizardResources.errorValueCannotContainIllegalChars);
+                        this.ShowK2Error(this.txtUserLogonName, global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorValueCannotContainIllegalChars);
                         this.IsValid = false;
                         break;
                     }
@@ -122,7 +122,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 
         protected override void InitializeResources()
         {
-            this.ContentField.ObjectName = Resources.ActiveDirectoryWizardResources.User;
+            this.ContentField.ObjectName = global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.User;
             base.InitializeResources();
         }
 
@@ -139,8 +139,8 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
                 ModalWindow.ShowMessage(
                     System.IntPtr.Zero,
                     Framework.ModalWindowIconTypes.Error,
-                    Resources.ActiveDirectoryWizardResources.errorWindowTitle,
-                    Resources.ActiveDirectoryWizardResources.msgCannotCheckMustChangePasswordAndCannotChangePassword,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorWindowTitle,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.msgCannotCheckMustChangePasswordAndCannotChangePassword,
                     new Framework.ModalWindowButtonTypes[] { Framework.ModalWindowButtonTypes.OK });
 
                 this.chkUserCannotChangePassword.IsChecked = false;
@@ -151,8 +151,8 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
                 ModalWindow.ShowMessage(
                     System.IntPtr.Zero,
                     Framework.ModalWindowIconTypes.Error,
-                    Resources.ActiveDirectoryWizardResources.errorWindowTitle,
-                    Resources.ActiveDirectoryWizardResources.msgCannotCheckPasswordNeverExpiresAndCannotChangePassword,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorWindowTitle,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.msgCannotCheckPasswordNeverExpiresAndCannotChangePassword,
                     new Framework.ModalWindowButtonTypes[] { Framework.ModalWindowButtonTypes.OK });
 
                 // This unchecks the box that was just checked rather than the "never expires" box,
@@ -171,8 +171,8 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
                 ModalWindow.ShowMessage(
                     System.IntPtr.Zero,
                     Framework.ModalWindowIconTypes.Error,
-                    Resources.ActiveDirectoryWizardResources.errorWindowTitle,
-                    Resources.ActiveDirectoryWizardResources.msgCannotCheckMustChangePasswordAndCannotChangePassword,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorWindowTitle,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.msgCannotCheckMustChangePasswordAndCannotChangePassword,
                     new Framework.ModalWindowButtonTypes[] { Framework.ModalWindowButtonTypes.OK });
 
                 this.chkUserMustChangePassword.IsChecked = false;
@@ -190,8 +190,8 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
                 ModalWindow.ShowMessage(
                     System.IntPtr.Zero,
                     Framework.ModalWindowIconTypes.Error,
-                    Resources.ActiveDirectoryWizardResources.errorWindowTitle,
-                    Resources.ActiveDirectoryWizardResources.msgCannotCheckPasswordNeverExpiresAndCannotChangePassword,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.errorWindowTitle,
+                    global::SourceCode.Workflow.Wizards.ActiveDirectory.Resources.ActiveDirectoryWizardResources.msgCannotCheckPasswordNeverExpiresAndCannotChangePassword,
                     new Framework.ModalWindowButtonTypes[] { Framework.ModalWindowButtonTypes.OK });
 
                 this.chkUserMustChangePassword.IsChecked = false;

@@ -12,7 +12,6 @@ using SourceCode.Workflow.Design.ActiveDirectory;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Framework;
-using SourceCode.Workflow.Wizards.WizardPageGenerator;
 using SourceCode.Workflow.Wizards.ActiveDirectory.Controls;
 using SourceCode.Workflow.Wizards.Exchange.WizardPages;
 using SourceCode.Workflow.Wizards.Common;

@@ -1,7 +1,6 @@
 using SourceCode.Framework;
 using System.Windows;
 using SourceCode.Workflow.WizardFramework;
-using SourceCode.Workflow.WizardFramework.Members;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;

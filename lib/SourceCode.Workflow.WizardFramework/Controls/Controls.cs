@@ -223,6 +223,20 @@ namespace SourceCode.Workflow.WizardFramework.Controls
             SetContent(text, CommonMethods.CreateBitmapFromSource(image, format));
         }
 
+        /// <summary>Sets the caption, keeping an image set before.</summary>
+        public void SetHeader(string text)
+        {
+            StackPanel panel = Content as StackPanel;
+            TextBlock caption = panel == null ? null : panel.Children.OfType<TextBlock>().LastOrDefault();
+            if (caption == null)
+            {
+                SetContent(text, (Image)null);
+                return;
+            }
+            caption.Text = text;
+            ToolTip = text;
+        }
+
         /// <summary>The menu opens on click.</summary>
         public void SetContextMenu(ContextMenu menu)
         {

@@ -242,6 +242,18 @@ namespace SourceCode.Workflow.Wizards.Common
 		}
 
 		/// <summary>
+		/// Validates the textbox as the two-argument form does; gives back the date the value
+		/// holds when it is one literal date, and null otherwise (fields have no date yet).
+		/// </summary>
+		protected DateTime? ValidateTextBoxIsDate(K2TextBox txtBox, SolriVo value, String message)
+		{
+			DateTime date;
+			if (!this.ValidateTextBoxIsDate(txtBox, message) || value == null || value.Parts.Count != 1 || !(value.Parts[0] is Design.ValueTypePart))
+				return null;
+			return DateTime.TryParse(value.Parts[0].Text, out date) ? date : (DateTime?)null;
+		}
+
+		/// <summary>
 		/// Validates that the textbox has multiple email fields or is not visible
 		/// </summary>
 		/// <param name="txtBox">TextBox to validate</param>
