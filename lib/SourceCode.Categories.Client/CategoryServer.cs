@@ -28,6 +28,12 @@ namespace SourceCode.Categories.Client
             return CategoryManager.Create((string)RemoteSessionCall(ServerName, "GetCategories", rootCategoryId, includeData, null));
         }
 
+        /// <summary>The category tree below the category of that name.</summary>
+        public CategoryManager GetCategoryManager(string rootCategoryName, bool includeData)
+        {
+            return CategoryManager.Create((string)RemoteSessionCall(ServerName, "GetCategories", rootCategoryName, includeData, null));
+        }
+
         public CategoryManager GetCategoryManagerData(int rootCategoryId, bool includeData, dataType type)
         {
             return CategoryManager.Create((string)RemoteSessionCall(ServerName, "GetCategories", rootCategoryId, includeData, type.ToString()));

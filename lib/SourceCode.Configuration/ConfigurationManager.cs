@@ -18,7 +18,16 @@ namespace SourceCode.Configuration
             Name = name;
         }
 
+        public ConfigurationNameAttribute(string name, LicensedComponentType componentType)
+            : this(name)
+        {
+            ComponentType = componentType;
+        }
+
         public string Name { get; private set; }
+
+        /// <summary>The kind of licensed component the class belongs to.</summary>
+        public LicensedComponentType ComponentType { get; private set; }
     }
 
     /// <summary>One named value of a registered item.</summary>
@@ -161,6 +170,7 @@ namespace SourceCode.Configuration
         private static string _configurationFolder;
         private static XElement _root;
         private static NameValueCollection _appSettings;
+        private static SettingElementCollection _settings;
         private static RegisteredItemElementCollection<WizardElement> _wizards;
         private static RegisteredItemElementCollection<PropertyWizardElement> _propertyWizards;
         private static RegisteredItemElementCollection<PluginElement> _plugins;
@@ -199,6 +209,12 @@ namespace SourceCode.Configuration
         public static NameValueCollection AppSettings
         {
             get { Load(); return _appSettings; }
+        }
+
+        /// <summary>The designer settings of the &lt;settings&gt; section, by name.</summary>
+        public static SettingElementCollection Settings
+        {
+            get { Load(); return _settings; }
         }
 
         public static RegisteredItemElementCollection<WizardElement> Wizards
@@ -247,6 +263,9 @@ namespace SourceCode.Configuration
                 _appSettings = new NameValueCollection();
                 foreach (XElement add in Section(root, "appSettings", "add"))
                     _appSettings[(string)add.Attribute("key")] = (string)add.Attribute("value");
+                _settings = new SettingElementCollection();
+                foreach (XElement add in Section(root, "settings", "add"))
+                    _settings.Add(new SettingElement((string)add.Attribute("name"), (string)add.Attribute("value")));
                 _wizards = Read<WizardElement>(root, "wizards", "wizard");
                 _propertyWizards = Read<PropertyWizardElement>(root, "propertyWizards", "propertyWizard");
                 _plugins = Read<PluginElement>(root, "plugins", "plugin");

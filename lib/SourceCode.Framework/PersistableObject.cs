@@ -10,16 +10,16 @@ namespace SourceCode.Framework
     /// </summary>
     public class PropertyChangedEventArgs : System.ComponentModel.PropertyChangedEventArgs
     {
-        public PropertyChangedEventArgs(PersistableObject source, string propertyName, object oldValue, object newValue)
+        public PropertyChangedEventArgs(PersistableObject item, string propertyName, object oldValue, object newValue)
             : base(propertyName)
         {
-            Source = source;
+            Item = item;
             OldValue = oldValue;
             NewValue = newValue;
         }
 
         /// <summary>The object whose property changed.</summary>
-        public PersistableObject Source { get; private set; }
+        public PersistableObject Item { get; private set; }
         public object OldValue { get; private set; }
         public object NewValue { get; private set; }
     }
@@ -95,6 +95,25 @@ namespace SourceCode.Framework
         public bool IsDisposed
         {
             get { return _isDisposed; }
+        }
+
+        /// <summary>The nearest container above this object that is a T, or null.</summary>
+        public T FindContainerOfType<T>() where T : class
+        {
+            for (PersistableObject c = _container; c != null; c = c._container)
+                if (c is T)
+                    return c as T;
+            return null;
+        }
+
+        /// <summary>A copy of the object saved into a stream (at its start), as drag and drop and the clipboard carry it.</summary>
+        public System.IO.MemoryStream CloneToStream()
+        {
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            using (SerializationInfoProvider provider = new SerializationInfoProvider())
+                provider.Save(this, stream);
+            stream.Position = 0;
+            return stream;
         }
 
         /// <summary>The list this object stands in, when it has one.</summary>

@@ -57,6 +57,12 @@ namespace SourceCode.SmartObjects.Management
             return Explorer("GetSmartObjects", (object)new[] { name });
         }
 
+        /// <summary>The SmartObjects whose display name starts with the text, ordered by display name.</summary>
+        public SmartObjectExplorer GetSmartObjectsStartsWith(string searchString)
+        {
+            return Explorer("GetSmartObjectsStartsWith", searchString);
+        }
+
         public string GetSmartObjectDefinition(bool includeAll, Guid guid)
         {
             return (string)Call("GetSmartObjectDefinition", guid);

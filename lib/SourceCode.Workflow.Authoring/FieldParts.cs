@@ -213,15 +213,47 @@ namespace SourceCode.Workflow.Design
         {
         }
 
+        private DataTypes _type;
+
         public DataFieldPart(DataField field)
             : base(ScopeOf(field), field.Name)
         {
+            _type = field.Type;
         }
 
         public string DataFieldName
         {
             get { return FieldName; }
             set { FieldName = value; }
+        }
+
+        /// <summary>The type of the data field.</summary>
+        public DataTypes Type
+        {
+            get { return _type; }
+            set { OnNotifyPropertyChanged("Type", ref _type, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("Type", _type);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Type"))
+                _type = (DataTypes)content.GetPropertyAsEnum("Type", typeof(DataTypes));
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            DataFieldPart part = clone as DataFieldPart;
+            if (part != null)
+                part._type = _type;
+            return clone;
         }
 
         protected override string ResolverId
@@ -639,6 +671,97 @@ namespace SourceCode.Workflow.Design.EnvironmentSettings
         protected SmartObjectField(SerializationInfo si, StreamingContext context)
             : base(si, context)
         {
+        }
+    }
+}
+
+namespace SourceCode.Workflow.Design
+{
+    /// <summary>A user, group or role: who a step acts for or on.</summary>
+    public class UserFieldPart : SolriVoPart
+    {
+        public const string UserResolverId = "f1b8d3a6-4c27-4e9b-8a53-2d6c0e7f9b14";
+
+        /// <summary>What kind of account the part names.</summary>
+        public enum UserPartTypes
+        {
+            None,
+            User,
+            Group,
+            Role,
+            RecipientUser,
+            ActiveDirectoryGroup,
+            ActiveDirectoryGroupManager
+        }
+
+        private UserPartTypes _userPartType;
+        private string _name;
+
+        public UserFieldPart()
+        {
+        }
+
+        public UserFieldPart(UserPartTypes userPartType, string name)
+        {
+            _userPartType = userPartType;
+            _name = name;
+        }
+
+        public UserPartTypes UserPartType
+        {
+            get { return _userPartType; }
+            set { OnNotifyPropertyChanged("UserPartType", ref _userPartType, value); }
+        }
+
+        /// <summary>The account name.</summary>
+        public string Name
+        {
+            get { return _name; }
+            set { OnNotifyPropertyChanged("Name", ref _name, value); }
+        }
+
+        public override string DesignTimeValue
+        {
+            get { return _name ?? string.Empty; }
+        }
+
+        protected override string ResolverId
+        {
+            get { return UserResolverId; }
+        }
+
+        public override string OnGetGetRuntimeData()
+        {
+            return new System.Xml.Linq.XElement("User", new System.Xml.Linq.XAttribute("Type", _userPartType), new System.Xml.Linq.XAttribute("Name", _name ?? string.Empty)).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("UserPartType", _userPartType);
+            if (_name != null)
+                content.SetProperty("Name", _name);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("UserPartType"))
+                _userPartType = (UserPartTypes)content.GetPropertyAsEnum("UserPartType", typeof(UserPartTypes));
+            if (content.HasProperty("Name"))
+                _name = content.GetPropertyAsString("Name");
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            UserFieldPart part = clone as UserFieldPart;
+            if (part != null)
+            {
+                part._userPartType = _userPartType;
+                part._name = _name;
+            }
+            return clone;
         }
     }
 }

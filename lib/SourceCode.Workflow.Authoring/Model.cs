@@ -133,8 +133,9 @@ namespace SourceCode.Workflow.Authoring
     /// A workflow process: activities joined by lines, process-level data and XML fields, and
     /// the views the designers keep of it.
     /// </summary>
-    public class Process : K2Object, IWizardConfigurable
+    public class Process : K2Object, IWizardConfigurable, IServiceProvider
     {
+        private readonly System.ComponentModel.Design.ServiceContainer _services = new System.ComponentModel.Design.ServiceContainer();
         private readonly K2ObjectCollection<Process, Activity> _activities;
         private readonly K2ObjectCollection<Process, Line> _lines;
         private readonly DataFieldCollection _dataFields;
@@ -190,6 +191,17 @@ namespace SourceCode.Workflow.Authoring
             set { OnNotifyPropertyChanged("WizardDefinition", ref _wizardDefinition, value); }
         }
 
+        /// <summary>The services the designer hosting the process offers to its items and wizards.</summary>
+        public System.ComponentModel.Design.IServiceContainer Services
+        {
+            get { return _services; }
+        }
+
+        public object GetService(Type serviceType)
+        {
+            return _services.GetService(serviceType);
+        }
+
         /// <summary>Lets each view add its resources to the deployment package.</summary>
         public void PrepareForDeployment(DeploymentPackage package)
         {
@@ -238,16 +250,25 @@ namespace SourceCode.Workflow.Authoring
         }
     }
 
+    /// <summary>The events of an activity.</summary>
+    public class EventCollection : K2ObjectCollection<Activity, Event>
+    {
+        public EventCollection(Activity parent)
+            : base(parent)
+        {
+        }
+    }
+
     /// <summary>A step of a process, holding the events that run in it.</summary>
     public class Activity : K2Object
     {
-        private readonly K2ObjectCollection<Activity, Event> _events;
+        private readonly EventCollection _events;
         private readonly DataFieldCollection _dataFields;
         private readonly XmlFieldCollection _xmlFields;
 
         public Activity()
         {
-            _events = new K2ObjectCollection<Activity, Event>(this);
+            _events = new EventCollection(this);
             _dataFields = new DataFieldCollection(this);
             _xmlFields = new XmlFieldCollection(this);
         }
@@ -263,7 +284,7 @@ namespace SourceCode.Workflow.Authoring
             get { return FindContainer<Process>(); }
         }
 
-        public K2ObjectCollection<Activity, Event> Events
+        public EventCollection Events
         {
             get { return _events; }
         }
@@ -462,7 +483,7 @@ namespace SourceCode.Workflow.Authoring
     /// What an event does. At build time the item puts its code files and its configuration on
     /// its extender and names the assemblies its code references (<see cref="PrepareForBuild"/>).
     /// </summary>
-    public class EventItem : K2Object
+    public class EventItem : ExecutableItem
     {
         private CodeExtender _extender;
         private PlaceHolderCollection _placeHolders = new PlaceHolderCollection();
@@ -474,12 +495,12 @@ namespace SourceCode.Workflow.Authoring
 
         public Activity Activity
         {
-            get { return FindContainer<Activity>(); }
+            get { return FindContainerOfType<Activity>(); }
         }
 
         public Process Process
         {
-            get { return FindContainer<Process>(); }
+            get { return FindContainerOfType<Process>(); }
         }
 
         /// <summary>The extender that runs the item's code files with its configuration.</summary>
@@ -555,6 +576,40 @@ namespace SourceCode.Workflow.Authoring
             if (item != null && _extender != null)
                 item.Extender = _extender.Clone<CodeExtender>();
             return clone;
+        }
+    }
+
+    /// <summary>
+    /// Something that runs as part of an item of the process (the work of an event, ...): it has
+    /// an identity and belongs to the item it runs for (Parent).
+    /// </summary>
+    public abstract class ExecutableItem : PersistableContainerObject
+    {
+        private Guid _guid = Guid.NewGuid();
+
+        public Guid Guid
+        {
+            get { return _guid; }
+            set { OnNotifyPropertyChanged("Guid", ref _guid, value); }
+        }
+
+        /// <summary>The item this one runs for.</summary>
+        public PersistableObject Parent
+        {
+            get { return Container; }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("Guid", _guid);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Guid"))
+                _guid = content.GetPropertyAsGuid("Guid");
         }
     }
 

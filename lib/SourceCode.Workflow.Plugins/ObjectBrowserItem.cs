@@ -110,7 +110,7 @@ namespace SourceCode.Workflow.Plugins.ObjectBrowser
     /// </summary>
     public class ObjectBrowserItem : ObjectBrowserItemsContainer, IObjectBrowserItem
     {
-        public const string PersistableObjectFormat = "CF_PERSISTABLEOBJECTFORMAT";
+        public const string PersistableObjectFormat = SourceCode.Framework.Design.ClipBoardFormats.CF_PersistableObjectFormat;
 
         private string _description = string.Empty;
 

@@ -10,6 +10,16 @@ using SourceCode.Workflow.ItemReferences.Base;
 
 namespace SourceCode.Workflow.SmartWizards.Framework
 {
+    /// <summary>A page of a SmartWizard, asked to add what the wizard creates in the process.</summary>
+    public interface ISmartWizardPage
+    {
+        /// <summary>Adds the process data fields the page's controls create.</summary>
+        void CreateDatafields();
+
+        /// <summary>Adds the outcome lines of a for-each wizard.</summary>
+        void CreateOutcomes();
+    }
+
     /// <summary>
     /// The layout of a SmartWizard, read from the Wizard.xml of its folder:
     /// &lt;Wizard ForEach="..."&gt;&lt;Page Name="..."&gt;&lt;Body&gt;controls...&lt;/Body&gt;&lt;/Page&gt;...&lt;/Wizard&gt;.

@@ -58,6 +58,7 @@ namespace HostServer
         private readonly TcpListener _listener;
         private readonly Dictionary<string, object> _servers = new Dictionary<string, object>();
         private readonly List<TcpClient> _clients = new List<TcpClient>();
+        private WorkflowProtocol _workflow;
         private volatile bool _stopped;
 
         private HostServer(int port)
@@ -75,17 +76,25 @@ namespace HostServer
         public Store Store { get; private set; }
         public int Port { get; private set; }
 
+        /// <summary>The port of the workflow server's own protocol (see WorkflowProtocol).</summary>
+        public int WorkflowPort { get { return _workflow.Port; } }
+
         public IEnumerable<string> HostedServers
         {
             get { return _servers.Keys.Where(k => k.Length > 0); }
         }
 
-        /// <summary>Starts listening on 127.0.0.1:port (0 picks a free port, see Port).</summary>
-        public static HostServer Start(int port)
+        /// <summary>
+        /// Starts listening on 127.0.0.1:port (0 picks a free port, see Port), and for the workflow
+        /// server's protocol on 127.0.0.1:workflowPort (see WorkflowPort).
+        /// </summary>
+        public static HostServer Start(int port, int workflowPort = 0)
         {
             var server = new HostServer(port);
             server._listener.Start();
             server.Port = ((IPEndPoint)server._listener.LocalEndpoint).Port;
+            server._workflow = new WorkflowProtocol(server.Store.Workflow, server.Store, workflowPort);
+            server._workflow.Start();
             new Thread(server.AcceptLoop) { IsBackground = true, Name = "HostServer accept" }.Start();
             return server;
         }
@@ -181,6 +190,7 @@ namespace HostServer
         {
             _stopped = true;
             _listener.Stop();
+            _workflow.Dispose();
             lock (_clients)
             {
                 foreach (var client in _clients.ToArray())

@@ -41,6 +41,14 @@ namespace HostServer
                         .Select(d => new XElement("data", new XAttribute("id", d.Id), new XAttribute("type", d.Type), new XAttribute("displayname", d.DisplayName ?? ""), d.Data)) : null))).ToString();
         }
 
+        public string GetCategories(string rootName, bool includeData, string dataType)
+        {
+            var root = _store.Categories.FirstOrDefault(c => c.Name == rootName);
+            if (root == null)
+                throw new ArgumentException(string.Format("Category '{0}' does not exist.", rootName));
+            return GetCategories(root.Id, includeData, dataType);
+        }
+
         public int AddCategory(int parentId, string name)
         {
             Get(parentId);

@@ -6,13 +6,17 @@ namespace HostServer
 {
     internal static class Program
     {
-        /// <summary>HostServer.exe [port]: listens on 127.0.0.1 (port 5555 by default, 0 for a free one) until killed.</summary>
+        /// <summary>
+        /// HostServer.exe [port [workflowPort]]: listens on 127.0.0.1 (port 5555 and, for the
+        /// workflow server's protocol, 5252 by default; 0 for a free one) until killed.
+        /// </summary>
         private static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5555;
-            using (var server = HostServer.Start(port))
+            int workflowPort = args.Length > 1 ? int.Parse(args[1]) : 5252;
+            using (var server = HostServer.Start(port, workflowPort))
             {
-                Console.WriteLine("HostServer listening on 127.0.0.1:{0}", server.Port);
+                Console.WriteLine("HostServer listening on 127.0.0.1:{0}, workflow server on 127.0.0.1:{1}", server.Port, server.WorkflowPort);
                 Thread.Sleep(Timeout.Infinite);
             }
             return 0;

@@ -50,6 +50,12 @@ namespace HostServer
             return List(_store.SmartObjects.Where(s => guids.Contains(s.Guid)).SelectMany(s => allVersions ? s.Versions : new List<XElement> { s.Current }));
         }
 
+        public string GetSmartObjectsStartsWith(string searchString)
+        {
+            Func<XElement, string> displayName = d => (string)d.Element("metadata")?.Element("display")?.Element("displayname") ?? (string)d.Attribute("name");
+            return List(_store.SmartObjects.Select(s => s.Current).Where(d => displayName(d).StartsWith(searchString, StringComparison.OrdinalIgnoreCase)).OrderBy(displayName, StringComparer.CurrentCulture));
+        }
+
         public string GetSmartObjects(string[] names)
         {
             return List(names.Select(_store.FindSmartObject).Where(s => s != null).Select(s => s.Current));

@@ -66,7 +66,7 @@ namespace HostServer
 
         public Store()
         {
-            Categories.Add(new CategoryRecord { Id = RootCategoryId, ParentId = 0, Name = "SmartObjects" });
+            Categories.Add(new CategoryRecord { Id = RootCategoryId, ParentId = 0, Name = "SmartObject Categories" });
         }
 
         public Dictionary<Guid, ServiceTypeRecord> ServiceTypes { get; } = new Dictionary<Guid, ServiceTypeRecord>();
@@ -81,6 +81,9 @@ namespace HostServer
         public List<OAuthResource> OAuthResources { get; } = new List<OAuthResource>();
         public List<ControlTypeInfo> ControlTypes { get; } = new List<ControlTypeInfo>();
         public FileInfoCollection ControlTypeFiles { get; } = new FileInfoCollection();
+
+        /// <summary>The workflow server's processes, instances, worklist, errors, users and rights.</summary>
+        public WorkflowStore Workflow { get; } = new WorkflowStore();
 
         /// <summary>What other hosted servers keep, by a name of their choosing.</summary>
         public Dictionary<string, object> Items { get; } = new Dictionary<string, object>();

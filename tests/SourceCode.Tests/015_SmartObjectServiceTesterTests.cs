@@ -106,8 +106,8 @@ namespace SourceCode.Tests
             throw new MissingFieldException(target.GetType().Name, name);
         }
 
-        /// <summary>Registers the shop type and an instance through the tester's dialogs, then generates its SmartObjects.</summary>
-        private SourceCode.SmartObjects.Client.SmartObject RegisterAndGenerate()
+        /// <summary>Registers the shop type and an instance through the tester's dialogs.</summary>
+        private void Register()
         {
             using (var form = new frmRegisterType(_connection))
             {
@@ -120,6 +120,12 @@ namespace SourceCode.Tests
             var config = new SourceCode.SmartObjects.Services.Management.ServiceConfigInfo();
             using (var form = new frmInstanceMetadata(_connection, config.WriteXml(), "<serviceinstance name=\"Shop1\" guid=\"" + _instanceGuid + "\"><metadata><display><displayname>Shop One</displayname></display></metadata></serviceinstance>", typeGuid))
                 Assert.True((bool)Call(form, "OnOK"));
+        }
+
+        /// <summary>Registers the shop type and an instance through the tester's dialogs, then generates its SmartObjects.</summary>
+        private SourceCode.SmartObjects.Client.SmartObject RegisterAndGenerate()
+        {
+            Register();
             using (var form = new frmCreateSmartObjects(_instanceGuid))
                 Assert.True((bool)Call(form, "OnOK"));
             var client = new SmartObjectClientServer();
@@ -165,6 +171,21 @@ namespace SourceCode.Tests
                 Call(form, "tsmViewSmartObjectXml_Click", null, EventArgs.Empty);
                 Assert.Equal("Shop1_Product", (string)System.Xml.Linq.XElement.Parse(Field<RichTextBox>(form, "rtfXml").Text).Attribute("name"));
                 Assert.Equal(_server.Port, (int)new ServerConfiguration().GetAllServerConfiguration().Single().Port);
+            }
+        }
+
+        [Fact]
+        public void GenerateSmartObjects_ListsTheNewServiceObjects_AndCreatesThem()
+        {
+            Register();
+            using (var form = new frmGenerateSmartObjects(_instanceGuid))
+            {
+                Answering(() => { form.Show(); Application.DoEvents(); });
+                Assert.Equal("Product", Field<TreeView>(form, "tvNewServiceObjects").Nodes.Cast<TreeNode>().Single().Name);
+
+                Call(form, "btnCreate_Click", null, EventArgs.Empty);
+
+                Assert.Equal("Shop1_Product", _server.Store.SmartObjects.Single().Name);
             }
         }
 

@@ -65,7 +65,7 @@ namespace SourceCode.Tests
                 // WPF (the user browser's tree) does not run under Mono: the studio reports the
                 // plug-in and loads the next one.
                 Assert.Contains(errors.Messages, m => m.Contains("User Browser: ") && m.Contains("PresentationFramework"));
-                Assert.Equal(new[] { "ProcessGuide" }, form.K2Env.ApplicationManager.Plugins.Select(p => p.Name).ToArray());
+                Assert.IsType<SourceCode.MelneLin.ProcessGuide.ProcessGuide>(Assert.Single(form.K2Env.ApplicationManager.Plugins));
             }
         }
 
@@ -97,6 +97,7 @@ namespace SourceCode.Tests
         [Fact]
         public void FoundUserIsAddedUnderTheRootOnceAndKeptWhenTheRootReloads()
         {
+            ConfigurationManager.FilePath = Path.Combine(_folder, "none.config");
             UserBrowserPlugin plugin = new UserBrowserPlugin();
             plugin.RootItem.LoadItems();
 

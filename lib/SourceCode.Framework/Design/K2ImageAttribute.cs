@@ -17,3 +17,13 @@ namespace SourceCode.Framework.Design
         public Type ImageType { get; private set; }
     }
 }
+
+namespace SourceCode.Framework.Design
+{
+    /// <summary>Names of the clipboard and drag and drop formats of the designer.</summary>
+    public static class ClipBoardFormats
+    {
+        /// <summary>A persistable object saved by PersistableObject.CloneToStream.</summary>
+        public const string CF_PersistableObjectFormat = "SourceCode.Framework.PersistableObject";
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using SourceCode.Hosting.Client.BaseAPI;
+
+namespace SourceCode.Workflow.Management
+{
+    /// <summary>
+    /// Management of the workflow server hosted by the host server: its process folders and
+    /// sets, process versions with their activities, events and fields, error profiles and
+    /// string tables. The objects travel binary-serialized.
+    /// </summary>
+    public class WorkflowManagementServer : BaseAPI
+    {
+        /// <summary>The name the host server lists the workflow server under.</summary>
+        public const string ServerName = "K2Server";
+
+        public ProcessFolders GetProcessFolders() { return (ProcessFolders)RemoteSessionCall(ServerName, "GetProcessFolders"); }
+        public ProcessSets GetProcSets() { return (ProcessSets)RemoteSessionCall(ServerName, "GetProcSets"); }
+        public Process GetProcess(int procID) { return (Process)RemoteSessionCall(ServerName, "GetProcess", procID); }
+        public Activities GetProcActivities(int procID) { return (Activities)RemoteSessionCall(ServerName, "GetProcActivities", procID); }
+        public EventCollection GetActivityEvents(int activityID) { return (EventCollection)RemoteSessionCall(ServerName, "GetActivityEvents", activityID); }
+        public EventActions GetEventActions(int eventID) { return (EventActions)RemoteSessionCall(ServerName, "GetEventActions", eventID); }
+        public ProcessDataFields GetProcessDataFields(int procID) { return (ProcessDataFields)RemoteSessionCall(ServerName, "GetProcessDataFields", procID); }
+        public ProcessXMLFields GetProcessXMLFields(int procID) { return (ProcessXMLFields)RemoteSessionCall(ServerName, "GetProcessXMLFields", procID); }
+        public ActivityDataFields GetActivityDataFields(int procID, int activityID) { return (ActivityDataFields)RemoteSessionCall(ServerName, "GetActivityDataFields", procID, activityID); }
+        public ActivityXmlFields GetActivityXmlFields(int procID, int activityID) { return (ActivityXmlFields)RemoteSessionCall(ServerName, "GetActivityXmlFields", procID, activityID); }
+        public List<ErrorProfile> GetErrorProfiles() { return (List<ErrorProfile>)RemoteSessionCall(ServerName, "GetErrorProfiles"); }
+        public StringTables GetStringTables() { return (StringTables)RemoteSessionCall(ServerName, "GetStringTables"); }
+    }
+
+    public enum EventTypes
+    {
+        Client,
+        Server,
+        Action,
+        IPC
+    }
+
+    public enum DataType
+    {
+        String,
+        Integer,
+        Boolean,
+        Date,
+        Decimal,
+        Binary,
+        Long
+    }
+
+    [Serializable]
+    public class ProcessFolder
+    {
+        public int ID { get; set; }
+        public string FolderName { get; set; }
+        public ProcessSets ProcessSets { get; } = new ProcessSets();
+    }
+
+    [Serializable]
+    public class ProcessSet
+    {
+        public int ProcSetID { get; set; }
+        /// <summary>The default version's process id.</summary>
+        public int ProcID { get; set; }
+        public string Folder { get; set; }
+        public string Name { get; set; }
+        public string FullName { get; set; }
+        public string Description { get; set; }
+        public string StringTable { get; set; }
+    }
+
+    [Serializable]
+    public class Process
+    {
+        public int ID { get; set; }
+        public int ProcSetID { get; set; }
+        public string FullName { get; set; }
+        public int VersionNumber { get; set; }
+        public string VersionLabel { get; set; }
+        public string VersionDescription { get; set; }
+        public bool DefaultVersion { get; set; }
+    }
+
+    [Serializable]
+    public class Activity
+    {
+        public int ID { get; set; }
+        public int ProcID { get; set; }
+        public string Name { get; set; }
+        public string DisplayName { get; set; }
+        public string Description { get; set; }
+    }
+
+    [Serializable]
+    public class Event
+    {
+        public int ID { get; set; }
+        public int ActivityID { get; set; }
+        public string Name { get; set; }
+        public EventTypes EventType { get; set; }
+    }
+
+    [Serializable]
+    public class EventAction
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+    }
+
+    [Serializable]
+    public class ProcessDataField
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+        public DataType Type { get; set; }
+    }
+
+    [Serializable]
+    public class ProcessXMLField
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+    }
+
+    [Serializable]
+    public class ActivityDataField
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+        public DataType Type { get; set; }
+    }
+
+    [Serializable]
+    public class ActivityXMLField
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+    }
+
+    [Serializable]
+    public class ErrorProfile
+    {
+        public int ID { get; set; }
+        public string Name { get; set; }
+        public int ProcessSetID { get; set; }
+        public string ProcessSetName { get; set; }
+    }
+
+    [Serializable]
+    public class StringTable
+    {
+        public string PrimaryFolder { get; set; }
+        public Dictionary<string, string> Entries { get; } = new Dictionary<string, string>();
+    }
+
+    [Serializable] public class ProcessFolders : List<ProcessFolder> { }
+    [Serializable] public class ProcessSets : List<ProcessSet> { }
+    [Serializable] public class Activities : List<Activity> { }
+    [Serializable] public class EventCollection : List<Event> { }
+    [Serializable] public class EventActions : List<EventAction> { }
+    [Serializable] public class ProcessDataFields : List<ProcessDataField> { }
+    [Serializable] public class ProcessXMLFields : List<ProcessXMLField> { }
+    [Serializable] public class ActivityDataFields : List<ActivityDataField> { }
+    [Serializable] public class ActivityXmlFields : List<ActivityXMLField> { }
+    [Serializable] public class StringTables : List<StringTable> { }
+}
+
+namespace SourceCode.Workflow.Management.Criteria
+{
+    /// <summary>A filter on a management query: field, comparison and value.</summary>
+    [Serializable]
+    public class CriteriaFilter
+    {
+        public string Field { get; set; }
+        public string Comparison { get; set; }
+        public object Value { get; set; }
+    }
+}

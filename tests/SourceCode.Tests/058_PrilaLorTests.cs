@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using HostServer;
+using SourceCode.PrilaLor;
+using Xunit;
+
+namespace SourceCode.Tests
+{
+    /// <summary>The admin library against the stand-in's workflow server protocol.</summary>
+    public class PrilaLorTests : IDisposable
+    {
+        private readonly HostServer.HostServer _server = HostServer.HostServer.Start(0);
+        private readonly WorkflowStore _workflow;
+        private readonly K2Manager _manager = new K2Manager();
+        private readonly WfProcess _leave;
+
+        public PrilaLorTests()
+        {
+            _workflow = _server.Store.Workflow;
+            var approve = new WfActivity { Name = "Approve", Events = { new WfEvent { Name = "Manager Approval" } } };
+            var archive = new WfActivity { Name = "Archive" };
+            _leave = _workflow.Deploy("HR", "Leave", new WfProcess { Activities = { approve, archive } });
+            Assert.True(_manager.Login("localhost", _server.WorkflowPort));
+        }
+
+        public void Dispose()
+        {
+            _manager.Logout();
+            _server.Dispose();
+        }
+
+        private WfInstance Start(string folio, string originator)
+        {
+            var instance = new WfInstance { ID = _workflow.NextId(), ProcID = _leave.ID, Folio = folio, Originator = originator, Status = WfInstance.Active, StartDate = DateTime.Now, CurrentActivity = "Approve" };
+            _workflow.Instances.Add(instance);
+            _workflow.Worklist.Add(new WfWorklistItem { ID = _workflow.NextId(), ProcInstID = instance.ID, Destination = "CORP\\ann", ActivityName = "Approve", EventName = "Manager Approval", StartDate = DateTime.Now, Status = 1 });
+            return instance;
+        }
+
+        [Fact]
+        public void Login_GivesTheUserAdminRights_AndANonAdminIsRefused()
+        {
+            Assert.True(_manager.Server.AdminRights);
+            Assert.Equal(Environment.UserName, _manager.Server.LoggedOnUser);
+
+            var other = new K2Manager();
+            other.Login("localhost", _server.WorkflowPort, "UserID=bob;Integrated=False");
+            var error = Assert.Throws<Exception>(() => other.GetProcSets());
+            Assert.Contains("'bob' does not have the necessary rights", error.Message);
+            other.Logout();
+        }
+
+        [Fact]
+        public void ServerSettings_AreSavedAndReadBack_AndNoLicenceIsGranted()
+        {
+            _manager.Server.LoadServerSettings();
+            _manager.Server.DBServer = "db.local";
+            _manager.Server.ThreadPoolingCount = 8;
+            Assert.Equal("True", _manager.UpdateServerSettings());
+
+            var fresh = new K2Manager();
+            fresh.Login("localhost", _server.WorkflowPort);
+            fresh.Server.LoadServerSettings();
+            Assert.Equal("db.local", fresh.Server.DBServer);
+            Assert.Equal(8, fresh.Server.ThreadPoolingCount);
+
+            Assert.True(fresh.Server.SaveServerInfo(_server.WorkflowPort, "KEY-1", "0,2"));
+            fresh.Server.LoadServerInfo();
+            Assert.Equal("KEY-1", fresh.Server.LicenseKey);
+            Assert.Equal(0, fresh.Server.NumberofUsers);
+            Assert.Equal("0,2", fresh.Server.CPUConfig);
+            fresh.Logout();
+        }
+
+        [Fact]
+        public void ProcessSetsVersionsAndFolders_AndSetDefaultVersion()
+        {
+            var second = _workflow.Deploy("HR", "Leave", new WfProcess { Activities = { new WfActivity { Name = "Approve" } } });
+
+            var set = _manager.GetProcSets().Cast<ProcessSet>().Single();
+            Assert.Equal(@"HR\Leave", set.FullName);
+            Assert.Equal(second.ID, set.ProcID);
+            Assert.Equal(new[] { 1, 2 }, _manager.GetProcessVersions(set.ProcSetID).Cast<Process>().Select(p => p.VersionNumber));
+            Assert.Equal("Leave", _manager.GetProcessFolders().Cast<ProcessFolder>().Single().ProcessSets.Cast<ProcessSet>().Single().Name);
+
+            Assert.True(_manager.SetDefaultProcess(@"HR\Leave", _leave.ID));
+
+            Assert.Equal(_leave.ID, _manager.GetProcSets().Cast<ProcessSet>().Single().ProcID);
+        }
+
+        [Fact]
+        public void ProcessInstances_ListStopStartGotoActivityAndDelete()
+        {
+            var first = Start("LR-001", "CORP\\joe");
+            Start("LR-002", "CORP\\sue");
+
+            Assert.Equal("LR-001", _manager.GetProcessInstancesAll(Originator: "joe").Cast<ProcessInstance>().Single().Folio);
+            Assert.Equal(2, _manager.GetProcessInstances().Count);
+
+            Assert.True(_manager.StopProcessInstances(first.ID));
+            Assert.Equal(WfInstance.Stopped, first.Status);
+            Assert.True(_manager.StartProcessInstances(first.ID));
+            Assert.Equal(WfInstance.Active, first.Status);
+            Assert.Contains("is not stopped", Assert.Throws<Exception>(() => _manager.StartProcessInstances(first.ID)).Message);
+
+            Assert.True(_manager.GotoActivity(first.ID, "Archive"));
+            Assert.Equal("Archive", first.CurrentActivity);
+            Assert.DoesNotContain(_workflow.Worklist, w => w.ProcInstID == first.ID);
+
+            Assert.True(_manager.DeleteProcessInstances(first.ID, true));
+            Assert.Equal("LR-002", _manager.GetProcessInstancesProcSet(_workflow.ProcessSets[0].ID).Cast<ProcessInstance>().Single().Folio);
+        }
+
+        [Fact]
+        public void ErrorProfiles_CreateUpdateDelete_AndTheirErrorLogs()
+        {
+            var instance = Start("LR-003", "CORP\\joe");
+            _workflow.Errors.Add(new WfError { ID = 7, ProcInstID = instance.ID, ProcSetID = _workflow.ProcessSets[0].ID, Description = "Destination rule failed", Item = "Approve", Date = DateTime.Now });
+            var profile = new ErrorProfile { Name = "HR errors", ProcessSetID = _workflow.ProcessSets[0].ID, ProcessSetName = @"HR\Leave" };
+
+            long id = _manager.CreateErrorProfile(ref profile);
+
+            Assert.Equal("Destination rule failed", _manager.GetErrorLogs(id).Cast<ErrorLogItem>().Single().Description);
+            profile.Name = "Leave errors";
+            Assert.True(_manager.UpdateErrorProfile(profile));
+            Assert.Equal("Leave errors", _manager.GetErrorProfiles().Cast<ErrorProfile>().Single().Name);
+            Assert.True(_manager.DeleteErrorProfile(id));
+            Assert.Equal(0, _manager.GetErrorProfiles().Count);
+        }
+
+        [Fact]
+        public void Worklist_ListRedirectAndRelease()
+        {
+            Start("LR-004", "CORP\\joe");
+
+            var item = _manager.GetWorkListItems(Destination: "ann").Cast<WorkListItem>().Single();
+            Assert.Equal(WorkListItem.WorklistStatus.Open, item.Status);
+
+            Assert.True(_manager.RedirectWorklistItem((int)item.ID, "CORP\\max"));
+            Assert.True(_manager.ReleaseWorklistItem((int)item.ID));
+
+            var moved = _manager.GetWorkListItems(Destination: "max").Cast<WorkListItem>().Single();
+            Assert.Equal(WorkListItem.WorklistStatus.Available, moved.Status);
+            Assert.Equal(0, _manager.GetWorkListItems(Destination: "ann").Count);
+        }
+
+        [Fact]
+        public void UsersGroupsAndProcessRights()
+        {
+            _workflow.Principals.Add(new WfPrincipal { Name = "CORP\\ann", Description = "Ann", Email = "ann@corp" });
+            _workflow.Principals.Add(new WfPrincipal { Name = "CORP\\HR", Description = "Human resources", IsGroup = true });
+            var procSetID = _workflow.ProcessSets[0].ID;
+
+            Assert.Equal("CORP\\ann", _manager.GetUsers("ann").Cast<User>().Single().Name);
+            Assert.Equal("CORP\\HR", _manager.GetGroups("HR").Cast<Group>().Single().Name);
+
+            var rights = new Permissions();
+            rights.Add(new ProcSetPermissions { UserName = "CORP\\ann", Start = true, View = true });
+            Assert.True(_manager.UpdateProcUserPermissions(procSetID, rights));
+
+            var saved = _manager.GetProcessUserPermissions(procSetID).Cast<ProcSetPermissions>().Single();
+            Assert.Equal(new[] { true, true, false }, new[] { saved.Start, saved.View, saved.Admin });
+            Assert.Equal(@"HR\Leave", _manager.GetUserPermissions("CORP\\ann").Cast<ProcSetPermissions>().Single().ProcessFullName);
+        }
+    }
+}
