@@ -18,7 +18,6 @@ using System.ComponentModel.Design.Serialization;
 using System.Windows.Input;
 using System.Windows;
 using System.ComponentModel;
-using SourceCode.MelneLin.Environment.General;
 
 namespace SourceCode.MelneLin.SmartObjects
 	{

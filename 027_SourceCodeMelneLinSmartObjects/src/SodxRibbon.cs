@@ -312,7 +312,7 @@ namespace SourceCode.MelneLin.SmartObjects
         public ContextShowType ContextShown(string contextName)
         {
             // The context is shown unconditionally, whatever contextName is passed.
-            return ContextShowType.Show;
+            return ContextShowType.Yes;
         }
 
         /// <summary>

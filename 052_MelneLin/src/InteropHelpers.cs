@@ -149,9 +149,9 @@ namespace MelneLin
       CodeItem codeItem = null;
 
       // Check type of parent
-      if (k2Object is Event)
+      if (k2Object is SourceCode.Workflow.Authoring.Event)
       {
-        Event item = k2Object as Event;
+        SourceCode.Workflow.Authoring.Event item = k2Object as SourceCode.Workflow.Authoring.Event;
 
         // Check for available category types
         switch (category)
@@ -192,9 +192,9 @@ namespace MelneLin
             throw new Exception("TODO: Invalid operation");
         }
       }
-      else if (k2Object is Activity)
+      else if (k2Object is SourceCode.Workflow.Authoring.Activity)
       {
-        Activity item = k2Object as Activity;
+        SourceCode.Workflow.Authoring.Activity item = k2Object as SourceCode.Workflow.Authoring.Activity;
 
         // Check for available category types
         switch (category)
@@ -279,9 +279,9 @@ namespace MelneLin
             throw new Exception("TODO: Invalid operation");
         }
       }
-      else if (k2Object is Line)
+      else if (k2Object is SourceCode.Workflow.Authoring.Line)
       {
-        Line item = k2Object as Line;
+        SourceCode.Workflow.Authoring.Line item = k2Object as SourceCode.Workflow.Authoring.Line;
 
         // Check for available category types
         switch (category)

@@ -15,7 +15,7 @@ namespace MelneLin
     public class CodeItemClass : CodeItem, ICodeItem2, ICodeItem
     {
         private readonly SourceCode.Workflow.Design.Interop.InteropPropertyTemplate _interopPropertyTemplate;
-        private SourceCode.Workflow.Design.CodeExtender _authoringCodeExtender;
+        private SourceCode.Workflow.Authoring.CodeExtender _authoringCodeExtender;
         private PropertyTemplate _propertyTemplate;
         private Application _application;
         private object _parent;
@@ -32,7 +32,7 @@ namespace MelneLin
         /// SetLanguage runs last because it reads Parent and the code extender, both of which must
         /// already be assigned.
         /// </summary>
-        internal CodeItemClass(object parent, SourceCode.Workflow.Design.CodeExtender authoringCodeExtender, SourceCode.Workflow.Design.Interop.InteropPropertyTemplate interopPropertyTemplate)
+        internal CodeItemClass(object parent, SourceCode.Workflow.Authoring.CodeExtender authoringCodeExtender, SourceCode.Workflow.Design.Interop.InteropPropertyTemplate interopPropertyTemplate)
         {
             _application = null;
             _interopPropertyTemplate = interopPropertyTemplate;
@@ -2453,6 +2453,8 @@ namespace MelneLin
     }
 
     public interface PropertyTemplates : IPropertyTemplates {
+        // Scripts and C# callers index the collection: templates[0], templates["Name"].
+        PropertyTemplate this[object Index] { get; }
     }
 
     public interface PropertyTemplate : IPropertyTemplate {

@@ -211,7 +211,7 @@ namespace MelneLin
                 {
                     case SupportedLanguages.CSharp:
                         return EnumLanguage.CSharp;
-                    case SupportedLanguages.VBasic:
+                    case SupportedLanguages.VisualBasic:
                         return EnumLanguage.VBasic;
                     default:
                         return EnumLanguage.CSharp;

@@ -35,6 +35,11 @@ namespace MelneLin
             return propertyTemplate;
         }
 
+        PropertyTemplate PropertyTemplates.this[object Index]
+        {
+            get { return Item(Index); }
+        }
+
         public virtual PropertyTemplate Item(Object Index)
         {
             RegisteredPropertyTemplate configTemplate = null;

@@ -1,8 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Header;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SourceCode.Workflow.WizardFramework;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards
 {

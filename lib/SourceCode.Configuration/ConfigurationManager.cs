@@ -31,16 +31,17 @@ namespace SourceCode.Configuration
     }
 
     /// <summary>One named value of a registered item.</summary>
-    public class SettingElement
+    public class SettingElement : System.Configuration.KeyValueConfigurationElement
     {
         public SettingElement(string name, string value)
+            : base(name, value)
         {
-            Name = name;
-            Value = value;
         }
 
-        public string Name { get; private set; }
-        public string Value { get; set; }
+        public string Name
+        {
+            get { return Key; }
+        }
     }
 
     /// <summary>Settings of a registered item by name (case-insensitive); null for an unknown name.</summary>
@@ -91,7 +92,7 @@ namespace SourceCode.Configuration
             get { return _settings; }
         }
 
-        internal void Read(XElement element)
+        internal virtual void Read(XElement element)
         {
             Name = (string)element.Attribute("name");
             Text = (string)element.Attribute("text") ?? Name;
@@ -106,6 +107,18 @@ namespace SourceCode.Configuration
     /// <summary>A wizard registered under &lt;wizards&gt;.</summary>
     public class WizardElement : RegisteredItemElement
     {
+        /// <summary>
+        /// The assembly of the wizard's type (a name or a file path): the "assembly" attribute, or
+        /// else the assembly part of an assembly-qualified Type.
+        /// </summary>
+        public string Assembly { get; set; }
+
+        internal override void Read(XElement element)
+        {
+            base.Read(element);
+            int comma = Type == null ? -1 : Type.IndexOf(',');
+            Assembly = (string)element.Attribute("assembly") ?? (comma < 0 ? null : Type.Substring(comma + 1).Trim());
+        }
     }
 
     /// <summary>A property wizard registered under &lt;propertyWizards&gt;.</summary>
@@ -159,7 +172,7 @@ namespace SourceCode.Configuration
     /// also holds the assemblies that processes are built against and the Functions folder.
     /// The file is read on first use and again after FilePath changes.
     /// </summary>
-    public static class ConfigurationManager
+    public static partial class ConfigurationManager
     {
         /// <summary>The appSettings key of the application's own .config that names the file.</summary>
         public const string FilePathSetting = "SourceCode.Configuration.FilePath";

@@ -12,12 +12,10 @@ namespace SourceCode.EnvironmentSettings.Client
         internal EnvironmentFieldType(XElement element)
         {
             FieldTypeId = (string)element.Attribute("id");
-            Name = (string)element.Attribute("name");
             TypeName = (string)element.Attribute("type");
         }
 
         public string FieldTypeId { get; private set; }
-        public string Name { get; private set; }
         public string TypeName { get; private set; }
 
         /// <summary>The field class, or null when its assembly is not loaded here.</summary>
@@ -53,8 +51,6 @@ namespace SourceCode.EnvironmentSettings.Client
             _items.AddRange(elements.Select(e => new EnvironmentFieldType(e)));
         }
 
-        public int Count { get { return _items.Count; } }
-
         public EnvironmentFieldType GetItemById(string fieldTypeId)
         {
             return _items.FirstOrDefault(t => string.Equals(t.FieldTypeId, fieldTypeId, StringComparison.OrdinalIgnoreCase));
@@ -79,7 +75,7 @@ namespace SourceCode.EnvironmentSettings.Client
             TemplateId = (string)element.Attribute("id");
             TemplateName = (string)element.Attribute("name");
             IsDefaultTemplate = (bool?)element.Attribute("default") ?? false;
-            Environments = new EnvironmentInstanceCollection(element.Elements("environment").Select(e => new EnvironmentInstance(manager, this, e)));
+            Environments = new EnvironmentInstanceCollection(element.Elements("environment").Select(e => new EnvironmentInstance(manager, e)));
         }
 
         public string TemplateId { get; private set; }
@@ -98,7 +94,6 @@ namespace SourceCode.EnvironmentSettings.Client
         }
 
         public int Count { get { return _items.Count; } }
-        public EnvironmentTemplate this[int index] { get { return _items[index]; } }
 
         public EnvironmentTemplate GetItemById(string templateId)
         {
@@ -118,10 +113,9 @@ namespace SourceCode.EnvironmentSettings.Client
     /// <summary>One environment of a template and its fields.</summary>
     public class EnvironmentInstance
     {
-        internal EnvironmentInstance(EnvironmentSettingsManager manager, EnvironmentTemplate template, XElement element)
+        internal EnvironmentInstance(EnvironmentSettingsManager manager, XElement element)
         {
             Manager = manager;
-            Template = template;
             EnvironmentId = (string)element.Attribute("id");
             EnvironmentName = (string)element.Attribute("name");
             IsDefaultEnvironment = (bool?)element.Attribute("default") ?? false;
@@ -130,7 +124,6 @@ namespace SourceCode.EnvironmentSettings.Client
         }
 
         internal EnvironmentSettingsManager Manager { get; private set; }
-        public EnvironmentTemplate Template { get; private set; }
         public string EnvironmentId { get; private set; }
         public string EnvironmentName { get; set; }
         public bool IsDefaultEnvironment { get; private set; }
@@ -159,7 +152,6 @@ namespace SourceCode.EnvironmentSettings.Client
         }
 
         public int Count { get { return _items.Count; } }
-        public EnvironmentInstance this[int index] { get { return _items[index]; } }
 
         public IEnumerator<EnvironmentInstance> GetEnumerator() { return _items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

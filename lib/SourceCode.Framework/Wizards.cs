@@ -55,6 +55,12 @@ namespace SourceCode.Framework
             set { OnNotifyPropertyChanged("RegisteredItem", ref _registeredItem, value); }
         }
 
+        /// <summary>The name the wizard is registered under, or null.</summary>
+        public string Name
+        {
+            get { return _registeredItem == null ? null : _registeredItem.Name; }
+        }
+
         /// <summary>The image of the wizard; none unless a definition gives one.</summary>
         public virtual K2Image Image
         {
@@ -94,21 +100,21 @@ namespace SourceCode.Framework
     /// <summary>The state of the wizard that created an object.</summary>
     public class WizardDefinition : WizardDefinitionBase
     {
-        private PersistableObjectList<PropertyWizardDefinition> _propertyWizardDefinitions;
+        private PropertyWizardDefinitionCollection _propertyWizardDefinitions;
 
         public WizardDefinition()
         {
-            _propertyWizardDefinitions = new PersistableObjectList<PropertyWizardDefinition>(this);
+            _propertyWizardDefinitions = new PropertyWizardDefinitionCollection(this);
         }
 
         public WizardDefinition(WizardElement registeredWizard)
             : base(registeredWizard)
         {
-            _propertyWizardDefinitions = new PersistableObjectList<PropertyWizardDefinition>(this);
+            _propertyWizardDefinitions = new PropertyWizardDefinitionCollection(this);
         }
 
         /// <summary>The property wizards that were run on the object afterwards.</summary>
-        public PersistableObjectList<PropertyWizardDefinition> PropertyWizardDefinitions
+        public PropertyWizardDefinitionCollection PropertyWizardDefinitions
         {
             get { return _propertyWizardDefinitions; }
         }
@@ -139,6 +145,23 @@ namespace SourceCode.Framework
                 foreach (PropertyWizardDefinition item in _propertyWizardDefinitions)
                     definition._propertyWizardDefinitions.Add(item.Clone<PropertyWizardDefinition>());
             return clone;
+        }
+    }
+
+    /// <summary>The property wizards run on an object, also found by the name they are registered under.</summary>
+    public class PropertyWizardDefinitionCollection : PersistableObjectList<PropertyWizardDefinition>
+    {
+        public PropertyWizardDefinitionCollection(PersistableObject parent)
+            : base(parent)
+        {
+        }
+
+        public bool Contains(string name)
+        {
+            foreach (PropertyWizardDefinition definition in this)
+                if (definition != null && string.Equals(definition.Name, name, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            return false;
         }
     }
 

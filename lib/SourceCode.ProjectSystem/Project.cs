@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace SourceCode.ProjectSystem
 {
     /// <summary>An item of a project: a file beside the project file or in one of its folders.</summary>
-    public class ProjectFile
+    public partial class ProjectFile
     {
         public ProjectFile()
         {
@@ -55,7 +55,7 @@ namespace SourceCode.ProjectSystem
         }
     }
 
-    public class ProjectFileCollection : Collection<ProjectFile>
+    public partial class ProjectFileCollection : Collection<ProjectFile>
     {
         private readonly ProjectFolder _owner;
 
@@ -68,7 +68,7 @@ namespace SourceCode.ProjectSystem
         }
     }
 
-    public class ProjectFolderCollection : Collection<ProjectFolder>
+    public partial class ProjectFolderCollection : Collection<ProjectFolder>
     {
         private readonly ProjectFolder _owner;
 
@@ -87,7 +87,7 @@ namespace SourceCode.ProjectSystem
     }
 
     /// <summary>A folder of project items and sub-folders.</summary>
-    public class ProjectFolder
+    public partial class ProjectFolder
     {
         public ProjectFolder()
         {
@@ -116,7 +116,7 @@ namespace SourceCode.ProjectSystem
     /// A project: its items in folders, kept in an MSBuild-shaped project file whose Content
     /// items name each file relative to the project folder.
     /// </summary>
-    public class Project : ProjectFolder
+    public partial class Project : ProjectFolder
     {
         private static readonly XNamespace MsBuild = "http://schemas.microsoft.com/developer/msbuild/2003";
 

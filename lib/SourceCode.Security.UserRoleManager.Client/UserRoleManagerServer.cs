@@ -14,6 +14,12 @@ namespace SourceCode.Security.UserRoleManager.Client
         {
             return (string[])RemoteSessionCall(ServerName, "GetLabels");
         }
+
+        /// <summary>The user manager (provider) that authenticates the label's users.</summary>
+        public string GetLabelProvider(string label)
+        {
+            return (string)RemoteSessionCall(ServerName, "GetLabelProvider", label);
+        }
     }
 }
 
@@ -35,6 +41,27 @@ namespace SourceCode.Security.OAuth
         public List<OAuthResource> GetOAuthResources()
         {
             return (List<OAuthResource>)RemoteSessionCall(ServerName, "GetOAuthResources");
+        }
+    }
+}
+
+namespace SourceCode.Security.UserRoleManager.Management
+{
+    /// <summary>A role: a named set of users and groups the server grants rights to.</summary>
+    [Serializable]
+    public class Role
+    {
+        public Guid Guid { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+
+    /// <summary>Manages the roles of the host server's user-role manager.</summary>
+    public class UserRoleManager : BaseAPI
+    {
+        public List<Role> GetRoles()
+        {
+            return (List<Role>)RemoteSessionCall(Client.UserRoleManagerServer.ServerName, "GetRoles");
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using SourceCode.Framework;
 using SourceCode.Framework.Deployment;
@@ -22,8 +23,65 @@ namespace SourceCode.Workflow.Authoring
         Binary
     }
 
+    /// <summary>A process or activity field: whether its changes are audited, it is loaded only on demand, or hidden.</summary>
+    public abstract class ProcessField : K2Object
+    {
+        private bool _audit;
+        private bool _onDemand;
+        private bool _hidden;
+
+        public bool Audit
+        {
+            get { return _audit; }
+            set { OnNotifyPropertyChanged("Audit", ref _audit, value); }
+        }
+
+        public bool OnDemand
+        {
+            get { return _onDemand; }
+            set { OnNotifyPropertyChanged("OnDemand", ref _onDemand, value); }
+        }
+
+        public bool Hidden
+        {
+            get { return _hidden; }
+            set { OnNotifyPropertyChanged("Hidden", ref _hidden, value); }
+        }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("Flags", string.Join(",", _audit, _onDemand, _hidden));
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("Flags"))
+            {
+                bool[] flags = Array.ConvertAll(content.GetPropertyAsString("Flags").Split(','), bool.Parse);
+                _audit = flags[0];
+                _onDemand = flags[1];
+                _hidden = flags[2];
+            }
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            ProcessField field = clone as ProcessField;
+            if (field != null)
+            {
+                field._audit = _audit;
+                field._onDemand = _onDemand;
+                field._hidden = _hidden;
+            }
+            return clone;
+        }
+    }
+
     /// <summary>A data field of a process or an activity.</summary>
-    public class DataField : K2Object
+    public class DataField : ProcessField
     {
         private DataTypes _type;
         private object _value;
@@ -41,6 +99,12 @@ namespace SourceCode.Workflow.Authoring
         {
             Name = name;
             _value = value;
+        }
+
+        public DataField(string name, DataTypes type)
+        {
+            Name = name;
+            _type = type;
         }
 
         public DataTypes Type
@@ -87,8 +151,9 @@ namespace SourceCode.Workflow.Authoring
     }
 
     /// <summary>An XML field of a process or an activity: its schema and its initial XML.</summary>
-    public class XmlField : K2Object
+    public class XmlField : ProcessField
     {
+        private string _xslDocument;
         private string _schemaUri;
         private string _value;
         private string _category;
@@ -128,6 +193,32 @@ namespace SourceCode.Workflow.Authoring
             set { OnNotifyPropertyChanged("Category", ref _category, value); }
         }
 
+        /// <summary>True when SchemaURI holds a set of schemas (&lt;schemas&gt; with one schema text per element).</summary>
+        public bool IsSchemaSet
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_schemaUri))
+                    return false;
+                try
+                {
+                    System.Xml.Linq.XElement root = System.Xml.Linq.XElement.Parse(_schemaUri);
+                    return root.Name.LocalName != "schema" && root.Elements().Any();
+                }
+                catch (System.Xml.XmlException)
+                {
+                    return false;
+                }
+            }
+        }
+
+        /// <summary>The XSL transformation shown with the field.</summary>
+        public string XslDocument
+        {
+            get { return _xslDocument; }
+            set { OnNotifyPropertyChanged("XslDocument", ref _xslDocument, value); }
+        }
+
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
@@ -137,6 +228,8 @@ namespace SourceCode.Workflow.Authoring
                 content.SetProperty("Value", _value);
             if (_category != null)
                 content.SetProperty("Category", _category);
+            if (_xslDocument != null)
+                content.SetProperty("XslDocument", _xslDocument);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -148,6 +241,8 @@ namespace SourceCode.Workflow.Authoring
                 _value = content.GetPropertyAsString("Value");
             if (content.HasProperty("Category"))
                 _category = content.GetPropertyAsString("Category");
+            if (content.HasProperty("XslDocument"))
+                _xslDocument = content.GetPropertyAsString("XslDocument");
         }
 
         public override T Clone<T>()
@@ -159,6 +254,7 @@ namespace SourceCode.Workflow.Authoring
                 field._schemaUri = _schemaUri;
                 field._value = _value;
                 field._category = _category;
+                field._xslDocument = _xslDocument;
             }
             return clone;
         }
@@ -184,11 +280,11 @@ namespace SourceCode.Workflow.Authoring
     /// What a designer keeps of a process beside the process itself (a layout, ...). At
     /// deployment each view may add resources to the package.
     /// </summary>
-    public class WorkflowView : K2Object
+    public class WorkflowView : SourceCode.Framework.View
     {
         public Process Process
         {
-            get { return FindContainer<Process>(); }
+            get { return FindContainerOfType<Process>(); }
         }
 
         protected internal virtual void OnPrepareForDeployment(DeploymentPackage package)

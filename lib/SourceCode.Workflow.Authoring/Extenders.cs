@@ -140,6 +140,48 @@ namespace SourceCode.Workflow.Authoring
     public class CodeExtender : Extender
     {
         private readonly PersistableObjectList<CodeFile> _codeFiles;
+        private SupportedLanguages _language;
+        private bool _isWindowOpen;
+
+        /// <summary>The language of the code files.</summary>
+        public SupportedLanguages Language
+        {
+            get { return _language; }
+            set { OnNotifyPropertyChanged("Language", ref _language, value); }
+        }
+
+        /// <summary>The file the code window shows: the first code file, or null.</summary>
+        public CodeFile PrimaryCodeFile
+        {
+            get { return _codeFiles.Count > 0 ? _codeFiles[0] : null; }
+        }
+
+        /// <summary>Whether the code window of the extender is open.</summary>
+        public bool IsWindowOpen
+        {
+            get { return _isWindowOpen; }
+        }
+
+        /// <summary>Opens the code window on the primary code file.</summary>
+        public void OpenWindow()
+        {
+            _isWindowOpen = true;
+        }
+
+        /// <summary>Keeps what the code window shows: marks the extender changed so the process is saved with it.</summary>
+        public void SaveWindow()
+        {
+            if (_isWindowOpen)
+                SetModified();
+        }
+
+        /// <summary>Closes the code window, keeping its code first when asked to.</summary>
+        public void CloseWindow(bool save)
+        {
+            if (save)
+                SaveWindow();
+            _isWindowOpen = false;
+        }
 
         public CodeExtender()
         {
@@ -156,12 +198,15 @@ namespace SourceCode.Workflow.Authoring
             base.OnSave(content);
             if (_codeFiles.Count > 0)
                 content.SetListProperty("CodeFiles", _codeFiles);
+            content.SetProperty("Language", _language);
         }
 
         protected override void OnLoad(ISerializationInfo content)
         {
             base.OnLoad(content);
             content.GetListProperty("CodeFiles", _codeFiles);
+            if (content.HasProperty("Language"))
+                _language = (SupportedLanguages)content.GetPropertyAsEnum("Language", typeof(SupportedLanguages));
         }
 
         public override T Clone<T>()
@@ -169,8 +214,11 @@ namespace SourceCode.Workflow.Authoring
             T clone = base.Clone<T>();
             CodeExtender extender = clone as CodeExtender;
             if (extender != null)
+            {
+                extender._language = _language;
                 foreach (CodeFile file in _codeFiles)
                     extender._codeFiles.Add(file.Clone<CodeFile>());
+            }
             return clone;
         }
     }
@@ -185,6 +233,14 @@ namespace SourceCode.Workflow.Authoring
     {
         private string _originalFileName;
         private string _content;
+        private CodeFileTemplate _template;
+
+        /// <summary>The template the content was made from, with the code put into it.</summary>
+        public CodeFileTemplate Template
+        {
+            get { return _template; }
+            set { OnNotifyPropertyChanged("Template", ref _template, value); }
+        }
 
         public string OriginalFileName
         {
@@ -205,6 +261,11 @@ namespace SourceCode.Workflow.Authoring
                 content.SetProperty("OriginalFileName", _originalFileName);
             if (_content != null)
                 content.SetProperty("Content", _content);
+            if (_template != null)
+            {
+                content.SetProperty("Template", _template.Template);
+                content.SetProperty("TemplateCode", _template.Code);
+            }
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -214,6 +275,8 @@ namespace SourceCode.Workflow.Authoring
                 _originalFileName = content.GetPropertyAsString("OriginalFileName");
             if (content.HasProperty("Content"))
                 _content = content.GetPropertyAsString("Content");
+            if (content.HasProperty("Template"))
+                _template = new CodeFileTemplate(content.GetPropertyAsString("Template"), content.GetPropertyAsString("TemplateCode"));
         }
 
         public override T Clone<T>()
@@ -224,6 +287,7 @@ namespace SourceCode.Workflow.Authoring
             {
                 file._originalFileName = _originalFileName;
                 file._content = _content;
+                file._template = _template;
             }
             return clone;
         }

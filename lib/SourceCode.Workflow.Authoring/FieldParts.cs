@@ -672,6 +672,12 @@ namespace SourceCode.Workflow.Design.EnvironmentSettings
             : base(si, context)
         {
         }
+
+        /// <summary>The SmartObject server's connection string (the field's value).</summary>
+        public string ConnectionString
+        {
+            get { return Value; }
+        }
     }
 }
 

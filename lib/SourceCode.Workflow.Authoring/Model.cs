@@ -11,36 +11,15 @@ namespace SourceCode.Workflow.Authoring
     /// Base of the items of a process: a GUID, a name, a description and metadata, all saved
     /// with the process.
     /// </summary>
-    public abstract class K2Object : PersistableContainerObject
+    public abstract class K2Object : SourceCode.Framework.Design.NamedObject
     {
         private Guid _guid = Guid.NewGuid();
-        private string _name;
-        private string _description;
-        private string _metaData;
         private K2Image _image;
 
         public Guid Guid
         {
             get { return _guid; }
             set { OnNotifyPropertyChanged("Guid", ref _guid, value); }
-        }
-
-        public virtual string Name
-        {
-            get { return _name; }
-            set { OnNotifyPropertyChanged("Name", ref _name, value); }
-        }
-
-        public string Description
-        {
-            get { return _description; }
-            set { OnNotifyPropertyChanged("Description", ref _description, value); }
-        }
-
-        public string MetaData
-        {
-            get { return _metaData; }
-            set { OnNotifyPropertyChanged("MetaData", ref _metaData, value); }
         }
 
         /// <summary>The image the designer shows, made once by CreateImage.</summary>
@@ -67,12 +46,34 @@ namespace SourceCode.Workflow.Authoring
         {
             base.OnSave(content);
             content.SetProperty("Guid", _guid);
-            if (_name != null)
-                content.SetProperty("Name", _name);
-            if (_description != null)
-                content.SetProperty("Description", _description);
-            if (_metaData != null)
-                content.SetProperty("MetaData", _metaData);
+        }
+
+        /// <summary>Saves a child object under the name when there is one.</summary>
+        protected static void SaveItem(ISerializationInfo content, string name, PersistableObject item)
+        {
+            if (item != null)
+                content.SetProperty(name, item);
+        }
+
+        /// <summary>The child object saved under the name, or the current one when none was saved.</summary>
+        protected static T LoadItem<T>(ISerializationInfo content, string name, T current) where T : PersistableObject
+        {
+            return content.HasProperty(name) ? (T)content.GetPropertyAsPersistableObject(name) : current;
+        }
+
+        protected static int LoadInteger(ISerializationInfo content, string name, int current)
+        {
+            return content.HasProperty(name) ? content.GetPropertyAsInteger(name) : current;
+        }
+
+        protected static bool LoadBoolean(ISerializationInfo content, string name, bool current)
+        {
+            return content.HasProperty(name) ? content.GetPropertyAsBoolean(name) : current;
+        }
+
+        protected static string LoadString(ISerializationInfo content, string name, string current)
+        {
+            return content.HasProperty(name) ? content.GetPropertyAsString(name) : current;
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -80,33 +81,13 @@ namespace SourceCode.Workflow.Authoring
             base.OnLoad(content);
             if (content.HasProperty("Guid"))
                 _guid = content.GetPropertyAsGuid("Guid");
-            if (content.HasProperty("Name"))
-                _name = content.GetPropertyAsString("Name");
-            if (content.HasProperty("Description"))
-                _description = content.GetPropertyAsString("Description");
-            if (content.HasProperty("MetaData"))
-                _metaData = content.GetPropertyAsString("MetaData");
-        }
-
-        /// <summary>A copy with a new GUID and the same name, description and metadata.</summary>
-        public override T Clone<T>()
-        {
-            T clone = base.Clone<T>();
-            K2Object item = clone as K2Object;
-            if (item != null)
-            {
-                item._name = _name;
-                item._description = _description;
-                item._metaData = _metaData;
-            }
-            return clone;
         }
     }
 
     /// <summary>Items of a process owned by a parent, found by name (case-sensitive).</summary>
     public class K2ObjectCollection<TParent, TItem> : PersistableObjectCollectionBase<TParent, TItem>
         where TParent : PersistableObject
-        where TItem : K2Object
+        where TItem : SourceCode.Framework.Design.NamedObject
     {
         public K2ObjectCollection(TParent parent)
             : base(parent)
@@ -133,8 +114,18 @@ namespace SourceCode.Workflow.Authoring
     /// A workflow process: activities joined by lines, process-level data and XML fields, and
     /// the views the designers keep of it.
     /// </summary>
-    public class Process : K2Object, IWizardConfigurable, IServiceProvider
+    public class Process : K2Object, IWizardConfigurable, IServiceProvider, IProjectFileContent
     {
+        /// <summary>The extension of process files.</summary>
+        public const string FileExtension = ".kprx";
+        private readonly SourceCode.ProjectSystem.ReferenceCollection _references;
+        private WorkingHours _workingHours;
+        private string _businessOwner;
+        private string _technicalOwner;
+        private int _expectedDuration;
+        private int _priority;
+        private SupportedLanguages _defaultLanguage;
+        private WorkflowView _currentView;
         private readonly System.ComponentModel.Design.ServiceContainer _services = new System.ComponentModel.Design.ServiceContainer();
         private readonly K2ObjectCollection<Process, Activity> _activities;
         private readonly K2ObjectCollection<Process, Line> _lines;
@@ -151,6 +142,86 @@ namespace SourceCode.Workflow.Authoring
             _dataFields = new DataFieldCollection(this);
             _xmlFields = new XmlFieldCollection(this);
             _views = new K2ObjectCollection<Process, WorkflowView>(this);
+            _references = new SourceCode.ProjectSystem.ReferenceCollection(this);
+            WorkingHours = new WorkingHours();
+        }
+
+        public string BusinessOwner
+        {
+            get { return _businessOwner; }
+            set { OnNotifyPropertyChanged("BusinessOwner", ref _businessOwner, value); }
+        }
+
+        public string TechnicalOwner
+        {
+            get { return _technicalOwner; }
+            set { OnNotifyPropertyChanged("TechnicalOwner", ref _technicalOwner, value); }
+        }
+
+        public int ExpectedDuration
+        {
+            get { return _expectedDuration; }
+            set { OnNotifyPropertyChanged("ExpectedDuration", ref _expectedDuration, value); }
+        }
+
+        public int Priority
+        {
+            get { return _priority; }
+            set { OnNotifyPropertyChanged("Priority", ref _priority, value); }
+        }
+
+        /// <summary>The language of the process's code.</summary>
+        public SupportedLanguages DefaultLanguage
+        {
+            get { return _defaultLanguage; }
+            set { OnNotifyPropertyChanged("DefaultLanguage", ref _defaultLanguage, value); }
+        }
+
+        public WorkingHours WorkingHours
+        {
+            get { return _workingHours; }
+            set { OnNotifyPropertyChanged("WorkingHours", ref _workingHours, value); }
+        }
+
+        /// <summary>The assemblies the process's code is built against.</summary>
+        public SourceCode.ProjectSystem.ReferenceCollection References
+        {
+            get { return _references; }
+        }
+
+        /// <summary>The activity the process starts at, or null.</summary>
+        public StartActivity StartActivity
+        {
+            get { return _activities.OfType<StartActivity>().FirstOrDefault(); }
+        }
+
+        /// <summary>The view the designer shows.</summary>
+        public WorkflowView CurrentView
+        {
+            get { return _currentView; }
+            set { OnNotifyPropertyChanged("CurrentView", ref _currentView, value); }
+        }
+
+        /// <summary>The file name of the process in its project: its name with the process extension.</summary>
+        public string FileName
+        {
+            get { return Name + FileExtension; }
+        }
+
+        /// <summary>The project file holding the process, once it is a file's content.</summary>
+        public IProjectFile ProjectFile { get; set; }
+
+        /// <summary>The project of the file holding the process, or null.</summary>
+        public IProject Project
+        {
+            get { return ProjectFile == null ? null : ProjectFile.Project; }
+        }
+
+        /// <summary>Writes the process to its project file (when it has one).</summary>
+        public void Save()
+        {
+            if (ProjectFile != null)
+                ProjectFile.Save();
         }
 
         public K2ObjectCollection<Process, Activity> Activities
@@ -233,6 +304,17 @@ namespace SourceCode.Workflow.Authoring
             content.SetListProperty("Activities", _activities);
             content.SetListProperty("Lines", _lines);
             content.SetListProperty("Views", _views);
+            content.SetListProperty("References", _references);
+            SaveItem(content, "WorkingHours", _workingHours);
+            if (_businessOwner != null)
+                content.SetProperty("BusinessOwner", _businessOwner);
+            if (_technicalOwner != null)
+                content.SetProperty("TechnicalOwner", _technicalOwner);
+            content.SetProperty("ExpectedDuration", _expectedDuration);
+            content.SetProperty("Priority", _priority);
+            content.SetProperty("DefaultLanguage", _defaultLanguage);
+            if (_currentView != null)
+                content.SetProperty("CurrentView", _currentView.Name);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -244,9 +326,22 @@ namespace SourceCode.Workflow.Authoring
                 WizardDefinition = (WizardDefinition)content.GetPropertyAsPersistableObject("WizardDefinition");
             content.GetListProperty("DataFields", _dataFields);
             content.GetListProperty("XmlFields", _xmlFields);
+            // Loaded activities replace the ones a new process starts with (its start activity).
+            if (content.HasProperty("Activities"))
+                _activities.Clear();
             content.GetListProperty("Activities", _activities);
             content.GetListProperty("Lines", _lines);
             content.GetListProperty("Views", _views);
+            content.GetListProperty("References", _references);
+            WorkingHours = LoadItem(content, "WorkingHours", _workingHours);
+            _businessOwner = LoadString(content, "BusinessOwner", _businessOwner);
+            _technicalOwner = LoadString(content, "TechnicalOwner", _technicalOwner);
+            _expectedDuration = LoadInteger(content, "ExpectedDuration", _expectedDuration);
+            _priority = LoadInteger(content, "Priority", _priority);
+            if (content.HasProperty("DefaultLanguage"))
+                _defaultLanguage = (SupportedLanguages)content.GetPropertyAsEnum("DefaultLanguage", typeof(SupportedLanguages));
+            if (content.HasProperty("CurrentView"))
+                _currentView = _views[content.GetPropertyAsString("CurrentView")];
         }
     }
 
@@ -265,12 +360,25 @@ namespace SourceCode.Workflow.Authoring
         private readonly EventCollection _events;
         private readonly DataFieldCollection _dataFields;
         private readonly XmlFieldCollection _xmlFields;
+        private readonly K2ObjectCollection<Activity, Escalation> _escalations;
+        private WorkingHours _workingHours;
+        private int _expectedDuration;
+        private int _priority;
+        private int _slots;
+        private bool _transaction;
+        private ExecutableItem _startRule;
+        private ExecutableItem _precedingRule;
+        private ExecutableItem _succeedingRule;
+        private ExecutableItem _destinationRule;
+        private ExecutableItem _exception;
 
         public Activity()
         {
             _events = new EventCollection(this);
             _dataFields = new DataFieldCollection(this);
             _xmlFields = new XmlFieldCollection(this);
+            _escalations = new K2ObjectCollection<Activity, Escalation>(this);
+            WorkingHours = new WorkingHours();
         }
 
         public Activity(string name)
@@ -282,6 +390,12 @@ namespace SourceCode.Workflow.Authoring
         public Process Process
         {
             get { return FindContainer<Process>(); }
+        }
+
+        /// <summary>The project of the activity's process, or null.</summary>
+        public IProject Project
+        {
+            get { return Process == null ? null : Process.Project; }
         }
 
         public EventCollection Events
@@ -299,12 +413,106 @@ namespace SourceCode.Workflow.Authoring
             get { return _xmlFields; }
         }
 
+        public K2ObjectCollection<Activity, Escalation> Escalations
+        {
+            get { return _escalations; }
+        }
+
+        public WorkingHours WorkingHours
+        {
+            get { return _workingHours; }
+            set { OnNotifyPropertyChanged("WorkingHours", ref _workingHours, value); }
+        }
+
+        /// <summary>The lines of the process that start at this activity.</summary>
+        public ActivityLineCollection StartLines
+        {
+            get { return new ActivityLineCollection(this, true); }
+        }
+
+        /// <summary>The lines of the process that end at this activity.</summary>
+        public ActivityLineCollection FinishLines
+        {
+            get { return new ActivityLineCollection(this, false); }
+        }
+
+        public int ExpectedDuration
+        {
+            get { return _expectedDuration; }
+            set { OnNotifyPropertyChanged("ExpectedDuration", ref _expectedDuration, value); }
+        }
+
+        public int Priority
+        {
+            get { return _priority; }
+            set { OnNotifyPropertyChanged("Priority", ref _priority, value); }
+        }
+
+        /// <summary>How many destination instances the activity runs at once.</summary>
+        public int Slots
+        {
+            get { return _slots; }
+            set { OnNotifyPropertyChanged("Slots", ref _slots, value); }
+        }
+
+        public bool Transaction
+        {
+            get { return _transaction; }
+            set { OnNotifyPropertyChanged("Transaction", ref _transaction, value); }
+        }
+
+        /// <summary>Decides when the activity starts.</summary>
+        public ExecutableItem StartRule
+        {
+            get { return _startRule; }
+            set { OnNotifyPropertyChanged("StartRule", ref _startRule, value); }
+        }
+
+        /// <summary>Decides whether the activity runs at all.</summary>
+        public ExecutableItem PrecedingRule
+        {
+            get { return _precedingRule; }
+            set { OnNotifyPropertyChanged("PrecedingRule", ref _precedingRule, value); }
+        }
+
+        /// <summary>Decides when the activity is complete.</summary>
+        public ExecutableItem SucceedingRule
+        {
+            get { return _succeedingRule; }
+            set { OnNotifyPropertyChanged("SucceedingRule", ref _succeedingRule, value); }
+        }
+
+        /// <summary>Decides who the activity's destinations are.</summary>
+        public ExecutableItem DestinationRule
+        {
+            get { return _destinationRule; }
+            set { OnNotifyPropertyChanged("DestinationRule", ref _destinationRule, value); }
+        }
+
+        /// <summary>Runs when the activity fails.</summary>
+        public ExecutableItem Exception
+        {
+            get { return _exception; }
+            set { OnNotifyPropertyChanged("Exception", ref _exception, value); }
+        }
+
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
             content.SetListProperty("DataFields", _dataFields);
             content.SetListProperty("XmlFields", _xmlFields);
             content.SetListProperty("Events", _events);
+            content.SetListProperty("Escalations", _escalations);
+            SaveItem(content, "WorkingHours", _workingHours);
+            content.SetProperty("ExpectedDuration", _expectedDuration);
+            content.SetProperty("Priority", _priority);
+            content.SetProperty("Slots", _slots);
+            content.SetProperty("Transaction", _transaction);
+            SaveItem(content, "StartRule", _startRule);
+            SaveItem(content, "PrecedingRule", _precedingRule);
+            SaveItem(content, "SucceedingRule", _succeedingRule);
+            SaveItem(content, "DestinationRule", _destinationRule);
+            SaveItem(content, "Exception", _exception);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -313,6 +521,17 @@ namespace SourceCode.Workflow.Authoring
             content.GetListProperty("DataFields", _dataFields);
             content.GetListProperty("XmlFields", _xmlFields);
             content.GetListProperty("Events", _events);
+            content.GetListProperty("Escalations", _escalations);
+            WorkingHours = LoadItem(content, "WorkingHours", _workingHours);
+            _expectedDuration = LoadInteger(content, "ExpectedDuration", _expectedDuration);
+            _priority = LoadInteger(content, "Priority", _priority);
+            _slots = LoadInteger(content, "Slots", _slots);
+            _transaction = LoadBoolean(content, "Transaction", _transaction);
+            StartRule = LoadItem(content, "StartRule", _startRule);
+            PrecedingRule = LoadItem(content, "PrecedingRule", _precedingRule);
+            SucceedingRule = LoadItem(content, "SucceedingRule", _succeedingRule);
+            DestinationRule = LoadItem(content, "DestinationRule", _destinationRule);
+            Exception = LoadItem(content, "Exception", _exception);
         }
     }
 
@@ -321,6 +540,8 @@ namespace SourceCode.Workflow.Authoring
     {
         private Guid _startActivity;
         private Guid _finishActivity;
+        private ExecutableItem _lineRule;
+        private ExecutableItem _exception;
 
         public Process Process
         {
@@ -341,11 +562,47 @@ namespace SourceCode.Workflow.Authoring
             set { OnNotifyPropertyChanged("FinishActivityGuid", ref _finishActivity, value); }
         }
 
+        /// <summary>The activity of the process the line starts at (found by its GUID).</summary>
+        public Activity StartActivity
+        {
+            get { return FindActivity(_startActivity); }
+            set { StartActivityGuid = value == null ? Guid.Empty : value.Guid; }
+        }
+
+        /// <summary>The activity of the process the line ends at (found by its GUID).</summary>
+        public Activity FinishActivity
+        {
+            get { return FindActivity(_finishActivity); }
+            set { FinishActivityGuid = value == null ? Guid.Empty : value.Guid; }
+        }
+
+        private Activity FindActivity(Guid guid)
+        {
+            Process process = Process;
+            return process == null ? null : process.Activities.FirstOrDefault(a => a.Guid == guid);
+        }
+
+        /// <summary>Decides whether the line is followed.</summary>
+        public ExecutableItem LineRule
+        {
+            get { return _lineRule; }
+            set { OnNotifyPropertyChanged("LineRule", ref _lineRule, value); }
+        }
+
+        /// <summary>Runs when the line rule fails.</summary>
+        public ExecutableItem Exception
+        {
+            get { return _exception; }
+            set { OnNotifyPropertyChanged("Exception", ref _exception, value); }
+        }
+
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
             content.SetProperty("StartActivity", _startActivity);
             content.SetProperty("FinishActivity", _finishActivity);
+            SaveItem(content, "LineRule", _lineRule);
+            SaveItem(content, "Exception", _exception);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -355,6 +612,8 @@ namespace SourceCode.Workflow.Authoring
                 _startActivity = content.GetPropertyAsGuid("StartActivity");
             if (content.HasProperty("FinishActivity"))
                 _finishActivity = content.GetPropertyAsGuid("FinishActivity");
+            LineRule = LoadItem(content, "LineRule", _lineRule);
+            Exception = LoadItem(content, "Exception", _exception);
         }
     }
 
@@ -380,6 +639,35 @@ namespace SourceCode.Workflow.Authoring
         private EventItem _eventItem;
         private EventTypes _type;
         private WizardDefinition _wizardDefinition;
+        private int _expectedDuration;
+        private int _priority;
+        private bool _transaction;
+        private ExecutableItem _exception;
+
+        public int ExpectedDuration
+        {
+            get { return _expectedDuration; }
+            set { OnNotifyPropertyChanged("ExpectedDuration", ref _expectedDuration, value); }
+        }
+
+        public int Priority
+        {
+            get { return _priority; }
+            set { OnNotifyPropertyChanged("Priority", ref _priority, value); }
+        }
+
+        public bool Transaction
+        {
+            get { return _transaction; }
+            set { OnNotifyPropertyChanged("Transaction", ref _transaction, value); }
+        }
+
+        /// <summary>Runs when the event fails.</summary>
+        public ExecutableItem Exception
+        {
+            get { return _exception; }
+            set { OnNotifyPropertyChanged("Exception", ref _exception, value); }
+        }
 
         public Activity Activity
         {
@@ -417,6 +705,10 @@ namespace SourceCode.Workflow.Authoring
                 content.SetProperty("WizardDefinition", _wizardDefinition);
             if (_eventItem != null)
                 content.SetProperty("EventItem", _eventItem);
+            content.SetProperty("ExpectedDuration", _expectedDuration);
+            content.SetProperty("Priority", _priority);
+            content.SetProperty("Transaction", _transaction);
+            SaveItem(content, "Exception", _exception);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -433,6 +725,10 @@ namespace SourceCode.Workflow.Authoring
                 if (old != null && !ReferenceEquals(old, _eventItem))
                     old.Dispose();
             }
+            _expectedDuration = LoadInteger(content, "ExpectedDuration", _expectedDuration);
+            _priority = LoadInteger(content, "Priority", _priority);
+            _transaction = LoadBoolean(content, "Transaction", _transaction);
+            Exception = LoadItem(content, "Exception", _exception);
         }
 
         /// <summary>A copy with a clone of the event item and of the wizard definition.</summary>

@@ -17,7 +17,7 @@ namespace SourceCode.Workflow.Management
         public ProcessFolders GetProcessFolders() { return (ProcessFolders)RemoteSessionCall(ServerName, "GetProcessFolders"); }
         public ProcessSets GetProcSets() { return (ProcessSets)RemoteSessionCall(ServerName, "GetProcSets"); }
         public Process GetProcess(int procID) { return (Process)RemoteSessionCall(ServerName, "GetProcess", procID); }
-        public Activities GetProcActivities(int procID) { return (Activities)RemoteSessionCall(ServerName, "GetProcActivities", procID); }
+        public ActivityCollection GetProcActivities(int procID) { return (ActivityCollection)RemoteSessionCall(ServerName, "GetProcActivities", procID); }
         public EventCollection GetActivityEvents(int activityID) { return (EventCollection)RemoteSessionCall(ServerName, "GetActivityEvents", activityID); }
         public EventActions GetEventActions(int eventID) { return (EventActions)RemoteSessionCall(ServerName, "GetEventActions", eventID); }
         public ProcessDataFields GetProcessDataFields(int procID) { return (ProcessDataFields)RemoteSessionCall(ServerName, "GetProcessDataFields", procID); }
@@ -26,6 +26,8 @@ namespace SourceCode.Workflow.Management
         public ActivityXmlFields GetActivityXmlFields(int procID, int activityID) { return (ActivityXmlFields)RemoteSessionCall(ServerName, "GetActivityXmlFields", procID, activityID); }
         public List<ErrorProfile> GetErrorProfiles() { return (List<ErrorProfile>)RemoteSessionCall(ServerName, "GetErrorProfiles"); }
         public StringTables GetStringTables() { return (StringTables)RemoteSessionCall(ServerName, "GetStringTables"); }
+        /// <summary>The names of the server's zones.</summary>
+        public List<string> ZoneListAll() { return (List<string>)RemoteSessionCall(ServerName, "ZoneListAll"); }
     }
 
     public enum EventTypes
@@ -50,7 +52,6 @@ namespace SourceCode.Workflow.Management
     [Serializable]
     public class ProcessFolder
     {
-        public int ID { get; set; }
         public string FolderName { get; set; }
         public ProcessSets ProcessSets { get; } = new ProcessSets();
     }
@@ -64,7 +65,6 @@ namespace SourceCode.Workflow.Management
         public string Folder { get; set; }
         public string Name { get; set; }
         public string FullName { get; set; }
-        public string Description { get; set; }
         public string StringTable { get; set; }
     }
 
@@ -72,12 +72,7 @@ namespace SourceCode.Workflow.Management
     public class Process
     {
         public int ID { get; set; }
-        public int ProcSetID { get; set; }
-        public string FullName { get; set; }
-        public int VersionNumber { get; set; }
         public string VersionLabel { get; set; }
-        public string VersionDescription { get; set; }
-        public bool DefaultVersion { get; set; }
     }
 
     [Serializable]
@@ -87,14 +82,12 @@ namespace SourceCode.Workflow.Management
         public int ProcID { get; set; }
         public string Name { get; set; }
         public string DisplayName { get; set; }
-        public string Description { get; set; }
     }
 
     [Serializable]
     public class Event
     {
         public int ID { get; set; }
-        public int ActivityID { get; set; }
         public string Name { get; set; }
         public EventTypes EventType { get; set; }
     }
@@ -102,14 +95,12 @@ namespace SourceCode.Workflow.Management
     [Serializable]
     public class EventAction
     {
-        public int ID { get; set; }
         public string Name { get; set; }
     }
 
     [Serializable]
     public class ProcessDataField
     {
-        public int ID { get; set; }
         public string Name { get; set; }
         public DataType Type { get; set; }
     }
@@ -117,14 +108,12 @@ namespace SourceCode.Workflow.Management
     [Serializable]
     public class ProcessXMLField
     {
-        public int ID { get; set; }
         public string Name { get; set; }
     }
 
     [Serializable]
     public class ActivityDataField
     {
-        public int ID { get; set; }
         public string Name { get; set; }
         public DataType Type { get; set; }
     }
@@ -132,7 +121,6 @@ namespace SourceCode.Workflow.Management
     [Serializable]
     public class ActivityXMLField
     {
-        public int ID { get; set; }
         public string Name { get; set; }
     }
 
@@ -149,12 +137,11 @@ namespace SourceCode.Workflow.Management
     public class StringTable
     {
         public string PrimaryFolder { get; set; }
-        public Dictionary<string, string> Entries { get; } = new Dictionary<string, string>();
     }
 
     [Serializable] public class ProcessFolders : List<ProcessFolder> { }
     [Serializable] public class ProcessSets : List<ProcessSet> { }
-    [Serializable] public class Activities : List<Activity> { }
+    [Serializable] public class ActivityCollection : List<Activity> { }
     [Serializable] public class EventCollection : List<Event> { }
     [Serializable] public class EventActions : List<EventAction> { }
     [Serializable] public class ProcessDataFields : List<ProcessDataField> { }
@@ -162,16 +149,4 @@ namespace SourceCode.Workflow.Management
     [Serializable] public class ActivityDataFields : List<ActivityDataField> { }
     [Serializable] public class ActivityXmlFields : List<ActivityXMLField> { }
     [Serializable] public class StringTables : List<StringTable> { }
-}
-
-namespace SourceCode.Workflow.Management.Criteria
-{
-    /// <summary>A filter on a management query: field, comparison and value.</summary>
-    [Serializable]
-    public class CriteriaFilter
-    {
-        public string Field { get; set; }
-        public string Comparison { get; set; }
-        public object Value { get; set; }
-    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using SourceCode.Configuration;
 using SourceCode.Framework;
@@ -31,9 +32,21 @@ namespace SourceCode.Workflow.WizardFramework.Interfaces
             return type;
         }
 
+        /// <summary>
+        /// Creates the wizard. A class registered as a licensed component ([ConfigurationName(name, type)])
+        /// is created only when the licence grants that kind of component.
+        /// </summary>
         public object CreateWizard(string configurationName)
         {
-            return Activator.CreateInstance(GetWizardType(configurationName));
+            Type type = GetWizardType(configurationName);
+            CustomAttributeData licensed = type.GetCustomAttributesData().FirstOrDefault(a => a.AttributeType == typeof(ConfigurationNameAttribute) && a.ConstructorArguments.Count == 2);
+            if (licensed != null)
+            {
+                string component = ((LicensedComponentType)licensed.ConstructorArguments[1].Value).ToString();
+                if (!K2LicenseProvider.IsFeatureEnabled(component))
+                    throw new System.ComponentModel.LicenseException(type, null, "The licence does not allow the " + component + " component '" + configurationName + "'.");
+            }
+            return Activator.CreateInstance(type);
         }
 
         // The running of wizards and windows is the wizard host's (lib/SourceCode.Workflow.VisualDesigners).

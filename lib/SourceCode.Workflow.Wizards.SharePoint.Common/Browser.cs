@@ -9,6 +9,7 @@ using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.SharePoint.Common;
+using SourceCode.Workflow.WizardFramework.Controls;
 
 namespace SourceCode.Workflow.Wizards.SharePoint.Browser
 {
@@ -46,8 +47,14 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
         public event EventHandler CancelClicked;
 
         public BrowserType Type { get; set; }
-        public string SiteURL { get; set; }
+        /// <summary>The site browsed (its design-time value).</summary>
+        public SolriVo SiteURL { get; set; }
         public CredentialCache CredentialCache { get; set; }
+
+        private string SiteUrl
+        {
+            get { return SiteURL == null ? null : SiteURL.DesignTimeValue; }
+        }
         public bool ViewHidden { get; set; }
         public bool IncludeObjects { get; set; }
         public bool IncludeLongOperations { get; set; }
@@ -57,8 +64,8 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
 
         public bool ReturnSelectedObject { get; set; }
 
-        /// <summary>The field the chosen item's name goes into.</summary>
-        public SolriVo ResultField { get; set; }
+        /// <summary>The text box the chosen item's name goes into.</summary>
+        public K2TextBox ResultField { get; set; }
 
         public K2SPList SelectedDocumentLibrary { get; private set; }
         public K2SPContentType SelectedContentType { get; private set; }
@@ -69,10 +76,10 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
             List<KeyValuePair<string, object>> items = new List<KeyValuePair<string, object>>();
             if (Type == BrowserType.SiteCollection)
             {
-                items.Add(new KeyValuePair<string, object>(SiteURL, SiteURL));
+                items.Add(new KeyValuePair<string, object>(SiteUrl, SiteUrl));
                 return items;
             }
-            using (Lists lists = new Lists(SiteURL))
+            using (Lists lists = new Lists(SiteUrl))
             {
                 switch (Type)
                 {
@@ -104,8 +111,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
         {
             if (ResultField != null)
             {
-                ResultField.Parts.Clear();
-                ResultField.Parts.Add(new ValueTypePart(name));
+                ResultField.SolriVo = new SolriVo(new SolriVoPart[] { new ValueTypePart(name) });
             }
             if (ReturnSelectedObject)
             {
@@ -128,7 +134,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
             DockPanel.SetDock(buttons, Dock.Bottom);
             root.Children.Add(buttons);
             root.Children.Add(_tree);
-            _window = new Window { Title = SiteURL, Width = 400, Height = 450, Content = root, WindowStartupLocation = WindowStartupLocation.CenterOwner, Owner = _host == null ? null : _host.AvalonWindowObject as Window };
+            _window = new Window { Title = SiteUrl, Width = 400, Height = 450, Content = root, WindowStartupLocation = WindowStartupLocation.CenterOwner, Owner = _host == null ? null : _host.AvalonWindowObject as Window };
             ok.Click += (s, e) =>
             {
                 TreeViewItem selected = _tree.SelectedItem as TreeViewItem;

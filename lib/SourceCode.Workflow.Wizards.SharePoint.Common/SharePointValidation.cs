@@ -72,9 +72,15 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Common
         /// <summary>The value checked and browsed at design time: the box's typed value, or else the design-time value.</summary>
         private static string DesignTimeValueOf(SolriVo value, SolriVo designTime)
         {
+            SolriVo field = DesignTimeFieldOf(value, designTime);
+            return field == null ? null : field.DesignTimeValue;
+        }
+
+        private static SolriVo DesignTimeFieldOf(SolriVo value, SolriVo designTime)
+        {
             if (IsLiteral(value))
-                return value.DesignTimeValue;
-            return IsLiteral(designTime) ? designTime.DesignTimeValue : null;
+                return value;
+            return IsLiteral(designTime) ? designTime : null;
         }
 
         private static bool IsEmpty(SolriVo value)
@@ -82,24 +88,25 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Common
             return value == null || value.Parts.Count == 0 || string.IsNullOrEmpty(value.DesignTimeValue) && value.Parts.Cast<SolriVoPart>().All(p => p is ValueTypePart);
         }
 
-        public string GetSharePointSite(K2TextBox site, SolriVo designTimeSite)
+        /// <summary>The field that gives the site while designing: the box's own when it is typed, else the design-time one.</summary>
+        public SolriVo GetSharePointSite(K2TextBox site, SolriVo designTimeSite)
         {
-            return DesignTimeValueOf(site.SolriVo, designTimeSite);
+            return DesignTimeFieldOf(site.SolriVo, designTimeSite);
         }
 
-        public string GetSharePointSite(SolriVo site, SolriVo designTimeSite)
+        public SolriVo GetSharePointSite(SolriVo site, SolriVo designTimeSite)
         {
-            return DesignTimeValueOf(site, designTimeSite);
+            return DesignTimeFieldOf(site, designTimeSite);
         }
 
-        public string GetSharePointList(K2TextBox list, SolriVo designTimeList)
+        public SolriVo GetSharePointList(K2TextBox list, SolriVo designTimeList)
         {
-            return DesignTimeValueOf(list.SolriVo, designTimeList);
+            return DesignTimeFieldOf(list.SolriVo, designTimeList);
         }
 
-        public string GetSharePointList(SolriVo list, SolriVo designTimeList)
+        public SolriVo GetSharePointList(SolriVo list, SolriVo designTimeList)
         {
-            return DesignTimeValueOf(list, designTimeList);
+            return DesignTimeFieldOf(list, designTimeList);
         }
 
         /// <summary>Whether the site answers with these credentials.</summary>
@@ -214,19 +221,19 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Common
         /// <summary>Browses the design-time site for the list, library or folder used while the box holds process fields.</summary>
         public void EditSharePointList(SolriVo site, ref SolriVo designTimeSite, SolriVo list, ref SolriVo designTimeList, BrowserType browserType)
         {
-            designTimeList = Browse(DesignTimeValueOf(site, designTimeSite), browserType, null) ?? designTimeList;
+            designTimeList = Browse(DesignTimeFieldOf(site, designTimeSite), browserType, null) ?? designTimeList;
         }
 
         public void EditSharePointContentType(SolriVo site, ref SolriVo designTimeSite, SolriVo list, ref SolriVo designTimeList, SolriVo contentType, ref SolriVo designTimeContentType, bool isRequired, BrowserType browserType)
         {
-            designTimeContentType = Browse(DesignTimeValueOf(site, designTimeSite), BrowserType.ContentType, DesignTimeValueOf(list, designTimeList)) ?? designTimeContentType;
+            designTimeContentType = Browse(DesignTimeFieldOf(site, designTimeSite), BrowserType.ContentType, DesignTimeValueOf(list, designTimeList)) ?? designTimeContentType;
         }
 
-        private SolriVo Browse(string siteUrl, BrowserType type, string parent)
+        private SolriVo Browse(SolriVo site, BrowserType type, string parent)
         {
-            SolriVo result = new SolriVo();
-            using (DialogWindow dialog = new DialogWindow(_host) { SiteURL = siteUrl, Type = type, ParentValue = parent, CredentialCache = _credentials, ResultField = result })
-                return dialog.ShowDialog() == true ? result : null;
+            K2TextBox result = new K2TextBox();
+            using (DialogWindow dialog = new DialogWindow(_host) { SiteURL = site, Type = type, ParentValue = parent, CredentialCache = _credentials, ResultField = result })
+                return dialog.ShowDialog() == true ? result.SolriVo : null;
         }
 
         private ModalWindowButtonTypes Fail(bool failed, string message)

@@ -100,6 +100,19 @@ namespace HostServer
         {
             return _store.SecurityLabels.OrderBy(l => l).ToArray();
         }
+
+        public string GetLabelProvider(string label)
+        {
+            string provider;
+            if (!_store.LabelProviders.TryGetValue(label, out provider))
+                throw new ArgumentException(string.Format("Security label '{0}' has no user manager.", label));
+            return provider;
+        }
+
+        public List<SourceCode.Security.UserRoleManager.Management.Role> GetRoles()
+        {
+            return _store.Roles.ToList();
+        }
     }
 
     [HostedServer("SourceCode.Security.OAuth.Runtime.OAuthManagementServer")]

@@ -56,6 +56,13 @@ namespace HostServer
             return List(_store.SmartObjects.Select(s => s.Current).Where(d => displayName(d).StartsWith(searchString, StringComparison.OrdinalIgnoreCase)).OrderBy(displayName, StringComparer.CurrentCulture));
         }
 
+        /// <summary>The SmartObjects stored in the SmartBox (their types name it): guid -> display name.</summary>
+        public Dictionary<string, string> GetSmartBoxObjects()
+        {
+            return _store.SmartObjects.Where(s => ((string)s.Current.Attribute("types") ?? "").Split(',', ' ').Contains("SmartBox"))
+                .ToDictionary(s => s.Guid.ToString(), s => (string)s.Current.Element("metadata")?.Element("display")?.Element("displayname") ?? s.Name);
+        }
+
         public string GetSmartObjects(string[] names)
         {
             return List(names.Select(_store.FindSmartObject).Where(s => s != null).Select(s => s.Current));

@@ -78,6 +78,9 @@ namespace HostServer
 
         public List<CategoryRecord> Categories { get; } = new List<CategoryRecord>();
         public HashSet<string> SecurityLabels { get; } = new HashSet<string>();
+        /// <summary>The user manager (provider) of each security label.</summary>
+        public Dictionary<string, string> LabelProviders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public List<SourceCode.Security.UserRoleManager.Management.Role> Roles { get; } = new List<SourceCode.Security.UserRoleManager.Management.Role>();
         public List<OAuthResource> OAuthResources { get; } = new List<OAuthResource>();
         public List<ControlTypeInfo> ControlTypes { get; } = new List<ControlTypeInfo>();
         public FileInfoCollection ControlTypeFiles { get; } = new FileInfoCollection();

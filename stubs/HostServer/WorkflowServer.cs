@@ -20,7 +20,7 @@ namespace HostServer
         private static ProcessSet ToProcessSet(WfProcessSet set)
         {
             var process = set.Default;
-            return new ProcessSet { ProcSetID = set.ID, ProcID = process == null ? 0 : process.ID, Folder = set.Folder, Name = set.Name, FullName = set.FullName, Description = set.Description, StringTable = set.StringTable };
+            return new ProcessSet { ProcSetID = set.ID, ProcID = process == null ? 0 : process.ID, Folder = set.Folder, Name = set.Name, FullName = set.FullName, StringTable = set.StringTable };
         }
 
         public ProcessSets GetProcSets()
@@ -35,7 +35,7 @@ namespace HostServer
             var folders = new ProcessFolders();
             foreach (var group in _workflow.ProcessSets.GroupBy(s => s.Folder, StringComparer.OrdinalIgnoreCase))
             {
-                var folder = new ProcessFolder { ID = folders.Count + 1, FolderName = group.First().Folder };
+                var folder = new ProcessFolder { FolderName = group.First().Folder };
                 folder.ProcessSets.AddRange(group.Select(ToProcessSet));
                 folders.Add(folder);
             }
@@ -45,21 +45,20 @@ namespace HostServer
         public Process GetProcess(int procID)
         {
             var process = _workflow.GetProcess(procID);
-            var set = _workflow.SetOf(process);
-            return new Process { ID = process.ID, ProcSetID = set.ID, FullName = set.FullName, VersionNumber = process.Version, VersionLabel = process.Label, VersionDescription = process.Description, DefaultVersion = process.IsDefault };
+            return new Process { ID = process.ID, VersionLabel = process.Label };
         }
 
-        public Activities GetProcActivities(int procID)
+        public ActivityCollection GetProcActivities(int procID)
         {
-            var activities = new Activities();
-            activities.AddRange(_workflow.GetProcess(procID).Activities.Select(a => new Activity { ID = a.ID, ProcID = procID, Name = a.Name, DisplayName = a.DisplayName ?? a.Name, Description = a.Description }));
+            var activities = new ActivityCollection();
+            activities.AddRange(_workflow.GetProcess(procID).Activities.Select(a => new Activity { ID = a.ID, ProcID = procID, Name = a.Name, DisplayName = a.DisplayName ?? a.Name }));
             return activities;
         }
 
         public EventCollection GetActivityEvents(int activityID)
         {
             var events = new EventCollection();
-            events.AddRange(_workflow.GetActivity(activityID).Events.Select(e => new Event { ID = e.ID, ActivityID = activityID, Name = e.Name, EventType = (EventTypes)Enum.Parse(typeof(EventTypes), e.Type) }));
+            events.AddRange(_workflow.GetActivity(activityID).Events.Select(e => new Event { ID = e.ID, Name = e.Name, EventType = (EventTypes)Enum.Parse(typeof(EventTypes), e.Type) }));
             return events;
         }
 
@@ -69,7 +68,7 @@ namespace HostServer
             if (e == null)
                 throw new ArgumentException(string.Format("Event {0} does not exist.", eventID));
             var actions = new EventActions();
-            actions.AddRange(e.Actions.Select((name, i) => new EventAction { ID = i + 1, Name = name }));
+            actions.AddRange(e.Actions.Select(name => new EventAction { Name = name }));
             return actions;
         }
 
@@ -82,14 +81,14 @@ namespace HostServer
         public ProcessDataFields GetProcessDataFields(int procID)
         {
             var fields = new ProcessDataFields();
-            fields.AddRange(_workflow.GetProcess(procID).DataFields.Select(f => new ProcessDataField { ID = f.ID, Name = f.Name, Type = TypeOf(f) }));
+            fields.AddRange(_workflow.GetProcess(procID).DataFields.Select(f => new ProcessDataField { Name = f.Name, Type = TypeOf(f) }));
             return fields;
         }
 
         public ProcessXMLFields GetProcessXMLFields(int procID)
         {
             var fields = new ProcessXMLFields();
-            fields.AddRange(_workflow.GetProcess(procID).XmlFields.Select(f => new ProcessXMLField { ID = f.ID, Name = f.Name }));
+            fields.AddRange(_workflow.GetProcess(procID).XmlFields.Select(f => new ProcessXMLField { Name = f.Name }));
             return fields;
         }
 
@@ -104,14 +103,14 @@ namespace HostServer
         public ActivityDataFields GetActivityDataFields(int procID, int activityID)
         {
             var fields = new ActivityDataFields();
-            fields.AddRange(ActivityOf(procID, activityID).DataFields.Select(f => new ActivityDataField { ID = f.ID, Name = f.Name, Type = TypeOf(f) }));
+            fields.AddRange(ActivityOf(procID, activityID).DataFields.Select(f => new ActivityDataField { Name = f.Name, Type = TypeOf(f) }));
             return fields;
         }
 
         public ActivityXmlFields GetActivityXmlFields(int procID, int activityID)
         {
             var fields = new ActivityXmlFields();
-            fields.AddRange(ActivityOf(procID, activityID).XmlFields.Select(f => new ActivityXMLField { ID = f.ID, Name = f.Name }));
+            fields.AddRange(ActivityOf(procID, activityID).XmlFields.Select(f => new ActivityXMLField { Name = f.Name }));
             return fields;
         }
 
@@ -126,15 +125,17 @@ namespace HostServer
             }).ToList();
         }
 
+        public List<string> ZoneListAll()
+        {
+            return _workflow.Zones.ToList();
+        }
+
         public StringTables GetStringTables()
         {
             var tables = new StringTables();
             foreach (var table in _workflow.StringTables)
             {
-                var result = new StringTable { PrimaryFolder = table.Key };
-                foreach (var entry in table.Value)
-                    result.Entries[entry.Key] = entry.Value;
-                tables.Add(result);
+                tables.Add(new StringTable { PrimaryFolder = table.Key });
             }
             return tables;
         }

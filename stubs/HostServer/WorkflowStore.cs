@@ -118,6 +118,8 @@ namespace HostServer
         public List<WfRight> Rights { get; } = new List<WfRight>();
         /// <summary>String tables by primary folder: name -> value.</summary>
         public Dictionary<string, Dictionary<string, string>> StringTables { get; } = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The names of the server's zones.</summary>
+        public List<string> Zones { get; } = new List<string>();
         /// <summary>Server settings by name (databases, user manager, thread pools, licence).</summary>
         public Dictionary<string, object> Settings { get; } = new Dictionary<string, object>();
 

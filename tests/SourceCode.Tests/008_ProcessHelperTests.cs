@@ -71,7 +71,10 @@ namespace SourceCode.Tests
             TestProcessLoader.Open(_form, process, _folder);
         }
 
-        /// <summary>The helper's tree, after a click on the named child of its root (which loads that category).</summary>
+        /// <summary>
+        /// The helper's tree, after a click on the named child of its root (which loads that
+        /// category). The helper takes presses only after a mouse-up (a click before) has armed it.
+        /// </summary>
         private TreeView ClickCategory(string category)
         {
             TreeView tree = (TreeView)Navigator.SelectedPage.Controls[0].Controls.OfType<TreeView>().Single();
@@ -79,9 +82,10 @@ namespace SourceCode.Tests
             TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == category);
             tree.Nodes[0].Expand();
             Application.DoEvents();
-            MethodInfo raise = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
-            raise.Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0) });
-            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            up.Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0) });
+            up.Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             return tree;
         }
 

@@ -46,7 +46,7 @@ namespace SourceCode.Tests
         internal static frmMelneLin StartStudio(string folder, HostServer.HostServer server, string plugin, string type)
         {
             return TestProcessLoader.StartStudio(folder, "<configuration><appSettings><add key='HostServer' value='Host=127.0.0.1;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True'/></appSettings>" +
-                "<plugins><plugin name='" + plugin + "' type='" + type + "'/></plugins></configuration>");
+                "<environments><environment name='K2Environment'/></environments><plugins><plugin name='" + plugin + "' type='" + type + "'/></plugins></configuration>");
         }
 
         [Fact]

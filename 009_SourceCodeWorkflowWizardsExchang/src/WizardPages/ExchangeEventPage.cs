@@ -379,7 +379,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 		protected SmartObject GetEmailSmartObject()
 		{
 			SmartObject smartObject;
-			using (var _service = new SmartObjects(DesignHelper.GetSmartObjectServerConnectionString()))
+			using (var _service = new SourceCode.Workflow.Common.HostedServers.SmartObjects(DesignHelper.GetSmartObjectServerConnectionString()))
 			{
 				if ((smartObject = _service.GetSmartObject(new Guid("2e15968c-ba36-4262-a5ee-716c7c9c75ed"))) != null)
 					return smartObject;

@@ -2,7 +2,6 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.Exchange;
 using SourceCode.Workflow.Wizards.Common;
 using SourceCode.Workflow.Wizards.Exchange.Resources;
-using SourceCode.Workflow.Wizards.UI;
 using System;
 using System.Linq;
 using System.Windows;

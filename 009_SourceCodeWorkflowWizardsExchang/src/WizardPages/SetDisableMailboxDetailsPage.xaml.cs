@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using SourceCode.Workflow.Design.Exchange;
 using SourceCode.Workflow.Wizards.Common;
 using SourceCode.Workflow.Wizards.Exchange.Resources;
-using SourceCode.Workflow.Wizards.UI;
 
 
 namespace SourceCode.Workflow.Wizards.Exchange.WizardPages

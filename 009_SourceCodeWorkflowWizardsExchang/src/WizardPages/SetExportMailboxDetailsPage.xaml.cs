@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using SourceCode.Design;
 using SourceCode.Framework;
-using SourceCode.Workflow.Authoring.Collections;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Exchange;
 using SourceCode.Workflow.Functions.Design;

@@ -1,4 +1,3 @@
-using SourceCode.Workflow.Design.Events;
 
 
 namespace SourceCode.Workflow.Interop

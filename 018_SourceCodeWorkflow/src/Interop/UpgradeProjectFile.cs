@@ -10,8 +10,6 @@ using SubProject = SourceCode.ProjectSystem.SubProject;
 using AssemblyReference = SourceCode.ProjectSystem.AssemblyReference;
 using ProjectReference = SourceCode.ProjectSystem.ProjectReference;
 using IProjectFile = SourceCode.Framework.IProjectFile;
-using VisualState = SourceCode.Workflow.Authoring.VisualState;
-using StateLinkCondition = SourceCode.Workflow.Authoring.StateLinkCondition;
 using SourceCode.Framework;
 
 namespace SourceCode.Workflow.Interop
@@ -191,13 +189,13 @@ namespace SourceCode.Workflow.Interop
 				switch (project.Language)
 				{
 					case 1:
-						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;
+						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CSharp;
 						break;
 					case 2:
-						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.VB;
+						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.VisualBasic;
 						break;
 					default:
-						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;
+						newProject.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CSharp;
 						break;
 				}
 
@@ -821,16 +819,16 @@ namespace SourceCode.Workflow.Interop
 						case 1:
 
 							procFile.OriginalLanguage = MelneLin.EnumLanguage.CSharp;
-							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;						
+							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CSharp;						
 							break;
 						case 2:
 
 							procFile.OriginalLanguage = MelneLin.EnumLanguage.VBasic;
-							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.VB;						
+							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.VisualBasic;						
 							break;
 						default:
 							procFile.OriginalLanguage = MelneLin.EnumLanguage.CSharp;
-							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CS;						
+							newProcess.DefaultLanguage = SourceCode.Framework.SupportedLanguages.CSharp;						
 							break;
 					}
 

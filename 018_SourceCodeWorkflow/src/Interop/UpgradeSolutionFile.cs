@@ -5,10 +5,6 @@ using System.IO;
 using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Design.Events;
-using SourceCode.Workflow.Design.Lines;
-using SourceCode.Workflow.Design.Activities;
-using SourceCode.Workflow.Design.Services;
 using MelneLinFileReader;
 
 namespace SourceCode.Workflow.Interop

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using ComponentFactory.Krypton.Ribbon;
 using SourceCode.MelneLin.Common;
-using Shared = SourceCode.MelneLin.Processes.KprxShared;
+using Shared = SourceCode.MelneLin.Processes.Shared;
 using SourceCode.MelneLin.Resources;
 using SourceCode.MelneLin.Processes.Resources;
 using System.Windows.Forms;
@@ -397,10 +397,10 @@ namespace SourceCode.MelneLin.Processes
 
         private object HandleGroupButtonEvent(string CommandId)
         {
-            SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums enum1;
+            SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums enum1;
             // Enum.Parse is case-sensitive here and throws ArgumentException when CommandId does
             // not name an enum value.
-            enum1 = (KprxShared.ApplicationProcessRibbonEnums)Enum.Parse(typeof(KprxShared.ApplicationProcessRibbonEnums), CommandId);
+            enum1 = (Shared.ApplicationProcessRibbonEnums)Enum.Parse(typeof(Shared.ApplicationProcessRibbonEnums), CommandId);
             
             // The mapped designer command is sent for every value before the switch. Values
             // without a registered command get the Guid.Empty/-1 ID.
@@ -408,30 +408,30 @@ namespace SourceCode.MelneLin.Processes
 
             switch (enum1)
             {
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_ESCALATIONS:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_Process_ProcessEscalations, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_ESCALATIONS:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_Process_ProcessEscalations, ApplicationManager);
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_PROPERTIES:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_Process_ProcessGeneralPropWiz, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_PROPERTIES:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_Process_ProcessGeneralPropWiz, ApplicationManager);
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_ASSOCIATIONS:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_Process_AssosiationWizGUID, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_ASSOCIATIONS:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_Process_AssosiationWizGUID, ApplicationManager);
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_INTSPWORKFLOW:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_Process_IntSPWorkflowWizGUID, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_INTSPWORKFLOW:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_Process_IntSPWorkflowWizGUID, ApplicationManager);
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_INTSPEVENTS:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_Process_IntSPEventsGUID, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_INTSPEVENTS:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_Process_IntSPEventsGUID, ApplicationManager);
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_INTSMARTFORMS:
-                    SourceCode.MelneLin.Processes.KprxShared.RunThisPropertyWizard(Resource2.String_SmartForms_GUID, ApplicationManager);
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_INTSMARTFORMS:
+                    SourceCode.MelneLin.Processes.Shared.RunThisPropertyWizard(Resource2.String_SmartForms_GUID, ApplicationManager);
                     break;                
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.HOME_PASTE:
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.HOME_PASTE:
                     this.ProcessCommand(enum1);
                     break;                               
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_STARTRULE:
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_STARTRULE:
                     break;
-                case SourceCode.MelneLin.Processes.KprxShared.ApplicationProcessRibbonEnums.PROCESS_FINISHRULE:
+                case SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums.PROCESS_FINISHRULE:
                     break;                                
             }
             return null;
@@ -584,7 +584,7 @@ namespace SourceCode.MelneLin.Processes
 		public ContextShowType ContextShown( string contextName )
 		{
 			// The tab is shown in every context, whatever the name.
-			return ContextShowType.AlwaysShow;    
+			return ContextShowType.Yes;    
 		}
 		
 		#endregion

@@ -210,7 +210,7 @@ namespace SourceCode.MelneLin.Processes
         /// </summary>
         public ContextShowType ContextShown(String contextName)
         {
-            return ContextShowType.Default;
+            return ContextShowType.Agnostic;
         }
 
         #region IPlugin Members

@@ -2,6 +2,7 @@ using SourceCode.Workflow.Design.WordDocuments.Validation;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.Validation
 {

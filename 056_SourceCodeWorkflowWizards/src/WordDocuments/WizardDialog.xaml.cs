@@ -2,15 +2,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
-using Header;
 using SourceCode.Workflow.Design.WordDocuments;
-using SourceCode.Workflow.WizardFramework.Wizards;
 using SourceCode.Workflow.Wizards.WordDocuments.Controls;
 using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.K2Designer;
-using SourceCode.HostClientAPI;
 using SourceCode.Workflow.Wizards.Validation;
+using SourceCode.Workflow.Wizards.Common;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments
 {

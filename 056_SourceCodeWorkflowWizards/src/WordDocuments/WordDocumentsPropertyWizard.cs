@@ -3,11 +3,10 @@ using System.Drawing.Design;
 using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design.WordDocuments;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using SourceCode.Workflow.WizardFramework;
-using SourceCode.Workflow.WizardFramework.Design;
-using SourceCode.Workflow.WizardFramework.Design.UITypeEditors;
+using SourceCode.Workflow.Wizards.Common;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments
 {

@@ -4,14 +4,12 @@ using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.WordDocuments;
-using SourceCode.Workflow.Wizards.Extensions;
-using SourceCode.Workflow.Wizards.WizardPages;
+using SourceCode.Workflow.Wizards.Common.Extensions;
+using SourceCode.Workflow.Wizards.Common;
 using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.WizardFramework.Design;
-using SourceCode.Workflow.WizardFramework.Design.UITypeEditors;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments
 {

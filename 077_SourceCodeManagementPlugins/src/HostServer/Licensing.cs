@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SourceCode.Management.Plugins.Management;
 using System.Resources;
-using SourceCode.Management.Scripts;
 
 namespace SourceCode.Management.Plugins.HostServer
 {

@@ -6,8 +6,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using SourceCode.Workflow.Management;
-using SourceCode.Workflow.Management.                   Criteria;
-using SourceCode.Management.Plugins.HostServer.Management;
 
 
 namespace SourceCode.Management.Plugins.K2Server

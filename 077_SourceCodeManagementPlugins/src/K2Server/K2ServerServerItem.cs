@@ -8,8 +8,6 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 using System.Data;
 using SourceCode.Workflow.Management;
-using SourceCode.Workflow.Management.                   Criteria;
-using SourceCode.Management.Plugins.HostServer.Management;
 
 namespace SourceCode.Management.Plugins.K2Server
 {

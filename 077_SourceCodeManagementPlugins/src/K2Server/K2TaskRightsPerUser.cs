@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SourceCode.Management.Plugins.Management;
 using SourceCode.Hosting.Client.BaseAPI;
 using System.Resources;
-using SourceCode.Management.Scripts;
 
 namespace SourceCode.Management.Plugins.K2Server
 {

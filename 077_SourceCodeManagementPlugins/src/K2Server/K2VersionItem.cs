@@ -1,7 +1,6 @@
 using SourceCode.Management.Plugins.Management;
 using SourceCode.Hosting.Client.BaseAPI;
 using System.Resources;
-using SourceCode.Management.Scripts;
 
 namespace SourceCode.Management.Plugins.K2Server
 {

@@ -108,3 +108,46 @@ namespace SourceCode.MelneLin.Environment.Project
         }
     }
 }
+
+namespace SourceCode.MelneLin.Environment
+{
+    using System.Collections.Generic;
+    using System.Drawing;
+    using SourceCode.MelneLin.Environment.Project;
+
+    /// <summary>
+    /// A "new item" template of a file type: what the new-item dialog shows of it, and Create,
+    /// which makes the item in the project folder.
+    /// </summary>
+    public interface IFileTypeTemplateHandler
+    {
+        event EventHandler OnFileTypeCreating;
+        event EventHandler OnFileTypeCreated;
+
+        string Name { get; }
+        string PreviewTitle { get; }
+        string PreviewDescription { get; }
+        string DefaultProjectItemName { get; }
+        string DefaultProjectItemLocation { get; }
+        Image PreviewImage { get; }
+        Image LargeImage { get; }
+
+        bool Create(string ItemName, string ItemLocation, ProjectFolder prjFolder);
+    }
+
+    /// <summary>
+    /// A file type of the studio (a plug-in): the items of its extension are created, opened into
+    /// the designer (ActivateProjectItem), left (DeActivate) and closed through it.
+    /// </summary>
+    public interface IFileTypeHandler
+    {
+        string ProjectItemExtension { get; }
+        List<IFileTypeTemplateHandler> Templates { get; }
+
+        bool Create(string Name, string ItemLocation, ProjectFolder folder);
+        void OpenProjectItem(ProjectFile projectFile);
+        void ActivateProjectItem(ProjectItemDesignerLoader activatedProjectItem);
+        void DeActivate();
+        bool Close();
+    }
+}

@@ -105,6 +105,7 @@ namespace SourceCode.Workflow.WizardFramework.Controls
         }
 
         public DataTypes[] DataFieldTypeFilter { get; set; }
+        /// <summary>The kind of list the box's browser offers (None: no list browsing).</summary>
         public ListType ListField { get; set; }
 
         /// <summary>The type of the environment field GetDefaultField puts in an empty box.</summary>
@@ -405,5 +406,12 @@ namespace SourceCode.Workflow.WizardFramework.Controls
     /// <summary>The field text box with the look of the newer pages.</summary>
     public class K2TextBoxEx : K2TextBox
     {
+    }
+
+    /// <summary>Kinds of list a text box browses for.</summary>
+    public enum ListType
+    {
+        None,
+        List
     }
 }

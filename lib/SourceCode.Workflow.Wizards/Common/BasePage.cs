@@ -24,7 +24,7 @@ namespace SourceCode.Workflow.Wizards.Common
 
 		#endregion
 
-		internal Boolean IsValid { get; set; }
+		public Boolean IsValid { get; set; }
 
 		public ResManager ResManager { get; protected set; }
 
@@ -225,6 +225,19 @@ namespace SourceCode.Workflow.Wizards.Common
 			// fails.
 			return this.ValidateControl(txt => txt.SolriVo.Parts.Count == 1
 				&& this.IsValidIntegerPart(txt.SolriVo.Parts[0]),
+				txtBox, message);
+		}
+
+		/// <summary>
+		/// Validates that a typed integer lies within min..max; a field part (value known only at
+		/// run time) passes.
+		/// </summary>
+		protected bool ValidateTextBoxHasIntegerInRange(K2TextBox txtBox, String message, int min, int max)
+		{
+			int value;
+			return this.ValidateControl(txt => txt.SolriVo.Parts.Count == 1
+				&& (!(txt.SolriVo.Parts[0] is Design.ValueTypePart)
+					|| (int.TryParse(txt.SolriVo.Parts[0].Text, out value) && value >= min && value <= max)),
 				txtBox, message);
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
@@ -60,77 +61,156 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
         }
     }
 
-    public static class WpfExtensions
-    {
-        public static IEnumerable<T> GetLocigalChildElements<T>(this FrameworkElement element) where T : class
-        {
-            foreach (var child in LogicalTreeHelper.GetChildren(element))
-            {
-                if (child is FrameworkElement)
-                {
-                    foreach (T foundChild in GetLocigalChildElements<T>(child as FrameworkElement))
-                        yield return foundChild;
-                }
-                if (child is T)
-                    yield return child as T;
-            }
-        }
+	public static class WpfExtensions
+	{
+		/// <summary>
+		/// Walks the logical tree depth-first and yields a node's matching descendants before the
+		/// node itself. Nodes that are not FrameworkElement are not descended into, though they are
+		/// still yielded if they match T.
+		/// </summary>
+		public static IEnumerable<T> GetLocigalChildElements<T>(this FrameworkElement element) where T : class
+		{
+			var children = LogicalTreeHelper.GetChildren(element);
+			foreach (var child in children)
+			{
+				if (child is FrameworkElement)
+				{
+					foreach (T foundChild in GetLocigalChildElements<T>(child as FrameworkElement))
+					{
+						yield return foundChild;
+					}
+				}
+				if (child is T)
+				{
+					yield return child as T;
+				}
+			}
+		}
 
-        public static T FindChild<T>(this FrameworkElement element, string name) where T : class
-        {
-            foreach (FrameworkElement foundChild in element.GetLocigalChildElements<FrameworkElement>())
-            {
-                var foundObject = foundChild.FindName(name);
-                if (foundObject != null)
-                    return foundObject as T;
-            }
-            return null;
-        }
+		/// <summary>
+		/// Returns the first name match found through any logical descendant's name scope. If that
+		/// object is not a T, the result is null and the search stops there.
+		/// </summary>
+		public static T FindChild<T>(this FrameworkElement element, string name) where T : class
+		{
+			foreach (FrameworkElement foundChild in element.GetLocigalChildElements<FrameworkElement>())
+			{
+				var foundObject = foundChild.FindName(name);
+				if (foundObject != null)
+				{
+					return foundObject as T;
+				}
+			}
 
-        public static T GetParent<T>(this FrameworkElement element) where T : class
-        {
-            if (element.Parent is T)
-                return element.Parent as T;
-            if (element.Parent is FrameworkElement)
-                return GetParent<T>(element.Parent as FrameworkElement);
-            return null;
-        }
+			return null;
+		}
 
-        public static IEnumerable<T> GetVisualChildElements<T>(this DependencyObject dependencyObject) where T : DependencyObject
-        {
-            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(dependencyObject); i++)
-            {
-                var child = System.Windows.Media.VisualTreeHelper.GetChild(dependencyObject, i);
-                if (child is T)
-                    yield return child as T;
-                else
-                    foreach (T childOfChild in GetVisualChildElements<T>(child))
-                        yield return childOfChild;
-            }
-        }
-    }
+		/// <summary>
+		/// Climbs logical parents only and stops with null at the first parent that is not a
+		/// FrameworkElement.
+		/// </summary>
+		public static T GetParent<T>(this FrameworkElement element) where T : class
+		{
+			var parent = element.Parent;
+
+			if (element.Parent is T)
+			{
+				return element.Parent as T;
+			}
+			if (parent is FrameworkElement)
+			{
+				return GetParent<T>(parent as FrameworkElement);
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Visual-tree search that does not look inside a child once that child matches T, so
+		/// nested matches under a match are never returned.
+		/// </summary>
+		public static IEnumerable<T> GetVisualChildElements<T>(this DependencyObject dependencyObject) where T : DependencyObject
+		{
+			for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(dependencyObject); i++)
+			{
+				var child = System.Windows.Media.VisualTreeHelper.GetChild(dependencyObject, i);
+
+				if (child != null && child is T)
+				{
+					yield return child as T;
+				}
+				else
+				{
+					foreach (T childOfChild in GetVisualChildElements<T>(child))
+					{
+						if (childOfChild != null)
+						{
+							yield return childOfChild;
+						}
+					}
+				}
+			}
+		}
+	}
 
     public static class WizardInitializeArgsExtensions
     {
-        /// <summary>The process of the object the wizard runs on (a process, line or activity); null otherwise.</summary>
-        public static Process GetProcess(this WizardInitializeArgs args)
+        /// <summary>
+        /// Resolves the owning process from a Process, Line or Activity parent; any other parent,
+        /// including null, yields null, so callers must check the result.
+        /// </summary>
+        public static SourceCode.Workflow.Authoring.Process GetProcess(this SourceCode.Framework.WizardInitializeArgs args)
         {
-            if (args.Parent is Process)
-                return args.Parent as Process;
-            if (args.Parent is Line)
-                return (args.Parent as Line).Process;
-            if (args.Parent is Activity)
-                return (args.Parent as Activity).Process;
+            if (args.Parent is SourceCode.Workflow.Authoring.Process)
+            {
+                return args.Parent as SourceCode.Workflow.Authoring.Process;
+            }
+            else if (args.Parent is SourceCode.Workflow.Authoring.Line)
+            {
+                return (args.Parent as SourceCode.Workflow.Authoring.Line).Process;
+            }
+            else if (args.Parent is SourceCode.Workflow.Authoring.Activity)
+            {
+                return (args.Parent as SourceCode.Workflow.Authoring.Activity).Process;
+            }
+
             return null;
         }
     }
 
     public static class SolriVoExtensions
     {
-        /// <summary>Whether the field holds literal values only (no field references).</summary>
+        /// <summary>
+        /// True only when the field has at least one part and every part is a ValueTypePart; an
+        /// empty field gives false.
+        /// </summary>
         public static bool IsOnlyValueTypes(this SolriVo field)
         {
-            return field.Parts.Count > 0 && field.Parts.Cast<SolriVoPart>().All(p => p is ValueTypePart);
+            return field.Parts.Count > 0 && field.Parts<ValueTypePart>().Count() == field.Parts.Count;
+        }
+
+        public static System.Collections.Generic.IEnumerable<SolriVoPart> Parts(this SolriVo field)
+        {
+            return field.Parts.Cast<SolriVoPart>();
+        }
+
+        public static System.Collections.Generic.IEnumerable<TPart> Parts<TPart>(this SolriVo field) where TPart : SolriVoPart
+        {
+            return field.Parts.Cast<SolriVoPart>().OfType<TPart>();
+        }
+
+        /// <summary>
+        /// Only the first part's value type is checked, and a field with no parts is never of any
+        /// type.
+        /// </summary>
+        public static bool IsTypeOf(this SolriVo field, System.Type type)
+        {
+            return field.Parts().Count() > 0 && field.Parts[0].ValueType == type;
+        }
+
+        public static bool IsTypeOf<T>(this SolriVo field)
+        {
+            return field.IsTypeOf(typeof (T));
         }
     }
 }

@@ -6,30 +6,23 @@ using sourceCode = SourceCode.Workflow.Interop.Wizards.Interop;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms.Integration;
-using SourceCode.VisualDesigners.PlugIns;
 using System.Windows.Interop;
 using System.Collections;
-using SourceCode.Eventing.Client.Bindings;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
-using SourceCode.Workflow.Design.Design.Interop;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Design.Interop;
-using SourceCode.Workflow.Globalization;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using project = SourceCode.Workflow.Authoring.ProjectObject;
 using sc = SourceCode.Workflow.Authoring;
 using ico = System.Drawing.Icon;
-using sl = SourceCode.VisualDesigners.PlugIns.SmoothLines;
 using NET = System.Net;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
 using System.Windows.Media.Effects;
 using System.Xml.Serialization;
-using SourceCode.Eventing.Client.Common.Core.Data;
 
 namespace SourceCode.Workflow.Wizards.Interop
 {

@@ -8,30 +8,22 @@ using sourceCode = SourceCode.Workflow.Interop.Wizards.Interop;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms.Integration;
-using SourceCode.VisualDesigners.PlugIns;
 using System.Windows.Interop;
-using SourceCode.Eventing.Client.Bindings;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
-using SourceCode.Workflow.Design.Design.Interop;
 using SourceCode.Configuration;
 using SourceCode.Workflow.Design.Interop;
-using SourceCode.Workflow.Globalization;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using project = SourceCode.Workflow.Authoring.ProjectObject;
 using sc = SourceCode.Workflow.Authoring;
 using ico = System.Drawing.Icon;
-using sl = SourceCode.VisualDesigners.PlugIns.SmoothLines;
 using NET = System.Net;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
 using System.Windows.Media.Effects;
 using System.Xml.Serialization;
-using SourceCode.Workflow.WizardFramework.Pages;
-using SourceCode.Workflow.WizardFramework.Pages.My.Modern;
 
 namespace SourceCode.Workflow.Wizards.Interop
 {
@@ -183,7 +175,7 @@ namespace SourceCode.Workflow.Wizards.Interop
         {
             
             // The current host is closed before the escalation's own property wizards are run.
-            base.Wizard.Host.Close(true);
+            base.Wizard.Host.Close();
             // Only interop escalations can be edited here; any other kind returns after the host
             // has already closed.
             InteropEscalation esc = Activity.Escalations[name] as InteropEscalation;
@@ -197,7 +189,7 @@ namespace SourceCode.Workflow.Wizards.Interop
             // matching order for RunWizard.
             foreach (PropertyWizardDefinition definition in esc.WizardDefinition.PropertyWizardDefinitions)
             {
-                wizards.Add(ConfigurationManager.CreateInstance(definition));
+                wizards.Add(ConfigurationManager.CreateInstance(definition.RegisteredItem));
                 args.Add(new WizardInitializeArgs(esc, false, 0));
             }
 

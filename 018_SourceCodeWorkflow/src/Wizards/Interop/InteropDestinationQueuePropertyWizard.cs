@@ -1,12 +1,9 @@
 using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.Framework.Design;
-using SourceCode.Workflow.Design.Design.Interop;
 using SourceCode.Workflow.Design.Interop;
 using SourceCode.Workflow.WizardFramework;
 using interoppage = SourceCode.Workflow.Interop.Wizards.Interop;
-using SourceCode.Workflow.WizardFramework.Pages;
-using SourceCode.Workflow.WizardFramework.Pages.My.Modern;
 
 namespace SourceCode.Workflow.Wizards.Interop
 {

@@ -16,8 +16,6 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Interop;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.VisualDesigners;
-using SourceCode.Workflow.Design.VisualDesigners;
-using SourceCode.Framework.Utilities;
 
 namespace SourceCode.Workflow.Wizards.Interop
 {

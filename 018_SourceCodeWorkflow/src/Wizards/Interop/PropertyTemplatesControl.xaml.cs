@@ -199,7 +199,7 @@ namespace SourceCode.Workflow.Wizards.Interop
 			}
 
 			if (_wizardHost != null)
-				_wizardHost.Close(true);
+				_wizardHost.Close();
 		}
 
 		#endregion Event Handlers

@@ -5,7 +5,8 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Design.WordDocuments.EventItems;
 using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
-using SourceCode.Workflow.Wizards.WizardPages;
+using SourceCode.Workflow.Wizards.Common;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Controls
 {

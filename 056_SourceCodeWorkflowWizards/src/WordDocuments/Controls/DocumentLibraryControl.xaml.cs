@@ -24,6 +24,7 @@ using SourceCode.Workflow.Design;
 
 using System.Net;
 using System.Collections.Generic;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 #endregion
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Controls

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Header;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.Design.WordDocuments.EventItems;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 using SourceCode.Workflow.Wizards.Validation;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
@@ -11,7 +11,6 @@ using SourceCode.Workflow.Design.WordDocuments.EventItems;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.Functions.Design;
-using SourceCode.Workflow.VisualDesigners.WordDocuments.Wizards.Controls;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Controls
 {

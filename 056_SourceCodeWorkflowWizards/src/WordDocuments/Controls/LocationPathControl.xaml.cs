@@ -8,6 +8,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Controls
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 using SourceCode.Workflow.Wizards.Validation;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
@@ -44,7 +44,7 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.Controls
 			// other value must name an existing process XML field.
 			if (!IsXmlField() && !process.XmlFields.Contains(this.txtItemReferenceField.DesignTimeValue))
 			{
-				this.GetParent<Wizards.WizardPages.BasePage>().ShowK2Error(this.txtItemReferenceField, String.Format("The Reference Field {0} does not exist", this.txtItemReferenceField.DesignTimeValue));
+				this.GetParent<Wizards.Common.BasePage>().ShowK2Error(this.txtItemReferenceField, String.Format("The Reference Field {0} does not exist", this.txtItemReferenceField.DesignTimeValue));
 				// Marks the whole page invalid, not just this control.
 				Page.IsValid = false;
 			}

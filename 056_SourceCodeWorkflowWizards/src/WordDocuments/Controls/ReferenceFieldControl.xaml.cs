@@ -17,6 +17,7 @@ using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using DefaultField = SourceCode.Workflow.Design.SharePoint.ProcessFields.DefaultField;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Controls
 {

@@ -4,9 +4,9 @@ using System.Linq;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Framework;
-using SourceCode.Workflow.Wizards.Framework.Extensions;
 using System.Windows.Controls;
 using System.Windows;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Extensions
 {

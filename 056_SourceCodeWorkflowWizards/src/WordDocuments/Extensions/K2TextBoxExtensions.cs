@@ -4,11 +4,11 @@ using System.Linq;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Framework;
-using SourceCode.Workflow.Wizards.Framework.Extensions;
 using System.Windows.Controls;
 using System.Windows;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Functions.Design;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.Extensions
 {

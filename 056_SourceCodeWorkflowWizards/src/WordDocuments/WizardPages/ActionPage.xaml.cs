@@ -7,13 +7,10 @@ using SourceCode.Framework.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.Wizards.WordDocuments.Properties;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
-using SourceCode.Workflow.Wizards.WordDocuments.WizardPages.Util;
 using SourceCode.Framework;
 using SourceCode.Workflow.Design;
-using SourceCode.Workflow.Wizards.Utils;
-using SourceCode.Workflow.Wizards.WizardPages;
+using SourceCode.Workflow.Wizards.Common;
 
 #endregion
 

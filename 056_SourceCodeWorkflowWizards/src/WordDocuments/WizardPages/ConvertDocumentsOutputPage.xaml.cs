@@ -10,13 +10,9 @@ using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.Design.WordDocuments.EventItems;
 using SourceCode.Workflow.Design.WordDocuments.Extensions;
 using SourceCode.Workflow.Wizards.WordDocuments.Controls;
-using SourceCode.Workflow.Wizards.Utils;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.Wizards.WordDocuments.Properties;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
-using SourceCode.Workflow.Wizards.WizardPages.SmartformWizard;
 using SourceCode.Framework;
-using SourceCode.Workflow.Wizards.WordDocuments.WizardPages.Util;
 
 #endregion
 

@@ -4,11 +4,8 @@ using System.Windows;
 using System.Windows.Input;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.Design.WordDocuments.EventItems;
-using SourceCode.Workflow.Wizards.WordDocuments.Properties;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
-using SourceCode.Workflow.Wizards.WizardPages.SmartformWizard;
 using SourceCode.Framework;
-using SourceCode.Workflow.Wizards.WordDocuments.WizardPages.Util;
 
 #endregion
 

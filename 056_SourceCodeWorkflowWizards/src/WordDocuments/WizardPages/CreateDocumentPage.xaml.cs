@@ -8,10 +8,7 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.Design.WordDocuments.EventItems;
 using SourceCode.Workflow.Wizards.WordDocuments.Resources;
-using SourceCode.Workflow.Wizards.WordDocuments.Utils;
-using SourceCode.Workflow.Wizards.WizardPages.SmartformWizard;
 
-using SourceCode.Workflow.Wizards.WordDocuments.WizardPages.Util;
 using SourceCode.Framework;
 
 #endregion

@@ -44,8 +44,8 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
             // SelectedValuePath is Type, so SaveData reads the enum straight back.
             this.comboLocatedAt.ItemsSource = new[]{
                     new {Display = WordDocumentsResource.strDocumentLocationTypeLocalOrNetwork, Type = DocumentLocationType.LocalOrNetwork},
-                    new {Display = WordDocumentsResource.strDocumentLocationTypeSharePointDocumentLibrary, Type = DocumentLocationType.SharePoint},
-                    new {Display = WordDocumentsResource.strDocumnetLocationTypeItemReference, Type = DocumentLocationType.ItemReferenceURL}};
+                    new {Display = WordDocumentsResource.strDocumentLocationTypeSharePointDocumentLibrary, Type = DocumentLocationType.SharePointDocumentLibrary},
+                    new {Display = WordDocumentsResource.strDocumnetLocationTypeItemReference, Type = DocumentLocationType.ItemReference}};
 
             // The stored type is shown by matching the combo text; any value not listed falls back
             // to local or network.
@@ -54,10 +54,10 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
                 case DocumentLocationType.LocalOrNetwork:
                     this.comboLocatedAt.Text = WordDocumentsResource.strDocumentLocationTypeLocalOrNetwork;
                     break;
-                case DocumentLocationType.SharePoint:
+                case DocumentLocationType.SharePointDocumentLibrary:
                     this.comboLocatedAt.Text = WordDocumentsResource.strDocumentLocationTypeSharePointDocumentLibrary;
                     break;
-                case DocumentLocationType.ItemReferenceURL:
+                case DocumentLocationType.ItemReference:
                     this.comboLocatedAt.Text = WordDocumentsResource.strDocumnetLocationTypeItemReference;
                     break;
                 default:
@@ -153,7 +153,7 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
                     this.itemRefField.Visibility = Visibility.Collapsed;
                     this.lblSetupDesignTimeValues.Visibility = Visibility.Hidden;
                     break;
-                case DocumentLocationType.SharePoint:
+                case DocumentLocationType.SharePointDocumentLibrary:
                     // Both the reference and network rows are collapsed; the library control sits
                     // in a row of its own.
                     this.ReferenceRow.Height = new GridLength(0);
@@ -168,7 +168,7 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
                     // library target supports metadata values.
                     this.docLibControl.SetDesignTimeEditValue();
                     break;
-                case DocumentLocationType.ItemReferenceURL:
+                case DocumentLocationType.ItemReference:
                     // The Auto height shows the reference row only for this type.
                     this.ReferenceRow.Height = new GridLength(1, GridUnitType.Auto);
                     this.NetworkRow.Height = new GridLength(0);

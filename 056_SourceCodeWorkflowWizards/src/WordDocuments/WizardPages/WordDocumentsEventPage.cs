@@ -7,14 +7,14 @@ using SourceCode.Workflow.Wizards.SharePoint.Common;
 using SourceCode.Workflow.Wizards.Validation;
 using SourceCode.Workflow.Wizards.WordDocuments.Controls;
 using SourceCode.Workflow.Wizards.WordDocuments.Extensions;
-using SourceCode.Workflow.Wizards.WordDocuments.Reporting;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
+using ValidationResult = SourceCode.Workflow.Design.WordDocuments.Validation.ValidationResult;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
 {

@@ -1,6 +1,7 @@
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using SourceCode.Workflow.WizardFramework;
+using SourceCode.Workflow.Wizards.Common;
 
 namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
 {

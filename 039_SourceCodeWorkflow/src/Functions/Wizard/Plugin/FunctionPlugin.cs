@@ -9,6 +9,7 @@ using Microsoft.Win32;
 
 namespace SourceCode.Workflow.Functions.Wizard.Plugin
 {
+	[PluginDescription("Functions")]
 	public class FunctionPlugin : ObjectBrowserPlugin
 	{
 		#region Constructors
