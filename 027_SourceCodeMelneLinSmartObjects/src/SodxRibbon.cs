@@ -96,7 +96,7 @@ namespace SourceCode.MelneLin.SmartObjects
         /// <param name="enum1">The enum1.</param>
         public void ProcessCommand(Shared.ApplicationSmartObjectRibbonEnums enum1)
         {
-            SourceCode.MelneLin.Shared.SendCommand(LookupCommand(enum1), K2Env);
+            Shared.SendCommand(LookupCommand(enum1), K2Env);
         }
 
         /// <summary>

@@ -17,7 +17,6 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
     using SourceCode.Workflow.VisualDesigners;
     using SourceCode.Workflow.VisualDesigners.WizardHost;
     using SourceCode.Workflow.SmartWizards.Wizards.Pages;
-    using SourceCode.Workflow.Wizards;
     using SourceCode.Workflow.SmartWizards.Design;
     
     [ConfigurationName("WizardK2SmartWizard Event Wizard")]

@@ -73,7 +73,7 @@ namespace SourceCode.Workflow.ReferenceEvent
             // so files already added are kept.
             if (Extender.Process != null && Extender.CodeFiles.Count == 0)
             {
-                foreach (var file in new Design.CodeFileResolver(Extender, "Design.ReferenceEventItem2\\EventItem").GetCodeFilesFromDisk())
+                foreach (var file in new CodeFileResolver(Extender, "Design.ReferenceEventItem2\\EventItem").GetCodeFilesFromDisk())
                 {
                     Extender.CodeFiles.Add(file);
                 }

@@ -85,6 +85,35 @@ namespace SourceCode.MelneLin
             }
         }
 
+        /// <summary>The file name of a path (after its last separator), without its extension when removeExtension is set.</summary>
+        public static string FileName(string path, bool removeExtension)
+        {
+            string name = path.Substring(path.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+            return removeExtension ? Path.GetFileNameWithoutExtension(name) : name;
+        }
+
+        /// <summary>
+        /// A name for a new project in the folder: the first ProjectN (N from 1) that the folder
+        /// does not hold yet.
+        /// </summary>
+        public static string GetDerivedProjectName(string folder)
+        {
+            int n = 1;
+            while (Directory.Exists(Path.Combine(folder, "Project" + n)))
+                n++;
+            return "Project" + n;
+        }
+
+        /// <summary>
+        /// The process file (.kprx) a template folder holds, as a path below the folder (starting
+        /// with a separator), searching its sub-folders too when recursive; empty when it holds none.
+        /// </summary>
+        public static string GetTemplateFileFromDirectory(string folder, bool recursive)
+        {
+            string[] files = Directory.GetFiles(folder, "*.kprx", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
+            return files.Length == 0 ? string.Empty : files[0].Substring(folder.TrimEnd('\\', '/').Length);
+        }
+
         /// <summary>The text of a file; empty when the file does not exist.</summary>
         public static string ReadFile(string path)
         {

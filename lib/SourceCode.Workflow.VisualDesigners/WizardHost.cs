@@ -152,7 +152,8 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
                     Show(page);
             };
             root.Children.Add(_pageList);
-            _content = new ContentControl();
+            // Pages find the designer framework's host among their parents (window handle, services).
+            _content = new global::SourceCode.Workflow.DesignerFramework.WizardHost(WindowHandle, ServiceProvider);
             root.Children.Add(_content);
             Button back = Add(buttons, "< Back", ShowPreviousPage);
             Button next = Add(buttons, "Next >", ShowNextPage);

@@ -13,6 +13,7 @@ using SourceCode.Workflow.Wizards.ActiveDirectory.Resources;
 using SourceCode.Workflow.Wizards.Common;
 using SourceCode.Workflow.Wizards.Common.Controls;
 using SourceCode.Workflow.Wizards.Common.Extensions;
+using SourceCode.Workflow.Functions.Design;
 
 namespace SourceCode.Workflow.Wizards.ActiveDirectory.Controls
 {

@@ -6,6 +6,7 @@ using SourceCode.Workflow.Design.ActiveDirectory.Validation;
 using SourceCode.Workflow.Design.Common.Extensions;
 using SourceCode.Workflow.Wizards.ActiveDirectory.Resources;
 using SourceCode.Workflow.WizardFramework.Controls;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
 namespace SourceCode.Workflow.Wizards.Validation
 {
