@@ -181,7 +181,7 @@ namespace SourceCode.MelneLin.SmartObjects
 
             // The project name is derived from the MelneLin folder. For example, a derived name
             // "P" gives Personal\MelneLin\P\P followed by the project extension.
-            string _ProjectName = Shared.GetDerivedProjectName(prjFileLocation);
+            string _ProjectName = SourceCode.MelneLin.Shared.GetDerivedProjectName(prjFileLocation);
 
             prjFileLocation = prjFileLocation + _ProjectName + @"\" + _ProjectName + Resource2.String_Enviroment_K2PrjExt;
             return prjFileLocation;

@@ -269,6 +269,19 @@ namespace SourceCode.MelneLin.SmartObjects
 			}
 
 		/// <summary>
+		/// The object browser follows the open item: its plug-ins get the SmartObject as their
+		/// context.
+		/// </summary>
+		private void ResetDataBrowser()
+			{
+			SourceCode.Workflow.Plugins.IObjectBrowserService service = (SourceCode.Workflow.Plugins.IObjectBrowserService)ApplicationManager.GetService(typeof(SourceCode.Workflow.Plugins.IObjectBrowserService));
+			if (service != null)
+				service.Context = ProjectSmartObject;
+			if (K2ObjectBrowser != null)
+				K2ObjectBrowser.ShowPlugins();
+			}
+
+		/// <summary>
 		/// The connection error text takes the place of the designer in the content panel.
 		/// </summary>
 		private void ShowFailedConnectionControl(string ConnectionResult)

@@ -16,9 +16,9 @@ namespace SourceCode.MelneLin
         /// <summary>The configuration environment whose services and plug-ins the studio loads.</summary>
         public const string EnvironmentName = "K2Environment";
 
-        private readonly Form _mainForm;
+        private readonly ComponentFactory.Krypton.Toolkit.KryptonForm _mainForm;
 
-        public MelneLin(Form mainForm)
+        public MelneLin(ComponentFactory.Krypton.Toolkit.KryptonForm mainForm)
         {
             _mainForm = mainForm;
             ApplicationManager = new K2ApplicationManager(mainForm);

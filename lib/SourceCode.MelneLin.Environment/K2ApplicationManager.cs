@@ -24,7 +24,7 @@ namespace SourceCode.MelneLin
         private bool _doubleBuffer;
         private SourceCode.MelneLin.Environment.MelneLinGuidesConfiguration _guides;
 
-        public K2ApplicationManager(Form mainForm)
+        public K2ApplicationManager(ComponentFactory.Krypton.Toolkit.KryptonForm mainForm)
         {
             MainForm = mainForm;
             MelneLinProfileConfiguration = Shared.LoadConfig();
@@ -35,7 +35,7 @@ namespace SourceCode.MelneLin
         /// <summary>Raised when the main form closes, so open items can close.</summary>
         public event EventHandler ApplicationClosing;
 
-        public Form MainForm { get; private set; }
+        public ComponentFactory.Krypton.Toolkit.KryptonForm MainForm { get; private set; }
         public K2ServiceProvider ServiceProvider { get { return _serviceProvider; } }
         public MelneLinProfileConfiguration MelneLinProfileConfiguration { get; private set; }
 

@@ -114,6 +114,27 @@ namespace SourceCode.MelneLin
             return files.Length == 0 ? string.Empty : files[0].Substring(folder.TrimEnd('\\', '/').Length);
         }
 
+        /// <summary>Whether the site answers on the workflow's SharePoint web service (under _vti_bin).</summary>
+        public static bool CanConnectToK2SPWebservices(string siteUrl)
+        {
+            try
+            {
+                System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(siteUrl.TrimEnd('/') + "/" + SourceCode.MelneLin.Resources.Resource2.String_Process_K2SPSites);
+                request.UseDefaultCredentials = true;
+                request.Timeout = 15000;
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+                    return response.StatusCode == System.Net.HttpStatusCode.OK;
+            }
+            catch (System.Net.WebException)
+            {
+                return false;
+            }
+            catch (UriFormatException)
+            {
+                return false;
+            }
+        }
+
         /// <summary>The text of a file; empty when the file does not exist.</summary>
         public static string ReadFile(string path)
         {

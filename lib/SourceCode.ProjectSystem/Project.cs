@@ -131,7 +131,7 @@ namespace SourceCode.ProjectSystem
         }
 
         public Guid Guid { get; set; }
-        public string FolderPath { get; set; }
+        public new string FolderPath { get; set; }
         public string FileName { get; set; }
 
         public string FullFileName

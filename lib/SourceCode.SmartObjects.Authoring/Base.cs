@@ -35,8 +35,11 @@ namespace SourceCode.SmartObjects.Authoring
         }
     }
 
-    /// <summary>Base of the authoring objects: each knows its container and writes itself as XML.</summary>
-    public abstract class PersistableContainerObjectXmlTextSerializable
+    /// <summary>
+    /// Base of the authoring objects: each knows its container and writes itself as XML; as
+    /// persistable objects they can be the content of a designer.
+    /// </summary>
+    public abstract class PersistableContainerObjectXmlTextSerializable : SourceCode.Framework.PersistableContainerObject
     {
         protected PersistableContainerObjectXmlTextSerializable()
         {
@@ -46,7 +49,7 @@ namespace SourceCode.SmartObjects.Authoring
         public string Name { get { return Metadata.Name; } set { Metadata.Name = value; } }
         public string DisplayName { get { return Metadata.DisplayName; } set { Metadata.DisplayName = value; } }
         public Metadata Metadata { get; set; }
-        public object Container { get; set; }
+        public new object Container { get; set; }
         public bool Inconsistent { get; set; }
 
         public abstract XElement ToXElement();
@@ -67,7 +70,7 @@ namespace SourceCode.SmartObjects.Authoring
             ToXml(stream);
         }
 
-        public T FindContainerOfType<T>() where T : class
+        public new T FindContainerOfType<T>() where T : class
         {
             object current = Container;
             while (current != null)

@@ -14,7 +14,7 @@ namespace SourceCode.SmartObjects.Authoring
     /// The design of a SmartObject: its properties, its methods (each bound to a service object
     /// method through an execution block) and its associations with other SmartObjects.
     /// </summary>
-    public class SmartObjectDefinition : PersistableContainerObjectXmlTextSerializable
+    public partial class SmartObjectDefinition : PersistableContainerObjectXmlTextSerializable
     {
         public SmartObjectDefinition()
         {

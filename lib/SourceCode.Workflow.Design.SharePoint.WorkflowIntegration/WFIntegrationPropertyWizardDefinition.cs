@@ -3,9 +3,74 @@ using SourceCode.Configuration;
 using SourceCode.Framework;
 using SourceCode.SharePoint.WebServices;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Workflow.Common.WorkflowIntegration;
+
+namespace SourceCode.Workflow.Common.WorkflowIntegration
+{
+    /// <summary>What the forms of a SharePoint workflow are made with.</summary>
+    public enum FormsTechnologies
+    {
+        ActiveXInfoPath,
+        BrowserInfoPath
+    }
+
+    /// <summary>Where the forms' schema comes from.</summary>
+    public enum FormsSources
+    {
+        ClientSchema,
+        ServerSchema
+    }
+
+    /// <summary>Which form opens by default: the one that starts the workflow, or the others.</summary>
+    public enum DefaultFormTypes
+    {
+        Initiation,
+        OtherForms
+    }
+}
 
 namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
 {
+    /// <summary>A form of the SharePoint workflow (association, instantiation): how it is made and which opens by default.</summary>
+    public class SPFormDefinition : PersistableContainerObject
+    {
+        public FormsTechnologies FormsTechnology { get; set; }
+        public FormsSources FormsSource { get; set; }
+        public DefaultFormTypes DefaultFormType { get; set; }
+
+        protected override void OnSave(ISerializationInfo content)
+        {
+            base.OnSave(content);
+            content.SetProperty("FormsTechnology", FormsTechnology);
+            content.SetProperty("FormsSource", FormsSource);
+            content.SetProperty("DefaultFormType", DefaultFormType);
+        }
+
+        protected override void OnLoad(ISerializationInfo content)
+        {
+            base.OnLoad(content);
+            if (content.HasProperty("FormsTechnology"))
+                FormsTechnology = (FormsTechnologies)content.GetPropertyAsEnum("FormsTechnology", typeof(FormsTechnologies));
+            if (content.HasProperty("FormsSource"))
+                FormsSource = (FormsSources)content.GetPropertyAsEnum("FormsSource", typeof(FormsSources));
+            if (content.HasProperty("DefaultFormType"))
+                DefaultFormType = (DefaultFormTypes)content.GetPropertyAsEnum("DefaultFormType", typeof(DefaultFormTypes));
+        }
+
+        public override T Clone<T>()
+        {
+            T clone = base.Clone<T>();
+            SPFormDefinition form = clone as SPFormDefinition;
+            if (form != null)
+            {
+                form.FormsTechnology = FormsTechnology;
+                form.FormsSource = FormsSource;
+                form.DefaultFormType = DefaultFormType;
+            }
+            return clone;
+        }
+    }
+
     /// <summary>What a SharePoint workflow process is associated with.</summary>
     public enum SPAction
     {
@@ -115,6 +180,14 @@ namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
         private SPAction _selectedAction = SPAction.List;
         private SPListDefinition _associatedList;
         private SPContentTypeDefinition _associatedContentType;
+        private SolriVo _webServicesSiteURL;
+        private SolriVo _k2ManagementServerName;
+        private SolriVo _k2ServerName;
+        private SolriVo _associationDescription;
+        private SPListDefinition _taskList;
+        private SPListDefinition _historyList;
+        private SPFormDefinition _associationForm;
+        private SPFormDefinition _instantiationForm;
 
         public WFIntegrationPropertyWizardDefinition()
         {
@@ -132,7 +205,72 @@ namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
             _siteURL = new SolriVo(this);
             _associatedList = new SPListDefinition { Container = this };
             _associatedContentType = new SPContentTypeDefinition { Container = this };
+            _webServicesSiteURL = new SolriVo(this);
+            _k2ManagementServerName = new SolriVo(this);
+            _k2ServerName = new SolriVo(this);
+            _associationDescription = new SolriVo(this);
+            _taskList = new SPListDefinition { Container = this };
+            _historyList = new SPListDefinition { Container = this };
+            _associationForm = new SPFormDefinition { Container = this };
+            _instantiationForm = new SPFormDefinition { Container = this };
         }
+
+        /// <summary>The site of the workflow web services.</summary>
+        public SolriVo WebServicesSiteURL
+        {
+            get { return _webServicesSiteURL; }
+            set { OnNotifyPropertyChanged("WebServicesSiteURL", ref _webServicesSiteURL, value); }
+        }
+
+        public SolriVo K2ManagementServerName
+        {
+            get { return _k2ManagementServerName; }
+            set { OnNotifyPropertyChanged("K2ManagementServerName", ref _k2ManagementServerName, value); }
+        }
+
+        public SolriVo K2ServerName
+        {
+            get { return _k2ServerName; }
+            set { OnNotifyPropertyChanged("K2ServerName", ref _k2ServerName, value); }
+        }
+
+        public SolriVo AssociationDescription
+        {
+            get { return _associationDescription; }
+            set { OnNotifyPropertyChanged("AssociationDescription", ref _associationDescription, value); }
+        }
+
+        /// <summary>The list of the workflow's tasks.</summary>
+        public SPListDefinition TaskList
+        {
+            get { return _taskList; }
+            set { OnNotifyPropertyChanged("TaskList", ref _taskList, value); }
+        }
+
+        /// <summary>The list of the workflow's history.</summary>
+        public SPListDefinition HistoryList
+        {
+            get { return _historyList; }
+            set { OnNotifyPropertyChanged("HistoryList", ref _historyList, value); }
+        }
+
+        public SPFormDefinition AssociationForm
+        {
+            get { return _associationForm; }
+            set { OnNotifyPropertyChanged("AssociationForm", ref _associationForm, value); }
+        }
+
+        public SPFormDefinition InstantiationForm
+        {
+            get { return _instantiationForm; }
+            set { OnNotifyPropertyChanged("InstantiationForm", ref _instantiationForm, value); }
+        }
+
+        public FormsTechnologies FormsTechnology { get; set; }
+        public FormsSources FormsSource { get; set; }
+
+        /// <summary>Whether creating an item starts the workflow.</summary>
+        public bool AllowStartOnItemCreated { get; set; }
 
         public SolriVo SiteURL
         {
@@ -165,6 +303,17 @@ namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
             content.SetProperty("SelectedAction", _selectedAction);
             content.SetProperty("AssociatedList", _associatedList);
             content.SetProperty("AssociatedContentType", _associatedContentType);
+            content.SetProperty("WebServicesSiteURL", _webServicesSiteURL);
+            content.SetProperty("K2ManagementServerName", _k2ManagementServerName);
+            content.SetProperty("K2ServerName", _k2ServerName);
+            content.SetProperty("AssociationDescription", _associationDescription);
+            content.SetProperty("TaskList", _taskList);
+            content.SetProperty("HistoryList", _historyList);
+            content.SetProperty("AssociationForm", _associationForm);
+            content.SetProperty("InstantiationForm", _instantiationForm);
+            content.SetProperty("FormsTechnology", FormsTechnology);
+            content.SetProperty("FormsSource", FormsSource);
+            content.SetProperty("AllowStartOnItemCreated", AllowStartOnItemCreated);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -178,6 +327,28 @@ namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
                 AssociatedList = (SPListDefinition)content.GetPropertyAsPersistableObject("AssociatedList");
             if (content.HasProperty("AssociatedContentType"))
                 AssociatedContentType = (SPContentTypeDefinition)content.GetPropertyAsPersistableObject("AssociatedContentType");
+            if (content.HasProperty("WebServicesSiteURL"))
+                WebServicesSiteURL = (SolriVo)content.GetPropertyAsPersistableObject("WebServicesSiteURL");
+            if (content.HasProperty("K2ManagementServerName"))
+                K2ManagementServerName = (SolriVo)content.GetPropertyAsPersistableObject("K2ManagementServerName");
+            if (content.HasProperty("K2ServerName"))
+                K2ServerName = (SolriVo)content.GetPropertyAsPersistableObject("K2ServerName");
+            if (content.HasProperty("AssociationDescription"))
+                AssociationDescription = (SolriVo)content.GetPropertyAsPersistableObject("AssociationDescription");
+            if (content.HasProperty("TaskList"))
+                TaskList = (SPListDefinition)content.GetPropertyAsPersistableObject("TaskList");
+            if (content.HasProperty("HistoryList"))
+                HistoryList = (SPListDefinition)content.GetPropertyAsPersistableObject("HistoryList");
+            if (content.HasProperty("AssociationForm"))
+                AssociationForm = (SPFormDefinition)content.GetPropertyAsPersistableObject("AssociationForm");
+            if (content.HasProperty("InstantiationForm"))
+                InstantiationForm = (SPFormDefinition)content.GetPropertyAsPersistableObject("InstantiationForm");
+            if (content.HasProperty("FormsTechnology"))
+                FormsTechnology = (FormsTechnologies)content.GetPropertyAsEnum("FormsTechnology", typeof(FormsTechnologies));
+            if (content.HasProperty("FormsSource"))
+                FormsSource = (FormsSources)content.GetPropertyAsEnum("FormsSource", typeof(FormsSources));
+            if (content.HasProperty("AllowStartOnItemCreated"))
+                AllowStartOnItemCreated = content.GetPropertyAsBoolean("AllowStartOnItemCreated");
         }
 
         public override T Clone<T>()
@@ -190,6 +361,17 @@ namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
                 definition._selectedAction = _selectedAction;
                 definition.AssociatedList = _associatedList.Clone<SPListDefinition>();
                 definition.AssociatedContentType = _associatedContentType.Clone<SPContentTypeDefinition>();
+                definition.WebServicesSiteURL = _webServicesSiteURL.Clone<SolriVo>();
+                definition.K2ManagementServerName = _k2ManagementServerName.Clone<SolriVo>();
+                definition.K2ServerName = _k2ServerName.Clone<SolriVo>();
+                definition.AssociationDescription = _associationDescription.Clone<SolriVo>();
+                definition.TaskList = _taskList.Clone<SPListDefinition>();
+                definition.HistoryList = _historyList.Clone<SPListDefinition>();
+                definition.AssociationForm = _associationForm.Clone<SPFormDefinition>();
+                definition.InstantiationForm = _instantiationForm.Clone<SPFormDefinition>();
+                definition.FormsTechnology = FormsTechnology;
+                definition.FormsSource = FormsSource;
+                definition.AllowStartOnItemCreated = AllowStartOnItemCreated;
             }
             return clone;
         }

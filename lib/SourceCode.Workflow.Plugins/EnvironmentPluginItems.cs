@@ -34,6 +34,22 @@ namespace SourceCode.Workflow.Plugins.EnvironmentSettings
         }
     }
 
+    /// <summary>An object-browser plug-in listing fields of the environment library.</summary>
+    public class EnvironmentPlugin : ObjectBrowserPlugin
+    {
+        /// <summary>
+        /// The environment library changed: the plug-in's nodes are loaded again, now, or with
+        /// the next context change when deferred.
+        /// </summary>
+        public void NotifyRefresh(bool deferred)
+        {
+            if (deferred)
+                ResetPending = true;
+            else
+                Reset();
+        }
+    }
+
     /// <summary>A node standing for one environment field.</summary>
     public class EnvironmentPluginField : ObjectBrowserItem
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using SourceCode.MelneLin.Common;
 using SourceCode.MelneLin.Environment;
 using System.Windows.Forms;
 using SourceCode.Workflow.Authoring;
@@ -218,7 +219,7 @@ namespace SourceCode.MelneLin.Processes
             // For example, the path becomes "<Personal>\MelneLin\<name>\<name>" plus the project
             // extension. The derived project name is used both as the folder and as the file name.
             strDefPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\MelneLin\";
-            string strProjectName = Shared.GetDerivedProjectName(strDefPath);
+            string strProjectName = SourceCode.MelneLin.Shared.GetDerivedProjectName(strDefPath);
             strDefPath = (strDefPath + strProjectName) +@"\" + strProjectName + Resource2.String_Enviroment_K2PrjExt;
             return strDefPath;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using SourceCode.MelneLin.Common;
 using SourceCode.MelneLin.Environment;
 using System.Windows.Forms;
 using SourceCode.Workflow.Authoring;
@@ -122,9 +123,9 @@ namespace SourceCode.MelneLin.Processes
             try
             {
                 StringBuilder strbProjectItem = new StringBuilder();
-                // Only a FormResult of DialogResult.None skips creation. Any other result, whether
-                // OK or some other value, goes on to build and save the process.
-                if (frmSharePointForm.FormResult != DialogResult.None)
+                // Only a cancelled dialog (FormCancel) skips creation; otherwise the process is
+                // built and saved.
+                if (frmSharePointForm.FormResult != Shared.FormResults.FormCancel)
                 {
                     DefaultProcess p = new DefaultProcess();
                     p.Name = _processItemName;
@@ -271,7 +272,7 @@ namespace SourceCode.MelneLin.Processes
             // For example, the path becomes "<Personal>\MelneLin\<name>\<name>" plus the project
             // extension. The derived name is used for both the folder and the file.
             strDefPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\MelneLin\";
-            string strProjectName = Shared.GetDerivedProjectName(strDefPath);
+            string strProjectName = SourceCode.MelneLin.Shared.GetDerivedProjectName(strDefPath);
             strDefPath = (strDefPath + strProjectName) + @"\" + strProjectName + Resource2.String_Enviroment_K2PrjExt;
             return strDefPath;
         }

@@ -63,7 +63,7 @@ namespace SourceCode.MelneLin.Processes
             defaultRootObject.Name = this.ProjectFile.Name;
             //Set the Wizard Definition
             defaultRootObject.WizardDefinition = new DefaultWizardDefinition(
-                ConfigurationManager.Wizards[Resources.Resource2.String_Process_DefualtProcessWizard]);
+                ConfigurationManager.Wizards[SourceCode.MelneLin.Resources.Resource2.String_Process_DefualtProcessWizard]);
             defaultRootObject.WizardDefinition.Status = Framework.WizardStatus.Complete;
 
             ////Create a view for the process

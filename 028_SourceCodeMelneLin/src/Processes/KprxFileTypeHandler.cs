@@ -932,6 +932,24 @@ namespace SourceCode.MelneLin.Processes
             }
         }
 
+        /// <summary>
+        /// The object browser follows the open item: its plug-ins get the process as their
+        /// context.
+        /// </summary>
+        private void ResetDataBrowser()
+        {
+            var service = (SourceCode.Workflow.Plugins.IObjectBrowserService)ApplicationManager.GetService(typeof(SourceCode.Workflow.Plugins.IObjectBrowserService));
+            if (service != null)
+            {
+                service.Context = ProjectProcess;
+            }
+
+            if (K2ObjectBrowser != null)
+            {
+                K2ObjectBrowser.ShowPlugins();
+            }
+        }
+
         #endregion CALRELIO Event Handlers
 
         #region Internals

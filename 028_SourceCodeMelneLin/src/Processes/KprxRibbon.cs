@@ -5,6 +5,7 @@ using System.Resources;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using ComponentFactory.Krypton.Ribbon;
+using SourceCode.Framework;
 using SourceCode.MelneLin.Common;
 using Shared = SourceCode.MelneLin.Processes.Shared;
 using SourceCode.MelneLin.Resources;

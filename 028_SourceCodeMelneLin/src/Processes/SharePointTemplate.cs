@@ -9,6 +9,8 @@ using SourceCode.Clients.Diagnostics;
 using SourceCode.Configuration;
 using SourceCode.EnvironmentSettings.Cache;
 using SourceCode.EnvironmentSettings.Client;
+using SourceCode.Framework;
+using SourceCode.MelneLin.Common;
 using SourceCode.MelneLin.Environment;
 using SourceCode.MelneLin.Resources;
 using SourceCode.Workflow.Authoring;
@@ -78,7 +80,7 @@ namespace SourceCode.MelneLin.Processes
         private string GetDefaultProjectItemLocation()
         {
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\MelneLin\";
-            string activeK2ProjectName = Shared.GetDerivedProjectName(path);
+            string activeK2ProjectName = SourceCode.MelneLin.Shared.GetDerivedProjectName(path);
             path = path + activeK2ProjectName + @"\" + activeK2ProjectName + Resource2.String_Enviroment_K2PrjExt;
             return path;
         }
@@ -125,7 +127,7 @@ namespace SourceCode.MelneLin.Processes
         {
             try
             {
-                if (this.frmSharePointForm.FormResult != ApplicationManager.DialogResult.Cancel)
+                if (this.frmSharePointForm.FormResult != Shared.FormResults.FormCancel)
                 {
                     DefaultProcess defaultProcess;
                     defaultProcess = new DefaultProcess();

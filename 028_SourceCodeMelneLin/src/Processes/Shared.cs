@@ -6,6 +6,7 @@ using SourceCode.MelneLin.Environment;
 using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.VisualDesigners;
+using SourceCode.Workflow.VisualDesigners.WizardHost;
 using System.ComponentModel.Design;
 using SourceCode.Framework;
 using SourceCode.MelneLin.Resources;

@@ -492,7 +492,7 @@ namespace SourceCode.MelneLin.Processes
                 foreach (string subdir in Directory.GetDirectories(folder))
                 {
                     var nT = new TemplateTemplate(ApplicationManager);
-                    nT.TemplatePath = subdir + Shared.GetTemplateFileFromDirectory(subdir, false);
+                    nT.TemplatePath = subdir + SourceCode.MelneLin.Shared.GetTemplateFileFromDirectory(subdir, false);
                     this.Templates.Add(nT);
 
                 }
@@ -714,7 +714,7 @@ namespace SourceCode.MelneLin.Processes
 		{
 			// The item name is the file name up to its first dot. For example
 			// "Order.Approval.kprx" gives "Order".
-			string ProjectItem_Name = Shared.FileName(projectFile.FullFileName, false).Split('.')[0];
+			string ProjectItem_Name = SourceCode.MelneLin.Shared.FileName(projectFile.FullFileName, false).Split('.')[0];
 
 			if (ProjectFolder == null){
 

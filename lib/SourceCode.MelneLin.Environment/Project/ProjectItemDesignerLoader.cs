@@ -40,6 +40,27 @@ namespace SourceCode.MelneLin.Environment.Project
             get { return _host == null ? null : (ISelectionService)_host.GetService(typeof(ISelectionService)); }
         }
 
+        /// <summary>
+        /// The view of the item's root designer, which runs the studio's commands; null until the
+        /// item is loaded onto a design surface or when its designer has no such view.
+        /// </summary>
+        public IDesignerHostView HostView
+        {
+            get
+            {
+                IComponent root = RootComponent as IComponent;
+                return _host == null || root == null ? null : _host.GetDesigner(root) as IDesignerHostView;
+            }
+        }
+
+        /// <summary>Has the item's view bring the state of its commands up to date.</summary>
+        public void QueryCommands()
+        {
+            IDesignerHostView view = HostView;
+            if (view != null)
+                view.QueryCommands();
+        }
+
         /// <summary>The file the item is read from and written to.</summary>
         protected abstract string FileName { get; }
 

@@ -1,0 +1,1 @@
+namespace SourceCode.Workflow.Design.EnvironmentSettings { public class SharePointURL : SourceCode.EnvironmentSettings.Client.EnvironmentField { } }
