@@ -4,6 +4,7 @@ using System.Drawing;
 using SourceCode.ProjectSystem;
 using SourceCode.MelneLin;
 using System.IO;
+using SourceCode.MelneLin.Common;
 using SourceCode.MelneLin.Environment;
 
 namespace SourceCode.MelneLin

@@ -6,6 +6,7 @@ namespace SourceCode.MelneLin
     using ComponentFactory.Krypton.Toolkit;
     using SourceCode.Workflow.Authoring;
     using SourceCode.Workflow.Design;
+    using SourceCode.MelneLin.Common;
 
     /// <summary>
     /// Dialog that edits the grid and canvas size of the active process's diagram view; both values

@@ -43,7 +43,9 @@ namespace SourceCode.SmartObjects.Authoring
                 if (_views == null)
                 {
                     _views = new List<SmartObjectView>();
+                    // The view belongs to the definition once its rows are in: changes to it then mark the definition.
                     _currentView = new SmartObjectGridView(this);
+                    _currentView.Container = this;
                     _views.Add(_currentView);
                 }
                 return _views;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
+using System.Windows.Forms;
 using SourceCode.Framework;
 using SourceCode.SmartObjects.Authoring;
 using Commands = SourceCode.SmartObjects.Authoring.StandardCommands;
@@ -12,19 +11,20 @@ using Commands = SourceCode.SmartObjects.Authoring.StandardCommands;
 namespace SourceCode.SmartObjects.VisualDesigners
 {
     /// <summary>
-    /// The designer of a SmartObject definition: the rows of its grid view (properties, methods)
-    /// in two lists with their toolbars. The studio's ribbon runs its commands (ExecuteCommand);
-    /// the selection of the lists is the grid view's selection.
+    /// The designer of a SmartObject definition, a Windows Forms control: the rows of its grid
+    /// view (properties, methods) in two lists with their toolbars. The studio's ribbon runs its
+    /// commands (ExecuteCommand); the selection of the lists is the designer's selection.
     /// </summary>
     public class SODDesigner : UserControl, IRootDesigner, IDesignerHostView
     {
         private readonly Dictionary<CommandID, Action> _commands = new Dictionary<CommandID, Action>();
-        private readonly List<Button> _buttons = new List<Button>();
-        private readonly ToolBar _toolBar = new ToolBar();
-        private readonly ToolBar _propertiesToolBar = new ToolBar();
-        private readonly ToolBar _methodsToolBar = new ToolBar();
-        private readonly ListBox _properties = new ListBox { SelectionMode = SelectionMode.Extended };
-        private readonly ListBox _methods = new ListBox { SelectionMode = SelectionMode.Extended };
+        private readonly List<ToolStripButton> _buttons = new List<ToolStripButton>();
+        private readonly ToolStrip _toolBar = new ToolStrip();
+        private readonly ToolStrip _propertiesToolBar = new ToolStrip();
+        private readonly ToolStrip _methodsToolBar = new ToolStrip();
+        private readonly ListBox _properties = new ListBox { Dock = DockStyle.Fill, SelectionMode = SelectionMode.MultiExtended, Name = "Properties" };
+        private readonly ListBox _methods = new ListBox { Dock = DockStyle.Fill, SelectionMode = SelectionMode.MultiExtended, Name = "Methods" };
+        private Delegate _wpfKeyDown;
         private SmartObjectDefinition _definition;
         private SmartObjectGridView _grid;
         private bool _advanced;
@@ -34,9 +34,9 @@ namespace SourceCode.SmartObjects.VisualDesigners
         {
             _commands[Commands.AdvancedMode] = delegate { _advanced = true; };
             _commands[Commands.SimpleMode] = delegate { _advanced = false; };
-            _commands[Commands.HideToolBar] = delegate { _toolBar.Visibility = Visibility.Collapsed; };
-            _commands[Commands.HidePropertiesToolBar] = delegate { _propertiesToolBar.Visibility = Visibility.Collapsed; };
-            _commands[Commands.HideMethodToolBar] = delegate { _methodsToolBar.Visibility = Visibility.Collapsed; };
+            _commands[Commands.HideToolBar] = delegate { _toolBar.Visible = false; };
+            _commands[Commands.HidePropertiesToolBar] = delegate { _propertiesToolBar.Visible = false; };
+            _commands[Commands.HideMethodToolBar] = delegate { _methodsToolBar.Visible = false; };
             _commands[Commands.AddProperty] = AddProperty;
             _commands[Commands.RemoveProperty] = delegate { RemoveProperties(SelectedProperties()); };
             _commands[Commands.RemoveAllProperties] = delegate { RemoveProperties(_definition.Properties.ToList()); };
@@ -59,40 +59,42 @@ namespace SourceCode.SmartObjects.VisualDesigners
             AddButton(_methodsToolBar, "Remove All", Commands.RemoveMethods);
             AddButton(_methodsToolBar, "Create SmartBox Methods", Commands.CreateSmartBoxMethods);
 
-            _properties.SelectionChanged += delegate { Select(); };
-            _methods.SelectionChanged += delegate { Select(); };
+            _properties.SelectedIndexChanged += delegate { SelectRows(); };
+            _methods.SelectedIndexChanged += delegate { SelectRows(); };
 
-            Grid lists = new Grid();
-            lists.ColumnDefinitions.Add(new ColumnDefinition());
-            lists.ColumnDefinitions.Add(new ColumnDefinition());
-            lists.Children.Add(Section("Properties", _propertiesToolBar, _properties, 0));
-            lists.Children.Add(Section("Methods", _methodsToolBar, _methods, 1));
-            DockPanel panel = new DockPanel();
-            DockPanel.SetDock(_toolBar, Dock.Top);
-            panel.Children.Add(_toolBar);
-            panel.Children.Add(lists);
-            Content = panel;
+            SplitContainer lists = new SplitContainer { Dock = DockStyle.Fill };
+            lists.Panel1.Controls.Add(Section("Properties", _propertiesToolBar, _properties));
+            lists.Panel2.Controls.Add(Section("Methods", _methodsToolBar, _methods));
+            Controls.Add(lists);
+            Controls.Add(_toolBar);
+        }
+
+        /// <summary>
+        /// The studio's WPF key handlers. Kept for a WPF view of the definition; this Windows Forms
+        /// designer raises none of them: its own toolbars run its commands.
+        /// </summary>
+        public new event System.Windows.Input.KeyEventHandler KeyDown
+        {
+            add { _wpfKeyDown = Delegate.Combine(_wpfKeyDown, value); }
+            remove { _wpfKeyDown = Delegate.Remove(_wpfKeyDown, value); }
         }
 
         /// <summary>The studio's main window, owner of the windows the designer opens.</summary>
         public IntPtr ParentHandle { get; private set; }
 
-        private void AddButton(ToolBar toolBar, string text, CommandID command)
+        private void AddButton(ToolStrip toolBar, string text, CommandID command)
         {
-            Button button = new Button { Content = text, Tag = command };
+            ToolStripButton button = new ToolStripButton(text) { Tag = command };
             button.Click += delegate { ExecuteCommand(new DesignerCommandId(command.Guid, command.ID), new ExecuteCommandEventArgs()); };
             toolBar.Items.Add(button);
             _buttons.Add(button);
         }
 
-        private static UIElement Section(string title, ToolBar toolBar, ListBox list, int column)
+        private static Control Section(string title, ToolStrip toolBar, ListBox list)
         {
-            DockPanel panel = new DockPanel();
-            DockPanel.SetDock(toolBar, Dock.Top);
-            panel.Children.Add(toolBar);
-            panel.Children.Add(list);
-            GroupBox box = new GroupBox { Header = title, Content = panel };
-            Grid.SetColumn(box, column);
+            GroupBox box = new GroupBox { Text = title, Dock = DockStyle.Fill };
+            box.Controls.Add(list);
+            box.Controls.Add(toolBar);
             return box;
         }
 
@@ -100,12 +102,12 @@ namespace SourceCode.SmartObjects.VisualDesigners
 
         private List<SmartPropertyDefinition> SelectedProperties()
         {
-            return _properties.SelectedItems.Cast<ListBoxItem>().Select(i => ((SmartObjectGridViewProperty)i.Tag).Property).ToList();
+            return _properties.SelectedItems.Cast<Row>().Select(r => ((SmartObjectGridViewProperty)r.Item).Property).ToList();
         }
 
         private List<SmartMethodDefinition> SelectedMethods()
         {
-            return _methods.SelectedItems.Cast<ListBoxItem>().Select(i => ((SmartObjectGridViewMethod)i.Tag).Method).ToList();
+            return _methods.SelectedItems.Cast<Row>().Select(r => ((SmartObjectGridViewMethod)r.Item).Method).ToList();
         }
 
         private static string UniqueName<T>(NamedCollection<T> items, string baseName) where T : PersistableContainerObjectXmlTextSerializable
@@ -201,7 +203,7 @@ namespace SourceCode.SmartObjects.VisualDesigners
         /// <summary>Enables the buttons that can act: removing and moving need rows, moving one selected property.</summary>
         public void QueryCommands()
         {
-            foreach (Button button in _buttons)
+            foreach (ToolStripButton button in _buttons)
             {
                 CommandID command = (CommandID)button.Tag;
                 bool enabled = true;
@@ -215,7 +217,7 @@ namespace SourceCode.SmartObjects.VisualDesigners
                     enabled = _methods.SelectedItems.Count > 0;
                 else if (command.Equals(Commands.RemoveMethods))
                     enabled = _methods.Items.Count > 0;
-                button.IsEnabled = enabled;
+                button.Enabled = enabled;
             }
         }
 
@@ -233,25 +235,47 @@ namespace SourceCode.SmartObjects.VisualDesigners
             Fill(_properties, _grid.GridViewProperties, r => _advanced ? r.Property.Name + " (" + r.Property.Type + ")" : r.Property.Name);
             Fill(_methods, _grid.GridViewMethods, r => _advanced ? r.Method.Name + " (" + r.Method.Type + ")" : r.Method.Name);
             _refreshing = false;
-            Select();
+            SelectRows();
         }
 
         private static void Fill<T>(ListBox list, IList<T> rows, Func<T, string> text)
         {
-            HashSet<object> selected = new HashSet<object>(list.SelectedItems.Cast<ListBoxItem>().Select(i => i.Tag));
+            HashSet<object> selected = new HashSet<object>(list.SelectedItems.Cast<Row>().Select(r => r.Item));
             list.Items.Clear();
             foreach (T row in rows)
-                list.Items.Add(new ListBoxItem { Content = text(row), Tag = row, IsSelected = selected.Contains(row) });
+            {
+                int index = list.Items.Add(new Row(row, text(row)));
+                list.SetSelected(index, selected.Contains(row));
+            }
         }
 
-        /// <summary>The rows selected in the lists become the grid view's selection.</summary>
-        private void Select()
+        /// <summary>The rows selected in the lists become the designer's selection.</summary>
+        private void SelectRows()
         {
             if (_refreshing || _grid == null)
                 return;
-            List<object> rows = _properties.SelectedItems.Cast<ListBoxItem>().Concat(_methods.SelectedItems.Cast<ListBoxItem>()).Select(i => i.Tag).ToList();
-            _grid.Selection.SetSelectedComponents(rows, SelectionTypes.Replace);
+            ISelectionService selection = _definition.GetService(typeof(ISelectionService)) as ISelectionService;
+            if (selection != null)
+                selection.SetSelectedComponents(_properties.SelectedItems.Cast<Row>().Concat(_methods.SelectedItems.Cast<Row>()).Select(r => r.Item).ToList(), SelectionTypes.Replace);
             QueryCommands();
+        }
+
+        /// <summary>A row of a list: the grid row and its text.</summary>
+        private sealed class Row
+        {
+            public Row(object item, string text)
+            {
+                Item = item;
+                Text = text;
+            }
+
+            public object Item { get; private set; }
+            public string Text { get; private set; }
+
+            public override string ToString()
+            {
+                return Text;
+            }
         }
 
         #region IRootDesigner
@@ -285,12 +309,6 @@ namespace SourceCode.SmartObjects.VisualDesigners
 
         public void DoDefaultAction()
         {
-        }
-
-        public void Dispose()
-        {
-            _definition = null;
-            _grid = null;
         }
 
         #endregion

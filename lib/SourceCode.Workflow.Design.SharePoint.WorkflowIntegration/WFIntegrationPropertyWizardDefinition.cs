@@ -31,6 +31,11 @@ namespace SourceCode.Workflow.Common.WorkflowIntegration
 
 namespace SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process
 {
+    /// <summary>The finish rule of a process that runs as a SharePoint workflow.</summary>
+    public class ProcessWorkflowIntegrationProcessFinishRule : ExecutableItem
+    {
+    }
+
     /// <summary>A form of the SharePoint workflow (association, instantiation): how it is made and which opens by default.</summary>
     public class SPFormDefinition : PersistableContainerObject
     {

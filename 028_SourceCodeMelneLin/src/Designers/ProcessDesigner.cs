@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Drawing;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
+using System.Windows.Forms;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 
@@ -24,59 +22,74 @@ namespace SourceCode.Workflow.Design
     }
 
     /// <summary>
-    /// The process designer: its canvas draws the activities of the current process view (boxes
-    /// at their layout positions, in their colours) and the lines between them, at a zoom (Ctrl
-    /// and the mouse wheel, or ZoomTo). Above it the properties toolbar and the presenter of the
+    /// The process designer, a Windows Forms control: its canvas draws the activities of the
+    /// current process view (boxes at their layout positions, in their colours) and the lines
+    /// between them, at a zoom (Ctrl and the mouse wheel, or ZoomTo); a click selects an
+    /// activity. Above it the properties toolbar (the selected item) and the presenter of the
     /// process's views; below it the extra content (the process's description).
     /// </summary>
-    public class KPREditor : UserControl, IRootDesigner, IDesignerHostView, IServiceProvider
+    public class KPREditor : UserControl, IRootDesigner, IDesignerHostView
     {
-        private const double ActivityWidth = 120;
-        private const double ActivityHeight = 40;
-        private readonly Canvas _canvas = new Canvas { Background = Brushes.White };
-        private readonly ScaleTransform _scale = new ScaleTransform(1, 1);
-        private readonly ToolBar _propertiesToolbar = new ToolBar();
-        private readonly ListBox _viewPresenter = new ListBox();
-        private readonly TextBlock _extraContent = new TextBlock { Margin = new Thickness(4) };
+        private const int ActivityWidth = 120;
+        private const int ActivityHeight = 40;
+        private readonly Panel _canvas = new DoubleBufferedPanel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = Color.White };
+        private readonly ToolStrip _propertiesToolbar = new ToolStrip();
+        private readonly ToolStripLabel _selected = new ToolStripLabel();
+        private readonly ComboBox _viewPresenter = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly Label _extraContent = new Label { Dock = DockStyle.Bottom, AutoSize = true };
         private readonly Dictionary<CommandID, Action> _commands = new Dictionary<CommandID, Action>();
+        private Delegate _wpfKeyDown;
         private Process _process;
         private bool _showGrid;
+        private double _zoom = 100;
 
         public KPREditor()
         {
-            _canvas.LayoutTransform = _scale;
-            _viewPresenter.SelectionChanged += delegate
+            _propertiesToolbar.Items.Add(_selected);
+            _viewPresenter.SelectedIndexChanged += delegate
             {
                 WorkflowView view = _viewPresenter.SelectedItem as WorkflowView;
                 if (view != null && _process != null && !ReferenceEquals(view, _process.CurrentView))
                     _process.CurrentView = view;
-                Draw();
+                _canvas.Invalidate();
             };
-            PreviewMouseWheel += OnMouseWheel;
+            _canvas.Paint += delegate(object sender, PaintEventArgs e) { Draw(e.Graphics); };
+            _canvas.MouseDown += delegate(object sender, MouseEventArgs e) { Select(ActivityAt(e.Location)); };
+            _canvas.MouseWheel += OnMouseWheel;
+            _canvas.KeyDown += delegate(object sender, System.Windows.Forms.KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Delete)
+                    ExecuteCommand(new DesignerCommandId(System.ComponentModel.Design.StandardCommands.Delete.Guid, System.ComponentModel.Design.StandardCommands.Delete.ID), new ExecuteCommandEventArgs());
+            };
             _commands[System.ComponentModel.Design.StandardCommands.Delete] = DeleteSelection;
             _commands[System.ComponentModel.Design.StandardCommands.ShowGrid] = delegate { _showGrid = !_showGrid; };
-            _commands[System.ComponentModel.Design.StandardCommands.AlignToGrid] = delegate { MoveSelected((p, v) => new System.Drawing.Point(Snap(p.X, v.GridSize.Width), Snap(p.Y, v.GridSize.Height))); };
-            _commands[System.ComponentModel.Design.StandardCommands.AlignLeft] = delegate { AlignTo((p, first) => new System.Drawing.Point(first.X, p.Y)); };
-            _commands[System.ComponentModel.Design.StandardCommands.AlignTop] = delegate { AlignTo((p, first) => new System.Drawing.Point(p.X, first.Y)); };
+            _commands[System.ComponentModel.Design.StandardCommands.AlignToGrid] = delegate { MoveSelected((p, v) => new Point(Snap(p.X, v.GridSize.Width), Snap(p.Y, v.GridSize.Height))); };
+            _commands[System.ComponentModel.Design.StandardCommands.AlignLeft] = delegate { AlignTo((p, first) => new Point(first.X, p.Y)); };
+            _commands[System.ComponentModel.Design.StandardCommands.AlignTop] = delegate { AlignTo((p, first) => new Point(p.X, first.Y)); };
 
-            DockPanel panel = new DockPanel();
-            DockPanel.SetDock(_propertiesToolbar, Dock.Top);
-            DockPanel.SetDock(_viewPresenter, Dock.Top);
-            DockPanel.SetDock(_extraContent, Dock.Bottom);
-            panel.Children.Add(_propertiesToolbar);
-            panel.Children.Add(_viewPresenter);
-            panel.Children.Add(_extraContent);
-            panel.Children.Add(new ScrollViewer { Content = _canvas, HorizontalScrollBarVisibility = ScrollBarVisibility.Auto });
-            Content = panel;
+            Controls.Add(_canvas);
+            Controls.Add(_viewPresenter);
+            Controls.Add(_propertiesToolbar);
+            Controls.Add(_extraContent);
         }
 
         /// <summary>Raised when the zoom changed.</summary>
         public event EventHandler<ZoomArgs> Zoomed;
 
+        /// <summary>
+        /// The studio's WPF key handlers. Kept for a WPF view of the process; this Windows Forms
+        /// designer raises none of them: its own keys (Delete) run its commands.
+        /// </summary>
+        public new event System.Windows.Input.KeyEventHandler KeyDown
+        {
+            add { _wpfKeyDown = Delegate.Combine(_wpfKeyDown, value); }
+            remove { _wpfKeyDown = Delegate.Remove(_wpfKeyDown, value); }
+        }
+
         /// <summary>The zoom in percent.</summary>
         public double ZoomValue
         {
-            get { return _scale.ScaleX * 100; }
+            get { return _zoom; }
         }
 
         /// <summary>The studio's main window, owner of the windows the designer opens.</summary>
@@ -84,32 +97,31 @@ namespace SourceCode.Workflow.Design
 
         public void ZoomTo(double percent)
         {
-            _scale.ScaleX = _scale.ScaleY = percent / 100;
+            _zoom = percent;
+            _canvas.Invalidate();
             if (Zoomed != null)
                 Zoomed(this, new ZoomArgs(percent));
         }
 
-        private void OnMouseWheel(object sender, MouseWheelEventArgs e)
+        private void OnMouseWheel(object sender, MouseEventArgs e)
         {
-            if ((Keyboard.Modifiers & ModifierKeys.Control) == 0)
-                return;
-            ZoomTo(ZoomValue + (e.Delta > 0 ? 10 : -10));
-            e.Handled = true;
+            if ((ModifierKeys & Keys.Control) != 0)
+                ZoomTo(_zoom + (e.Delta > 0 ? 10 : -10));
         }
 
         public void HidePropertiesToolbar()
         {
-            _propertiesToolbar.Visibility = Visibility.Collapsed;
+            _propertiesToolbar.Visible = false;
         }
 
         public void HideViewPresenter()
         {
-            _viewPresenter.Visibility = Visibility.Collapsed;
+            _viewPresenter.Visible = false;
         }
 
         public void HideExtraContent()
         {
-            _extraContent.Visibility = Visibility.Collapsed;
+            _extraContent.Visible = false;
         }
 
         private ProcessView ProcessView
@@ -126,57 +138,59 @@ namespace SourceCode.Workflow.Design
             }
         }
 
-        /// <summary>Draws the current view: the grid when shown, the lines, then the activities.</summary>
-        private void Draw()
+        /// <summary>Draws the current view at the zoom: the grid when shown, the lines, then the activities.</summary>
+        private void Draw(Graphics graphics)
         {
-            _canvas.Children.Clear();
             ProcessView view = ProcessView;
             if (view == null)
                 return;
-            _canvas.Width = view.CanvasSize.Width;
-            _canvas.Height = view.CanvasSize.Height;
+            float scale = (float)(_zoom / 100);
+            _canvas.AutoScrollMinSize = new Size((int)(view.CanvasSize.Width * scale), (int)(view.CanvasSize.Height * scale));
+            graphics.TranslateTransform(_canvas.AutoScrollPosition.X, _canvas.AutoScrollPosition.Y);
+            graphics.ScaleTransform(scale, scale);
             if (_showGrid && view.GridSize.Width > 0 && view.GridSize.Height > 0)
                 for (int x = 0; x < view.CanvasSize.Width; x += view.GridSize.Width)
-                    _canvas.Children.Add(new System.Windows.Shapes.Line { X1 = x, X2 = x, Y2 = view.CanvasSize.Height, Stroke = Brushes.Gainsboro });
-            foreach (Authoring.Line line in _process.Lines)
+                    graphics.DrawLine(Pens.Gainsboro, x, 0, x, view.CanvasSize.Height);
+            foreach (Line line in _process.Lines)
             {
                 if (line.StartActivity == null || line.FinishActivity == null)
                     continue;
-                System.Drawing.Point from = view.ActivityLayoutData(line.StartActivity).Location;
-                System.Drawing.Point to = view.ActivityLayoutData(line.FinishActivity).Location;
-                _canvas.Children.Add(new System.Windows.Shapes.Line
-                {
-                    X1 = from.X + ActivityWidth / 2, Y1 = from.Y + ActivityHeight,
-                    X2 = to.X + ActivityWidth / 2, Y2 = to.Y,
-                    Stroke = ToBrush(view.LineLayoutData(line).Color, Colors.DarkOliveGreen), StrokeThickness = 2, ToolTip = line.Name
-                });
+                Point from = view.ActivityLayoutData(line.StartActivity).Location;
+                Point to = view.ActivityLayoutData(line.FinishActivity).Location;
+                Color color = view.LineLayoutData(line).Color;
+                using (Pen pen = new Pen(color.A == 0 ? Color.DarkOliveGreen : color, 2))
+                    graphics.DrawLine(pen, from.X + ActivityWidth / 2, from.Y + ActivityHeight, to.X + ActivityWidth / 2, to.Y);
             }
+            HashSet<Activity> selected = new HashSet<Activity>(SelectedActivities);
             foreach (Activity activity in _process.Activities)
             {
                 ProcessViewActivityLayoutData layout = view.ActivityLayoutData(activity);
-                Border box = new Border
-                {
-                    Width = ActivityWidth, Height = ActivityHeight, BorderThickness = new Thickness(1), BorderBrush = Brushes.Gray,
-                    Background = ToBrush(layout.MainColor, Colors.LightSteelBlue), Tag = activity,
-                    Child = new TextBlock { Text = activity.Name, TextAlignment = TextAlignment.Center, VerticalAlignment = VerticalAlignment.Center }
-                };
-                box.MouseLeftButtonDown += delegate { Select(activity); };
-                Canvas.SetLeft(box, layout.Location.X);
-                Canvas.SetTop(box, layout.Location.Y);
-                _canvas.Children.Add(box);
+                Rectangle box = new Rectangle(layout.Location, new Size(ActivityWidth, ActivityHeight));
+                using (Brush fill = new SolidBrush(layout.MainColor.A == 0 ? Color.LightSteelBlue : layout.MainColor))
+                    graphics.FillRectangle(fill, box);
+                graphics.DrawRectangle(selected.Contains(activity) ? Pens.OrangeRed : Pens.Gray, box);
+                TextRenderer.DrawText(graphics, activity.Name, Font, box, Color.Black, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
         }
 
-        private static Brush ToBrush(System.Drawing.Color color, Color fallback)
+        /// <summary>The activity whose box holds the point of the canvas, or null.</summary>
+        private Activity ActivityAt(Point point)
         {
-            return new SolidColorBrush(color.A == 0 ? fallback : Color.FromArgb(color.A, color.R, color.G, color.B));
+            ProcessView view = ProcessView;
+            if (view == null)
+                return null;
+            float scale = (float)(_zoom / 100);
+            Point at = new Point((int)((point.X - _canvas.AutoScrollPosition.X) / scale), (int)((point.Y - _canvas.AutoScrollPosition.Y) / scale));
+            return _process.Activities.LastOrDefault(a => new Rectangle(view.ActivityLayoutData(a).Location, new Size(ActivityWidth, ActivityHeight)).Contains(at));
         }
 
         private void Select(object item)
         {
+            _canvas.Focus();
             ISelectionService selection = GetService(typeof(ISelectionService)) as ISelectionService;
             if (selection != null)
-                selection.SetSelectedComponents(new[] { item }, SelectionTypes.Replace);
+                selection.SetSelectedComponents(item == null ? new object[0] : new[] { item }, SelectionTypes.Replace);
+            QueryCommands();
         }
 
         #region Commands
@@ -186,7 +200,7 @@ namespace SourceCode.Workflow.Design
         {
             foreach (Activity activity in SelectedActivities.Where(a => !(a is StartActivity)).ToList())
             {
-                foreach (Authoring.Line line in _process.Lines.Where(l => l.StartActivity == activity || l.FinishActivity == activity).ToList())
+                foreach (Line line in _process.Lines.Where(l => l.StartActivity == activity || l.FinishActivity == activity).ToList())
                     _process.Lines.Remove(line);
                 _process.Activities.Remove(activity);
             }
@@ -197,7 +211,7 @@ namespace SourceCode.Workflow.Design
             return step <= 0 ? value : (int)Math.Round((double)value / step) * step;
         }
 
-        private void MoveSelected(Func<System.Drawing.Point, ProcessView, System.Drawing.Point> move)
+        private void MoveSelected(Func<Point, ProcessView, Point> move)
         {
             ProcessView view = ProcessView;
             if (view == null)
@@ -210,12 +224,12 @@ namespace SourceCode.Workflow.Design
         }
 
         /// <summary>Lines the selected activities up with the first one selected.</summary>
-        private void AlignTo(Func<System.Drawing.Point, System.Drawing.Point, System.Drawing.Point> align)
+        private void AlignTo(Func<Point, Point, Point> align)
         {
             Activity first = SelectedActivities.FirstOrDefault();
             if (first != null && ProcessView != null)
             {
-                System.Drawing.Point to = ProcessView.ActivityLayoutData(first).Location;
+                Point to = ProcessView.ActivityLayoutData(first).Location;
                 MoveSelected((p, v) => align(p, to));
             }
         }
@@ -235,16 +249,19 @@ namespace SourceCode.Workflow.Design
             return true;
         }
 
-        /// <summary>Shows the process as it stands: its views, its description and the current view.</summary>
+        /// <summary>Shows the process as it stands: its views, the selected item, its description and the canvas.</summary>
         public void QueryCommands()
         {
             if (_process == null)
                 return;
-            _viewPresenter.ItemsSource = null;
-            _viewPresenter.ItemsSource = _process.Views.ToList();
+            _viewPresenter.Items.Clear();
+            foreach (WorkflowView view in _process.Views)
+                _viewPresenter.Items.Add(view);
             _viewPresenter.SelectedItem = _process.CurrentView;
+            Activity selected = SelectedActivities.FirstOrDefault();
+            _selected.Text = selected == null ? _process.Name : selected.Name;
             _extraContent.Text = _process.Description;
-            Draw();
+            _canvas.Invalidate();
         }
 
         public void SetParentHandle(IntPtr parentHandle)
@@ -292,19 +309,23 @@ namespace SourceCode.Workflow.Design
             return _process == null ? null : _process.GetService(serviceType);
         }
 
-        public void Dispose()
-        {
-            _process = null;
-        }
-
         #endregion
+
+        private class DoubleBufferedPanel : Panel
+        {
+            public DoubleBufferedPanel()
+            {
+                DoubleBuffered = true;
+                ResizeRedraw = true;
+            }
+        }
     }
 
     /// <summary>Designer of a view of a process, shown beside the process designer's canvas.</summary>
     public abstract class BaseDesigner : ComponentDesigner
     {
         /// <summary>What the designer shows.</summary>
-        public abstract FrameworkElement View { get; }
+        public abstract Control View { get; }
     }
 
     /// <summary>
@@ -313,20 +334,23 @@ namespace SourceCode.Workflow.Design
     /// </summary>
     public class DocumentDesigner : BaseDesigner
     {
-        private readonly TextBox _page = new TextBox { AcceptsReturn = true, TextWrapping = TextWrapping.Wrap, IsReadOnly = true };
-        private readonly CheckBox _enabled = new CheckBox { Content = "Document enabled" };
-        private readonly DockPanel _view = new DockPanel();
+        private readonly TextBox _page = new TextBox { Multiline = true, Dock = DockStyle.Fill, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+        private readonly CheckBox _enabled = new CheckBox { Text = "Document enabled", Dock = DockStyle.Top };
+        private readonly Panel _view = new Panel();
 
         public DocumentDesigner()
         {
-            DockPanel.SetDock(_enabled, Dock.Top);
-            _view.Children.Add(_enabled);
-            _view.Children.Add(_page);
-            _enabled.Checked += delegate { EnableDocument(); };
+            _view.Controls.Add(_page);
+            _view.Controls.Add(_enabled);
+            _enabled.CheckedChanged += delegate
+            {
+                if (_enabled.Checked)
+                    EnableDocument();
+            };
             _page.TextChanged += delegate
             {
                 Process process = Process;
-                if (process != null && !_page.IsReadOnly)
+                if (process != null && !_page.ReadOnly)
                     process.Description = _page.Text;
             };
             _view.SizeChanged += delegate
@@ -339,15 +363,15 @@ namespace SourceCode.Workflow.Design
         /// <summary>Raised when the size of the page changed.</summary>
         public event EventHandler ContainerSizeChanged;
 
-        public override FrameworkElement View
+        public override Control View
         {
             get { return _view; }
         }
 
         public bool ShowDocumentEnabledCheckBox
         {
-            get { return _enabled.Visibility == Visibility.Visible; }
-            set { _enabled.Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+            get { return _enabled.Visible; }
+            set { _enabled.Visible = value; }
         }
 
         public double Width
@@ -374,14 +398,13 @@ namespace SourceCode.Workflow.Design
         {
             Process process = Process;
             _page.Text = process == null ? string.Empty : process.Description;
-            _page.IsReadOnly = false;
-            _enabled.IsChecked = true;
+            _page.ReadOnly = false;
+            _enabled.Checked = true;
         }
 
         public void UpdateSize(double width, double height)
         {
-            _view.Width = width;
-            _view.Height = height;
+            _view.Size = new Size((int)width, (int)height);
         }
     }
 }

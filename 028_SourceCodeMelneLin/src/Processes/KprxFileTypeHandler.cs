@@ -235,7 +235,7 @@ namespace SourceCode.MelneLin.Processes
             }
 
             var designerHost = (IDesignerHost)ProjectProcess.GetService(typeof(IDesignerHost));
-            _contentHolder.View = (FrameworkElement)designerHost.GetDesigner(ProjectProcess);
+            _contentHolder.View = designerHost.GetDesigner(ProjectProcess);
 
             if (_contentHolder.View is KPREditor)
             {
@@ -249,7 +249,7 @@ namespace SourceCode.MelneLin.Processes
                 // time it finds one. DeActivate unsubscribes it.
                 if (DocumentDesigner != null && DocumentDesigner.View != null)
                 {
-                    DocumentDesigner.View.IsEnabled = true;
+                    DocumentDesigner.View.Enabled = true;
                     DocumentDesigner.ShowDocumentEnabledCheckBox = false;
                     DocumentDesigner.EnableDocument();
                 }

@@ -539,7 +539,7 @@ namespace SourceCode.MelneLin.Processes
             IDesignerHost designerHost= (IDesignerHost)this.ProjectProcess.GetService(typeof(IDesignerHost));
 
 			this._contentHolder.AllowDrop = true;
-            this._contentHolder.View = (System.Windows.FrameworkElement)designerHost.GetDesigner(this.ProjectProcess);
+            this._contentHolder.View = designerHost.GetDesigner(this.ProjectProcess);
 
             if (this._contentHolder.View is KPREditor)
             {
@@ -554,7 +554,7 @@ namespace SourceCode.MelneLin.Processes
 
             this.K2Host.KryptonHeaderGroup.Resize += new EventHandler(KryptonHeaderGroup_Resize);
 			this.K2ToolBoxContainer.KryptonNavigator.Resize += new EventHandler(KryptonNavigator_Resize);
-            K2DesignerHost.Element = _contentHolder.View as System.Windows.UIElement;
+            K2DesignerHost.Element = _contentHolder.View;
 
             // The tick is run once straight away for the first layout. The timer is left enabled,
             // so one more layout runs on the next tick, after which the tick turns the timer off.

@@ -7,6 +7,9 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.WizardFramework;
+using SourceCode.Workflow.WizardFramework.Controls;
+using PropertyType = SourceCode.SmartObjects.Client.PropertyType;
+using SmartProperty = SourceCode.SmartObjects.Client.SmartProperty;
 
 namespace SourceCode.Workflow.Wizards.Common.Extensions
 {
@@ -211,6 +214,40 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
         public static bool IsTypeOf<T>(this SolriVo field)
         {
             return field.IsTypeOf(typeof (T));
+        }
+    }
+
+    public static class K2TextBoxExtensions
+    {
+        /// <summary>Only data fields whose type holds the values of the SmartObject property are offered.</summary>
+        public static void AddFieldPartFilter(this K2TextBox textBox, SmartProperty property)
+        {
+            switch (property.Type)
+            {
+                case PropertyType.Number:
+                case PropertyType.Autonumber:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.Integer, DataTypes.Long, DataTypes.Number };
+                    break;
+                case PropertyType.Decimal:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.Decimal, DataTypes.Float, DataTypes.Double, DataTypes.Number, DataTypes.Integer, DataTypes.Long };
+                    break;
+                case PropertyType.DateTime:
+                case PropertyType.Date:
+                case PropertyType.Time:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.DateTime, DataTypes.Date };
+                    break;
+                case PropertyType.YesNo:
+                case PropertyType.Bool:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.Boolean, DataTypes.YesNo };
+                    break;
+                case PropertyType.File:
+                case PropertyType.Image:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.Binary };
+                    break;
+                default:
+                    textBox.DataFieldTypeFilter = new[] { DataTypes.String, DataTypes.Text };
+                    break;
+            }
         }
     }
 }

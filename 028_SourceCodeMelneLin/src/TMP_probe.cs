@@ -1,1 +1,0 @@
-namespace SourceCode.Workflow.Design.EnvironmentSettings { public class SharePointURL : SourceCode.EnvironmentSettings.Client.EnvironmentField { } }
