@@ -50,9 +50,10 @@ namespace SourceCode.Framework
     /// Base of every object saved into and loaded from the process XML through
     /// <see cref="ISerializationInfo"/>. Objects form a tree through Container: changes mark the
     /// object and its containers modified, and item and property changes are raised on the
-    /// container and again, as "Any" events, on each container above it.
+    /// container and again, as "Any" events, on each container above it. A designer sites the
+    /// objects it shows (IComponent).
     /// </summary>
-    public abstract class PersistableObject : INotifyPropertyChanged, IDisposable
+    public abstract class PersistableObject : INotifyPropertyChanged, IComponent
     {
         private PersistableObject _container;
         private bool _isModified;
@@ -73,6 +74,10 @@ namespace SourceCode.Framework
         public event EventHandler<ItemChangeEventArgs> AnyItemRemoving;
         public event EventHandler<ItemChangeEventArgs> AnyItemRemoved;
         public event EventHandler<PropertyChangedEventArgs> AnyItemPropertyChanged;
+        public event EventHandler Disposed;
+
+        /// <summary>Where the designer showing the object keeps it; null when no designer does.</summary>
+        public ISite Site { get; set; }
 
         /// <summary>The object this one belongs to.</summary>
         public PersistableObject Container
@@ -269,9 +274,17 @@ namespace SourceCode.Framework
             GC.SuppressFinalize(this);
         }
 
+        /// <summary>A disposed object leaves the designer it is sited in and tells its Disposed handlers.</summary>
         protected virtual void Dispose(bool disposing)
         {
             _isDisposed = true;
+            if (!disposing)
+                return;
+            if (Site != null && Site.Container != null)
+                Site.Container.Remove(this);
+            EventHandler handler = Disposed;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
     }
 

@@ -69,6 +69,8 @@ namespace SourceCode.Framework
     /// <summary>A file of a project; its Content is the object the file holds (a process, code text, ...).</summary>
     public interface IProjectFile
     {
+        /// <summary>Identifies the file while the studio has it open.</summary>
+        Guid Guid { get; }
         string Name { get; }
         /// <summary>Path relative to the project folder.</summary>
         string FileName { get; set; }

@@ -5,6 +5,36 @@ using SourceCode.Configuration;
 
 namespace SourceCode.Framework
 {
+    /// <summary>How a wizard is being run; the framework sets it before the pages are built.</summary>
+    public enum WizardStatus
+    {
+        New,
+        NewExecution = New,
+        NewDelayed,
+        NewDelayedExecution = NewDelayed,
+        ReExec,
+        ReExecution = ReExec,
+        ReRun = ReExec,
+        ReExecDelayed,
+        DelayedExecution = ReExecDelayed,
+        Delayed = NewDelayed,
+        RerunDelayed = ReExecDelayed,
+        Initialize,
+        Reconfigure,
+        Reconfigured,
+        Imported,
+        NewActivityA,
+        NewActivityM,
+        ReconfiguringA,
+        ReconfiguringM,
+        Reviewing,
+        FinishingUp,
+        FinishStage,
+        Complete,
+        Completed = Complete,
+        EndUserCanceled
+    }
+
     /// <summary>An image of a designer item, kept as a bitmap.</summary>
     public class K2Image
     {
@@ -101,6 +131,7 @@ namespace SourceCode.Framework
     public class WizardDefinition : WizardDefinitionBase
     {
         private PropertyWizardDefinitionCollection _propertyWizardDefinitions;
+        private WizardStatus _status;
 
         public WizardDefinition()
         {
@@ -111,6 +142,13 @@ namespace SourceCode.Framework
             : base(registeredWizard)
         {
             _propertyWizardDefinitions = new PropertyWizardDefinitionCollection(this);
+        }
+
+        /// <summary>How far the wizard got on the object (Complete, EndUserCanceled, ...).</summary>
+        public WizardStatus Status
+        {
+            get { return _status; }
+            set { OnNotifyPropertyChanged("Status", ref _status, value); }
         }
 
         /// <summary>The property wizards that were run on the object afterwards.</summary>
@@ -127,6 +165,7 @@ namespace SourceCode.Framework
         protected internal override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
+            content.SetProperty("Status", _status);
             if (_propertyWizardDefinitions.Count > 0)
                 content.SetListProperty("PropertyWizardDefinitions", _propertyWizardDefinitions);
         }
@@ -134,6 +173,8 @@ namespace SourceCode.Framework
         protected internal override void OnLoad(ISerializationInfo content)
         {
             base.OnLoad(content);
+            if (content.HasProperty("Status"))
+                _status = (WizardStatus)content.GetPropertyAsEnum("Status", typeof(WizardStatus));
             content.GetListProperty("PropertyWizardDefinitions", _propertyWizardDefinitions);
         }
 
@@ -142,8 +183,11 @@ namespace SourceCode.Framework
             T clone = base.Clone<T>();
             WizardDefinition definition = clone as WizardDefinition;
             if (definition != null)
+            {
+                definition._status = _status;
                 foreach (PropertyWizardDefinition item in _propertyWizardDefinitions)
                     definition._propertyWizardDefinitions.Add(item.Clone<PropertyWizardDefinition>());
+            }
             return clone;
         }
     }

@@ -61,7 +61,7 @@ namespace SourceCode.ProjectSystem
             if (_content != null || !File.Exists(FullFileName))
                 return;
             string text = File.ReadAllText(FullFileName);
-            if (text.TrimStart().StartsWith("<" + "Object", StringComparison.Ordinal))
+            if (System.Text.RegularExpressions.Regex.IsMatch(text, @"^\s*(<\?xml[^>]*\?>\s*)?<Object\b"))
                 using (SerializationInfoProvider provider = new SerializationInfoProvider())
                 using (StringReader reader = new StringReader(text))
                 using (System.Xml.XmlReader xml = System.Xml.XmlReader.Create(reader))

@@ -13,14 +13,10 @@ namespace SourceCode.SmartObjects.Authoring
     /// (a grid of its properties and methods, current from the start).
     /// </summary>
     [Designer("SourceCode.SmartObjects.VisualDesigners.SODDesigner, SourceCode.SmartObjects.VisualDesigners", typeof(IRootDesigner))]
-    public partial class SmartObjectDefinition : IComponent, IServiceProvider, IProjectFileContent
+    public partial class SmartObjectDefinition : IServiceProvider, IProjectFileContent
     {
         private List<SmartObjectView> _views;
         private SmartObjectView _currentView;
-
-        public event EventHandler Disposed;
-
-        public ISite Site { get; set; }
 
         public IProjectFile ProjectFile { get; set; }
 
@@ -77,13 +73,6 @@ namespace SourceCode.SmartObjects.Authoring
             base.OnLoad(content);
             if (content.HasProperty("Definition"))
                 FromXml(content.GetPropertyAsString("Definition"));
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
-            if (disposing && Disposed != null)
-                Disposed(this, EventArgs.Empty);
         }
     }
 

@@ -679,6 +679,62 @@ namespace SourceCode.Workflow.Design.EnvironmentSettings
             get { return Value; }
         }
     }
+
+    /// <summary>An environment field naming a SharePoint site: its value is the site's address.</summary>
+    [Serializable]
+    public class SharePointURL : EnvironmentField
+    {
+        public SharePointURL()
+        {
+        }
+
+        protected SharePointURL(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming the web services site of the workflow server: its value is the site's address.</summary>
+    [Serializable]
+    public class WebServiceField : EnvironmentField
+    {
+        public WebServiceField()
+        {
+        }
+
+        protected WebServiceField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming a workflow server: its value is the server's connection string.</summary>
+    [Serializable]
+    public class WorkflowServerField : EnvironmentField
+    {
+        public WorkflowServerField()
+        {
+        }
+
+        protected WorkflowServerField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming a workflow management server: its value is the server's connection string.</summary>
+    [Serializable]
+    public class WorkflowManagementServerField : EnvironmentField
+    {
+        public WorkflowManagementServerField()
+        {
+        }
+
+        protected WorkflowManagementServerField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
 }
 
 namespace SourceCode.Workflow.Design

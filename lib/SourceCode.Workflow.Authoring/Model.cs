@@ -1,5 +1,8 @@
 using System;
+using System.CodeDom;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SourceCode.Framework;
 using SourceCode.Framework.Collections;
@@ -134,6 +137,7 @@ namespace SourceCode.Workflow.Authoring
         private readonly K2ObjectCollection<Process, WorkflowView> _views;
         private string _serverFolderPath;
         private WizardDefinition _wizardDefinition;
+        private ExecutableItem _finishRule;
 
         public Process()
         {
@@ -217,11 +221,109 @@ namespace SourceCode.Workflow.Authoring
             get { return ProjectFile == null ? null : ProjectFile.Project; }
         }
 
+        /// <summary>The path of the file holding the process in its project; null when it is no file's content.</summary>
+        public string FullFileName
+        {
+            get
+            {
+                if (ProjectFile == null)
+                    return null;
+                return Project == null || Project.FolderPath == null ? ProjectFile.FileName : Path.Combine(Project.FolderPath, ProjectFile.FileName);
+            }
+        }
+
+        /// <summary>Decides when the process is finished.</summary>
+        public ExecutableItem FinishRule
+        {
+            get { return _finishRule; }
+            set { OnNotifyPropertyChanged("FinishRule", ref _finishRule, value); }
+        }
+
         /// <summary>Writes the process to its project file (when it has one).</summary>
         public void Save()
         {
             if (ProjectFile != null)
                 ProjectFile.Save();
+        }
+
+        /// <summary>Writes the process to the file, as the designer writes it.</summary>
+        public void SaveAs(string fileName)
+        {
+            using (FileStream stream = File.Create(fileName))
+            using (SerializationInfoProvider provider = new SerializationInfoProvider())
+                provider.Save(this, stream);
+        }
+
+        /// <summary>
+        /// Brings the context code of the process up to date: for the process and for each activity a
+        /// class naming its data fields and XML fields as constants (in the process's language), so
+        /// that the project's code reads the fields by names the compiler checks. The code stands in
+        /// files of the project generated from the process's file (DependsOn): one file, or with
+        /// Multi one file per class; generated files no longer made leave the project. A process that
+        /// is no project's file has no context code.
+        /// </summary>
+        public void UpdateCustomContextCode(SourceCode.Workflow.Authoring.Design.Serialization.GenerationOptions options)
+        {
+            if (ProjectFile == null || Project == null)
+                return;
+            List<CodeTypeDeclaration> types = new List<CodeTypeDeclaration> { ContextType("Process", _dataFields, _xmlFields) };
+            foreach (Activity activity in _activities)
+                types.Add(ContextType(activity.Name + "Activity", activity.DataFields, activity.XmlFields));
+            bool multi = options == SourceCode.Workflow.Authoring.Design.Serialization.GenerationOptions.Multi;
+            bool vb = _defaultLanguage == SupportedLanguages.VisualBasic;
+            IProjectFilesContainer container = ProjectFile.ParentFolder ?? (IProjectFilesContainer)Project;
+            List<IProjectFile> made = new List<IProjectFile>();
+            using (CodeDomProvider provider = CodeDomProvider.CreateProvider(vb ? "VisualBasic" : "CSharp"))
+                foreach (CodeTypeDeclaration[] group in multi ? types.Select(t => new[] { t }) : new[] { types.ToArray() })
+                {
+                    CodeNamespace space = new CodeNamespace(System.Xml.Serialization.CodeIdentifier.MakeValid(Name ?? "Process"));
+                    space.Types.AddRange(group);
+                    CodeCompileUnit unit = new CodeCompileUnit();
+                    unit.Namespaces.Add(space);
+                    StringWriter code = new StringWriter();
+                    provider.GenerateCodeFromCompileUnit(unit, code, new CodeGeneratorOptions());
+                    string fileName = Path.ChangeExtension(ProjectFile.FileName, null) + "." + (multi ? group[0].Name : "Context") + (vb ? ".vb" : ".cs");
+                    IProjectFile file = container.Files[fileName];
+                    if (file == null)
+                    {
+                        file = container.CreateNewFile();
+                        file.FileName = fileName;
+                        container.Files.Add(file);
+                    }
+                    file.Type = FileTypes.K2Code;
+                    file.DependsOn = ProjectFile;
+                    file.Content = code.ToString();
+                    made.Add(file);
+                }
+            List<IProjectFile> gone = new List<IProjectFile>();
+            foreach (IProjectFile file in container.Files)
+                if (file.DependsOn == ProjectFile && !made.Contains(file))
+                    gone.Add(file);
+            foreach (IProjectFile file in gone)
+                container.Files.Remove(file);
+        }
+
+        /// <summary>A class of the context code: its DataFields and XmlFields classes hold a constant for each field's name.</summary>
+        private static CodeTypeDeclaration ContextType(string name, IEnumerable<K2Object> dataFields, IEnumerable<K2Object> xmlFields)
+        {
+            CodeTypeDeclaration type = new CodeTypeDeclaration(System.Xml.Serialization.CodeIdentifier.MakeValid(name + "Context"));
+            type.Members.Add(FieldNames("DataFields", dataFields));
+            type.Members.Add(FieldNames("XmlFields", xmlFields));
+            return type;
+        }
+
+        private static CodeTypeDeclaration FieldNames(string name, IEnumerable<K2Object> fields)
+        {
+            CodeTypeDeclaration type = new CodeTypeDeclaration(name);
+            System.Xml.Serialization.CodeIdentifiers names = new System.Xml.Serialization.CodeIdentifiers();
+            names.AddReserved(name);
+            foreach (K2Object field in fields)
+                type.Members.Add(new CodeMemberField(typeof(string), names.AddUnique(System.Xml.Serialization.CodeIdentifier.MakeValid(field.Name ?? "Field"), field))
+                {
+                    Attributes = MemberAttributes.Public | MemberAttributes.Const,
+                    InitExpression = new CodePrimitiveExpression(field.Name)
+                });
+            return type;
         }
 
         public K2ObjectCollection<Process, Activity> Activities
@@ -299,6 +401,7 @@ namespace SourceCode.Workflow.Authoring
                 content.SetProperty("ServerFolderPath", _serverFolderPath);
             if (_wizardDefinition != null)
                 content.SetProperty("WizardDefinition", _wizardDefinition);
+            SaveItem(content, "FinishRule", _finishRule);
             content.SetListProperty("DataFields", _dataFields);
             content.SetListProperty("XmlFields", _xmlFields);
             content.SetListProperty("Activities", _activities);
@@ -324,6 +427,7 @@ namespace SourceCode.Workflow.Authoring
                 _serverFolderPath = content.GetPropertyAsString("ServerFolderPath");
             if (content.HasProperty("WizardDefinition"))
                 WizardDefinition = (WizardDefinition)content.GetPropertyAsPersistableObject("WizardDefinition");
+            FinishRule = LoadItem(content, "FinishRule", _finishRule);
             content.GetListProperty("DataFields", _dataFields);
             content.GetListProperty("XmlFields", _xmlFields);
             // Loaded activities replace the ones a new process starts with (its start activity).
@@ -949,5 +1053,15 @@ namespace SourceCode.Workflow.Authoring
         public string[] References { get; private set; }
         /// <summary>The runtime configuration XML of the extender.</summary>
         public string Configuration { get; private set; }
+    }
+}
+
+namespace SourceCode.Workflow.Authoring.Design.Serialization
+{
+    /// <summary>How Process.UpdateCustomContextCode lays out the context code: in one file, or one file per class.</summary>
+    public enum GenerationOptions
+    {
+        Single,
+        Multi
     }
 }

@@ -313,4 +313,13 @@ namespace SourceCode.Workflow.Design
             content.GetListProperty("LineLayoutData", _lines);
         }
     }
+
+    /// <summary>The document view of a process, beside its diagram (ProcessView); the studio switches between the two.</summary>
+    public class DocumentView : WorkflowView
+    {
+        public DocumentView()
+        {
+            Name = "DocumentView";
+        }
+    }
 }

@@ -168,8 +168,6 @@ namespace SourceCode.Workflow.Design.Interop
     /// <summary>The state the legacy integration wizard keeps on the items it made.</summary>
     public class InteropWizardDefinition : WizardDefinition
     {
-        private WizardStatus _status;
-
         public InteropWizardDefinition()
         {
         }
@@ -177,26 +175,6 @@ namespace SourceCode.Workflow.Design.Interop
         public InteropWizardDefinition(WizardElement registeredWizard)
             : base(registeredWizard)
         {
-        }
-
-        /// <summary>How far the wizard got (EndUserCanceled for upgraded items nobody ran it on).</summary>
-        public WizardStatus Status
-        {
-            get { return _status; }
-            set { OnNotifyPropertyChanged("Status", ref _status, value); }
-        }
-
-        protected override void OnSave(ISerializationInfo content)
-        {
-            base.OnSave(content);
-            content.SetProperty("Status", _status);
-        }
-
-        protected override void OnLoad(ISerializationInfo content)
-        {
-            base.OnLoad(content);
-            if (content.HasProperty("Status"))
-                _status = (WizardStatus)content.GetPropertyAsEnum("Status", typeof(WizardStatus));
         }
     }
 

@@ -3,36 +3,6 @@ using System.Drawing;
 
 namespace SourceCode.Framework
 {
-    /// <summary>How a wizard is being run; the framework sets it before the pages are built.</summary>
-    public enum WizardStatus
-    {
-        New,
-        NewExecution = New,
-        NewDelayed,
-        NewDelayedExecution = NewDelayed,
-        ReExec,
-        ReExecution = ReExec,
-        ReRun = ReExec,
-        ReExecDelayed,
-        DelayedExecution = ReExecDelayed,
-        Delayed = NewDelayed,
-        RerunDelayed = ReExecDelayed,
-        Initialize,
-        Reconfigure,
-        Reconfigured,
-        Imported,
-        NewActivityA,
-        NewActivityM,
-        ReconfiguringA,
-        ReconfiguringM,
-        Reviewing,
-        FinishingUp,
-        FinishStage,
-        Complete,
-        Completed = Complete,
-        EndUserCanceled
-    }
-
     /// <summary>The mode the user runs a wizard in (basic pages only, or all pages).</summary>
     public enum WizardModes
     {

@@ -100,6 +100,9 @@ namespace SourceCode.Tests
             group.Expand();
             Assert.Equal(new[] { "Sales", "Support" }, group.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
             Assert.Equal(0, group.Nodes[0].Nodes.Count);
+            // A dragged database goes under the studio's persistable-object format, the one 008's helpers drag with.
+            IDataObject drag = (IDataObject)((SourceCode.Workflow.Plugins.ObjectBrowser.ObjectBrowserItem)group.Nodes[0].Tag).DragDataObject;
+            Assert.True(drag.GetDataPresent(SourceCode.MelneLin.Resources.Resource2.String_Enviroment_PresistableObjFormat));
         }
 
         [Fact]

@@ -123,13 +123,14 @@ namespace SourceCode.Tests
         }
 
         [Theory]
-        [InlineData("", "General")]
+        [InlineData(null, "General")]
         [InlineData("Approval", "Approval")]
         public void GuideOfAProcessIsItsMetaDataOrTheGeneralGuide(string metaData, string guide)
         {
             using (frmMelneLin form = Start())
             {
-                Process process = new Process { MetaData = metaData };
+                // A process whose MetaData was never set gets the general guide.
+                Process process = metaData == null ? new Process() : new Process { MetaData = metaData };
                 using (ProcessGuideRibbon ribbon = new ProcessGuideRibbon(process, form.K2Env.ApplicationManager))
                     Assert.Equal(guide, ribbon.GuideToUse);
             }

@@ -24,6 +24,6 @@ namespace SourceCode.Framework.Design
     public static class ClipBoardFormats
     {
         /// <summary>A persistable object saved by PersistableObject.CloneToStream.</summary>
-        public const string CF_PersistableObjectFormat = "SourceCode.Framework.PersistableObject";
+        public const string CF_PersistableObjectFormat = "CF_PERSISTABLEOBJECTFORMAT";
     }
 }

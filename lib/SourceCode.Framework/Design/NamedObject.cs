@@ -7,7 +7,7 @@ namespace SourceCode.Framework.Design
     {
         private string _name;
         private string _description;
-        private string _metaData;
+        private string _metaData = string.Empty;
 
         public virtual string Name
         {
@@ -70,5 +70,19 @@ namespace SourceCode.Framework
     /// <summary>What a designer keeps of a document beside the document itself (a layout, ...), by name.</summary>
     public abstract class View : Design.NamedObject
     {
+        /// <summary>
+        /// The selection of the designer showing the view: the selection service of the view's site,
+        /// or of the first sited object it belongs to; null when no designer shows it.
+        /// </summary>
+        public System.ComponentModel.Design.ISelectionService Selection
+        {
+            get
+            {
+                for (PersistableObject item = this; item != null; item = item.Container)
+                    if (item.Site != null)
+                        return (System.ComponentModel.Design.ISelectionService)item.Site.GetService(typeof(System.ComponentModel.Design.ISelectionService));
+                return null;
+            }
+        }
     }
 }
