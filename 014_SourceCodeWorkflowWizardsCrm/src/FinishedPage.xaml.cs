@@ -7,8 +7,6 @@ using System.Windows.Controls;
 using SourceCode.Workflow.Wizards;
 using SourceCode.Workflow.Design.Crm;
 using System.Globalization;
-using SourceCode.Shared.Utilities.Xml;
-using SourceCode.Workflow.Design.CrmEvents;
 using SourceCode.Hosting.Client.BaseAPI;
 using System.IO.Packaging;
 using Microsoft.Win32;

@@ -13,7 +13,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Framework;
 using CrmSharedResources = global::SourceCode.Workflow.Wizards.Crm.Resources;
 
-using CrmHelper = SourceCode.Workflow.Common.Crm.CrmEnvironmentSettingsHelper;
+using CrmHelper = SourceCode.Workflow.Common.ItemReference.CrmEnvironmentSettingsHelper;
 
 using SP = SourceCode.Workflow.Wizards.SharePoint.Common;
 

@@ -4,12 +4,8 @@ using System.Drawing.Design;
 using System.Globalization;
 
 using SourceCode.Workflow.WizardFramework;
-using SourceCode.Workflow.WizardFramework.Auth;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework.Localization;
-using SourceCode.Workflow.WizardFramework.Persistence;
-using SourceCode.Workflow.WizardFramework.QuickDeploy;
-using SourceCode.Workflow.WizardFramework.Interfaces;
 
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;

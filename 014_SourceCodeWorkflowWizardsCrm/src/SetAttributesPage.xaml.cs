@@ -15,7 +15,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 	using SourceCode.Workflow.Design;
 	using SourceCode.Workflow.Design.Crm;
 	using SourceCode.Workflow.Common;
-	using SourceCode.Workflow.Common.Crm;
+	using SourceCode.Workflow.Common.ItemReference;
 	using SourceCode.Workflow.Wizards.Crm.Common;
 	using SourceCode.Workflow.VisualDesigners;
 	using SourceCode.Workflow.VisualDesigners.WizardHost;

@@ -649,7 +649,6 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				using (global::SourceCode.Workflow.Authoring.XmlField xmlField = new global::SourceCode.Workflow.Authoring.XmlField("ItemReferences", "")
 				{
 					Category = "None",
-					Scope = global::SourceCode.Workflow.Authoring.FieldScope.Local,
 					XslDocument = "",
 					SchemaURI = "<?xml version=\"1.0\"?><xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"XmlDocument\"><xs:complexType><xs:sequence /></xs:complexType></xs:element></xs:schema>",
 					Value = "<itemReferences></itemReferences>",
@@ -766,7 +765,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 			Pages.ConditionalStartFilterPage conditionalStartFilterPage = null;
 			GetSPexecutionContext();
 			_sharePointContextData.RemoteEventType = eventId;
-			conditionalStartFilterPage = new Pages.ConditionalStartFilterPage(base.Wizard, _sharePointContextData);
+			conditionalStartFilterPage = new Pages.ConditionalStartFilterPage((object)base.Wizard as global::SourceCode.Framework.PersistableContainerObject, _sharePointContextData);
 			// An existing rule for the event is handed to the dialog so it opens with the current
 			// filters.
 			if (_conditionalStartRules.ContainsKey(eventId))

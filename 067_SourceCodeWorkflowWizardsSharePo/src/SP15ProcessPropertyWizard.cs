@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Framework = SourceCode.Framework;
 using Configuration = SourceCode.Configuration;
-using Common = SourceCode.Workflow.Wizards.SharePoint.Common;
 using CommonUtilities = SourceCode.SharePoint15.WorkflowIntegration.Utilities;
 using Design = SourceCode.Workflow.Design;
 using ProcessDefinition = SourceCode.Workflow.Design.SharePoint15.ProcessDefinition;
@@ -13,6 +12,8 @@ using Localization = SourceCode.Workflow.WizardFramework.Localization;
 
 namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 {
+  // Inside the namespace, so that it is found before the namespace SourceCode.Workflow.Wizards.Common.
+  using Common = SourceCode.Workflow.Wizards.SharePoint.Common;
   /// <summary>
   /// The main process wizard
   /// </summary>

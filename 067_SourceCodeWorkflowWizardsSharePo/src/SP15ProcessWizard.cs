@@ -9,10 +9,11 @@ using ProcessDefinition = SourceCode.Workflow.Design.SharePoint15.ProcessDefinit
 using Visdes = SourceCode.Workflow.VisualDesigners;
 using Wizard = SourceCode.Workflow.WizardFramework;
 using Localization = SourceCode.Workflow.WizardFramework.Localization;
-using Common = SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 {
+  // Inside the namespace, so that it is found before the namespace SourceCode.Workflow.Wizards.Common.
+  using Common = SourceCode.Workflow.Wizards.SharePoint.Common;
   /// <summary>
   /// This is the main wizard.
   /// </summary>

@@ -735,6 +735,62 @@ namespace SourceCode.Workflow.Design.EnvironmentSettings
         {
         }
     }
+
+    /// <summary>An environment field naming the workflow web service: its value is the service's address.</summary>
+    [Serializable]
+    public class WorkflowServiceField : EnvironmentField
+    {
+        public WorkflowServiceField()
+        {
+        }
+
+        protected WorkflowServiceField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming a SharePoint records center: its value is the site's address.</summary>
+    [Serializable]
+    public class SharePointRecordsCenterField : EnvironmentField
+    {
+        public SharePointRecordsCenterField()
+        {
+        }
+
+        protected SharePointRecordsCenterField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming a category server: its value is the server's connection string.</summary>
+    [Serializable]
+    public class CategoryServerField : EnvironmentField
+    {
+        public CategoryServerField()
+        {
+        }
+
+        protected CategoryServerField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
+
+    /// <summary>An environment field naming a mail (SMTP) server: its value is the server's name.</summary>
+    [Serializable]
+    public class SMTPField : EnvironmentField
+    {
+        public SMTPField()
+        {
+        }
+
+        protected SMTPField(SerializationInfo si, StreamingContext context)
+            : base(si, context)
+        {
+        }
+    }
 }
 
 namespace SourceCode.Workflow.Design

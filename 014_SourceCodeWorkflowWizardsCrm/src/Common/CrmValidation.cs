@@ -13,8 +13,7 @@ using SourceCode.Workflow.Wizards.Validation;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.VisualDesigners;
 using SourceCode.Workflow.Wizards.Crm.Common;
-using SourceCode.Workflow.Common.Crm;
-using SourceCode.Workflow.Wizards.Crm.Properties;
+using SourceCode.Workflow.Common.ItemReference;
 
 namespace SourceCode.Workflow.Wizards.Crm.Common
 {

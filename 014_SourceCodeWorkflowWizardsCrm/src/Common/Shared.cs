@@ -17,12 +17,13 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Wizards.Validation;
 using System.Windows;
-using Controls = System.Windows.Controls;
 using Reflection = System.Reflection;
 using Input = System.Windows.Input;
 
 namespace SourceCode.Workflow.Wizards.Crm.Common
 {
+    using Controls = System.Windows.Controls;
+
     public class Shared
     {
         public const string SharePointResource = "SourceCode.Workflow.Wizards.SharePoint.SPSharedResources";

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using SourceCode.Workflow.Data;
 using SourceCode.SmartObjects.Client;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Common;

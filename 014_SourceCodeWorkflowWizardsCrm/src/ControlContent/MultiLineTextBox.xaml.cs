@@ -5,8 +5,6 @@ using SourceCode.Workflow.Design;
 using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Design.Icons;
-using SourceCode.Workflow.Wizards.DesignTime.Common;
 using SourceCode.Workflow.Wizards.SharePoint.Common;
 using SourceCode.Workflow.Wizards.Crm.Controls.Resources;
 using SourceCode.Workflow.Wizards.Crm;

@@ -4,19 +4,15 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Windows.Markup;
 using SourceCode.SmartObjects.Client;
-using SourceCode.Workflow.Data;
 using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.WizardFramework.Event;
 using SourceCode.Framework;
-using SourceCode.Services.Client;
 using SourceCode.SharePoint;
-using SourceCode.SharePoint.WebServices.Client;
 using SourceCode.Workflow.Wizards.Crm.Controls.Resources;
-using SolriVoAssist = SourceCode.Workflow.Wizards.SharePoint.Common.SolriVoAssist;
+using SolriVoAssist = SourceCode.Workflow.Wizards.Crm.Common.SolriVoAssist;
 using StandardValidation = SourceCode.Workflow.Wizards.Validation.StandardValidation;
 
 namespace SourceCode.Workflow.Wizards.Crm.ControlContent

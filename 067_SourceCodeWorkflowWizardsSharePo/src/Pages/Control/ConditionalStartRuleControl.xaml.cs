@@ -7,14 +7,12 @@ using System.ComponentModel;
 
 using SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Utility.TypeMapping;
 using General = SourceCode.SharePoint15.WorkflowIntegration.Objects.General;
 
 using SourceCode.Workflow.Design.Filters;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages;
 using SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard;
-using SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Controls;
 using SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Resources;
 using SourceCode.SmartObjects.Client;
 
@@ -35,7 +33,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             Type = type;
         }
         public string Name { get; set; }
-        public SmartObjects.Client.PropertyType Type { get; set; }
+        public SourceCode.SmartObjects.Client.PropertyType Type { get; set; }
     }
 
     public class OperationConverter : IValueConverter
@@ -261,10 +259,10 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             string operation = string.Empty;
 
             // check what the left side is
-            if (this.Left.Parts.Count == 1 && this.Left.Parts[0].Value is SharePointField)
+            if (this.Left.Parts.Count == 1 && (this.Left.Parts[0] as ValueTypePart)?.Value is SharePointField)
             {
                 // A single SharePoint field part shows its title instead of the field's text.
-                leftSide = ((this.Left.Parts[0]).Value as SharePointField).Title;
+                leftSide = ((this.Left.Parts[0] as ValueTypePart)?.Value as SharePointField).Title;
             }
             else
             {
@@ -276,9 +274,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
             // check what the right side is
 
-            if (this.Right != null && (this.Right.Parts[0].Value as SharePointField != null))
+            if (this.Right != null && ((this.Right.Parts[0] as ValueTypePart)?.Value as SharePointField != null))
             {
-                rightSide = (this.Right.Parts[0].Value as SharePointField).Title;
+                rightSide = ((this.Right.Parts[0] as ValueTypePart)?.Value as SharePointField).Title;
             }
             else if (this.Right != null && this.Right.Parts.Count == 1)
             {

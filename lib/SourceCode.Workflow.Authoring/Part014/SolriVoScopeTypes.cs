@@ -1,0 +1,15 @@
+using System;
+
+namespace SourceCode.Workflow.Authoring
+{
+    /// <summary>Where a field a value refers to lives (a part's Scope text parses to it); combinable.</summary>
+    [Flags]
+    public enum SolriVoScopeTypes
+    {
+        None = 0,
+        Process = 1,
+        Activity = 2,
+        ProcessScope = Process,
+        ActivityScope = Activity
+    }
+}
