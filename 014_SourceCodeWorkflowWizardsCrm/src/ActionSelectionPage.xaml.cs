@@ -9,6 +9,7 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Crm;
+using SourceCode.Workflow.Design.Crm.Common;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework.Localization;
@@ -474,15 +475,15 @@ namespace SourceCode.Workflow.Wizards.Crm
                         else
                         {
                             _k2ActionItemUpdateCategory.IsExpanded = true;
-                            _crmWizardDefintion.SubActionType = Common.SubActionTypes.Advanced;
+                            _crmWizardDefintion.SubActionType = SubActionTypes.Advanced;
                             if (EventItem.UpdateColl.Count > 0 && ((ItemBase)EventItem.UpdateColl[0]).UseItemReference)
                             {
-                                _crmWizardDefintion.SubActionType = Common.SubActionTypes.ProcessField;
+                                _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                             }
 
                             switch (_crmWizardDefintion.SubActionType)
                             {
-                                case Common.SubActionTypes.ProcessField:
+                                case SubActionTypes.ProcessField:
                                     _updatePFAction.IsSelected = true;
                                     break;
                                 default:
@@ -500,14 +501,14 @@ namespace SourceCode.Workflow.Wizards.Crm
                         else
                         {
                             _k2ActionItemDeleteCategory.IsExpanded = true;
-                            _crmWizardDefintion.SubActionType = Common.SubActionTypes.Advanced;
+                            _crmWizardDefintion.SubActionType = SubActionTypes.Advanced;
                             if (EventItem.DeleteColl.Count > 0 && ((ItemBase)EventItem.DeleteColl[0]).UseItemReference)
                             {
-                                _crmWizardDefintion.SubActionType = Common.SubActionTypes.ProcessField;
+                                _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                             }
                             switch (_crmWizardDefintion.SubActionType)
                             {
-                                case Common.SubActionTypes.ProcessField:
+                                case SubActionTypes.ProcessField:
                                     _deletePFAction.IsSelected = true;
                                     break;
                                 default:
@@ -534,7 +535,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             K2ActionItem selectedItem = _actionSelector.SelectedItem as K2ActionItem;
             if (selectedItem != null)
             {
-                _crmWizardDefintion.SubActionType = Common.SubActionTypes.Advanced;
+                _crmWizardDefintion.SubActionType = SubActionTypes.Advanced;
                 if (selectedItem.Equals(_createAction))
                 {
                     _crmWizardDefintion.SelectedAction = ActionTypes.Create;
@@ -546,7 +547,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     _crmWizardDefintion.SelectedAction = ActionTypes.Update;
                     if (selectedItem.Equals(_updatePFAction))
                     {
-                        _crmWizardDefintion.SubActionType = Common.SubActionTypes.ProcessField;
+                        _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                     }
                 }
                 else if (selectedItem.Equals(_deleteAction)
@@ -556,7 +557,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     _crmWizardDefintion.SelectedAction = ActionTypes.Delete;
                     if (selectedItem.Equals(_deletePFAction))
                     {
-                        _crmWizardDefintion.SubActionType = Common.SubActionTypes.ProcessField;
+                        _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                     }
                 }
 
@@ -615,31 +616,31 @@ namespace SourceCode.Workflow.Wizards.Crm
             _actionSelector.Items.Clear();
             if (_crmWizardDefintion.RunAdvancedMode)
             {
-                _createAction.Text = Resources.Resource.actionCreate;
+                _createAction.Text = Crm.Resources.Resource.actionCreate;
                 _actionSelector.Items.Add(_createAction);
-                _updateAction.Text = Resources.Resource.actionUpdate;
+                _updateAction.Text = Crm.Resources.Resource.actionUpdate;
                 _actionSelector.Items.Add(_updateAction);
-                _deleteAction.Text = Resources.Resource.actionDelete;
+                _deleteAction.Text = Crm.Resources.Resource.actionDelete;
                 _actionSelector.Items.Add(_deleteAction);
             }
             else
             {
-                _createAction.Text = Resources.Resource.actionCreate;
+                _createAction.Text = Crm.Resources.Resource.actionCreate;
                 _actionSelector.Items.Add(_createAction);
 
-                _k2ActionItemUpdateCategory.Text = Resources.Resource.actionUpdate;
+                _k2ActionItemUpdateCategory.Text = Crm.Resources.Resource.actionUpdate;
                 _k2ActionItemUpdateCategory.IsExpanded = false;
-                _updateDocumentAction.Text = Resources.Resource.actionItem;
-                _updatePFAction.Text = Resources.Resource.actionProcessField;
+                _updateDocumentAction.Text = Crm.Resources.Resource.actionItem;
+                _updatePFAction.Text = Crm.Resources.Resource.actionProcessField;
 
                 _k2ActionItemUpdateCategory.Items.Add(_updateDocumentAction);
                 _k2ActionItemUpdateCategory.Items.Add(_updatePFAction);
                 _actionSelector.Items.Add(_k2ActionItemUpdateCategory);
 
-                _k2ActionItemDeleteCategory.Text = Resources.Resource.actionDelete;
+                _k2ActionItemDeleteCategory.Text = Crm.Resources.Resource.actionDelete;
                 _k2ActionItemDeleteCategory.IsExpanded = false;
-                _deleteDocumentAction.Text = Resources.Resource.actionItem;
-                _deletePFAction.Text = Resources.Resource.actionProcessField;
+                _deleteDocumentAction.Text = Crm.Resources.Resource.actionItem;
+                _deletePFAction.Text = Crm.Resources.Resource.actionProcessField;
 
                 _k2ActionItemDeleteCategory.Items.Add(_deleteDocumentAction);
                 _k2ActionItemDeleteCategory.Items.Add(_deletePFAction);

@@ -414,7 +414,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             ValidateControl(txt => !txt.IsEmpty, txtBox, message);
         }
 
-        protected void ValidateControl<T>(Predicate<T> validation, T control, string message)
+        protected void ValidateControl<T>(Predicate<T> validation, T control, string message) where T : FrameworkElement
         {
             if (validation(control)) return;
             this.ShowK2Error(control, message);
@@ -499,7 +499,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     CreateEntity ci = _crmWizardDefinition.CurrentItem as CreateEntity;
                     // The rows are rebuilt from the saved item, discarding any unsaved edits on
                     // the page. Actions other than create or update leave the rows untouched.
@@ -511,7 +511,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         _propertyDisplayValues.Add(new AdditionalPropertyDisplayValue(pair.Key, (SolriVo)pair.Value, _availableAttributes));
                     }
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     UpdateEntity ui = _crmWizardDefinition.CurrentItem as UpdateEntity;
                     _propertyDisplayValues.Clear();
                     foreach (var pair in ui.Attributes.Cast<PersistableObjectDictionaryEntry>())
@@ -526,7 +526,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     CreateEntity ci = _crmWizardDefinition.CurrentItem as CreateEntity;
                     // The stored attributes are cleared before being refilled, so rows removed on
                     // the page disappear from the item. Two rows with the same key will make Add
@@ -540,7 +540,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         }
                     }
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     UpdateEntity ui = _crmWizardDefinition.CurrentItem as UpdateEntity;
                     ui.Attributes.Clear();
                     foreach (var pair in (_propertyDisplayValues))

@@ -3,6 +3,7 @@ namespace SourceCode.Workflow.Wizards.Crm {
 
 	using System;
 	using SourceCode.Workflow.Design.Crm;
+	using SourceCode.Workflow.Design.Crm.Common;
 	using SourceCode.Workflow.Design;
 	using SourceCode.Workflow.WizardFramework;
 	using SourceCode.Framework;

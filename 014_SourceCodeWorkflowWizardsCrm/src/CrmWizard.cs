@@ -61,6 +61,8 @@ namespace SourceCode.Workflow.Wizards.Crm
         public CrmWizard()
         {
             this.Definition = new CrmWizardDefinition();
+            // The event's property wizard, which InitializeWizard looks for in the definition.
+            this.Definition.PropertyWizardDefinitions.Add(new CrmPropertyWizardDefinition(ConfigurationManager.PropertyWizards["6862757f-0367-4e5c-8436-3eb01b4ee542"]));
             this.WizardModeChanged += new EventHandler(ListItemWizard_WizardModeChanged);
         }
 

@@ -186,7 +186,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             // empty field.
             if (K2TxTCrmServerUrl.IsEmpty)
             {
-                ShowK2Error(K2TxTCrmServerUrl, global::SourceCode.Workflow.Wizards.Crm.Resources.CrmSharedResources.errorEmptySiteURL);
+                ShowK2Error(K2TxTCrmServerUrl, SourceCode.Workflow.Wizards.Crm.CrmSharedResources.errorEmptySiteURL);
                 result &= false;
             }
             else if (!this._crmValidation.IsSite(K2TxTCrmServerUrl.SolriVo))
@@ -196,7 +196,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             }
             else if (K2TxTOrganizationName.IsEmpty)
             {
-                ShowK2Error(K2TxTOrganizationName, SourceCode.Workflow.Wizards.Crm.Resources.CrmSharedResources.errorEmptyList);
+                ShowK2Error(K2TxTOrganizationName, SourceCode.Workflow.Wizards.Crm.CrmSharedResources.errorEmptyList);
                 result &= false;
             }
             else if (K2TxTEntityType.IsEmpty)
@@ -205,7 +205,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             }
             else if (K2TxTEntityType.IsEmpty)
             {
-                ShowK2Error(K2TxTEntityType, global::SourceCode.Workflow.Wizards.Crm.Resources.CrmSharedResources.errorEmptyContentType);
+                ShowK2Error(K2TxTEntityType, SourceCode.Workflow.Wizards.Crm.CrmSharedResources.errorEmptyContentType);
                 result &= false;
             }
             return result;
@@ -263,7 +263,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 if (this._readOnlyCrmServerUrl)
                 {
-                    this.ImplementReadOnlyField(this.K2TxTCrmServerUrl, this._crmServerUrl);
+                    this.ImplementReadOnlyField(this.K2TxTCrmServerUrl, _crmServerUrl);
                 }
                 // Each visible field takes focus in turn, so the last field present keeps it.
                 this.K2TxTCrmServerUrl.Focus();
@@ -280,7 +280,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 if (this._readOnlyOrganizationName)
                 {
-                    this.ImplementReadOnlyField(this.K2TxTOrganizationName, this._organizationName);
+                    this.ImplementReadOnlyField(this.K2TxTOrganizationName, _organizationName);
                 }
                 this.K2TxTOrganizationName.Focus();
             }
@@ -295,7 +295,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 if (this._readOnlyEntityType)
                 {
-                    this.ImplementReadOnlyField(this.K2TxTEntityType, this._entityType);
+                    this.ImplementReadOnlyField(this.K2TxTEntityType, _entityType);
                 }
                 this.K2TxTEntityType.Focus();
             }

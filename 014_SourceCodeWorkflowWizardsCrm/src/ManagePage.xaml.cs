@@ -12,13 +12,14 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.Crm;
+using SourceCode.Workflow.Design.Crm.Common;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Wizards.Controls;
 using SourceCode.Workflow.Common;
-using Resources=SourceCode.Workflow.Wizards.Crm.Resources.Resource;
+using Resource=SourceCode.Workflow.Wizards.Crm.Resources.Resource;
 
 
 namespace SourceCode.Workflow.Wizards.Crm
@@ -67,13 +68,13 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     this.PageHelpIndex = "63009";
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     this.PageHelpIndex = "63009";
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     this.PageHelpIndex = "63009";
                     break;
             }
@@ -133,7 +134,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             get
             {
                 if (_resMngr == null)
-                    _resMngr = new ResManager(typeof(Resources).FullName);
+                    _resMngr = new ResManager(typeof(Resource).FullName);
 
                 return _resMngr;
             }
@@ -175,13 +176,13 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 switch (_crmWizardDefinition.SelectedAction)
                 {
-                    case ActionTypes.CreateEntity:
+                    case ActionTypes.Create:
                         this.PageHelpIndex = "63009";
                         break;
-                    case ActionTypes.UpdateEntity:
+                    case ActionTypes.Update:
                         this.PageHelpIndex = "63009";
                         break;
-                    case ActionTypes.DeleteEntity:
+                    case ActionTypes.Delete:
                         this.PageHelpIndex = "63009";
                         break;
                 }
@@ -286,22 +287,22 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_state)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     _crmWizardDefinition.CurrentItem = new CreateEntity(this.EventItem);
                     _modal = this.GetSettingsAndMetaDataModal();
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     _crmWizardDefinition.CurrentItem = new UpdateEntity(this.EventItem);
                     _modal = this.GetSettingsAndMetaDataModal();
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     _crmWizardDefinition.CurrentItem = new DeleteEntity(this.EventItem);
                     _modal = this.GetSettingsModal();
                     break;
             }
 
             _modal.ShowButton(ModalWindowButtonTypes.Cancel);
-            _modal.SetTitle(Resources.CrmDisplayName);
+            _modal.SetTitle(Resource.CrmDisplayName);
             
             _modal.CancelClicked += new EventHandler<ModalWindowButtonClickEventArgs>(modal_CancelClicked);
             _modal.WindowClosed += new EventHandler(_modal_WindowClosed);
@@ -328,18 +329,18 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_state)
             {
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     _crmWizardDefinition.CurrentItem = new UpdateEntity(this.EventItem);
                     _modal = this.GetProcessFieldAndMetaDataModal();
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     _crmWizardDefinition.CurrentItem = new DeleteEntity(this.EventItem);
                     _modal = this.GetProcessFieldModal();
                     break;
             }
 
             _modal.ShowButton(ModalWindowButtonTypes.Cancel);
-            _modal.SetTitle(Resources.CrmDisplayName);
+            _modal.SetTitle(Resource.CrmDisplayName);
             _modal.CancelClicked += new EventHandler<ModalWindowButtonClickEventArgs>(modal_CancelClicked);
             _modal.WindowClosed += new EventHandler(_modal_WindowClosed);
 
@@ -404,7 +405,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             switch (_state)
             {
 
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     // Removing index 0 repeatedly clears the collection without index shifting.
                     // _list mirrors the collection one to one, so its count controls the loop.
                     while (!_list.Count.Equals(0))
@@ -414,7 +415,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     }
                     break;
 
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     while (!_list.Count.Equals(0))
                     {
                         this.EventItem.UpdateColl.Remove(this.EventItem.UpdateColl[0]);
@@ -422,7 +423,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     }
                     break;
 
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     while (!_list.Count.Equals(0))
                     {
                         this.EventItem.DeleteColl.Remove(this.EventItem.DeleteColl[0]);
@@ -572,8 +573,8 @@ namespace SourceCode.Workflow.Wizards.Crm
             // Only Update and Delete offer the context menu that adds an item from a process
             // field. For Create, the Add button starts out disabled, and ToggleRibbonOptions
             // enables it later.
-            if (_crmWizardDefinition.SelectedAction.Equals(ActionTypes.UpdateEntity) ||
-                _crmWizardDefinition.SelectedAction.Equals(ActionTypes.DeleteEntity))
+            if (_crmWizardDefinition.SelectedAction.Equals(ActionTypes.Update) ||
+                _crmWizardDefinition.SelectedAction.Equals(ActionTypes.Delete))
             {
                 _contextMenuItem = new K2MenuItem();
                 _contextMenuItem.Header = CrmSharedResources.ribbonAddItem;
@@ -641,11 +642,11 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             // Column 0 shows the item's SolriVo through FieldPartRenderer. Column 1 is hidden with
             // a width of 0 and carries the collection index used for edit and remove.
-            _lstItemsView.AddColumn(Resources.listViewItemTitle, 508, typeof(SolriVo), false);
+            _lstItemsView.AddColumn(Resource.listViewItemTitle, 508, typeof(SolriVo), false);
             _lstItemsView.AddColumn("ItemIndex", 0);
 
             _feTitle = new FrameworkElementFactory(typeof(FieldPartRenderer));
-            _feTitle.SetValue(FieldPartRenderer.SolriVoProperty, new System.Windows.Data.Binding(Resources.listViewItemTitle));
+            _feTitle.SetValue(FieldPartRenderer.SolriVoProperty, new System.Windows.Data.Binding(Resource.listViewItemTitle));
             _dtTitle = new DataTemplate(typeof(FieldPartRenderer));
             _dtTitle.VisualTree = _feTitle;
 
@@ -657,17 +658,17 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.CreateEntity:
-                    this.TitleBarContent = Resources.labelManagePageTitle_Create;
-                    this.InfoBarContent = Resources.infoManagePage_Create;
+                case ActionTypes.Create:
+                    this.TitleBarContent = Resource.labelManagePageTitle_Create;
+                    this.InfoBarContent = Resource.infoManagePage_Create;
                     break;
-                case ActionTypes.UpdateEntity:
-                    this.TitleBarContent = Resources.labelManagePageTitle_Update;
-                    this.InfoBarContent = Resources.infoManagePage_Update;
+                case ActionTypes.Update:
+                    this.TitleBarContent = Resource.labelManagePageTitle_Update;
+                    this.InfoBarContent = Resource.infoManagePage_Update;
                     break;
-                case ActionTypes.DeleteEntity:
-                    this.TitleBarContent = Resources.labelManagePageTitle_Delete;
-                    this.InfoBarContent = Resources.infoManagePage_Delete;
+                case ActionTypes.Delete:
+                    this.TitleBarContent = Resource.labelManagePageTitle_Delete;
+                    this.InfoBarContent = Resource.infoManagePage_Delete;
                     break;
             }
 
@@ -698,7 +699,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     if (this.EventItem.CreateColl.Count > 0)
                     {
                         for (int i = 0; i < this.EventItem.CreateColl.Count; i++)
@@ -707,7 +708,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         }
                     }
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     if (this.EventItem.UpdateColl.Count > 0)
                     {
                         for (int i = 0; i < this.EventItem.UpdateColl.Count; i++)
@@ -716,7 +717,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         }
                     }
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     if (this.EventItem.DeleteColl.Count > 0)
                     {
                         for (int i = 0; i < this.EventItem.DeleteColl.Count; i++)
@@ -856,15 +857,15 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             switch (_state)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     this.EventItem.CreateColl.Remove(this.EventItem.CreateColl[selectedIndex]);
                     break;
 
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     this.EventItem.UpdateColl.Remove(this.EventItem.UpdateColl[selectedIndex]);
                     break;
 
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     this.EventItem.DeleteColl.Remove(this.EventItem.DeleteColl[selectedIndex]);
                     break;
             }
@@ -886,7 +887,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 switch (_state)
                 {
-                    case ActionTypes.CreateEntity:
+                    case ActionTypes.Create:
                         // The modal works on a clone, so a cancelled edit leaves the stored item
                         // unchanged. The clone is given the original's ParentContainer.
                         // CrmCommon.StoreItem uses SelectedItemID to decide which slot to write
@@ -895,7 +896,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         (_crmWizardDefinition.CurrentItem as CreateEntity).ParentContainer = this.EventItem.CreateColl[_crmWizardDefinition.SelectedItemID].ParentContainer;
                         _modal = this.GetSettingsAndMetaDataModal();
                         break;
-                    case ActionTypes.UpdateEntity:
+                    case ActionTypes.Update:
                         _crmWizardDefinition.CurrentItem = this.EventItem.UpdateColl[_crmWizardDefinition.SelectedItemID].Clone<UpdateEntity>();
                         (_crmWizardDefinition.CurrentItem as UpdateEntity).ParentContainer = this.EventItem.UpdateColl[_crmWizardDefinition.SelectedItemID].ParentContainer;
                         // The edit opens the same modal that created the item. Items built from a
@@ -912,7 +913,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                             _crmWizardDefinition.SubActionType = SubActionTypes.New;
                         }
                         break; 
-                    case ActionTypes.DeleteEntity:
+                    case ActionTypes.Delete:
                         _crmWizardDefinition.CurrentItem = this.EventItem.DeleteColl[_crmWizardDefinition.SelectedItemID].Clone<DeleteEntity>();
                         (_crmWizardDefinition.CurrentItem as DeleteEntity).ParentContainer = this.EventItem.DeleteColl[_crmWizardDefinition.SelectedItemID].ParentContainer;
                         if (this.EventItem.DeleteColl[_crmWizardDefinition.SelectedItemID].UseItemReference)
@@ -928,7 +929,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         break;
                 }
                     
-                _modal.SetTitle(Resources.CrmDisplayName);
+                _modal.SetTitle(Resource.CrmDisplayName);
                 _modal.CancelClicked += new EventHandler<ModalWindowButtonClickEventArgs>(modal_CancelClicked);
                 _modal.WindowClosed += new EventHandler(_modal_WindowClosed);
 

@@ -126,11 +126,9 @@ namespace SourceCode.Workflow.Wizards.Crm
             this._crmWizardDefinition = ((Event)Event).WizardDefinition as CrmWizardDefinition;
 
 
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.GetFromEntity)
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.Delete)
                 PageHelpIndex = "63006";
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.DeleteEntity)
-                PageHelpIndex = "63006";
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.UpdateEntity)
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.Update)
                 PageHelpIndex = "63006";
 
             this.Loaded += new RoutedEventHandler(ListItemProcessField_Loaded);
@@ -158,11 +156,9 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             InitScreen();
 
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.GetFromEntity)
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.Delete)
                 PageHelpIndex = "63006";
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.DeleteEntity)
-                PageHelpIndex = "63006";
-            if (_crmWizardDefinition.SelectedAction == ActionTypes.UpdateEntity)
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.Update)
                 PageHelpIndex = "63006";
 
             return true;
@@ -181,7 +177,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_crmWizardDefinition.SelectedAction)
             {
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     // Each field is cloned, so the update item does not share SolriVo instances
                     // with the combo box or with the wizard definition.
                     _currentUpdateItem = _crmWizardDefinition.CurrentItem as UpdateEntity;
@@ -191,7 +187,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     _currentUpdateItem.OrganizationName = _crmWizardDefinition.DesignTimeOrganizationName.Clone<SolriVo>();
                     _currentUpdateItem.EntityType = _crmWizardDefinition.DesignTimeEntityType.Clone<SolriVo>();
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     _currentDeletionItem = _crmWizardDefinition.CurrentItem as DeleteEntity;
                     _currentDeletionItem.UseItemReference = true;
                     _currentDeletionItem.ItemReference = _k2TxtProcessField.SolriVo.Clone<SolriVo>();
@@ -400,14 +396,14 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 switch (_crmWizardDefinition.SelectedAction)
                 {
-                    case ActionTypes.UpdateEntity:
+                    case ActionTypes.Update:
                         _currentUpdateItem = _crmWizardDefinition.CurrentItem as UpdateEntity;
                         // When CurrentItem is not of the expected type, the combo box keeps its
                         // existing field.
                         if (_currentUpdateItem != null)
                             _k2TxtProcessField.SolriVo = _currentUpdateItem.ItemReference;
                         break;
-                    case ActionTypes.DeleteEntity:
+                    case ActionTypes.Delete:
                         _currentDeletionItem = _crmWizardDefinition.CurrentItem as DeleteEntity;
                         if (_currentDeletionItem != null)
                             _k2TxtProcessField.SolriVo = _currentDeletionItem.ItemReference;

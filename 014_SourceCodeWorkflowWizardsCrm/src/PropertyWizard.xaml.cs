@@ -37,11 +37,11 @@ namespace SourceCode.Workflow.Wizards.Crm
         }
 
         /// <summary>
-        /// The getter returns itself, so reading this property recurses until the stack overflows.
+        /// The definition of the wizard that created the event being edited.
         /// </summary>
         public CrmWizardDefinition WizardDefinition
         {
-            get { return WizardDefinition; }
+            get { return _event == null ? null : _event.WizardDefinition as CrmWizardDefinition; }
         }
 
         public ResManager ResMngr
@@ -83,7 +83,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             base.Initialize(e);
 
-            _listItemWizard = base.Wizard as CrmWizard;
+            _listItemWizard = (base.Host == null ? null : base.Host.CurrentWizard) as CrmWizard;
             // Must run before CrmCommon is created, because it sets _event and the current
             // activity and process that CrmCommon receives.
             this.GetEventContext(e.Parent);

@@ -14,6 +14,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 	using SourceCode.Workflow.Authoring;
 	using SourceCode.Workflow.Design;
 	using SourceCode.Workflow.Design.Crm;
+	using SourceCode.Workflow.Design.Crm.Common;
 	using SourceCode.Workflow.Common;
 	using SourceCode.Workflow.Common.ItemReference;
 	using SourceCode.Workflow.Wizards.Crm.Common;
@@ -245,14 +246,14 @@ namespace SourceCode.Workflow.Wizards.Crm
 			{
 				switch (_crmWizardDefinition.SelectedAction)
 				{
-					case ActionTypes.CreateEntity:
+					case ActionTypes.Create:
 						_currentCreateItem = (_crmWizardDefinition.CurrentItem as CreateEntity);
 						if (_availableAttributes != null && _availableAttributes.Count > 0)
 						{
 							_currentCreateItem.Attributes = _metaDataListView.ResultSet;
 						}
 						break;
-					case ActionTypes.UpdateEntity:
+					case ActionTypes.Update:
 						_currentUpdateItem = (_crmWizardDefinition.CurrentItem as UpdateEntity);
 						if (_availableAttributes != null && _availableAttributes.Count > 0)
 						{
@@ -281,13 +282,13 @@ namespace SourceCode.Workflow.Wizards.Crm
 			AttributesProperty ap = new AttributesProperty();
 			switch (_crmWizardDefinition.SelectedAction)
 			{
-				case ActionTypes.CreateEntity:
+				case ActionTypes.Create:
 					_currentCreateItem = (_crmWizardDefinition.CurrentItem as CreateEntity);
 					// After the connection details change, the saved attributes belong to another
 					// entity type, so they are ignored and validation fails.
 					ap = (_hasChangedCrmDetails ? null : _currentCreateItem.Attributes);
 					break;
-				case ActionTypes.UpdateEntity:
+				case ActionTypes.Update:
 					_currentUpdateItem = (_crmWizardDefinition.CurrentItem as UpdateEntity);
 					ap = (_hasChangedCrmDetails ? null : _currentUpdateItem.Attributes);
 					break;
@@ -401,9 +402,9 @@ namespace SourceCode.Workflow.Wizards.Crm
 			ItemBase item = null;
 			switch (_crmWizardDefinition.SelectedAction)
 			{
-				case ActionTypes.CreateEntity:
+				case ActionTypes.Create:
 					item = (_crmWizardDefinition.CurrentItem as CreateEntity); break;
-				case ActionTypes.UpdateEntity:
+				case ActionTypes.Update:
 					item = (_crmWizardDefinition.CurrentItem as UpdateEntity); break;
 			}
 
@@ -584,7 +585,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 			{
 				switch (_crmWizardDefinition.SelectedAction)
 				{
-					case ActionTypes.CreateEntity:
+					case ActionTypes.Create:
 						_currentCreateItem = (_crmWizardDefinition.CurrentItem as CreateEntity);
 						effectiveCrmServerUrl = CrmValidation.GetCrmServerUrl(_currentCreateItem.CrmServerUrl, _crmWizardDefinition.DesignTimeCrmServerUrl);
 						tempUri = CrmEnvironmentSettingsHelper.GetWebServiceUrl(effectiveCrmServerUrl.DesignTimeValue);
@@ -600,7 +601,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 							attributes = _currentCreateItem.Attributes;
 						}
 						break;
-					case ActionTypes.UpdateEntity:
+					case ActionTypes.Update:
 						_currentUpdateItem = (_crmWizardDefinition.CurrentItem as UpdateEntity);
 						if (_crmWizardDefinition.SubActionType.Equals(SubActionTypes.GetRecord))
 						{
@@ -643,12 +644,12 @@ namespace SourceCode.Workflow.Wizards.Crm
 				{
 					switch (_crmWizardDefinition.SelectedAction)
 					{
-						case ActionTypes.CreateEntity:
+						case ActionTypes.Create:
 							_metaDataListView.ShowReadOnlyFields = false;
 							_metaDataListView.ShowDefaultValues = true;
 							_metaDataListView.ValidateRequiredFields = true;
 							break;
-						case ActionTypes.UpdateEntity:
+						case ActionTypes.Update:
 							_metaDataListView.ShowReadOnlyFields = false;
 							_metaDataListView.IsUpdateAction = true;
 							break;
@@ -760,7 +761,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 						{
 							PropertyWizard.Host.ShowPreviousPage();
 						}
-						WizardHost.ModalWindow.ShowMessage(Resources.Resource.Error_UnableToConnectToCrmServer, webExp.Message, ModalWindowButtonTypes.OK);
+						WizardHost.ModalWindow.ShowMessage(Crm.Resources.Resource.Error_UnableToConnectToCrmServer, webExp.Message, ModalWindowButtonTypes.OK);
 					}
 					catch (Exception)
 					{
@@ -768,7 +769,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 						{
 							PropertyWizard.Host.ShowPreviousPage();
 						}
-						WizardHost.ModalWindow.ShowMessage(Resources.Resource.Error_UnableToConnectToCrmServer, string.Format(Resources.Resource.Error_UnableToConnectToCrmServerUrl, crmServerUrl), ModalWindowButtonTypes.OK);
+						WizardHost.ModalWindow.ShowMessage(Crm.Resources.Resource.Error_UnableToConnectToCrmServer, string.Format(Crm.Resources.Resource.Error_UnableToConnectToCrmServerUrl, crmServerUrl), ModalWindowButtonTypes.OK);
 					}
 				}
 				else
@@ -932,11 +933,11 @@ namespace SourceCode.Workflow.Wizards.Crm
 
 			switch (_crmWizardDefinition.SelectedAction)
 			{
-				case ActionTypes.CreateEntity:
+				case ActionTypes.Create:
 					PageHelpIndex = "63005"; //Create Entity
 					break;
 
-				case ActionTypes.UpdateEntity:
+				case ActionTypes.Update:
 					PageHelpIndex = "63015"; //Update Entity
 					break;
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -160,7 +161,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             // A different type leaves the cast null and the assignments throw.
             switch (_state)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     _currentCreateItem = _crmWizardDefinition.CurrentItem as CreateEntity;
                     _currentCreateItem.CrmServerUrl = _k2TxtCrmServerUrl.SolriVo;
                     _currentCreateItem.OrganizationName = _k2TxtOrganizationName.SolriVo;
@@ -199,7 +200,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     }
                     break;
 
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     _currentUpdateItem = _crmWizardDefinition.CurrentItem as UpdateEntity;
                     _currentUpdateItem.CrmServerUrl = _k2TxtCrmServerUrl.SolriVo;
                     _currentUpdateItem.OrganizationName = _k2TxtOrganizationName.SolriVo;
@@ -228,7 +229,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     _currentUpdateItem.SaveItemReference = false;
                     break;
 
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     _currentDeleteItem = _crmWizardDefinition.CurrentItem as DeleteEntity;
                     _currentDeleteItem.CrmServerUrl = _k2TxtCrmServerUrl.SolriVo;
                     _currentDeleteItem.OrganizationName = _k2TxtOrganizationName.SolriVo;
@@ -282,21 +283,21 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_state)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     IsValidCrmServerUrl(true);
                     IsValidOrganizationName(true);
                     IsValidEntityType(true);
                     IsValidProcessField();
                     break;
 
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     IsValidCrmServerUrl(true);
                     IsValidOrganizationName(true);
                     IsValidEntityType(true);
                     IsValidEntityId(true);
                     break;
 
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     IsValidCrmServerUrl(true);
                     IsValidOrganizationName(true);
                     IsValidEntityType(true);
@@ -429,7 +430,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         private CheckBox _chkProcessPart = new CheckBox();
         private bool _validProcessField = true;
         private Label _lblItemID = new Label();
-        private ActionTypes _state = ActionTypes.Action;
+        private ActionTypes _state = ActionTypes.None;
         private string _errorMessage = "";
         private List<SourceCode.Workflow.Wizards.Crm.Common.CrmValidation.CrmEvaluationError>
             _evalErrorArray = new List<Common.CrmValidation.CrmEvaluationError>();
@@ -634,7 +635,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_state)
             {
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     rowItemIDSpace.Height = new GridLength(6);
                     rowItemID.Height = new GridLength(0, GridUnitType.Auto);
                     _lblEntityId.Content = Resource.lblEntityId;
@@ -651,7 +652,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     grdMain.Children.Add(_btnEntityId);
                     _btnEntityId.Style = (Style)this.FindResource("K2ContextBrowserButtonStyle");
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     rowItemIDSpace.Height = new GridLength(6);
                     rowItemID.Height = new GridLength(0, GridUnitType.Auto);
                     _lblEntityId.Content = Resource.lblEntityId;
@@ -668,9 +669,9 @@ namespace SourceCode.Workflow.Wizards.Crm
                     grdMain.Children.Add(_btnEntityId);
                     _btnEntityId.Style = (Style)this.FindResource("K2ContextBrowserButtonStyle");
                     break;
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     break;
-                case ActionTypes.Action:
+                case ActionTypes.None:
                     break;
             }
 
@@ -716,13 +717,13 @@ namespace SourceCode.Workflow.Wizards.Crm
             Common.Shared.SetK2TextboxProperties(_k2TxtOrganizationName, true);
             Common.Shared.SetK2TextboxProperties(_k2TxtEntityId, true);
             _k2TxtProcessField.IsRequired = true;
-            Common.Shared.SetK2TextboxProperties(_k2TxtProcessField, _chkProcessPart.IsChecked.Value, SourceCode.Workflow.Wizards.SharePoint.Common.FieldFilters.ContentField);
+            Common.Shared.SetK2TextboxProperties(_k2TxtProcessField, _chkProcessPart.IsChecked.Value, Common.FieldFilters.ContentField);
             lblSetupDesignTimeValues.Visibility = Visibility.Hidden;
         }
 
         private void InitCheckBoxControl()
         {
-            if (_state.Equals(ActionTypes.CreateEntity))
+            if (_state.Equals(ActionTypes.Create))
             {
                 if (grdMain.Children.Contains(_chkProcessPart))
                 {
@@ -774,21 +775,21 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             switch (_state)
             {
-                case ActionTypes.Action:
+                case ActionTypes.None:
                     break;
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     TitleBarContent = Resource.labelSettingsPageTitle_Create;
                     InfoBarContent = Resource.InfoSettingsPage_Create;
                     // Each action has its own help topic, and the test dialog reuses the page's
                     // help index.
                     PageHelpIndex = "63004";
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     TitleBarContent = Resource.labelSettingsPageTitle_Update;
                     InfoBarContent = Resource.InfoSettingsPage_Update;
                     PageHelpIndex = "63007";
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     TitleBarContent = Resource.labelSettingsPageTitle_Delete;
                     InfoBarContent = Resource.InfoSettingsPage_Delete;
                     PageHelpIndex = "63008";
@@ -851,7 +852,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             switch (_state)
             {
-                case ActionTypes.CreateEntity:
+                case ActionTypes.Create:
                     _currentCreateItem = _crmWizardDefinition.CurrentItem as CreateEntity;
                     if (_currentCreateItem != null)
                     {
@@ -874,7 +875,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         }
                     }
                     break;
-                case ActionTypes.UpdateEntity:
+                case ActionTypes.Update:
                     _currentUpdateItem = _crmWizardDefinition.CurrentItem as UpdateEntity;
                     if (_currentUpdateItem != null)
                     {
@@ -896,7 +897,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         }
                     }
                     break;
-                case ActionTypes.DeleteEntity:
+                case ActionTypes.Delete:
                     _currentDeleteItem = _crmWizardDefinition.CurrentItem as DeleteEntity;
                     if (_currentDeleteItem != null)
                     {
@@ -964,7 +965,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                 try
                 {
                     _k2TxtEntityType.Items.Clear();
-                    List<EntityDisplay> entDispList = CRMWizardHelper.GetAllEntities(url, _k2TxtOrganizationName.DesignTimeValue);
+                    List<EntityDisplay> entDispList = CrmHelper.GetAllEntities(new Uri(url), _k2TxtOrganizationName.DesignTimeValue).Select(e => new EntityDisplay(e)).ToList();
 
                     // The loop walks a copy made by ToArray because items are removed from
                     // entDispList inside it, and changing a List<T> while enumerating it throws
@@ -1068,7 +1069,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                 _k2TxtEntityType.Items.Clear();
                 try
                 {
-                    CRMHelper.GetOrganizations(url);
+                    CrmHelper.GetOrganizations(new Uri(url));
 
                     ret = true;
                     HideK2Error(_k2TxtCrmServerUrl);
@@ -1104,7 +1105,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                 _k2TxtEntityType.Items.Clear();
                 try
                 {
-                    OrganizationDetail[] orgDetails = CRMHelper.GetOrganizations(url);
+                    OrganizationDetail[] orgDetails = CrmHelper.GetOrganizations(new Uri(url));
 
                     _previousLoadUrl = url;
                     HideK2Error(_k2TxtCrmServerUrl);
@@ -1312,7 +1313,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             if (PropertyWizard != null)
             {
                 // Source URL.
-                Common.Shared.AddContextService(_k2TxtCrmServerUrl, PropertyWizard, typeof(ServiceUrlField));
+                Common.Shared.AddContextService(_k2TxtCrmServerUrl, PropertyWizard, typeof(CrmServerField));
                 // Organization Field.
                 Common.Shared.AddContextService(_k2TxtOrganizationName, PropertyWizard);
                 // Entity Id.

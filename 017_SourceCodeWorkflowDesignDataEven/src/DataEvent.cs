@@ -57,7 +57,11 @@ namespace SourceCode.Workflow.Design.DataEvent
 	public class DataEventItem : EventItem
 	{
 		#region Properties
-		public enum eAction : int { TRANSFERDATA, TRANSFORMDATA, MANIPULATEXMLDATA };
+		public enum eAction : int { TRANSFERDATA, TRANSFORMDATA, MANIPULATEXMLDATA,
+			// The names the wizard's pages (073) give the same three actions.
+			Transfer = TRANSFERDATA, Create = TRANSFERDATA, CreateAWorkflow = TRANSFERDATA, EventToSmartBox = TRANSFERDATA, TransferXmlFields = TRANSFERDATA,
+			Transform = TRANSFORMDATA, Update = TRANSFORMDATA, UpdateORSetAWorkflowField = TRANSFORMDATA, EventToDataXslt = TRANSFORMDATA, TransformSourceXml = TRANSFORMDATA,
+			Manipulate = MANIPULATEXMLDATA, XML = MANIPULATEXMLDATA, DataToEvent = MANIPULATEXMLDATA, CopySourceXml = MANIPULATEXMLDATA };
 		/// <summary>
 		/// This is static, so one cache is shared by every DataEventItem. The setter also replaces
 		/// it for all of them.

@@ -37,7 +37,11 @@ namespace SourceCode.Workflow.Design.DataEvent
 			/// <summary>
 			/// innertext
 			/// </summary>
-			Value
+			Value,
+
+			// The names the wizard's node pages (073) use: Constant and Data are the inner and outer
+			// XML of its scope list, NA a node not set (the default), Attribute the value of an attribute.
+			Constant = InnerXml, Data = OuterXml, NA = InnerXml, Attribute = Value
 		}
 
 		#endregion

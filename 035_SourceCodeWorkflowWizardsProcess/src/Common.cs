@@ -9,7 +9,6 @@ using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Wizards.ProcessApproval.WizardPages;
 using ProcessApprovalResource = SourceCode.Workflow.Wizards.ProcessApproval.Resources.Resource;
 using OutcomeCommon = SourceCode.Workflow.Design.Outcome.Common;
-using OutcomeResource = SourceCode.Workflow.Design.Outcome.Resources.Resource;
 using PropertyWizardResource = SourceCode.Workflow.WizardFramework.Resources.Resource;
 
 namespace SourceCode.Workflow.Wizards.ProcessApproval

@@ -6,7 +6,6 @@ using SourceCode.Framework;
 using SourceCode.Workflow.Design.Outcome;
 using SourceCode.Workflow.WizardFramework;
 using DefaultResource = SourceCode.Workflow.Wizards.ProcessApproval.Resources.Resource;
-using OutcomeResource = SourceCode.Workflow.Design.Outcome.Resources.Resource;
 using PropertyWizardResource = SourceCode.Workflow.WizardFramework.Resources.Resource;
 using SourceCode.Workflow.Design.ProcessApproval;
 using SourceCode.Workflow.Wizards.ProcessApproval.WizardPages;

@@ -98,8 +98,8 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
         }
 
         /// <summary>
-        /// Status decides where the event comes from. New and Imported create one and insert it
-        /// into the parent's event activity at e.InsertIndex; Reconfigure and Reconfigured reuse
+        /// Status decides where the event comes from. New and NewDelayed create one and insert it
+        /// into the parent's event activity at e.InsertIndex; ReExecution and DelayedExecution reuse
         /// the parent event.
         /// </summary>
         private void InitializeWizard(WizardInitializeArgs e)
@@ -114,25 +114,25 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
                     // to an event that is already in the activity.
                     WizardHelper.GetEventActivity(e.Parent).Events.Insert(e.InsertIndex, _event);
                     break;
-                case WizardStatus.Reconfigure:
-                case WizardStatus.Reconfigured:
+                case WizardStatus.ReExecution:
+                case WizardStatus.DelayedExecution:
                     if (e.Parent is UpdateProcessStatusEvent)
                     {
                         _event = e.Parent as UpdateProcessStatusEvent;
                     }
                     break;
-                // An imported event is created and inserted with no pages built and no mode set.
+                // A new delayed event is created and inserted with no pages built and no mode set.
                 // _processSettingsPage stays null in that case, so a later mode change would
                 // dereference null.
-                case WizardStatus.Imported:
+                case WizardStatus.NewDelayedExecution:
                     _event = new UpdateProcessStatusEvent();
                     _event.WizardDefinition = Definition;
 
                     WizardHelper.GetEventActivity(e.Parent).Events.Insert(e.InsertIndex, _event);
-                    // Returning here skips page setup, which an import does not need.
+                    // Returning here skips page setup, which a delayed run does not need.
                     return;
             }
-            // For a Reconfigure whose parent is not an UpdateProcessStatusEvent, _event is null at
+            // For a re-execution whose parent is not an UpdateProcessStatusEvent, _event is null at
             // this point.
             _processSettingsPage = new ProcessSettingsPage(SourceCode.Workflow.Design.ProcessApproval.Common.GetSettings(_event));
 

@@ -649,6 +649,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				using (global::SourceCode.Workflow.Authoring.XmlField xmlField = new global::SourceCode.Workflow.Authoring.XmlField("ItemReferences", "")
 				{
 					Category = "None",
+					Scope = global::SourceCode.Workflow.Authoring.FieldScope.Local,
 					XslDocument = "",
 					SchemaURI = "<?xml version=\"1.0\"?><xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"XmlDocument\"><xs:complexType><xs:sequence /></xs:complexType></xs:element></xs:schema>",
 					Value = "<itemReferences></itemReferences>",

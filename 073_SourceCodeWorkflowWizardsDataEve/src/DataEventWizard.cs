@@ -92,6 +92,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent
 			// page is built, so the pages work on an event already in the process.
 			eventActivity.Events.Insert(e.InsertIndex, _event);
 			_eventItem = _event.EventItem;
+			// The mode tells Execute to hand the host to the pages and OnFinish what to store.
+			SetWizardMode(Status == WizardStatus.NewDelayedExecution ? WizardModes.NewDelayed : WizardModes.New);
 
 			CreatePageCollection();
 			WireEvents();
@@ -103,6 +105,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent
 			// null and the next line throws.
 			_event = e.Parent as SourceCode.Workflow.Design.DataEvent.DataEvent;
 			_eventItem = _event.EventItem;
+			SetWizardMode(Status == WizardStatus.DelayedExecution ? WizardModes.NewDelayed : WizardModes.New);
 
 			CreatePageCollection();
 			WireEvents();
@@ -198,8 +201,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent
 
 		private void UpdatePageCollection(IWizardHostService WizardHost)
 		{
-			// Host references are only given to pages in the new modes; re-executed pages keep
-			// their existing host.
+			// Host references are only given to pages in the new modes, which every initialization
+			// sets.
 			if (this.WizardMode == WizardModes.New || this.WizardMode == WizardModes.NewDelayed)
 			{
 				if (Pages != null)

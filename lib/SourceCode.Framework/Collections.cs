@@ -9,7 +9,7 @@ namespace SourceCode.Framework
     /// put in the parent,
     /// and the parent raises the item added, removing and removed events.
     /// </summary>
-    public class PersistableObjectList<T> : CollectionBase, IEnumerable<T>, IDisposable where T : PersistableObject
+    public class PersistableObjectList<T> : CollectionBase, IList<T>, IDisposable where T : PersistableObject
     {
         private readonly PersistableObject _parent;
         private T[] _clearing;
@@ -80,6 +80,29 @@ namespace SourceCode.Framework
             T[] items = new T[Count];
             InnerList.CopyTo(items);
             return items;
+        }
+
+        void ICollection<T>.Add(T item)
+        {
+            Add(item);
+        }
+
+        bool ICollection<T>.Remove(T item)
+        {
+            if (!Contains(item))
+                return false;
+            Remove(item);
+            return true;
+        }
+
+        void ICollection<T>.CopyTo(T[] array, int arrayIndex)
+        {
+            InnerList.CopyTo(array, arrayIndex);
+        }
+
+        bool ICollection<T>.IsReadOnly
+        {
+            get { return false; }
         }
 
         /// <summary>Disposes the items.</summary>
@@ -230,14 +253,34 @@ namespace SourceCode.Framework
     /// </summary>
     public class PersistableObjectDictionaryEntry
     {
+        private readonly IDictionary _owner;
+        private PersistableObject _value;
+
         public PersistableObjectDictionaryEntry(string key, PersistableObject value)
         {
             Key = key;
-            Value = value;
+            _value = value;
+        }
+
+        /// <summary>An entry of the dictionary: setting its value sets the key's value there.</summary>
+        internal PersistableObjectDictionaryEntry(string key, PersistableObject value, IDictionary owner)
+            : this(key, value)
+        {
+            _owner = owner;
         }
 
         public string Key { get; private set; }
-        public PersistableObject Value { get; private set; }
+
+        public PersistableObject Value
+        {
+            get { return _value; }
+            set
+            {
+                if (_owner != null)
+                    _owner[Key] = value;
+                _value = value;
+            }
+        }
     }
 
     /// <summary>
@@ -293,7 +336,7 @@ namespace SourceCode.Framework
         public new IEnumerator GetEnumerator()
         {
             foreach (string key in _order.ToArray())
-                yield return new PersistableObjectDictionaryEntry(key, (T)InnerHashtable[key]);
+                yield return new PersistableObjectDictionaryEntry(key, (T)InnerHashtable[key], Dictionary);
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -85,6 +85,12 @@ namespace SourceCode.Framework
             set { OnNotifyPropertyChanged("RegisteredItem", ref _registeredItem, value); }
         }
 
+        /// <summary>The object the definition belongs to (the event or item it configures).</summary>
+        public PersistableObject Parent
+        {
+            get { return Container; }
+        }
+
         /// <summary>The name the wizard is registered under, or null.</summary>
         public string Name
         {

@@ -20,7 +20,16 @@ namespace SourceCode.Workflow.Authoring
         Number,
         Date,
         DateTime,
-        Binary
+        Binary,
+        /// <summary>A list of rows (a SmartObject list method or a function returning several items).</summary>
+        RecordSet
+    }
+
+    /// <summary>Whether a field keeps one value per process instance or one per activity instance (local).</summary>
+    public enum FieldScope
+    {
+        Instance,
+        Local
     }
 
     /// <summary>A process or activity field: whether its changes are audited, it is loaded only on demand, or hidden.</summary>
@@ -29,6 +38,15 @@ namespace SourceCode.Workflow.Authoring
         private bool _audit;
         private bool _onDemand;
         private bool _hidden;
+        private FieldScope _scope;
+        private bool _log;
+        private string _category;
+
+        public FieldScope Scope
+        {
+            get { return _scope; }
+            set { OnNotifyPropertyChanged("Scope", ref _scope, value); }
+        }
 
         public bool Audit
         {
@@ -48,10 +66,30 @@ namespace SourceCode.Workflow.Authoring
             set { OnNotifyPropertyChanged("Hidden", ref _hidden, value); }
         }
 
+        /// <summary>Whether the field's changes are logged.</summary>
+        public bool Log
+        {
+            get { return _log; }
+            set { OnNotifyPropertyChanged("Log", ref _log, value); }
+        }
+
+        /// <summary>The group the designer lists the field under.</summary>
+        public string Category
+        {
+            get { return _category; }
+            set { OnNotifyPropertyChanged("Category", ref _category, value); }
+        }
+
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
             content.SetProperty("Flags", string.Join(",", _audit, _onDemand, _hidden));
+            if (_scope != FieldScope.Instance)
+                content.SetProperty("Scope", _scope);
+            if (_log)
+                content.SetProperty("Log", _log);
+            if (_category != null)
+                content.SetProperty("Category", _category);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -64,6 +102,11 @@ namespace SourceCode.Workflow.Authoring
                 _onDemand = flags[1];
                 _hidden = flags[2];
             }
+            if (content.HasProperty("Scope"))
+                _scope = (FieldScope)content.GetPropertyAsEnum("Scope", typeof(FieldScope));
+            _log = content.HasProperty("Log") && content.GetPropertyAsBoolean("Log");
+            if (content.HasProperty("Category"))
+                _category = content.GetPropertyAsString("Category");
         }
 
         public override T Clone<T>()
@@ -75,6 +118,9 @@ namespace SourceCode.Workflow.Authoring
                 field._audit = _audit;
                 field._onDemand = _onDemand;
                 field._hidden = _hidden;
+                field._scope = _scope;
+                field._log = _log;
+                field._category = _category;
             }
             return clone;
         }

@@ -269,6 +269,7 @@ namespace SourceCode.Workflow.Design
 
         private string _xpath;
         private string _extendedXPath;
+        private XmlField _xmlField;
 
         public XmlFieldPart()
         {
@@ -282,6 +283,13 @@ namespace SourceCode.Workflow.Design
         public XmlFieldPart(XmlField field, string xpath)
             : this(ScopeOf(field), field.Name, xpath)
         {
+            _xmlField = field;
+        }
+
+        /// <summary>The field the part was made from; null when the part was loaded or named by scope and name only.</summary>
+        public XmlField XmlField
+        {
+            get { return _xmlField; }
         }
 
         public XmlFieldPart(string scope, string xmlFieldName, string xpath)
@@ -353,6 +361,7 @@ namespace SourceCode.Workflow.Design
             {
                 part._xpath = _xpath;
                 part._extendedXPath = _extendedXPath;
+                part._xmlField = _xmlField;
             }
             return clone;
         }
@@ -364,6 +373,7 @@ namespace SourceCode.Workflow.Design
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Linq;
+    using SourceCode.Workflow.Design.EnvironmentSettings;
 
     /// <summary>Properties of the running workflow that a field can refer to.</summary>
     public enum WorkflowContextProperty
@@ -446,10 +456,10 @@ namespace SourceCode.Workflow.Design
             set { OnNotifyPropertyChanged("Type", ref _type, value); }
         }
 
-        public bool Selected
+        public bool IsSelected
         {
             get { return _selected; }
-            set { OnNotifyPropertyChanged("Selected", ref _selected, value); }
+            set { OnNotifyPropertyChanged("IsSelected", ref _selected, value); }
         }
 
         protected override void OnSave(ISerializationInfo content)
@@ -489,11 +499,49 @@ namespace SourceCode.Workflow.Design
 
         private string _smartObjectName;
         private string _methodName;
-        private readonly PersistableObjectList<Return> _returns;
+        private SmartObjectField _server;
+        private readonly FieldPartProperties _properties;
 
         public SmartObjectFieldPart()
         {
-            _returns = new PersistableObjectList<Return>(this);
+            _properties = new FieldPartProperties(this);
+        }
+
+        public SmartObjectFieldPart(SourceCode.SmartObjects.Client.SmartObject smartObject)
+            : this()
+        {
+            _smartObjectName = smartObject.Name;
+        }
+
+        /// <summary>The environment field of the SmartObject server the method runs on.</summary>
+        public SmartObjectField Server
+        {
+            get { return _server; }
+            set { OnNotifyPropertyChanged("Server", ref _server, value); }
+        }
+
+        /// <summary>The inputs the method takes and the properties it returns, by name.</summary>
+        public FieldPartProperties Properties
+        {
+            get { return _properties; }
+        }
+
+        /// <summary>
+        /// Reads the given method of the SmartObject: its input properties (each with one empty
+        /// value) and its return properties (none selected); isList when the method gives a list.
+        /// </summary>
+        public void Initialize(SourceCode.SmartObjects.Client.SmartObject smartObject, string methodName, bool isList)
+        {
+            SourceCode.SmartObjects.Client.SmartMethodBase method = smartObject.AllMethods.First(m => m.Name == methodName);
+            SmartObjectName = smartObject.Name;
+            MethodName = methodName;
+            IsList = isList;
+            _properties.Inputs.Clear();
+            _properties.Returns.Clear();
+            foreach (SourceCode.SmartObjects.Client.SmartProperty property in method.InputProperties)
+                _properties.Inputs[property.Name] = new Input(property.Name, property.Type.ToString());
+            foreach (SourceCode.SmartObjects.Client.SmartProperty property in method.ReturnProperties)
+                _properties.Returns[property.Name] = new Return { Name = property.Name, Type = property.Type.ToString() };
         }
 
         public string SmartObjectName
@@ -508,15 +556,10 @@ namespace SourceCode.Workflow.Design
             set { OnNotifyPropertyChanged("MethodName", ref _methodName, value); }
         }
 
-        public PersistableObjectList<Return> Returns
-        {
-            get { return _returns; }
-        }
-
         /// <summary>The returns the part reads.</summary>
         public List<Return> GetSelectedReturn
         {
-            get { return _returns.Where(r => r.Selected).ToList(); }
+            get { return _properties.Returns.Values.Where(r => r.IsSelected).ToList(); }
         }
 
         public override string DesignTimeValue
@@ -532,6 +575,7 @@ namespace SourceCode.Workflow.Design
         public override string OnGetGetRuntimeData()
         {
             return new XElement("SmartObject", new XAttribute("Name", _smartObjectName ?? string.Empty), new XAttribute("Method", _methodName ?? string.Empty),
+                _server == null ? null : new XAttribute("Server", _server.ConnectionString ?? string.Empty), _properties.InputElements(),
                 GetSelectedReturn.Select(r => new XElement("Return", new XAttribute("Name", r.Name ?? string.Empty)))).ToString(SaveOptions.DisableFormatting);
         }
 
@@ -542,7 +586,13 @@ namespace SourceCode.Workflow.Design
                 content.SetProperty("SmartObjectName", _smartObjectName);
             if (_methodName != null)
                 content.SetProperty("MethodName", _methodName);
-            content.SetListProperty("Returns", _returns);
+            if (_server != null)
+                using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+                {
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, _server);
+                    content.SetProperty("Server", Convert.ToBase64String(stream.ToArray()));
+                }
+            _properties.Save(content);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -552,7 +602,10 @@ namespace SourceCode.Workflow.Design
                 _smartObjectName = content.GetPropertyAsString("SmartObjectName");
             if (content.HasProperty("MethodName"))
                 _methodName = content.GetPropertyAsString("MethodName");
-            content.GetListProperty("Returns", _returns);
+            if (content.HasProperty("Server"))
+                using (System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(content.GetPropertyAsString("Server"))))
+                    _server = (SmartObjectField)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream);
+            _properties.Load(content);
         }
 
         public override T Clone<T>()
@@ -563,8 +616,8 @@ namespace SourceCode.Workflow.Design
             {
                 part._smartObjectName = _smartObjectName;
                 part._methodName = _methodName;
-                foreach (Return r in _returns)
-                    part._returns.Add(r.Clone<Return>());
+                part._server = _server == null ? null : _server.Clone<SmartObjectField>();
+                _properties.CopyTo(part._properties);
             }
             return clone;
         }
@@ -795,6 +848,8 @@ namespace SourceCode.Workflow.Design.EnvironmentSettings
 
 namespace SourceCode.Workflow.Design
 {
+    using System.Linq;
+
     /// <summary>A user, group or role: who a step acts for or on.</summary>
     public class UserFieldPart : SolriVoPart
     {
@@ -814,15 +869,24 @@ namespace SourceCode.Workflow.Design
 
         private UserPartTypes _userPartType;
         private string _name;
+        private readonly FieldPartProperties _properties;
 
         public UserFieldPart()
         {
+            _properties = new FieldPartProperties(this);
         }
 
         public UserFieldPart(UserPartTypes userPartType, string name)
+            : this()
         {
             _userPartType = userPartType;
             _name = name;
+        }
+
+        /// <summary>The properties of the account the part can give (FQN, Email, ...), and which it reads.</summary>
+        public FieldPartProperties Properties
+        {
+            get { return _properties; }
         }
 
         public UserPartTypes UserPartType
@@ -850,7 +914,8 @@ namespace SourceCode.Workflow.Design
 
         public override string OnGetGetRuntimeData()
         {
-            return new System.Xml.Linq.XElement("User", new System.Xml.Linq.XAttribute("Type", _userPartType), new System.Xml.Linq.XAttribute("Name", _name ?? string.Empty)).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
+            return new System.Xml.Linq.XElement("User", new System.Xml.Linq.XAttribute("Type", _userPartType), new System.Xml.Linq.XAttribute("Name", _name ?? string.Empty),
+                _properties.Returns.Values.Where(r => r.IsSelected).Select(r => new System.Xml.Linq.XElement("Return", new System.Xml.Linq.XAttribute("Name", r.Name ?? string.Empty)))).ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
         }
 
         protected override void OnSave(ISerializationInfo content)
@@ -859,6 +924,7 @@ namespace SourceCode.Workflow.Design
             content.SetProperty("UserPartType", _userPartType);
             if (_name != null)
                 content.SetProperty("Name", _name);
+            _properties.Save(content);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -868,6 +934,7 @@ namespace SourceCode.Workflow.Design
                 _userPartType = (UserPartTypes)content.GetPropertyAsEnum("UserPartType", typeof(UserPartTypes));
             if (content.HasProperty("Name"))
                 _name = content.GetPropertyAsString("Name");
+            _properties.Load(content);
         }
 
         public override T Clone<T>()
@@ -878,6 +945,7 @@ namespace SourceCode.Workflow.Design
             {
                 part._userPartType = _userPartType;
                 part._name = _name;
+                _properties.CopyTo(part._properties);
             }
             return clone;
         }

@@ -175,6 +175,18 @@ namespace SourceCode.Workflow.Authoring
             : base(parent)
         {
         }
+
+        /// <summary>Adds a part for the node (XPath) of the XML field.</summary>
+        public int Add(XmlField field, string xpath)
+        {
+            return Add(new SourceCode.Workflow.Design.XmlFieldPart(field, xpath));
+        }
+
+        /// <summary>Adds a reference to the data field.</summary>
+        public void Add(DataField field)
+        {
+            Add(new SourceCode.Workflow.Design.DataFieldPart(field));
+        }
     }
 
     /// <summary>
@@ -185,6 +197,7 @@ namespace SourceCode.Workflow.Authoring
     {
         private readonly SolriVoPartCollection _parts;
         private bool _locked;
+        private bool _eventsDisabled;
 
         public SolriVo()
         {
@@ -273,6 +286,37 @@ namespace SourceCode.Workflow.Authoring
             return sb.ToString();
         }
 
+        /// <summary>
+        /// From now on the field raises no property, part added or part removed events (its
+        /// edits still mark it modified).
+        /// </summary>
+        public void DisableEvents()
+        {
+            _eventsDisabled = true;
+        }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (!_eventsDisabled)
+                base.OnPropertyChanged(e);
+        }
+
+        protected override void OnItemAdded(PersistableObject item, int index)
+        {
+            if (_eventsDisabled)
+                SetModified(true);
+            else
+                base.OnItemAdded(item, index);
+        }
+
+        protected override void OnItemRemoved(PersistableObject item, int index)
+        {
+            if (_eventsDisabled)
+                SetModified(true);
+            else
+                base.OnItemRemoved(item, index);
+        }
+
         /// <summary>True when the field is null or has no parts.</summary>
         public static bool IsNullOrEmpty(SolriVo field)
         {
@@ -293,6 +337,12 @@ namespace SourceCode.Workflow.Authoring
             if (content.HasProperty("Locked"))
                 _locked = content.GetPropertyAsBoolean("Locked");
             content.GetListProperty("Parts", _parts);
+        }
+
+        /// <summary>A copy with a clone of each part.</summary>
+        public SolriVo Clone()
+        {
+            return Clone<SolriVo>();
         }
 
         /// <summary>A copy with a clone of each part.</summary>

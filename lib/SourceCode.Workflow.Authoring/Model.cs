@@ -459,9 +459,10 @@ namespace SourceCode.Workflow.Authoring
     }
 
     /// <summary>A step of a process, holding the events that run in it.</summary>
-    public class Activity : K2Object
+    public class Activity : K2Object, IWizardConfigurable
     {
         private readonly EventCollection _events;
+        private WizardDefinition _wizardDefinition;
         private readonly DataFieldCollection _dataFields;
         private readonly XmlFieldCollection _xmlFields;
         private readonly K2ObjectCollection<Activity, Escalation> _escalations;
@@ -494,6 +495,13 @@ namespace SourceCode.Workflow.Authoring
         public Process Process
         {
             get { return FindContainer<Process>(); }
+        }
+
+        /// <summary>The state of the activity's wizard, with the property wizards run on the activity.</summary>
+        public WizardDefinition WizardDefinition
+        {
+            get { return _wizardDefinition; }
+            set { OnNotifyPropertyChanged("WizardDefinition", ref _wizardDefinition, value); }
         }
 
         /// <summary>The project of the activity's process, or null.</summary>
@@ -617,11 +625,13 @@ namespace SourceCode.Workflow.Authoring
             SaveItem(content, "SucceedingRule", _succeedingRule);
             SaveItem(content, "DestinationRule", _destinationRule);
             SaveItem(content, "Exception", _exception);
+            SaveItem(content, "WizardDefinition", _wizardDefinition);
         }
 
         protected override void OnLoad(ISerializationInfo content)
         {
             base.OnLoad(content);
+            WizardDefinition = LoadItem(content, "WizardDefinition", _wizardDefinition);
             content.GetListProperty("DataFields", _dataFields);
             content.GetListProperty("XmlFields", _xmlFields);
             content.GetListProperty("Events", _events);
@@ -646,10 +656,17 @@ namespace SourceCode.Workflow.Authoring
         private Guid _finishActivity;
         private ExecutableItem _lineRule;
         private ExecutableItem _exception;
+        private PersistableObjectDictionary<SolriVo> _customConfigurationSettings;
 
         public Process Process
         {
             get { return FindContainer<Process>(); }
+        }
+
+        /// <summary>Settings the wizards keep on the line by name (e.g. "CreatedFrom": the GUID of the activity whose wizard made it).</summary>
+        public PersistableObjectDictionary<SolriVo> CustomConfigurationSettings
+        {
+            get { return _customConfigurationSettings ?? (_customConfigurationSettings = new PersistableObjectDictionary<SolriVo>(this)); }
         }
 
         /// <summary>GUID of the activity the line starts at.</summary>
@@ -707,6 +724,8 @@ namespace SourceCode.Workflow.Authoring
             content.SetProperty("FinishActivity", _finishActivity);
             SaveItem(content, "LineRule", _lineRule);
             SaveItem(content, "Exception", _exception);
+            if (_customConfigurationSettings != null && _customConfigurationSettings.Count > 0)
+                content.SetListProperty("CustomConfigurationSettings", _customConfigurationSettings);
         }
 
         protected override void OnLoad(ISerializationInfo content)
@@ -718,6 +737,8 @@ namespace SourceCode.Workflow.Authoring
                 _finishActivity = content.GetPropertyAsGuid("FinishActivity");
             LineRule = LoadItem(content, "LineRule", _lineRule);
             Exception = LoadItem(content, "Exception", _exception);
+            if (content.HasProperty("CustomConfigurationSettings"))
+                content.GetListProperty("CustomConfigurationSettings", CustomConfigurationSettings);
         }
     }
 

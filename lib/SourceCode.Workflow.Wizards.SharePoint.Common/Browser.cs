@@ -67,7 +67,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
         /// <summary>The text box the chosen item's name goes into.</summary>
         public K2TextBox ResultField { get; set; }
 
-        public K2SPList SelectedDocumentLibrary { get; private set; }
+        public K2SPDocumentLibrary SelectedDocumentLibrary { get; private set; }
         public K2SPContentType SelectedContentType { get; private set; }
 
         /// <summary>The items offered for Type, by the names they are shown with.</summary>
@@ -115,7 +115,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Browser
             }
             if (ReturnSelectedObject)
             {
-                SelectedDocumentLibrary = item as K2SPList ?? SelectedDocumentLibrary;
+                SelectedDocumentLibrary = item as K2SPDocumentLibrary ?? SelectedDocumentLibrary;
                 SelectedContentType = item as K2SPContentType ?? SelectedContentType;
             }
         }

@@ -10,7 +10,7 @@ namespace SourceCode.Tests
     [Collection("ConfigurationManager")]
     public class Part078SmartWizardDesignTests
     {
-        const string Layout = "<Wizard><Page Name=\"P1\"><Body><TextBox Name=\"txtRef\" ItemReference=\"Order\" /><TextBox Name=\"txtName\" /></Body></Page></Wizard>";
+        const string Layout = "<SmartWizard><WizardPages><WizardPage Name=\"P1\"><Body><TextBox Name=\"txtRef\" ItemReference=\"Order\" /><TextBox Name=\"txtName\" /></Body></WizardPage></WizardPages></SmartWizard>";
 
         /// <summary>A 16x16 transparent 32-bit icon.</summary>
         static byte[] BlankIcon()
@@ -71,6 +71,7 @@ namespace SourceCode.Tests
                 host.Process.XmlFields.Add(new XmlField("ItemReferences") { Value = "<itemReferences><itemReference name=\"Order 1\" type=\"Order\" /><itemReference name=\"Other\" type=\"Order\" /></itemReferences>" });
                 e.EventItem.WizardXML = Layout;
                 e.EventItem.myfields.Add("txtRef", Text("Order 1"));
+                e.EventItem.myfields.Add("txtRef_ItemReference", Text("Order 1"));
 
                 var process = ModelPersistence.RoundTrip(host.Process);
                 var activity = process.Activities["A"];

@@ -160,10 +160,10 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
                 // Initialize Pages based on Event Type
                 switch (Event.Definition.SelectedAction)
                 {
-                    case ReferenceItemEventAction.CreateSharepoint:
-                    case ReferenceItemEventAction.DeleteSharepoint:
+                    case ReferenceItemEventAction.SharePointListItem:
+                    case ReferenceItemEventAction.SharePointDocument:
 
-                        // Create and delete both use the SharePoint settings and filter pages, so
+                        // List items and documents both use the SharePoint settings and filter pages, so
                         // each page's content is rebuilt here before it is shown, and the two CRM
                         // pages are hidden.
                         var sharePointSettingsPage = (SharePointSettingsPage)Wizard.Pages["sharePointSettingsPage"];
@@ -177,9 +177,9 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
                         Wizard.Pages["crmSettingsPage"].Visible = false;
                         Wizard.Pages["crmAttributesPage"].Visible = false;
                         break;
-                    // Only CreateCrm switches to the CRM pages. Any other action value matches no
+                    // Only CRMEntity switches to the CRM pages. Any other action value matches no
                     // case and leaves every page's visibility as it was.
-                    case ReferenceItemEventAction.CreateCrm:
+                    case ReferenceItemEventAction.CRMEntity:
                         Wizard.Pages["sharePointSettingsPage"].Visible = false;
                         Wizard.Pages["sharePointFilterPage"].Visible = false;
 

@@ -346,9 +346,9 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
     private void BuildDataSet()
     {
       string selectField = String.Empty;
-      // FileLeafRef is requested only for the Create action, and the same flag is passed on to the
+      // FileLeafRef is requested only for the SharePointDocument action, and the same flag is passed on to the
       // metadata view.
-      bool includeFileLeafRef = this.Event.Definition.SelectedAction == ReferenceItemEventAction.Create ? true : false;
+      bool includeFileLeafRef = this.Event.Definition.SelectedAction == ReferenceItemEventAction.SharePointDocument ? true : false;
       string listName = this.SharePointEventItem.SharePointList.DesignTimeValue;
 
       // This empty part is appended after the closing "</Fields>" marker, so it always comes last
@@ -421,11 +421,11 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
       if (!this.Event.Activity.Process.XmlFields.Contains(value.DesignTimeValue))
       {
         Workflow.Common.SharePoint.ProcessFields.ItemTypes processFieldType = Workflow.Common.SharePoint.ProcessFields.ItemTypes.ReferenceItem;
-        if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.Create)
+        if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.SharePointDocument)
         {
           processFieldType = Workflow.Common.SharePoint.ProcessFields.ItemTypes.ReferenceItem;
         }
-        else if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.Recreate)
+        else if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.SharePointListItem)
         {
           processFieldType = Workflow.Common.SharePoint.ProcessFields.ItemTypes.IDReferenceItem;
         }
@@ -595,15 +595,15 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
       XmlFieldPart xmlFieldPart = part as XmlFieldPart;
       if (xmlFieldPart != null)
       {
-        // A request item is always accepted; a reference item is added for Create and an ID
-        // reference item for Recreate, matching the type CreateNewProcessField would create.
+        // A request item is always accepted; a reference item is added for SharePointDocument and an ID
+        // reference item for SharePointListItem, matching the type CreateNewProcessField would create.
         List<Workflow.Common.SharePoint.ProcessFields.ItemTypes> types = new List<Workflow.Common.SharePoint.ProcessFields.ItemTypes>();
         types.Add(Workflow.Common.SharePoint.ProcessFields.ItemTypes.RequestItem);
-        if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.Create)
+        if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.SharePointDocument)
         {
           types.Add(Workflow.Common.SharePoint.ProcessFields.ItemTypes.ReferenceItem);
         }
-        else if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.Recreate)
+        else if (this.Event.Definition.SelectedAction == SourceCode.Workflow.Design.ItemReference.ReferenceItemEventAction.SharePointListItem)
         {
           types.Add(Workflow.Common.SharePoint.ProcessFields.ItemTypes.IDReferenceItem);
         }

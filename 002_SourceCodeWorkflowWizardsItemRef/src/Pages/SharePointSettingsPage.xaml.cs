@@ -80,7 +80,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
         #region Initialize Content
 
         /// <summary>
-        /// Only the Search and SearchLibrary actions load data and set labels and browser type; any
+        /// Only the SharePointListItem and SharePointDocument actions load data and set labels and browser type; any
         /// other action keeps help index "10001" and the default browser type.
         /// </summary>
         public void InitializePageContent()
@@ -92,7 +92,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
 
             switch (Event.Definition.SelectedAction)
             {
-                case ReferenceItemEventAction.Search:
+                case ReferenceItemEventAction.SharePointListItem:
                     LoadData();
 
                     helpIndex = Constants.SharePointListSettingsPage_HelpIndex;
@@ -103,7 +103,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
                     _browserType = BrowserType.List;
                     break;
 
-                case ReferenceItemEventAction.SearchLibrary:
+                case ReferenceItemEventAction.SharePointDocument:
                     LoadData();
 
                     helpIndex = Constants.SharePointDocLibSettingsPage_HelpIndex;

@@ -51,7 +51,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
             // action also chooses between two texts.
             if (K2LicenseProvider.CurrentProduct == LicensedProducts.PearlSofware360)
             {
-                if (_event.Definition.SelectedAction == ReferenceItemEventAction.SearchIn)
+                if (_event.Definition.SelectedAction == ReferenceItemEventAction.SharePointListItem)
                     lblContent.Content = Strings.WelcomePage_LabelDescription_PearlToPoint;
                 else
                     lblContent.Content = Strings.WelcomePage_LabelDescription_Point;

@@ -200,14 +200,14 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 								{
 									input = input.Substring(1);
 									solrivo = textBox.SolriVo;
-									solrivo.Parts[i].Value = "";
-									solrivo.SolriVo.Parts.Insert(i, new ValueTypePart(input));
-									solrivo.SolriVo.Parts.Insert(i, new ValueTypePart(";"));
+									((ValueTypePart)solrivo.Parts[i]).Value = "";
+									solrivo.Parts.Insert(i, new ValueTypePart(input));
+									solrivo.Parts.Insert(i, new ValueTypePart(";"));
 								}
 								else if (input == "; ")
 								{
-									var v = solrivo.Parts[i].Value.ToString();
-									solrivo.Parts[i].Value = ";";
+									var v = ((ValueTypePart)solrivo.Parts[i]).Value.ToString();
+									((ValueTypePart)solrivo.Parts[i]).Value = ";";
 								}
 								else if (input.Contains(";"))
 								{
@@ -414,7 +414,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 			return new SmartObjectFieldPart( smartObject )
 			{
 				Server =
-					DesignHelper.GetDefaultFieldFromEnvironment( typeof(SmartObjectField) ) as
+					(DesignHelper.GetDefaultFieldFromEnvironment( typeof(SmartObjectField) )?.Parts[0] as ArtifactLibraryFieldPart)?.Field as
 					SmartObjectField
 			};
 		}

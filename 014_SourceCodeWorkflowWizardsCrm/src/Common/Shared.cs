@@ -417,11 +417,11 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                     // A wizard with a parent definition is assumed to sit under an Event, and the
                     // text box context becomes that event's activity; otherwise the host's service
                     // provider is used.
-                    if (wizard.Definition.Parent != null)
+                    if (wizard.Definition.Container != null)
                     {
-                        k2TextBox.PluginContext = (wizard.Definition.Parent as Event).Activity;
+                        k2TextBox.PluginContext = (wizard.Definition.Container as Event).Activity;
                     }
-                    else if (wizard.Definition.Parent == null)
+                    else if (wizard.Definition.Container == null)
                     {
                         k2TextBox.PluginContext = wizardHost.ServiceProvider;
                     }
@@ -447,11 +447,11 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 Wizard wizard = baseWizard.Host.CurrentWizard as Wizard;
                 if (wizard != null)
                 {
-                    if (wizard.Definition.Parent != null)
+                    if (wizard.Definition.Container != null)
                     {
-                        k2TextBox.PluginContext = (wizard.Definition.Parent as Event).Activity;
+                        k2TextBox.PluginContext = (wizard.Definition.Container as Event).Activity;
                     }
-                    else if (wizard.Definition.Parent == null)
+                    else if (wizard.Definition.Container == null)
                     {
                         k2TextBox.PluginContext = baseWizard.Host.ServiceProvider;
                     }
@@ -527,7 +527,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
         {
             SolriVo returnObject = new SolriVo();
             // The new field holds the string as its single part.
-            returnObject.Parts.Add(value);
+            returnObject.Parts.Add(new ValueTypePart(value));
             return returnObject;
         }
 
@@ -835,7 +835,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 if (e.Device.Target is System.Windows.Controls.Border && (e.Device.Target as System.Windows.Controls.Border).Child is System.Windows.Controls.GridViewRowPresenter)
                     return true;
 
-                if (e.Device.Target is FieldPartVisual)
+                if (e.Device.Target is FieldPartRenderer)
                     return true;
             }
 
@@ -854,7 +854,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 if (e.Device.Target is System.Windows.Controls.Border && (e.Device.Target as System.Windows.Controls.Border).Child is System.Windows.Controls.GridViewRowPresenter)
                     return true;
 
-                if (e.Device.Target is FieldPartVisual)
+                if (e.Device.Target is FieldPartRenderer)
                     return true;
             }
 

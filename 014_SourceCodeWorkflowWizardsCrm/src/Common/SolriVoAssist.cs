@@ -34,13 +34,13 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 if ((SelectedSolriVo.Parts[0] as XmlFieldPart).XPath.Split("/".ToCharArray()).Length > 2)
                 {
                     //Check whether this is a process or an activity
-                    if (xmlFieldPart.Scope.Equals("Process"))
+                    if (xmlFieldPart.Scope.Equals("Process", StringComparison.OrdinalIgnoreCase))
                     {
-                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.Process.XmlFields[xmlFieldPart.XmlField.Name].Value);
+                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.Process.XmlFields[xmlFieldPart.XmlFieldName].Value);
                     }
                     else
                     {
-                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.XmlFields[xmlFieldPart.XmlField.Name].Value);
+                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.XmlFields[xmlFieldPart.XmlFieldName].Value);
                     }
 
                     return true;

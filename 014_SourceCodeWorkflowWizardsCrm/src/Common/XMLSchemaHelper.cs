@@ -17,7 +17,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
         /// <param name="name"></param>
         /// <param name="repeating"></param>
         /// <param name="required"></param>
-        internal static XmlSchemaObject AddGroup(XmlSchemaObject parent, string name, bool repeating, bool required, bool isRootElement)
+        internal static XmlSchemaObject AddGroup(XmlSchemaObject parent, string name, bool repeating = false, bool required = false, bool isRootElement = false)
         {
             XmlSchemaElement element = new XmlSchemaElement();
             element.Name = name;
@@ -51,7 +51,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
         /// <param name="name"></param>
         /// <param name="repeating"></param>
         /// <param name="required"></param>
-        internal static XmlSchemaObject AddElementField(XmlSchemaObject parent, string name, string type, bool repeating, bool required, string defaultValue)
+        internal static XmlSchemaObject AddElementField(XmlSchemaObject parent, string name, string type, bool repeating = false, bool required = false, string defaultValue = null)
         {
             XmlSchemaElement element = new XmlSchemaElement();
             element.Name = name;
@@ -89,7 +89,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
         /// </summary>
         /// <param name="name"></param>
         /// <param name="required"></param>
-        internal static XmlSchemaObject AddAttributeField(XmlSchemaObject parent, string name, string type, bool required, string defaultValue)
+        internal static XmlSchemaObject AddAttributeField(XmlSchemaObject parent, string name, string type, bool required, string defaultValue = null)
         {
             // Attributes are always optional here, because the use setting is never changed.
             XmlSchemaAttribute attribute = new XmlSchemaAttribute();

@@ -9,7 +9,7 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
-using SourceCode.Workflow.Wizards.SharePoint.Common;
+using SolriVoAssist = SourceCode.Workflow.Wizards.Crm.Common.SolriVoAssist;
 
 #endregion
 

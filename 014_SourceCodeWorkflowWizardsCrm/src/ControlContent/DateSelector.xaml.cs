@@ -10,7 +10,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using SourceCode.Workflow.WizardFramework.Controls.K2DatePicker.DateControls;
-using SourceCode.Workflow.Wizards.SharePoint.Common;
+using SolriVoAssist = SourceCode.Workflow.Wizards.Crm.Common.SolriVoAssist;
 
 #endregion
 

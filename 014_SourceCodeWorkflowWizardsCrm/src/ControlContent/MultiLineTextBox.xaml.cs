@@ -5,7 +5,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.Authoring;
-using SourceCode.Workflow.Wizards.SharePoint.Common;
+using SolriVoAssist = SourceCode.Workflow.Wizards.Crm.Common.SolriVoAssist;
 using SourceCode.Workflow.Wizards.Crm.Controls.Resources;
 using SourceCode.Workflow.Wizards.Crm;
 

@@ -105,48 +105,10 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
 
             _allowXMLFields = allowXMLFields;
 
-            // Each pair pairs a wizard with its property wizard, and they share one help topic;
-            // the first match wins and the final branch is the default.
-            if (_wizardHost.CurrentWizard is SharePoint.ListItems.ListItemWizard || wizardHost.CurrentWizard is SharePoint.ListItems.ListItemPropertyWizard)
-            {
-                PageHelpIndex = "15020";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.Documents.DocumentWizard || wizardHost.CurrentWizard is SharePoint.Documents.DocumentPropertyWizard)
-            {
-                PageHelpIndex = "16042";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.ListsAndLibraries.ListAndLibraryWizard || wizardHost.CurrentWizard is SharePoint.ListsAndLibraries.ListAndLibraryPropertyWizard)
-            {
-                PageHelpIndex = "14006";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.Search.SearchWizard || wizardHost.CurrentWizard is SharePoint.Search.SearchPropertyWizard)
-            {
-                PageHelpIndex = "19006";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.SitesAndWorkspaces.SitesWizard || wizardHost.CurrentWizard is SharePoint.SitesAndWorkspaces.SitesPropertyWizard)
-            {
-                PageHelpIndex = "13009";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.WorkflowIntegration.Process.WorkflowIntegrationWizard || wizardHost.CurrentWizard is SharePoint.WorkflowIntegration.Process.WorkflowIntegrationPropertyWizard)
-            {
-                PageHelpIndex = "18010";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.RecordsManagement.RecordsManagementWizard || wizardHost.CurrentWizard is SharePoint.RecordsManagement.RecordsManagementPropertyWizard)
-            {
-                PageHelpIndex = "17020";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.PeopleAndGroups.UserManagementWizard || wizardHost.CurrentWizard is SharePoint.PeopleAndGroups.UserManagementPropertyWizard)
-            {
-                PageHelpIndex = "21034";
-            }
-            else if (_wizardHost.CurrentWizard is SharePoint.Publishing.PublishingServerEventWizard || wizardHost.CurrentWizard is SharePoint.Publishing.PublishingServerEventItemPropertyWizard)
-            {
-                PageHelpIndex = "20031";
-            }
-            else
-            {
-                PageHelpIndex = "58001";
-            }
+            // The help topics of the SharePoint wizards (list items, documents, lists and libraries,
+            // search, sites, workflow integration, records management, people and groups,
+            // publishing) that share this page are left out with those wizards; others take the default.
+            PageHelpIndex = "58001";
 
             // Must run after PageHelpIndex is set and before txbHeading is used, since the named
             // elements do not exist until the markup is loaded.
@@ -373,7 +335,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             {
                 if (_k2txtSingleValue.SolriVo.Parts[0].GetType().Equals(typeof(DataFieldPart)))
                 {
-                    if (!((SolriVoScopeTypes)Enum.Parse(typeof(SolriVoScopeTypes), (_k2txtSingleValue.SolriVo.Parts[0] as DataFieldPart).Scope)).Equals(ValidFieldScopeType))
+                    if (!((SolriVoScopeTypes)Enum.Parse(typeof(SolriVoScopeTypes), (_k2txtSingleValue.SolriVo.Parts[0] as DataFieldPart).Scope, true)).Equals(ValidFieldScopeType))
                     {
                         ShowK2Error(_k2txtSingleValue, Resource.errorInvalidScope);
                         return false;
@@ -381,7 +343,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
                 }
                 else if (_k2txtSingleValue.SolriVo.Parts[0].GetType().Equals(typeof(XmlFieldPart)))
                 {
-                    if (!((SolriVoScopeTypes)Enum.Parse(typeof(SolriVoScopeTypes), (_k2txtSingleValue.SolriVo.Parts[0] as XmlFieldPart).Scope)).Equals(ValidFieldScopeType))
+                    if (!((SolriVoScopeTypes)Enum.Parse(typeof(SolriVoScopeTypes), (_k2txtSingleValue.SolriVo.Parts[0] as XmlFieldPart).Scope, true)).Equals(ValidFieldScopeType))
                     {
                         ShowK2Error(_k2txtSingleValue, Resource.errorInvalidScope);
                         return false;

@@ -17,13 +17,13 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Wizards;
 using SourceCode.Workflow.Wizards.Crm.Controls.Resources;
 using SourceCode.Workflow.Wizards.Crm.Common;
+using Shared = SourceCode.Workflow.Wizards.Crm.Common.Shared;
 using SourceCode.Workflow.Common;
 using SourceCode.Workflow.Plugins;
 
 using SourceCode.Workflow.Design.Crm;
 using SourceCode.Workflow.Design.Crm.Common;
 using SourceCode.Workflow.Wizards.Crm.ControlContent;
-using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 using Microsoft.Crm.Sdk.Metadata;
 

@@ -64,12 +64,12 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         {
             base.OnSetPluginContext();
             comboUserName.AddFieldPartFilter(typeof(UserFieldPart));
-            // User field parts are allowed only when they carry a verified user name; other field
+            // User field parts are allowed only when they name a recipient user; other field
             // parts pass unfiltered.
-            comboUserName.AllowedFieldPart = f => !(f is UserFieldPart) || (f as UserFieldPart).UserPartType == UserFieldPart.UserPartTypes.verifiedUserName;
+            comboUserName.AllowedFieldPart = f => !(f is UserFieldPart) || (f as UserFieldPart).UserPartType == UserFieldPart.UserPartTypes.RecipientUser;
             childrenControl.FieldPartFilters = new[] {typeof(UserFieldPart)};
             // Only group entries may be added as children.
-            childrenControl.AllowedTypes.Add(UserFieldPart.UserPartTypes.group);
+            childrenControl.AllowedTypes.Add(UserFieldPart.UserPartTypes.Group);
         }
 
         protected override void InitializeResources()

@@ -102,7 +102,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             this.txtSmartObjectServer.FieldPartFilter = new Type[] { typeof(ArtifactLibraryFieldPart) };
             this.txtSmartObjectServer.ContextBrowserButton = this.btnSmartObjectServerContextBrowser;
             this.txtSmartObjectServer.AddContextService(this.Wizard);
-            this.txtSmartObjectServer.DefaultTypeToSelect = typeof(EnvironmentSettings.SmartObjectField);
+            this.txtSmartObjectServer.DefaultTypeToSelect = typeof(Design.EnvironmentSettings.SmartObjectField);
             this.txtSmartObjectServer.GetDefaultField();
             // Saves at once so the default server chosen by GetDefaultField reaches the event
             // item, which raises its SmartObjectServer PropertyChanged and can prefill domain and

@@ -237,6 +237,55 @@ namespace SourceCode.Workflow.SmartWizards.Wizards.Pages
         }
 
         /// <summary>
+        /// Shows the saved value in the control as the controls keep it: a field box (also the box
+        /// of a dialog or of a SmartObject picker) the saved field with its parts, a grid each row's
+        /// field from gridFields (by row name), any other control the saved text. Change events are
+        /// off meanwhile, so showing a value is not saved back as an edit.
+        /// </summary>
+        private void SetControlValueNow(FrameworkElement ctrl, SourceCode.Framework.PersistableObjectDictionary<SolriVo> gridFields, SourceCode.Framework.PersistableObjectDictionary<SolriVo> myFields, Window avalonParentWindow, object theEvent)
+        {
+            _rendering.DisableChangeEvent();
+            try
+            {
+                K2TextBox box = ctrl is ModalDialog ? ((ModalDialog)ctrl).TxtInput : ctrl is K2SmartObjectPicker ? ((K2SmartObjectPicker)ctrl).txtInput : ctrl as K2TextBox;
+                if (box != null)
+                {
+                    box.ParentWindow = avalonParentWindow;
+                    if (box.PluginContext == null)
+                        box.PluginContext = theEvent;
+                }
+
+                if (ctrl is K2Grid)
+                {
+                    K2Grid grid = (K2Grid)ctrl;
+                    if (grid.ItemsSource != null)
+                    {
+                        foreach (FieldData row in grid.ItemsSource)
+                        {
+                            if (gridFields.ContainsKey(row.Name))
+                            {
+                                foreach (K2TextBox cell in grid.GetItemK2TextBoxes(row))
+                                    cell.SolriVo = gridFields[row.Name].Clone<SolriVo>();
+                            }
+                        }
+                        grid.UpdateBindings();
+                    }
+                }
+                else if (myFields.ContainsKey(ctrl.Name))
+                {
+                    if (box != null)
+                        box.SolriVo = myFields[ctrl.Name].Clone<SolriVo>();
+                    else
+                        _rendering.setControlValue(ctrl.Name, string.Empty, myFields[ctrl.Name].DesignTimeValue, this.Dispatcher);
+                }
+            }
+            finally
+            {
+                _rendering.EnableChangeEvent();
+            }
+        }
+
+        /// <summary>
         /// Change events are turned off while the stored value is written back, so restoring a
         /// value does not look like a user edit.
         /// </summary>

@@ -9,6 +9,7 @@ namespace SourceCode.Workflow.Authoring
         None = 0,
         Process = 1,
         Activity = 2,
+        Both = Process | Activity,
         ProcessScope = Process,
         ActivityScope = Activity
     }

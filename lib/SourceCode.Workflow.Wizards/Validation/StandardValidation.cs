@@ -4,7 +4,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using SourceCode.Workflow.Authoring;
+using SourceCode.Workflow.Common.SharePoint.ProcessFields;
 using SourceCode.Workflow.Design;
+using SourceCode.Workflow.Design.SharePoint.ProcessFields;
 using SourceCode.Workflow.WizardFramework.Controls;
 
 namespace SourceCode.Workflow.Wizards.Validation
@@ -131,6 +133,18 @@ namespace SourceCode.Workflow.Wizards.Validation
             else if (evt != null && evt.Activity != null && evt.Activity.Events.Cast<Event>().Any(e => !ReferenceEquals(e, evt) && string.Equals(e.Name, name, StringComparison.OrdinalIgnoreCase)))
                 errorMessage = string.Format(CultureInfo.CurrentCulture, "The activity already has an event named '{0}'.", name);
             return errorMessage.Length == 0;
+        }
+
+        /// <summary>
+        /// Whether the part names a process XML field made for SharePoint steps (DefaultField.CreateXMLField)
+        /// with one of the given item types.
+        /// </summary>
+        public static bool IsValidSPIntegrationField(Process process, XmlFieldPart part, ItemTypes[] itemTypes)
+        {
+            if (process == null || part == null || !process.XmlFields.Contains(part.XmlFieldName))
+                return false;
+            ItemTypes? type = DefaultField.GetItemType(process.XmlFields[part.XmlFieldName]);
+            return type.HasValue && Array.IndexOf(itemTypes, type.Value) >= 0;
         }
 
         private static bool IsEmailAddress(string value)

@@ -64,7 +64,7 @@ namespace SourceCode.Workflow.Wizards.WordDocuments.WizardPages
                     // The SharePoint site URL box is the one control whose context service is tied
                     // to the SharePoint URL environment setting.
                     if (control.Name == "txtSharePointSiteUrl")
-                        control.AddContextService(this.Wizard, typeof(EnvironmentSettings.SharePointURL));
+                        control.AddContextService(this.Wizard, typeof(Design.EnvironmentSettings.SharePointURL));
                     else
                         control.AddContextService(this.Wizard);
                 }

@@ -101,10 +101,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Xml.CodeDOM
                     LocalName = attributeAttribute.AttributeName;
                 }
 
-                if (!string.IsNullOrEmpty(attributeAttribute.Namespace))
-                {
-                    NamespaceUri = attributeAttribute.Namespace;
-                }
+                // An attribute is in no namespace unless it names one; it does not take its element's.
+                NamespaceUri = attributeAttribute.Namespace;
 
                 _isAttribute = true;
             }
