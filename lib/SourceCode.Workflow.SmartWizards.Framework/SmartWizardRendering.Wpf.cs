@@ -61,6 +61,8 @@ namespace SourceCode.Workflow.SmartWizards.Framework
                     int row = body.RowDefinitions.Count - 1;
                     control.Margin = new Thickness(0, 3, 0, 3);
                     control.ToolTip = (string)element.Attribute("ToolTip");
+                    if (control is K2TextBox)
+                        ((K2TextBox)control).IsRequired = IsTrue(ResolveTokenizedControlName((string)element.Attribute("Required"), true, null));
                     Grid.SetRow(control, row);
                     if (!string.IsNullOrEmpty(label) && !(control is ToggleButton))
                     {

@@ -56,9 +56,33 @@ namespace SourceCode.Tests
         [Theory]
         [InlineData("WizardK2SmartWizard Event Wizard", typeof(K2SmartWizardDefaultWizard))]
         [InlineData("WizardK2SmartWizard Property Wizard", typeof(K2SmartWizardPropertyWizard))]
-        public void TheStudioFindsTheWizardsByTheirConfigurationName(string name, Type expected)
+        public void TheStudioCreatesTheWizardsByTheirConfigurationName(string name, Type expected)
         {
-            Assert.Equal(expected, StudioWizards.Service().GetWizardType(name));
+            object wizard = StudioWizards.Service().CreateWizard(name);
+
+            Assert.IsType(expected, wizard);
+        }
+
+        [Fact]
+        public void DroppingTheWizardAddsAStepUnderAFreeNameAtTheInsertIndex()
+        {
+            var activity = new Activity("A");
+            activity.Events.Add(new ServerEvent { Name = "Step" });
+            activity.Events.Add(new ServerEvent { Name = "Step1" });
+            var wizard = new K2SmartWizardDefaultWizard();
+            var registered = new SourceCode.Configuration.WizardElement { Name = "New order" };
+            registered.Settings.Add(new SourceCode.Configuration.SettingElement("name", "Step"));
+            registered.Settings.Add(new SourceCode.Configuration.SettingElement("WizardFullPath", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))));
+            wizard.Definition.RegisteredItem = registered;
+
+            // The step is in place before its (WPF) pages are added; where WPF does not load, adding them fails.
+            Exception pages = Record.Exception(() => wizard.InitializeForNewExecution(new WizardInitializeArgs(activity, true, 1)));
+
+            Assert.True(pages == null || pages is TypeLoadException, pages?.ToString());
+            var step = Assert.IsType<K2SmartWizardEvent>(activity.Events[1]);
+            Assert.Equal("Step2", step.Name);
+            Assert.Same(wizard.Definition, step.WizardDefinition);
+            Assert.True(step._rendering.MustCompleteAllPages);
         }
 
         [Fact]
