@@ -1,4 +1,5 @@
-using SourceCode.WebDesigner.Process;
+using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace SourceCode.Tests
@@ -8,12 +9,13 @@ namespace SourceCode.Tests
         [Fact]
         public void SP15EndpointKeepsTheDataFieldsOfAProcess()
         {
-            ProcessDataService service = Part074ProcessSATests.HostEndpoint("033_SourceCodeWebDesignerProcessSP15");
-            Assert.Equal("SourceCode.WebDesigner.Process.SP15.ProcessDataService", service.GetType().FullName);
+            using (Part074ProcessSATests.Site site = Part074ProcessSATests.Site.Serve("033_SourceCodeWebDesignerProcessSP15"))
+            {
+                site.Call("ProcessDataService.asmx", "SaveProcessDataField", "<processName>Expense033</processName><field><Name>Amount</Name><DataType>Decimal</DataType><Value>12.50</Value></field>");
 
-            service.SaveProcessDataField("Expense033", new ProcessDataField { Name = "Amount", DataType = "Decimal", Value = "12.50" });
-
-            Assert.Equal("12.50", Assert.Single(service.GetProcessData("Expense033")).Value);
+                XElement answer = XElement.Parse(site.Call("ProcessDataService.asmx", "GetProcessData", "<processName>Expense033</processName>"));
+                Assert.Equal("12.50", answer.Descendants(XName.Get("Value", "http://tempuri.org/")).Single().Value);
+            }
         }
     }
 }
