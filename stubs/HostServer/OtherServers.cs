@@ -1,11 +1,13 @@
 // Stands in for the host server's category, security and forms management servers, answering
-// from the categories, labels, OAuth resources and control types the Store holds.
+// from the categories, labels (with their providers and original issuers), OAuth resources and
+// control types the Store holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using SourceCode.Forms.Management;
 using SourceCode.Security.OAuth;
+using SourceCode.ServerManagement.SecurityManagement;
 
 namespace HostServer
 {
@@ -112,6 +114,24 @@ namespace HostServer
         public List<SourceCode.Security.UserRoleManager.Management.Role> GetRoles()
         {
             return _store.Roles.ToList();
+        }
+    }
+
+    [HostedServer("SourceCode.ServerManagement.SecurityManagement.Runtime.SecurityManagementServer")]
+    internal class SecurityManagementServer
+    {
+        private readonly Store _store;
+
+        public SecurityManagementServer(HostServer host)
+        {
+            _store = host.Store;
+        }
+
+        /// <summary>The security label set up for the original issuer; null when no label is.</summary>
+        public EntityInfo GetOriginalIssuerInfo(string originalIssuer)
+        {
+            var label = _store.LabelIssuers.FirstOrDefault(l => string.Equals(l.Value, originalIssuer, StringComparison.OrdinalIgnoreCase)).Key;
+            return label == null ? null : new EntityInfo { SecurityLabel = label };
         }
     }
 

@@ -80,6 +80,8 @@ namespace HostServer
         public HashSet<string> SecurityLabels { get; } = new HashSet<string>();
         /// <summary>The user manager (provider) of each security label.</summary>
         public Dictionary<string, string> LabelProviders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The original (claims) issuer each security label is set up for.</summary>
+        public Dictionary<string, string> LabelIssuers { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public List<SourceCode.Security.UserRoleManager.Management.Role> Roles { get; } = new List<SourceCode.Security.UserRoleManager.Management.Role>();
         public List<OAuthResource> OAuthResources { get; } = new List<OAuthResource>();
         public List<ControlTypeInfo> ControlTypes { get; } = new List<ControlTypeInfo>();
