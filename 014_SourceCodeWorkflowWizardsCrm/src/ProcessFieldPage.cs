@@ -126,6 +126,8 @@ namespace SourceCode.Workflow.Wizards.Crm
             this._crmWizardDefinition = ((Event)Event).WizardDefinition as CrmWizardDefinition;
 
 
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.GetFromEntity)
+                PageHelpIndex = "63006";
             if (_crmWizardDefinition.SelectedAction == ActionTypes.Delete)
                 PageHelpIndex = "63006";
             if (_crmWizardDefinition.SelectedAction == ActionTypes.Update)
@@ -156,6 +158,8 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             InitScreen();
 
+            if (_crmWizardDefinition.SelectedAction == ActionTypes.GetFromEntity)
+                PageHelpIndex = "63006";
             if (_crmWizardDefinition.SelectedAction == ActionTypes.Delete)
                 PageHelpIndex = "63006";
             if (_crmWizardDefinition.SelectedAction == ActionTypes.Update)

@@ -83,7 +83,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             base.Initialize(e);
 
-            _listItemWizard = (base.Host == null ? null : base.Host.CurrentWizard) as CrmWizard;
+            _listItemWizard = base.Wizard as CrmWizard;
             // Must run before CrmCommon is created, because it sets _event and the current
             // activity and process that CrmCommon receives.
             this.GetEventContext(e.Parent);

@@ -717,7 +717,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             Common.Shared.SetK2TextboxProperties(_k2TxtOrganizationName, true);
             Common.Shared.SetK2TextboxProperties(_k2TxtEntityId, true);
             _k2TxtProcessField.IsRequired = true;
-            Common.Shared.SetK2TextboxProperties(_k2TxtProcessField, _chkProcessPart.IsChecked.Value, Common.FieldFilters.ContentField);
+            Common.Shared.SetK2TextboxProperties(_k2TxtProcessField, _chkProcessPart.IsChecked.Value, SourceCode.Workflow.Wizards.SharePoint.Common.FieldFilters.ContentField);
             lblSetupDesignTimeValues.Visibility = Visibility.Hidden;
         }
 

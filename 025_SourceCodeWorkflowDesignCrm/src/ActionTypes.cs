@@ -8,6 +8,7 @@ namespace SourceCode.Workflow.Design.Crm
     {
         Create = 0,
         Update = 1,
+        GetFromEntity = 2,
         Delete = 4,
         None = 5
     }

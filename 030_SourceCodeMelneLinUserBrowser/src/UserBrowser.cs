@@ -26,7 +26,8 @@ namespace SourceCode.MelneLin.UserBrowser
 {
     public class UserBrowser : IPlugin
     {
-        private System.Windows.Controls.TreeView _view;
+        // The page's WPF tree (a System.Windows.Controls.TreeView); null where WPF does not run.
+        private dynamic _view;
         private const string _persFormat = "CF_PERSISTABLEOBJECTFORMAT";
 
          private KryptonPage _page;
@@ -154,6 +155,34 @@ namespace SourceCode.MelneLin.UserBrowser
                 }
             }
 
+            // Where WPF does not run (Mono), the tree is reported and the page stays without it;
+            // the plug-in's items still load.
+            try
+            {
+                LoadTreeView();
+            }
+            catch (Exception ex)
+            {
+                K2ExceptionManager.PublishException(ex);
+            }
+
+            if (UserBrowserPlugin != null)
+            {
+                // Reset and context changes both rebuild the top-level nodes through
+                // PopulateItems.
+                UserBrowserPlugin.ContextChanged += new EventHandler<ContextChangedEventArgs>(UserBrowserPlugin_ContextChanged);
+                UserBrowserPlugin.ResetPlugin += new EventHandler(UserBrowserPlugin_ResetPlugin);
+
+                // Populate plugin items.
+                (UserBrowserPlugin.RootItem as ObjectBrowserItemsContainer).LoadItemsCompleted += new ItemsLoadedEventHandler(UserBrowserPluginRootItem_LoadItemsCompleted);
+
+                PopulateItems();
+                
+            }
+        }
+
+        private void LoadTreeView()
+        {
             // Sharing the object browser's resources gives the nodes here the same templates and
             // styles as the main browser.
             this._view = new CustomTreeView()
@@ -172,21 +201,18 @@ namespace SourceCode.MelneLin.UserBrowser
             this._page.Controls.Add(elementHost);
             
             elementHost.Child = _view;
+        }
 
-            
-            if (UserBrowserPlugin != null)
-            {
-                // Reset and context changes both rebuild the top-level nodes through
-                // PopulateItems.
-                UserBrowserPlugin.ContextChanged += new EventHandler<ContextChangedEventArgs>(UserBrowserPlugin_ContextChanged);
-                UserBrowserPlugin.ResetPlugin += new EventHandler(UserBrowserPlugin_ResetPlugin);
-
-                // Populate plugin items.
-                (UserBrowserPlugin.RootItem as ObjectBrowserItemsContainer).LoadItemsCompleted += new ItemsLoadedEventHandler(UserBrowserPluginRootItem_LoadItemsCompleted);
-
-                PopulateItems();
-                
-            }
+        /// <summary>
+        /// Loads the plug-in's root items and shows them in the tree; without the tree (no WPF)
+        /// the items load all the same.
+        /// </summary>
+        private void PopulateItems()
+        {
+            if (this._view != null)
+                PopulateView();
+            else if (this.UserBrowserPlugin != null && !this.UserBrowserPlugin.RootItem.ItemsLoaded)
+                this.UserBrowserPlugin.RootItem.LoadItems();
         }
 
         /// <summary>
@@ -194,7 +220,7 @@ namespace SourceCode.MelneLin.UserBrowser
         /// loaded, it rebuilds only if the counts differ, so replacing one item with another while
         /// keeping the same count leaves the view unchanged.
         /// </summary>
-        private void PopulateItems()
+        private void PopulateView()
         {
             if (this.UserBrowserPlugin == null) return;
 

@@ -766,7 +766,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 			Pages.ConditionalStartFilterPage conditionalStartFilterPage = null;
 			GetSPexecutionContext();
 			_sharePointContextData.RemoteEventType = eventId;
-			conditionalStartFilterPage = new Pages.ConditionalStartFilterPage((object)base.Wizard as global::SourceCode.Framework.PersistableContainerObject, _sharePointContextData);
+			conditionalStartFilterPage = new Pages.ConditionalStartFilterPage(base.Wizard, _sharePointContextData);
 			// An existing rule for the event is handed to the dialog so it opens with the current
 			// filters.
 			if (_conditionalStartRules.ContainsKey(eventId))

@@ -188,14 +188,19 @@ namespace SourceCode.Workflow.Design.SmartFormat.Filters
     /// <summary>A bracketed group of filter entries, from Start to End, with the groups inside it.</summary>
     public class GroupData
     {
-        private readonly List<GroupData> _groups = new List<GroupData>();
+        private readonly GroupDataCollection _groups = new GroupDataCollection();
 
         public int Start { get; set; }
         public int End { get; set; }
 
-        public List<GroupData> Groups
+        public GroupDataCollection Groups
         {
             get { return _groups; }
         }
+    }
+
+    /// <summary>The groups inside a group, in order.</summary>
+    public class GroupDataCollection : List<GroupData>
+    {
     }
 }

@@ -26,7 +26,7 @@ namespace SourceCode.Workflow.Design
                 ValueType = value.GetType();
         }
 
-        public object Value
+        public override object Value
         {
             get { return _value; }
             set { OnNotifyPropertyChanged("Value", ref _value, value); }

@@ -50,6 +50,9 @@ namespace SourceCode.Workflow.Authoring
             get { return false; }
         }
 
+        /// <summary>The value the part holds (a literal part's value).</summary>
+        public virtual object Value { get; set; }
+
         /// <summary>The text the designer shows for the part.</summary>
         public virtual string Text
         {
@@ -186,6 +189,12 @@ namespace SourceCode.Workflow.Authoring
         public void Add(DataField field)
         {
             Add(new SourceCode.Workflow.Design.DataFieldPart(field));
+        }
+
+        /// <summary>Adds the text as a literal part.</summary>
+        public void Add(string value)
+        {
+            Add(new SourceCode.Workflow.Design.ValueTypePart(value));
         }
     }
 

@@ -12,18 +12,20 @@ namespace SourceCode.Framework
         Basic = Simple,
         Normal = Simple,
         WizardOnly = Simple,
+        // A wizard that sets Simple / Advanced reads the same mode as New (one item, stored on
+        // Finish) / Manage (the items managed on their own page).
+        New = Simple,
+        NewMode = New,
+        Create = New,
         Advanced,
         AdvancedMode = Advanced,
         Extended = Advanced,
         WizardAndAdvanced = Advanced,
-        New,
-        NewMode = New,
-        Create = New,
+        Manage = Advanced,
         NewDelayed,
         Edit,
         EditMode = Edit,
         Configure = Edit,
-        Manage,
         Design,
         View
     }

@@ -51,7 +51,7 @@ namespace SourceCode.Workflow.WizardFramework
     /// runs it. The host calls Initialize, then moves between the pages (NavigateTo), and
     /// Finish (validate, Complete, Execute) or Cancel.
     /// </summary>
-    public class PropertyWizard : PersistableObject, IPropertyWizard
+    public class PropertyWizard : PersistableContainerObject, IPropertyWizard
     {
         private WizardDefinitionBase _definition;
         // Kept untyped: a field of a page type would make the runtime load WPF with the wizard,
@@ -79,6 +79,12 @@ namespace SourceCode.Workflow.WizardFramework
 
         /// <summary>The object the wizard was started on.</summary>
         public object Parent { get; private set; }
+
+        /// <summary>The wizard the host runs (the one that chained this property wizard, or this one); null before a host is set.</summary>
+        public Wizard Wizard
+        {
+            get { return Host == null ? null : Host.CurrentWizard as Wizard; }
+        }
 
         /// <summary>The pages; created on first use.</summary>
         public WizardPageCollection Pages

@@ -97,5 +97,11 @@ namespace SourceCode.Workflow.Wizards.SharePoint.Common
         {
             get { return new Type[] { typeof(ValueTypePart) }; }
         }
+
+        /// <summary>Content comes from an XML field only.</summary>
+        public static Type[] ContentField
+        {
+            get { return new Type[] { typeof(XmlFieldPart) }; }
+        }
     }
 }

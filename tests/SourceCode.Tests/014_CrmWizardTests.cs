@@ -59,6 +59,9 @@ namespace SourceCode.Tests
                 CreateEntity lead = new CreateEntity(e.EventItem) { CrmServerUrl = Text("http://127.0.0.1/"), OrganizationName = Text("org"), EntityType = Text("lead"), ItemReference = Text("") };
                 lead.Attributes["subject"] = Text("Hello");
                 definition.CurrentItem = lead;
+                // A one-step run is left in simple mode by the welcome page: the mode in which
+                // CrmWizard.OnFinish stores the step (OnFinish itself needs WPF for its pages).
+                Assert.Equal(WizardModes.New, new CrmWizard().WizardMode);
 
                 CrmCommon.StoreItem(e, false);
                 e.EventItem.CreateSaveData();

@@ -92,6 +92,17 @@ namespace SourceCode.Tests
                 Assert.Equal(@"i:0#.w|corp\ann;i:0#.w|corp\bob", Conversion.ToSharePointClaimsUser("", site.Url, @"K2:corp\ann; K2:CORP\bob;"));
         }
 
+        [Fact]
+        public void ClaimsBecomeFqnsUnderTheLabelOfTheirOriginalIssuer()
+        {
+            using (var server = HostServer.HostServer.Start(0))
+            using (var site = Part080Documents.Site(new K2SPUser { LoginName = @"i:0#.w|corp\ann", ClaimInfo = new K2SPClaimInfo { Value = @"corp\ann", OriginalIssuer = "Windows" } }))
+            {
+                server.Store.LabelIssuers["K2"] = "Windows";
+                Assert.Equal(@"K2:corp\ann", Conversion.ToK2FQNUser("Host=localhost;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True", site.Url, @"i:0#.w|corp\ann"));
+            }
+        }
+
         [Theory]
         [InlineData(3, 10, "cdef")]
         [InlineData(5, -3, "cde")]

@@ -200,14 +200,14 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 								{
 									input = input.Substring(1);
 									solrivo = textBox.SolriVo;
-									((ValueTypePart)solrivo.Parts[i]).Value = "";
+									solrivo.Parts[i].Value = "";
 									solrivo.Parts.Insert(i, new ValueTypePart(input));
 									solrivo.Parts.Insert(i, new ValueTypePart(";"));
 								}
 								else if (input == "; ")
 								{
-									var v = ((ValueTypePart)solrivo.Parts[i]).Value.ToString();
-									((ValueTypePart)solrivo.Parts[i]).Value = ";";
+									var v = solrivo.Parts[i].Value.ToString();
+									solrivo.Parts[i].Value = ";";
 								}
 								else if (input.Contains(";"))
 								{

@@ -1805,7 +1805,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
 			}
 			else if (K2.PluginContext is Activity)
 			{
-				tempField = new SolriVo((Activity)(K2.PluginContext));
+				tempField = new SolriVo(((Activity)(K2.PluginContext)).WizardDefinition);
 			}
 			else if (K2.PluginContext is SourceCode.Workflow.Authoring.Event)
 			{

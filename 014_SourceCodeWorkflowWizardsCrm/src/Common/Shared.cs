@@ -417,11 +417,11 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                     // A wizard with a parent definition is assumed to sit under an Event, and the
                     // text box context becomes that event's activity; otherwise the host's service
                     // provider is used.
-                    if (wizard.Definition.Container != null)
+                    if (wizard.Definition.Parent != null)
                     {
-                        k2TextBox.PluginContext = (wizard.Definition.Container as Event).Activity;
+                        k2TextBox.PluginContext = (wizard.Definition.Parent as Event).Activity;
                     }
-                    else if (wizard.Definition.Container == null)
+                    else if (wizard.Definition.Parent == null)
                     {
                         k2TextBox.PluginContext = wizardHost.ServiceProvider;
                     }
@@ -447,11 +447,11 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 Wizard wizard = baseWizard.Host.CurrentWizard as Wizard;
                 if (wizard != null)
                 {
-                    if (wizard.Definition.Container != null)
+                    if (wizard.Definition.Parent != null)
                     {
-                        k2TextBox.PluginContext = (wizard.Definition.Container as Event).Activity;
+                        k2TextBox.PluginContext = (wizard.Definition.Parent as Event).Activity;
                     }
-                    else if (wizard.Definition.Container == null)
+                    else if (wizard.Definition.Parent == null)
                     {
                         k2TextBox.PluginContext = baseWizard.Host.ServiceProvider;
                     }
@@ -527,7 +527,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
         {
             SolriVo returnObject = new SolriVo();
             // The new field holds the string as its single part.
-            returnObject.Parts.Add(new ValueTypePart(value));
+            returnObject.Parts.Add(value);
             return returnObject;
         }
 

@@ -36,11 +36,11 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                     //Check whether this is a process or an activity
                     if (xmlFieldPart.Scope.Equals("Process", StringComparison.OrdinalIgnoreCase))
                     {
-                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.Process.XmlFields[xmlFieldPart.XmlFieldName].Value);
+                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.Process.XmlFields[xmlFieldPart.XmlField.Name].Value);
                     }
                     else
                     {
-                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.XmlFields[xmlFieldPart.XmlFieldName].Value);
+                        tempXmlDocument.LoadXml(CurrentEventItem.Event.Activity.XmlFields[xmlFieldPart.XmlField.Name].Value);
                     }
 
                     return true;

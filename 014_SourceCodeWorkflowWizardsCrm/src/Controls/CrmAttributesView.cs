@@ -357,7 +357,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Controls
 
                         // The part's Scope string decides which field collection is read. Any
                         // scope other than "Process" is treated as an activity field.
-                        if (tmpXmlFieldPart.Scope.Equals("Process"))
+                        if (tmpXmlFieldPart.Scope.Equals("Process", StringComparison.OrdinalIgnoreCase))
                         {
                             if (_useProcessFieldsOnly)
                             {

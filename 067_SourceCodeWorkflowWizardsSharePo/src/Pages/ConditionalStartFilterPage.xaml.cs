@@ -73,7 +73,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages
         /// are 0-based here and stored 1-based, e.g. Start 0, End 2 becomes "Group 1 - 3" with
         /// StartIndex 1 and StopIndex 3.
         /// </summary>
-        private void AddFilterGroups(ConditionalStartRule csr, System.Collections.Generic.List<GroupData> groupCollection)
+        private void AddFilterGroups(ConditionalStartRule csr, SourceCode.Workflow.Design.SmartFormat.Filters.GroupDataCollection groupCollection)
         {
             foreach (GroupData gd in groupCollection)
             {

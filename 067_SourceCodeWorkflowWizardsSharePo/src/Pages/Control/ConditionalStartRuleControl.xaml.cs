@@ -259,10 +259,10 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             string operation = string.Empty;
 
             // check what the left side is
-            if (this.Left.Parts.Count == 1 && (this.Left.Parts[0] as ValueTypePart)?.Value is SharePointField)
+            if (this.Left.Parts.Count == 1 && this.Left.Parts[0].Value is SharePointField)
             {
                 // A single SharePoint field part shows its title instead of the field's text.
-                leftSide = ((this.Left.Parts[0] as ValueTypePart)?.Value as SharePointField).Title;
+                leftSide = ((this.Left.Parts[0]).Value as SharePointField).Title;
             }
             else
             {
@@ -274,9 +274,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
             // check what the right side is
 
-            if (this.Right != null && ((this.Right.Parts[0] as ValueTypePart)?.Value as SharePointField != null))
+            if (this.Right != null && (this.Right.Parts[0].Value as SharePointField != null))
             {
-                rightSide = ((this.Right.Parts[0] as ValueTypePart)?.Value as SharePointField).Title;
+                rightSide = (this.Right.Parts[0].Value as SharePointField).Title;
             }
             else if (this.Right != null && this.Right.Parts.Count == 1)
             {

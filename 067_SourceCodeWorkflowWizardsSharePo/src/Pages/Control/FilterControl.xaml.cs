@@ -526,9 +526,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                 {
                     FilterItem filterItem = (FilterItem)((ContentPresenter)item).Content;
                     FieldPartRenderer renderer = e.RemovedItems[0] as FieldPartRenderer;
-                    if (renderer.SolriVo != null && renderer.SolriVo.Parts.Count > 0 && (renderer.SolriVo.Parts[0] as SmartFormat.ValueTypePart)?.Value is SharepointConditionalStartRules.SharePointField)
+                    if (renderer.SolriVo != null && renderer.SolriVo.Parts.Count > 0 && renderer.SolriVo.Parts[0].Value is SharepointConditionalStartRules.SharePointField)
                     {
-                        SharepointConditionalStartRules.SharePointField field = (renderer.SolriVo.Parts[0] as SmartFormat.ValueTypePart)?.Value as SharepointConditionalStartRules.SharePointField;
+                        SharepointConditionalStartRules.SharePointField field = renderer.SolriVo.Parts[0].Value as SharepointConditionalStartRules.SharePointField;
                         SetOperators(field, filterItem);
                         filterItem.RightEnabled = true;
                         filterItem.OperationEnabled = true;
@@ -834,11 +834,11 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                         // string is parsed invariantly and local time is assumed.
                         if (DateTime.TryParse(filterLine.Right.Value.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
                         {
-                            rightPart.Parts.Add(new SmartFormat.ValueTypePart(value.ToString()));
+                            rightPart.Parts.Add(value.ToString());
                         }
                         else
                         {
-                            rightPart.Parts.Add(new SmartFormat.ValueTypePart(filterLine.Right.Value.ToString()));
+                            rightPart.Parts.Add(filterLine.Right.Value.ToString());
                         }
 
                         filter.Right = rightPart;
@@ -1051,15 +1051,15 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                         {
                             if (filter.Right.Parts != null)
                             {
-                                if (filter.Right.Parts.Count > 0 && (filter.Right.Parts[0] as SmartFormat.ValueTypePart)?.Value is SharepointConditionalStartRules.SharePointField)
+                                if (filter.Right.Parts.Count > 0 && filter.Right.Parts[0].Value is SharepointConditionalStartRules.SharePointField)
                                 {
                                     // A line may not compare a field with itself unless one of the
                                     // two sides is the prior value. This check assumes the left
                                     // side holds a SharePoint field part.
                                     if (filter.Operation == Operator.ItemEquals)
                                     {
-                                        var rightField = (filter.Right.Parts[0] as SmartFormat.ValueTypePart)?.Value as SharepointConditionalStartRules.SharePointField;
-                                        var leftField = (filter.Left.Parts[0] as SmartFormat.ValueTypePart)?.Value as SharepointConditionalStartRules.SharePointField;
+                                        var rightField = filter.Right.Parts[0].Value as SharepointConditionalStartRules.SharePointField;
+                                        var leftField = filter.Left.Parts[0].Value as SharepointConditionalStartRules.SharePointField;
                                         if (!leftField.BeforeProperty && !rightField.BeforeProperty && leftField.FieldInternalName.Equals(rightField.FieldInternalName, StringComparison.OrdinalIgnoreCase))
                                         {
                                             messages.Add(string.Format(ProcessWizard.Resources.Resource.NotEqualtoSelfNotPrior, index.ToString()));
@@ -1152,7 +1152,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                 if (item.Right != null && item.Right.Parts[0] != null)
                 {
                     SolriVoPart rightPart = item.Right.Parts[0];
-                    if (rightPart is SharePointCSRFieldPart && (rightPart as SharePointCSRFieldPart).Value is SharepointConditionalStartRules.SharePointField)
+                    if (rightPart is SharePointCSRFieldPart && rightPart.Value is SharepointConditionalStartRules.SharePointField)
                     {
                         filterLine.Right.Source = (rightPart as SharePointCSRFieldPart).Value as IXmlParseable;
                         filterLine.Right.Key = FilterControl.FieldInternalName;
