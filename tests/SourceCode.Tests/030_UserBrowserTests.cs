@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ComponentFactory.Krypton.Navigator;
 using SourceCode.Configuration;
 using SourceCode.MelneLin;
 using SourceCode.MelneLin.Common;
@@ -49,23 +50,26 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void StudioShowsTheUserBrowserPluginAndGoesOnWhenItsWpfTreeCannotLoad()
+        public void StudioShowsTheUserBrowserPageWithItsUsersAndReportsOnlyItsWpfTree()
         {
+            using (HostServer.HostServer server = HostServer.HostServer.Start(0))
             using (TracedErrors errors = new TracedErrors())
-            using (frmMelneLin form = TestProcessLoader.StartStudio(_folder, "<configuration><environments><environment name='K2Environment'><plugins>" +
-                "<plugin name='UserBrowser' text='User Browser' type='SourceCode.MelneLin.UserBrowser.UserBrowser, SourceCode.MelneLin.UserBrowser'/>" +
-                "<plugin name='ProcessGuide' text='Process Guide' type='SourceCode.MelneLin.ProcessGuide.ProcessGuide, SourceCode.MelneLin.ProcessGuide'/>" +
-                "</plugins></environment></environments>" +
-                "<plugins><plugin name='UserBrowser' type='SourceCode.Workflow.Plugins.UserBrowser.UserBrowserPlugin, SourceCode.Workflow.Plugins.UserBrowser'/></plugins></configuration>"))
             {
-                IObjectBrowser browser = (IObjectBrowser)form.K2Env.ApplicationManager.GetService(typeof(IObjectBrowser));
-                Assert.IsType<UserBrowserPlugin>(Assert.Single(browser.ObjectBrowserTreeView.Items).Plugin);
-                Assert.Equal("Users", Assert.Single(browser.TreeView.Nodes.Cast<TreeNode>()).Text);
+                server.Store.SecurityLabels.Add("K2");
+                using (frmMelneLin form = TestProcessLoader.StartStudio(_folder, "<configuration><appSettings><add key='HostServer' value='Host=127.0.0.1;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True'/></appSettings>" +
+                    "<environments><environment name='K2Environment'><plugins><plugin name='UserBrowser' text='User Browser' type='SourceCode.MelneLin.UserBrowser.UserBrowser, SourceCode.MelneLin.UserBrowser'/></plugins></environment></environments>" +
+                    "<plugins><plugin name='UserBrowser' type='SourceCode.Workflow.Plugins.UserBrowser.UserBrowserPlugin, SourceCode.Workflow.Plugins.UserBrowser'/></plugins></configuration>"))
+                {
+                    Assert.IsType<UserBrowser>(Assert.Single(form.K2Env.ApplicationManager.Plugins));
+                    KryptonNavigator navigator = ((IToolBoxContainer)form.K2Env.ApplicationManager.GetService(typeof(IToolBoxContainer))).KryptonNavigator;
+                    Assert.Contains(navigator.Pages.Cast<KryptonPage>(), p => p.Text == "UserBrowser");
+                    IObjectBrowser browser = (IObjectBrowser)form.K2Env.ApplicationManager.GetService(typeof(IObjectBrowser));
+                    Assert.Equal(new[] { "K2", "SharePoint Users" }, Assert.Single(browser.ObjectBrowserTreeView.Items).Plugin.RootItem.Items.Select(i => i.Text));
 
-                // WPF (the user browser's tree) does not run under Mono: the studio reports the
-                // plug-in and loads the next one.
-                Assert.Contains(errors.Messages, m => m.Contains("User Browser: ") && m.Contains("PresentationFramework"));
-                Assert.IsType<SourceCode.MelneLin.ProcessGuide.ProcessGuide>(Assert.Single(form.K2Env.ApplicationManager.Plugins));
+                    // WPF does not run under Mono: the page's tree alone is reported.
+                    Assert.Contains(errors.Messages, m => m.Contains("WindowsFormsIntegration") || m.Contains("PresentationFramework"));
+                    Assert.DoesNotContain(errors.Messages, m => m.Contains("User Browser: "));
+                }
             }
         }
 
