@@ -9,6 +9,7 @@ namespace SourceCode.Workflow.Wizards.Crm {
 	using SourceCode.Framework;
 	using SourceCode.Workflow.Authoring;
 	using SourceCode.Workflow.Common;
+	using SourceCode.Workflow.Wizards.SharePoint.Common;
 	using Crm = SourceCode.Workflow.Design.Crm;
 
 	#endregion

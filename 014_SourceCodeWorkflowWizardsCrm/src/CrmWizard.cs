@@ -9,6 +9,7 @@ using SourceCode.Workflow.Design.Crm;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Design;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

@@ -10,6 +10,7 @@ using System.Globalization;
 using SourceCode.Hosting.Client.BaseAPI;
 using System.IO.Packaging;
 using Microsoft.Win32;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

@@ -20,6 +20,7 @@ using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Wizards.Controls;
 using SourceCode.Workflow.Common;
 using Resource=SourceCode.Workflow.Wizards.Crm.Resources.Resource;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 
 namespace SourceCode.Workflow.Wizards.Crm

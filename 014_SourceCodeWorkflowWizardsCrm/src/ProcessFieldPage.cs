@@ -16,6 +16,7 @@ using System.Xml.Linq;
 using System.Diagnostics;
 using SourceCode.Framework;
 using System.ComponentModel;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

@@ -13,6 +13,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Crm;
 
 using SourceCode.Framework;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

@@ -22,6 +22,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 	using SourceCode.Workflow.VisualDesigners.WizardHost;
 	using SourceCode.Workflow.WizardFramework;
 	using SourceCode.Workflow.WizardFramework.Localization;
+	using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 	/// <summary>
 	/// Interaction logic for SetAttributesPage.xaml

@@ -20,6 +20,7 @@ using SourceCode.Workflow.Wizards.Crm.Resources;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Workflow.WizardFramework.Controls;
 using System.Windows.Markup;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

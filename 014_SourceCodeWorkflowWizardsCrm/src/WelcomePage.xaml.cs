@@ -10,6 +10,7 @@ using SourceCode.Workflow.WizardFramework.Localization;
 using SourceCode.Workflow.Design.Crm;
 using SourceCode.Workflow.Wizards.Crm.Resources;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 
 namespace SourceCode.Workflow.Wizards.Crm
 {

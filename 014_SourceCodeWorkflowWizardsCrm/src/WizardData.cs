@@ -3,7 +3,7 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.WizardFramework;
 using SourceCode.Framework;
 
-namespace SourceCode.Workflow.Wizards.Crm
+namespace SourceCode.Workflow.Wizards.SharePoint.Common
 {
     /// <summary>
     /// Object used to store data that is used within the wizards.

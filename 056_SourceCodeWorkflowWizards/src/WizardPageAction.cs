@@ -1,17 +1,17 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Header;
-using SourceCode.Workflow.Wizards.Extensions;
-using SourceCode.Workflow.Wizards.WordDocuments.WizardPages;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
-using SourceCode.Workflow.Design.WordDocuments.EventItems;
-using SourceCode.Workflow.Design.WordDocuments;
 
 
-namespace SourceCode.Workflow.Wizards
+namespace SourceCode.Workflow.Wizards.Common
 {
+    /// <summary>
+    /// What a page state does with its pages: AddPage (also written Replace) keeps them in the
+    /// wizard while its conditions hold and takes them out otherwise; Remove takes them out while
+    /// its conditions hold; Enable shows and enables them while its conditions hold.
+    /// </summary>
     [Flags]
     public enum WizardPageAction
     {
@@ -20,6 +20,8 @@ namespace SourceCode.Workflow.Wizards
         /// set.
         /// </summary>
         AddPage = 0x0,
-        Enable = 0x1
+        Replace = AddPage,
+        Enable = 0x1,
+        Remove = 0x2
     }
 }

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SourceCode.Workflow.WizardFramework;
-using SourceCode.Workflow.Wizards.Extensions;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 
-namespace SourceCode.Workflow.Wizards
+namespace SourceCode.Workflow.Wizards.Common
 {
     using System.Linq.Expressions;
-    using Wizards.WordDocuments.WizardPages;
 
     /// <summary>
     /// Base class for wizard page management.
@@ -101,7 +100,7 @@ namespace SourceCode.Workflow.Wizards
             var mode = new WizardMode(Wizard.WizardMode);
 
             //start off with removing any unneeded pages
-            foreach(var p in GetUnAvailablePageTypes(WizardPageAction.AddPage, state, mode))
+            foreach(var p in GetUnAvailablePageTypes(WizardPageAction.AddPage, state, mode).Concat(GetUnAvailablePageTypes(WizardPageAction.Remove, state, mode)))
             {
                 // Only one page instance per type is looked up, so a page type listed twice in the
                 // table is removed only once per pass.
@@ -126,8 +125,8 @@ namespace SourceCode.Workflow.Wizards
                     // were already present.
                     Pages.Insert(p.Key, p.Value);
 
-                    if (p.Value is WordDocumentsEventPage)
-                        ((WordDocumentsEventPage)p.Value).SetContext();
+                    if (p.Value is BasePage)
+                        ((BasePage)p.Value).SetContext();
                 }
 
                 index++;
@@ -167,7 +166,7 @@ namespace SourceCode.Workflow.Wizards
         {
             //get a filter list of pages that needs to be added at runtime as not all the pages exist when the wizard has been initialized.
             IEnumerable<Type> addPageTypes = from pageState in _wizardPageStates
-                                             where ((pageState.Action == WizardPageAction.AddPage && pageState.Conditions.RunAll(state, mode))
+                                             where ((IsPresenceRule(pageState) && Wanted(pageState, state, mode))
                                                     || pageState.Action == WizardPageAction.Enable)
                                              from t in pageState.GetPageTypes()
                                              where existingPages.GetPage(t) == null
@@ -175,14 +174,14 @@ namespace SourceCode.Workflow.Wizards
 
             //get a list of what we need the positions of the pages we need to add.
             IEnumerable<Type> allPageTypes = from pageState in _wizardPageStates
-                                             where ((pageState.Action == WizardPageAction.AddPage && pageState.Conditions.RunAll(state, mode))
+                                             where ((IsPresenceRule(pageState) && Wanted(pageState, state, mode))
                                                     || pageState.Action == WizardPageAction.Enable)
                                              from t in pageState.GetPageTypes()
                                              select t;
 
             //build a dictionary containing the above as filter and get the page's index based on the above established filters.
             return (from pageState in _wizardPageStates
-                    where ((pageState.Action == WizardPageAction.AddPage && pageState.Conditions.RunAll(state, mode))
+                    where ((IsPresenceRule(pageState) && Wanted(pageState, state, mode))
                            || pageState.Action == WizardPageAction.Enable)
                     from init in pageState.PageInitializers
                     where addPageTypes.Contains(init.Body.Type)
@@ -238,11 +237,23 @@ namespace SourceCode.Workflow.Wizards
             // Rules whose conditions fail are selected here. A rule with no conditions can never
             // appear, because RunAll returns true for an empty list.
             return (from pageState in _wizardPageStates
-                    where (action & pageState.Action) == pageState.Action && !pageState.Conditions.RunAll(state, mode)
+                    where (action & pageState.Action) == pageState.Action && !Wanted(pageState, state, mode)
                     from t in pageState.GetPageTypes()
                     select new { Type = t, Index = index++ })
                    .ToDictionary(p => p.Index, // Key = index
                                  t => t.Type); // Value = page.
+        }
+
+        /// <summary>Rules that decide whether their pages are in the wizard at all.</summary>
+        private static bool IsPresenceRule(WizardPageState pageState)
+        {
+            return pageState.Action == WizardPageAction.AddPage || pageState.Action == WizardPageAction.Remove;
+        }
+
+        /// <summary>Whether the rule wants its pages: its conditions hold, or fail for a Remove rule.</summary>
+        private static bool Wanted(WizardPageState pageState, WizardState state, WizardMode mode)
+        {
+            return pageState.Conditions.RunAll(state, mode) != (pageState.Action == WizardPageAction.Remove);
         }
 
         private void OnWizardStateChanged(Enum previousState, Enum newState)

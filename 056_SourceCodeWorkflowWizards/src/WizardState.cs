@@ -1,4 +1,4 @@
-namespace SourceCode.Workflow.Wizards
+namespace SourceCode.Workflow.Wizards.Common
 {
     using System;
     using System.Collections.Generic;

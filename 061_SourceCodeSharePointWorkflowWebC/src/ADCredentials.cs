@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 
-namespace SourceCode.SharePoint.Workflow.WebControls
+namespace SourceCode.Workflow.Common.Authentication
 {
     public class ADCredentials
     {
@@ -89,9 +89,17 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             currentCache.Remove(_HttpURI, "Kerberos");
             currentCache.Remove(_HttpURI, "NTLM");
 
-            currentCache.Add(_HttpURI, "Negotiate", newCredentials.GetCredential(_HttpURI, "Negotiate"));
-            currentCache.Add(_HttpURI, "Kerberos", newCredentials.GetCredential(_HttpURI, "Kerberos"));
-            currentCache.Add(_HttpURI, "NTLM", newCredentials.GetCredential(_HttpURI, "NTLM"));
+            try
+            {
+                currentCache.Add(_HttpURI, "Negotiate", newCredentials.GetCredential(_HttpURI, "Negotiate"));
+                currentCache.Add(_HttpURI, "Kerberos", newCredentials.GetCredential(_HttpURI, "Kerberos"));
+                currentCache.Add(_HttpURI, "NTLM", newCredentials.GetCredential(_HttpURI, "NTLM"));
+            }
+            catch (ArgumentException) when (ReferenceEquals(newCredentials, CredentialCache.DefaultCredentials))
+            {
+                // Mono keeps no Windows sign-in of the process and refuses the default credentials
+                // in a cache for every scheme: the cache stays without them and calls go anonymous.
+            }
 
             return currentCache;
         }

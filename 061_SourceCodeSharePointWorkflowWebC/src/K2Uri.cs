@@ -1,6 +1,6 @@
 using System;
 
-namespace SourceCode.SharePoint.Workflow.WebControls
+namespace SourceCode.Workflow.Common.Validation
 {
     /// <summary>
     /// Simple helper for formatting URI's
@@ -35,6 +35,15 @@ namespace SourceCode.SharePoint.Workflow.WebControls
         {
         }
         #endregion
+
+        /// <summary>
+        /// Accepts only http and https addresses.
+        /// </summary>
+        public void ValidateScheme()
+        {
+            if (Scheme != UriSchemeHttp && Scheme != UriSchemeHttps)
+                throw new UriFormatException("The URI provided is invalid. Please ensure the URI is in the correct format.");
+        }
 
         #region "FormatURI(bool addTrailingSlash)"
         /// <summary>

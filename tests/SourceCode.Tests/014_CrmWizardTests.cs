@@ -6,6 +6,7 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Crm;
 using SourceCode.Workflow.Wizards.Crm;
+using SourceCode.Workflow.Wizards.SharePoint.Common;
 using SourceCode.Workflow.Wizards.Validation;
 using Xunit;
 

@@ -5,9 +5,9 @@ using SourceCode.Framework;
 using SourceCode.Workflow.WizardFramework;
 
 
-namespace SourceCode.Workflow.Wizards.Extensions
+namespace SourceCode.Workflow.Wizards.Common.Extensions
 {
-  public static class WizardExtensions
+  public static partial class WizardExtensions
   {
     /// <summary>
     /// Matches the exact type only, so a subclass of T does not count.

@@ -7,12 +7,14 @@ using SourceCode.Workflow.Authoring;
 using System.Windows;
 using SourceCode.Workflow.WizardFramework;
 
-namespace SourceCode.Workflow.Wizards.WizardPages
+namespace SourceCode.Workflow.Wizards.Common
 {
+	using SmartObjects = global::SourceCode.SmartObjects;
+
 	/// <summary>
     /// Base wizardpage for validation, default setup etc.
     /// </summary>
-    public class BasePage : WizardPage
+    public partial class BasePage : WizardPage
 	{
 		#region Predicates
 
@@ -24,7 +26,7 @@ namespace SourceCode.Workflow.Wizards.WizardPages
 
 		#endregion
 
-		internal Boolean IsValid { get; set; }
+		public Boolean IsValid { get; set; }
 
 		public ResManager ResManager { get; protected set; }
 

@@ -2,7 +2,7 @@ using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 using System.Linq;
 
-namespace SourceCode.Workflow.Wizards.WordDocuments.Extensions
+namespace SourceCode.Workflow.Wizards.Common.Extensions
 {
     public static class SolriVoExtensions
     {

@@ -1,7 +1,7 @@
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 
-namespace SourceCode.Workflow.Wizards.WordDocuments.Extensions
+namespace SourceCode.Workflow.Wizards.Common.Extensions
 {
     public static class WizardInitializeArgsExtensions
     {

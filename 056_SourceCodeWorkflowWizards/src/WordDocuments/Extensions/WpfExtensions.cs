@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace SourceCode.Workflow.Wizards.WordDocuments.Extensions
+namespace SourceCode.Workflow.Wizards.Common.Extensions
 {
 	public static class WpfExtensions
 	{
