@@ -226,7 +226,7 @@ namespace SourceCode.SmartWizards.RegistrationTool {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This file contains the schema to be used when importing into ProcessExtendedEvents table of the CALRELIO Database.
+        ///   Looks up a localized string similar to &lt;xs:schema xmlns:xs=&quot;http://www.w3.org/2001/XMLSchema&quot;&gt;&lt;xs:annotation&gt;&lt;xs:documentation&gt;This file contains the schema to be used when importing into ProcessExtendedEvents table of the CALRELIO Database&lt;/xs:documentation&gt;&lt;/xs:annotation&gt;[rest of string was truncated]&quot;;.
         /// </summary>
         internal static string SmarWizards_Shema {
             get {

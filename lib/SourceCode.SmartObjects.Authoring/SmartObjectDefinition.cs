@@ -237,7 +237,8 @@ namespace SourceCode.SmartObjects.Authoring
         public static SmartObjectDefinitionsPublish Create(string xml)
         {
             var publish = new SmartObjectDefinitionsPublish();
-            var root = XElement.Parse(xml);
+            // An exported file read back with its byte-order mark still starts with it.
+            var root = XElement.Parse(xml.TrimStart('\uFEFF'));
             foreach (var s in root.Name == "smartobject" ? new[] { root } : root.Descendants("smartobject").Where(e => e.Parent == root || e.Parent.Name == "smartobjects"))
             {
                 var definition = new SmartObjectDefinition();

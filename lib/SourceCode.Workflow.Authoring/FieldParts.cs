@@ -219,6 +219,24 @@ namespace SourceCode.Workflow.Design
             : base(ScopeOf(field), field.Name)
         {
             _type = field.Type;
+            ValueType = ValueTypeOf(_type);
+        }
+
+        /// <summary>The type of the runtime value of a field of the given data type.</summary>
+        private static Type ValueTypeOf(DataTypes type)
+        {
+            switch (type)
+            {
+                case DataTypes.Boolean: case DataTypes.YesNo: return typeof(bool);
+                case DataTypes.Integer: case DataTypes.Number: return typeof(int);
+                case DataTypes.Long: return typeof(long);
+                case DataTypes.Float: return typeof(float);
+                case DataTypes.Double: return typeof(double);
+                case DataTypes.Decimal: return typeof(decimal);
+                case DataTypes.Date: case DataTypes.DateTime: return typeof(DateTime);
+                case DataTypes.Binary: return typeof(byte[]);
+                default: return typeof(string);
+            }
         }
 
         public string DataFieldName

@@ -303,7 +303,9 @@ namespace SourceCode.Tests
                 }
                 Assert.Empty(_server.Store.SmartObjects);
 
-                var definitions = SourceCode.SmartObjects.Authoring.SmartObjectDefinitionsPublish.Create(File.ReadAllText(file));
+                SourceCode.SmartObjects.Authoring.SmartObjectDefinitionsPublish definitions;
+                using (var main = new frmSmartObjectServiceTester())
+                    definitions = (SourceCode.SmartObjects.Authoring.SmartObjectDefinitionsPublish)Call(main, "GetSmartObjectsFromFile", file);
                 using (var import = new frmImportSmartObjects(new ImportSmartObjectCollection(definitions, null, null), _connection, file, null, null, definitions))
                     Call(import, "Import");
                 Assert.Equal("Shop1_Product", _server.Store.SmartObjects.Single().Name);

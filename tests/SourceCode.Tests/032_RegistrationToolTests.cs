@@ -91,6 +91,24 @@ namespace SourceCode.Tests
         }
 
         [Theory]
+        [InlineData("<SmartWizard ForEach=\"true\"><WizardPages><WizardPage Name=\"P1\"><Body><TextBox Name=\"t\" /></Body></WizardPage></WizardPages></SmartWizard>", true)]
+        [InlineData("<SmartWizard><WizardPages><WizardPage><Body /></WizardPage></WizardPages></SmartWizard>", false)]
+        public void AnUploadedLayoutIsCheckedAgainstTheLayoutSchema(string layout, bool valid)
+        {
+            using (var form = new Add_Wizard())
+            {
+                var box = form.Controls.Find("txtLayout", true).Single();
+                box.Text = layout;
+                bool result = !valid;
+                var captions = AnsweringMessageBoxes(() => result = (bool)typeof(Add_Wizard).GetMethod("isXmlValid", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
+
+                Assert.Equal(valid, result);
+                Assert.Equal(valid ? layout : "", box.Text);
+                Assert.Equal(valid ? new string[0] : new[] { "CALRELIO Tools Error" }, captions);
+            }
+        }
+
+        [Theory]
         [InlineData("", 0)]
         [InlineData("   ", 0)]
         [InlineData("Approvals", 1)]

@@ -70,6 +70,7 @@ namespace SourceCode.Tests
                 var call = written.Element(Ref + "call");
                 Assert.Equal(new[] { "method", "false", "Int32 Add(Int32)" }, new[] { (string)call.Attribute("on"), (string)call.Attribute("static"), (string)call.Attribute("name") });
                 Assert.Contains("Result", (string)written.Element(Ref + "return").Element(Ref + "store").Attribute("field"));
+                Assert.Contains("tc=\"9\"", (string)written.Element(Ref + "return").Element(Ref + "store").Attribute("field"));
                 Assert.Equal("1", (string)written.Element(Ref + "get").Element(Ref + "store").Attribute("instance"));
                 Assert.Equal("2", (string)steps.Element(Ref + "meta").Attribute("instanceCount"));
                 Assert.Equal("EventItem.cs", loaded.EventItem.Extender.CodeFiles.Single().OriginalFileName);
