@@ -139,8 +139,7 @@ namespace SourceCode.SmartWizards.RegistrationTool {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;Content EventMethodXml=&quot;&lt;EventMethods xmlns:xsi=&apos;http://www.w3.org/2001/XMLSchema-instance&apos;&gt;&lt;EventMethod  GUID=&apos;00000000-0000-0000-0000-000000000000&apos; Name=&apos;[K2Object(4, &quot;Name&quot;)]&apos; System=&apos;False&apos;&gt;&lt;Inputs /&gt;&lt;Properties /&gt;&lt;Attributes /&gt;&lt;Outputs /&gt;&lt;DecisionInfos /&gt;&lt;AutomatedEvent HostName=&apos;&apos; Text=&apos;&apos; AssemblyName=&apos;&apos; ClassName=&apos;&apos; DialogName=&apos;[K2Object(4, &quot;WizardControlName&quot;)]&apos; /&gt;&lt;/EventMethod&gt;&lt;/EventMethods&gt;&quot; Description=&quot;[K2Object(4，&quot;Description&quot;)]&quot; />
-        ///.
+        ///   Looks up a localized string similar to &lt;Event name=&quot;&quot; description=&quot;&quot;&gt;&lt;EventPageDetails&gt;&lt;SilverlightWizard&gt;&lt;Pages /&gt;&lt;/SilverlightWizard&gt;&lt;DropImage /&gt;&lt;WizardImage /&gt;&lt;/EventPageDetails&gt;&lt;EventItemProperties&gt;&lt;Property&gt;&lt;Name&gt;WizardXML&lt;/Name&gt;&lt;Value /&gt;&lt;/Property&gt;&lt;Property&gt;&lt;Name&gt;WizardPath&lt;/Name&gt;&lt;Value /&gt;&lt;/Property&gt;&lt;/EventItemProperties&gt;&lt;/Event&gt;.
         /// </summary>
         internal static string EventXml {
             get {

@@ -108,6 +108,27 @@ namespace SourceCode.Tests
             }
         }
 
+        [Fact]
+        public void AcceptingAFilledWizardBuildsItsEventAndInsertsItIntoTheDatabase()
+        {
+            using (var form = WithConnection(new Add_Wizard(), ConnectionString))
+            {
+                foreach (var field in new[] { "txtDisplayName", "txtWizardName", "txtWizardDescription", "txtDropImage", "txtWizardImage" })
+                    form.Controls.Find(field, true).Single().Text = "My Wizard";
+                form.Controls.Find("txtWizardPath", true).Single().Text = System.IO.Path.GetTempPath();
+                form.Controls.Find("txtLayout", true).Single().Text = "<SmartWizard><WizardPages><WizardPage Name=\"P1\" /></WizardPages></SmartWizard>";
+                var category = (ComboBox)form.Controls.Find("cmbCategory", true).Single();
+                category.SelectedIndex = category.Items.Add("Approvals");
+                var captions = AnsweringMessageBoxes(() => typeof(Add_Wizard).GetMethod("btnAcceptChanges_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+
+                Assert.Equal(new[] { "SQL Server Error" }, captions);
+                Assert.True(_connections > 0);
+                var eventXml = (System.Xml.Linq.XElement)typeof(Add_Wizard).GetField("_wizardEventXml", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal("MyWizard", eventXml.Attribute("name").Value);
+                Assert.Equal("P1", eventXml.Descendants("WizardPage").Single().Attribute("Name").Value);
+            }
+        }
+
         [Theory]
         [InlineData("", 0)]
         [InlineData("   ", 0)]
