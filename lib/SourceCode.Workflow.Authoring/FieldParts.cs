@@ -375,10 +375,24 @@ namespace SourceCode.Workflow.Design
     using System.Xml.Linq;
     using SourceCode.Workflow.Design.EnvironmentSettings;
 
-    /// <summary>Properties of the running workflow that a field can refer to.</summary>
+    /// <summary>
+    /// Properties of the running workflow that a field can refer to. The event-bus object browser
+    /// offers those named "Process…" as process fields (only the originator's managed users as a
+    /// list) and names the WorkFlowItemContext… ones itself; the mail wizards wrap the attachments.
+    /// </summary>
     public enum WorkflowContextProperty
     {
-        FolioProperty
+        FolioProperty,
+        ProcessName,
+        ProcessFullName,
+        ProcessFolio,
+        ProcessOriginator,
+        ProcessOriginatorManagedUsers,
+        ProcessAttachments,
+        WorkFlowItemContextData,
+        WorkFlowItemContextProcessFullName,
+        WorkFlowItemContextProcessName,
+        WorkFlowItemContextProcessFolio
     }
 
     /// <summary>A property of the running process instance (its folio, ...).</summary>

@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using SourceCode.Workflow.Client;
+using SourceCode.Workflow.Management;
 using SourceCode.Workflow.Runtime;
 
 namespace HostServer
@@ -75,6 +76,27 @@ namespace HostServer
                 { "GetAdminExportUsers", c => Admin(c, GetAdminExportUsers) },
                 { "SaveServerUsers", c => Admin(c, SaveServerUsers) },
                 { "RemoveAdminUsers", c => Admin(c, x => { var name = x.Request.GetString(); x.Answer.AddBool(_workflow.Rights.RemoveAll(r => r.ProcSetID == 0 && Same(r.Principal, name)) > 0); }) },
+                { "GetProcActivities", c => Admin(c, x => { var id = x.Request.GetInt32(); SaveActivities(x.Answer, id, _workflow.GetProcess(id).Activities); }) },
+                { "GetProcInstActivities", c => Admin(c, GetProcInstActivities) },
+                { "GetActivityEvents", c => Admin(c, GetActivityEvents) },
+                { "GetProcessDataFields", c => Admin(c, x => { var id = x.Request.GetInt32(); SaveFields(x.Answer, id, null, _workflow.GetProcess(id).DataFields, false); }) },
+                { "GetProcessXmlFields", c => Admin(c, x => { var id = x.Request.GetInt32(); SaveFields(x.Answer, id, null, _workflow.GetProcess(id).XmlFields, true); }) },
+                { "GetActivityDataFields", c => Admin(c, x => GetActivityFields(x, false)) },
+                { "GetActivityXmlFields", c => Admin(c, x => GetActivityFields(x, true)) },
+                { "GetCodeItem", c => Admin(c, x => { var code = CodeItem((int)x.Request.GetInt64()); x.Answer.AddInt64(code.ID); x.Answer.AddString(code.Text); x.Answer.AddString(code.Name); x.Answer.AddInt32(code.Type); }) },
+                { "GetIPCErrorDetails", c => Admin(c, x => { var e = Error((int)x.Request.GetInt64()); x.Answer.AddInt64(e.ID); x.Answer.AddString(e.IPCServer); x.Answer.AddInt32(e.IPCPort); x.Answer.AddString(e.IPCConnectionString); x.Answer.AddString(e.IPCProcess); }) },
+                { "GetIPCReturnErrorDetails", c => Admin(c, x => { var e = Error((int)x.Request.GetInt64()); x.Answer.AddInt64(e.ID); x.Answer.AddString(e.IPCServer); x.Answer.AddInt32(e.IPCPort); }) },
+                { "RepairError", c => Admin(c, RepairError) },
+                { "RepairIPCError", c => Admin(c, x => { var e = Error(x.Request.GetInt32()); e.IPCServer = x.Request.GetString(); e.IPCPort = x.Request.GetInt32(); e.IPCConnectionString = x.Request.GetString(); e.IPCProcess = x.Request.GetString(); Repaired(e); }) },
+                { "RepairIPCReturnError", c => Admin(c, x => { var e = Error(x.Request.GetInt32()); e.IPCServer = x.Request.GetString(); e.IPCPort = x.Request.GetInt32(); Repaired(e); }) },
+                { "GetStringTableList", c => Admin(c, x => { x.Answer.AddInt32(_workflow.StringTables.Count); foreach (var folder in _workflow.StringTables.Keys) SaveStringTable(x.Answer, folder); }) },
+                { "GetStringTable", c => Admin(c, x => SaveStringTable(x.Answer, x.Request.GetString())) },
+                { "SaveStringTable", c => Admin(c, SaveStringTable) },
+                { "GetDestQueues", c => Admin(c, GetDestQueues) },
+                { "SaveDestQueue", c => Admin(c, x => DestQueue(x.Request.GetInt32()).Interval = x.Request.GetInt32()) },
+                { "RefreshDestQueue", c => Admin(c, x => DestQueue(x.Request.GetInt32())) },
+                { "GetDomains", c => { c.Answer.AddInt32(_workflow.Domains.Count); foreach (var d in _workflow.Domains) { c.Answer.AddString(d.Name); c.Answer.AddString(d.Path); } } },
+                { "Export", Export },
             };
         }
 
@@ -619,6 +641,197 @@ namespace HostServer
                 right.Export = request.GetBool();
                 right.Impersonate = request.GetBool();
             }
+        }
+
+        private void SaveActivities(ArchiveX answer, int procID, IEnumerable<WfActivity> activities)
+        {
+            var list = activities.ToList();
+            answer.AddInt32(list.Count);
+            foreach (var activity in list)
+            {
+                answer.AddInt64(activity.ID);
+                answer.AddInt64(procID);
+                answer.AddString(activity.Name);
+                answer.AddString(activity.Description);
+                answer.AddString("");
+                answer.AddInt32(activity.Priority);
+                answer.AddInt32(0);
+            }
+        }
+
+        /// <summary>The activities of the instance's process, from the first up to the one it is at (all when it is at none).</summary>
+        private void GetProcInstActivities(Call call)
+        {
+            var instance = _workflow.GetInstance(call.Request.GetInt32());
+            var activities = _workflow.GetProcess(instance.ProcID).Activities;
+            var at = activities.FindIndex(a => Same(a.Name, instance.CurrentActivity));
+            SaveActivities(call.Answer, instance.ProcID, at < 0 ? activities : activities.Take(at + 1));
+        }
+
+        private void GetActivityEvents(Call call)
+        {
+            var activity = _workflow.GetActivity(call.Request.GetInt32());
+            var process = _workflow.Processes.First(p => p.Activities.Contains(activity));
+            call.Answer.AddInt32(activity.Events.Count);
+            for (int i = 0; i < activity.Events.Count; i++)
+            {
+                var e = activity.Events[i];
+                call.Answer.AddInt64(e.ID);
+                call.Answer.AddInt64(process.ID);
+                call.Answer.AddInt64(activity.ID);
+                call.Answer.AddString(e.Name);
+                call.Answer.AddString("");
+                call.Answer.AddString("");
+                call.Answer.AddInt32(0);
+                call.Answer.AddInt32(0);
+                call.Answer.AddInt32(i + 1);
+                call.Answer.AddInt32((int)(EventTypes)Enum.Parse(typeof(EventTypes), e.Type));
+                call.Answer.AddBool(false);
+                call.Answer.AddGuid(Guid.Empty);
+                call.Answer.AddGuid(Guid.Empty);
+            }
+        }
+
+        /// <summary>Process (activityID null) or activity data or XML fields, in the layout their Load methods read.</summary>
+        private static void SaveFields(ArchiveX answer, int procID, int? activityID, List<WfField> fields, bool xml)
+        {
+            answer.AddInt32(fields.Count);
+            foreach (var field in fields)
+            {
+                answer.AddInt32(procID);
+                if (activityID.HasValue)
+                    answer.AddInt32(activityID.Value);
+                answer.AddString(field.Name);
+                answer.AddBool(false);
+                answer.AddBool(false);
+                answer.AddBool(false);
+                if (!xml)
+                    answer.AddInt16((short)WorkflowServer.TypeOf(field));
+                answer.AddObject(field.InitialValue);
+                answer.AddString("");
+                if (xml)
+                {
+                    answer.AddString("");
+                    answer.AddString("");
+                }
+                if (activityID.HasValue)
+                    answer.AddBool(false);
+                if (xml)
+                    answer.AddString("");
+            }
+        }
+
+        private void GetActivityFields(Call call, bool xml)
+        {
+            var procID = call.Request.GetInt32();
+            var activityID = call.Request.GetInt32();
+            var activity = _workflow.GetProcess(procID).Activities.FirstOrDefault(a => a.ID == activityID);
+            if (activity == null)
+                throw new ArgumentException(string.Format("Process {0} has no activity {1}.", procID, activityID));
+            SaveFields(call.Answer, procID, activityID, xml ? activity.XmlFields : activity.DataFields, xml);
+        }
+
+        private WfError Error(int id)
+        {
+            var error = _workflow.Errors.FirstOrDefault(e => e.ID == id);
+            if (error == null)
+                throw new ArgumentException(string.Format("Error {0} does not exist.", id));
+            return error;
+        }
+
+        private WfCodeItem CodeItem(int id)
+        {
+            var code = _workflow.CodeItems.FirstOrDefault(c => c.ID == id);
+            if (code == null)
+                throw new ArgumentException(string.Format("Code item {0} does not exist.", id));
+            return code;
+        }
+
+        /// <summary>A repaired error leaves the log and its instance runs again.</summary>
+        private void Repaired(WfError error)
+        {
+            _workflow.Errors.Remove(error);
+            _workflow.GetInstance(error.ProcInstID).Status = WfInstance.Active;
+        }
+
+        /// <summary>Replaces the code of the error's item (the instance is sent first; 0 for the error's own) and retries it.</summary>
+        private void RepairError(Call call)
+        {
+            var procInstID = call.Request.GetInt32();
+            var error = Error(call.Request.GetInt32());
+            if (procInstID != 0 && procInstID != error.ProcInstID)
+                throw new ArgumentException(string.Format("Error {0} is not of process instance {1}.", error.ID, procInstID));
+            CodeItem(error.CodeID).Text = call.Request.GetString();
+            Repaired(error);
+        }
+
+        /// <summary>A table's entry count, folder and entries; a folder without a table has none.</summary>
+        private void SaveStringTable(ArchiveX answer, string folder)
+        {
+            Dictionary<string, string> table;
+            _workflow.StringTables.TryGetValue(folder, out table);
+            answer.AddInt32(table == null ? 0 : table.Count);
+            answer.AddString(folder);
+            foreach (var entry in table ?? new Dictionary<string, string>())
+            {
+                answer.AddString(entry.Key);
+                answer.AddString(entry.Value);
+            }
+        }
+
+        /// <summary>Applies the queued edits: 1 adds (folder, name, value), 2 renames and sets (folder, old name, name, value), 3 deletes (folder, name).</summary>
+        private void SaveStringTable(Call call)
+        {
+            var request = call.Request;
+            while (request.Position < request.Size)
+            {
+                var operation = request.GetByte();
+                var folder = request.GetString();
+                Dictionary<string, string> table;
+                if (!_workflow.StringTables.TryGetValue(folder, out table))
+                    _workflow.StringTables[folder] = table = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                var name = request.GetString();
+                if (operation != 1 && !table.ContainsKey(name))
+                    throw new ArgumentException(string.Format("String table '{0}' has no entry '{1}'.", folder, name));
+                if (operation != 1)
+                    table.Remove(name);
+                if (operation == 2)
+                    name = request.GetString();
+                if (operation != 3)
+                    table[name] = request.GetString();
+            }
+        }
+
+        private WfDestQueue DestQueue(int id)
+        {
+            var queue = _workflow.DestQueues.FirstOrDefault(q => q.ID == id);
+            if (queue == null)
+                throw new ArgumentException(string.Format("Destination queue {0} does not exist.", id));
+            return queue;
+        }
+
+        private void GetDestQueues(Call call)
+        {
+            call.Answer.AddInt32(_workflow.DestQueues.Count);
+            foreach (var queue in _workflow.DestQueues)
+            {
+                call.Answer.AddInt32(queue.ID);
+                call.Answer.AddString(queue.Name);
+                call.Answer.AddString(queue.Root);
+                call.Answer.AddString(queue.Data);
+                call.Answer.AddInt32(queue.Interval);
+            }
+        }
+
+        /// <summary>Keeps the export's XML and files; it needs the server's export right.</summary>
+        private void Export(Call call)
+        {
+            if (!Same(call.User, Environment.UserName) && !_workflow.Rights.Any(r => r.ProcSetID == 0 && r.Export && Same(r.Principal, call.User)))
+                throw new UnauthorizedAccessException(call.User + " does not have export rights on the server.");
+            var export = new WfExport { Xml = call.Request.GetString() };
+            while (call.Request.Position < call.Request.Size)
+                export.Files.Add(Tuple.Create(call.Request.GetString(), call.Request.GetDateTime(), call.Request.GetByteArray()));
+            _workflow.Exports.Add(export);
         }
 
         public void Dispose()

@@ -72,7 +72,7 @@ namespace HostServer
             return actions;
         }
 
-        private static DataType TypeOf(WfField field)
+        internal static DataType TypeOf(WfField field)
         {
             DataType type;
             return Enum.TryParse(field.Type, true, out type) ? type : DataType.String;

@@ -1,6 +1,6 @@
 // Stands in for the workflow server's database: its deployed process sets (versions, activities,
-// events, fields), process instances, worklist, errors, string tables, users, groups, rights and
-// settings, in memory. The workflow management server (WorkflowServer.cs) and the workflow
+// events, fields), process instances, worklist, errors and their code, string tables, destination
+// queues, domains, exports, users, groups, rights and settings, in memory. The workflow management server (WorkflowServer.cs) and the workflow
 // server's own binary protocol (WorkflowProtocol.cs) both answer from it.
 using System;
 using System.Collections.Generic;
@@ -84,6 +84,34 @@ namespace HostServer
         public int ID, ProcInstID, ProcSetID, CodeID;
         public string Description, Item, Folio;
         public DateTime Date;
+        /// <summary>An IPC error's call: the server, port, connection string and process it went to.</summary>
+        public string IPCServer, IPCConnectionString, IPCProcess;
+        public int IPCPort;
+    }
+
+    /// <summary>A piece of process code (the code an error names by its CodeID).</summary>
+    public class WfCodeItem
+    {
+        public int ID, Type;
+        public string Name, Text;
+    }
+
+    public class WfDestQueue
+    {
+        public int ID, Interval;
+        public string Name, Root, Data;
+    }
+
+    public class WfDomain
+    {
+        public string Name, Path;
+    }
+
+    /// <summary>An export sent to the server: its XML and the files it references (name, date, bytes).</summary>
+    public class WfExport
+    {
+        public string Xml;
+        public List<Tuple<string, DateTime, byte[]>> Files = new List<Tuple<string, DateTime, byte[]>>();
     }
 
     public class WfPrincipal
@@ -109,11 +137,21 @@ namespace HostServer
             return _nextId++;
         }
 
+        /// <summary>Ids given from now on are above <paramref name="id"/> (one a data file gave).</summary>
+        public void Reserve(int id)
+        {
+            _nextId = Math.Max(_nextId, id + 1);
+        }
+
         public List<WfProcessSet> ProcessSets { get; } = new List<WfProcessSet>();
         public List<WfInstance> Instances { get; } = new List<WfInstance>();
         public List<WfWorklistItem> Worklist { get; } = new List<WfWorklistItem>();
         public List<WfErrorProfile> ErrorProfiles { get; } = new List<WfErrorProfile>();
         public List<WfError> Errors { get; } = new List<WfError>();
+        public List<WfCodeItem> CodeItems { get; } = new List<WfCodeItem>();
+        public List<WfDestQueue> DestQueues { get; } = new List<WfDestQueue>();
+        public List<WfDomain> Domains { get; } = new List<WfDomain>();
+        public List<WfExport> Exports { get; } = new List<WfExport>();
         public List<WfPrincipal> Principals { get; } = new List<WfPrincipal>();
         public List<WfRight> Rights { get; } = new List<WfRight>();
         /// <summary>String tables by primary folder: name -> value.</summary>

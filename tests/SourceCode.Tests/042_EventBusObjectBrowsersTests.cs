@@ -73,8 +73,13 @@ namespace SourceCode.Tests
             var events = browser.GetTree(Item(activity, "Events").ReturnData);
 
             Assert.Equal(@"HR\Leave|.|.|Approve|.|.|Manager Approval", Item(events, "Manager Approval").EventIdentifier);
-            var dataFields = browser.GetTree(Item(browser.GetTree(processNode.Lists.First(l => l.ReturnData.StartsWith("ProcessEvent")).ReturnData), "Process Data Fields").ReturnData);
+            var processEvent = browser.GetTree(processNode.Lists.First(l => l.ReturnData.StartsWith("ProcessEvent")).ReturnData);
+            var dataFields = browser.GetTree(Item(processEvent, "Process Data Fields").ReturnData);
             Assert.Contains("Days", dataFields.Properties.Select(p => p.DisplayName));
+            // The process context fields: only the originator's managed users are a list.
+            var contextFields = browser.GetTree(Item(processEvent, "Process Fields").ReturnData).Properties;
+            Assert.Equal(new[] { "ProcessOriginatorManagedUsers" }, contextFields.Where(p => p.isList).Select(p => p.DisplayName));
+            Assert.Contains("ProcessFolio", contextFields.Select(p => p.DataProviderData));
         }
 
         [Fact]

@@ -145,6 +145,70 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ProcessAndActivityMetadata_AndTheActivitiesAnInstanceReached()
+        {
+            _leave.DataFields.Add(new WfField { Name = "Days", Type = "Integer" });
+            _leave.Activities[0].XmlFields.Add(new WfField { Name = "Request" });
+
+            var activities = _manager.GetProcActivities(_leave.ID).Cast<Activity>().ToList();
+            Assert.Equal(new[] { "Approve", "Archive" }, activities.Select(a => a.Name));
+            Assert.Equal("Manager Approval", _manager.GetActivityEvents((int)activities[0].ID).Cast<Event>().Single().Name);
+            Assert.Equal(1, _manager.GetProcessDataFields(_leave.ID).Cast<ProcessDataField>().Single().Type);
+            Assert.Equal("Request", _manager.GetActivityXmlFields(_leave.ID, (int)activities[0].ID).Cast<ActivityXmlField>().Single().Name);
+            Assert.Equal("Approve", _manager.GetProcInstActivities(Start("LR-005", "CORP\\joe").ID).Cast<Activity>().Single().Name);
+        }
+
+        [Fact]
+        public void RepairError_ReplacesTheFailedCode_AndTheInstanceRunsAgain()
+        {
+            var instance = Start("LR-006", "CORP\\joe");
+            instance.Status = WfInstance.Error;
+            _workflow.CodeItems.Add(new WfCodeItem { ID = 40, Name = "Archive", Text = "Save(folder);" });
+            _workflow.Errors.Add(new WfError { ID = 41, ProcInstID = instance.ID, ProcSetID = _workflow.ProcessSets[0].ID, CodeID = 40, Date = DateTime.Now });
+            Assert.Equal("Save(folder);", _manager.GetCodeItem(40).CodeText);
+
+            Assert.True(_manager.RepairError(41, "Save(fallback);"));
+
+            Assert.Equal("Save(fallback);", _manager.GetCodeItem(40).CodeText);
+            Assert.Equal(WfInstance.Active, instance.Status);
+            Assert.Contains("Error 41 does not exist", Assert.Throws<Exception>(() => _manager.RepairError(41, "")).Message);
+        }
+
+        [Fact]
+        public void StringTableEditsAreSentTogether_AndDestinationQueueIntervals()
+        {
+            _workflow.StringTables["HR"] = new System.Collections.Generic.Dictionary<string, string> { { "Approver", "CORP\\ann" }, { "Archive", "/hr" } };
+            _workflow.DestQueues.Add(new WfDestQueue { ID = 50, Name = "HR Managers", Interval = 60 });
+
+            _manager.AddStringTableEntry("HR", "Limit", "5");
+            _manager.EditStringTableEntry("HR", "Approver", "Manager", "CORP\\max");
+            _manager.DeleteStringTableEntry("HR", "Archive");
+            Assert.Equal(2, _manager.GetStringTable("HR").Count);
+            Assert.True(_manager.UpdateStringTable());
+            Assert.True(_manager.UpdateDestQueue(50, 30));
+
+            var table = _manager.GetStringTableList().Cast<StringTable>().Single();
+            Assert.Equal(new[] { "Limit=5", "Manager=CORP\\max" }, table.Cast<StringTableEntry>().Select(e => e.Name + "=" + e.Value).OrderBy(e => e));
+            Assert.Equal(30, _manager.GetDestQueues().Cast<DestQueue>().Single().Interval);
+        }
+
+        [Fact]
+        public void Export_SendsTheXmlAndTheReferencedFiles()
+        {
+            var file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "ref");
+            var export = new Export { Xml = "<export />" };
+            export.AddReference(file);
+
+            Assert.True(_manager.Export(export));
+
+            var sent = _workflow.Exports.Single();
+            Assert.Equal("<export />", sent.Xml);
+            Assert.Equal(System.IO.Path.GetFileName(file), sent.Files.Single().Item1);
+            System.IO.File.Delete(file);
+        }
+
+        [Fact]
         public void UsersGroupsAndProcessRights()
         {
             _workflow.Principals.Add(new WfPrincipal { Name = "CORP\\ann", Description = "Ann", Email = "ann@corp" });

@@ -44,10 +44,10 @@ namespace SourceCode.Tests
         [Fact]
         public void Plugins_BuildTheirTreesFromTheServer()
         {
+            // The stand-in starts with the data file it ships (processes, string tables, zones, the environment library).
+            StartingData.Load(_server, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/HostServer/data.xml"));
             var workflow = _server.Store.Workflow;
-            workflow.Deploy("HR", "Leave", new WfProcess { Activities = { new WfActivity { Name = "Approve", Events = { new WfEvent { Name = "Manager Approval" } } } } });
             workflow.ErrorProfiles.Add(new WfErrorProfile { ID = workflow.NextId(), Name = "All errors", AllProcesses = true });
-            workflow.Zones.Add("Intranet");
             _server.Store.Roles.Add(new SourceCode.Security.UserRoleManager.Management.Role { Guid = Guid.NewGuid(), Name = "Approvers", Description = "Approve leave" });
             _server.Store.SmartObjects.Add(new SmartObjectRecord { Guid = Guid.NewGuid(), Name = "Note", Versions = { XElement.Parse("<smartobject name=\"Note\" types=\"SmartBox\"><metadata><display><displayname>Sticky Note</displayname></display></metadata></smartobject>") } });
             using (var services = new OpenServiceManagement("Host=localhost;Port=" + _server.Port + ";Integrated=True;IsPrimaryLogin=True"))
@@ -59,6 +59,9 @@ namespace SourceCode.Tests
             Assert.Contains("Leave [Process]", tree);
             Assert.Contains("All errors [Process] -> ErrorLogs.aspx", tree);
             Assert.Contains("Intranet [Process]", tree);
+            // The server's "String Table" node lists one table per folder.
+            var serverTables = "        String Table [Process]" + Environment.NewLine + "          String Table (HR) [Process] -> StringTable.aspx" + Environment.NewLine + "          String Table (Finance)";
+            Assert.Contains(serverTables, tree);
             Assert.Contains("Approvers [Host Server]", tree);
             Assert.Contains("Sticky Note [SmartBox]", tree);
             Assert.Contains("Crm [SmartObjects] -> ServiceInstanceList.aspx", tree);

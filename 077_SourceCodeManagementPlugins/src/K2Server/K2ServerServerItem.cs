@@ -118,11 +118,14 @@ namespace SourceCode.Management.Plugins.K2Server
         /// </summary>
         public override void QueryItem()
         {
-            // This config holds only the host keys, unlike the root item's config, which also
-            // carries ServerName, ServerPort and Data.
+            // As in the root item's config, ServerName/ServerPort repeat the host keys and Data is
+            // "ProcessFolders": K2StringTableItem copies all five.
             Dictionary<string, string> config = new Dictionary<string, string>();
+            config.Add("ServerName", XData["HostServerName"]);
+            config.Add("ServerPort", XData["HostServerPort"]);
             config.Add("HostServerName", XData["HostServerName"]);
             config.Add("HostServerPort", XData["HostServerPort"]);
+            config.Add("Data", "ProcessFolders");
             // The manager is opened and closed straight away so that an unreachable server throws
             // before any child node is added.
             try

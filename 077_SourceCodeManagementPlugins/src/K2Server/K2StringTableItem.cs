@@ -59,8 +59,7 @@ namespace SourceCode.Management.Plugins.K2Server
                     if (string.Equals(ps.StringTable, st.PrimaryFolder, StringComparison.InvariantCultureIgnoreCase))
                     {
                         // XData must contain ServerName, ServerPort and Data as well as the host
-                        // keys; the server node's config lacks them, so the indexer would throw
-                        // for it.
+                        // keys.
                         Dictionary<string, string> hash = new Dictionary<string, string>();
                         hash.Add("HostServerName", XData["HostServerName"]);
                         hash.Add("HostServerPort", XData["HostServerPort"]);
