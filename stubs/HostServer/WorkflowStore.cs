@@ -1,7 +1,8 @@
 // Stands in for the workflow server's database: its deployed process sets (versions, activities,
 // events, fields), process instances, worklist, errors and their code, string tables, destination
-// queues, domains, exports, users, groups, rights and settings, in memory. The workflow management server (WorkflowServer.cs) and the workflow
-// server's own binary protocol (WorkflowProtocol.cs) both answer from it.
+// queues, domains, exports, users, groups, rights and settings, in memory. The workflow management
+// server (WorkflowServer.cs) and the workflow server's own binary protocol (WorkflowProtocol.cs)
+// both answer from it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
