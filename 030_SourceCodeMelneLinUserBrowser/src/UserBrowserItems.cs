@@ -45,6 +45,37 @@ namespace SourceCode.MelneLin.UserBrowser
             this.Refresh();
         }
 
+        /// <summary>
+        /// One server node per SharePoint site: the SharePoint site fields of the environment
+        /// library's current environment (named by their field names), then the sites of the
+        /// user's URL history that are not among them.
+        /// </summary>
+        protected override void OnLoadItems()
+        {
+            base.OnLoadItems();
+            System.Collections.Generic.List<string> urls = new System.Collections.Generic.List<string>();
+            IEnvironmentLibraryService library = (IEnvironmentLibraryService)this._applicationManager.GetService(typeof(IEnvironmentLibraryService));
+            EnvironmentInstance environment = library == null ? null : library.EnvironmentSettingsManager.CurrentEnvironment;
+            if (environment != null)
+            {
+                foreach (EnvironmentField field in environment.EnvironmentFields)
+                {
+                    if (field.GetType().Name == Shared.SharePointSiteFieldName)
+                        AddServer(urls, field.FieldName, field.Value);
+                }
+            }
+            foreach (string url in this._applicationManager.MelneLinProfileConfiguration.URLHistory)
+                AddServer(urls, url, url);
+        }
+
+        private void AddServer(System.Collections.Generic.List<string> urls, string displayText, string url)
+        {
+            if (string.IsNullOrEmpty(url) || urls.Exists(u => string.Equals(u, url, StringComparison.OrdinalIgnoreCase)))
+                return;
+            urls.Add(url);
+            this.Items.Add(new UserBrowserSharepointUserServerItem(this.ObjectBrowserPlugin, displayText, url));
+        }
+
         private void Search_Click(object sender, EventArgs e)
         {
             SourceCode.Workflow.Plugins.UserBrowser.UserBrowserHelper.ShowSearchWindow(this.ObjectBrowserPlugin);

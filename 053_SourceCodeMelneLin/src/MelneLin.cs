@@ -75,6 +75,7 @@ namespace SourceCode.MelneLin
                 case "New": return delegate { ApplicationManager.New(); };
                 case "Open": return delegate { ApplicationManager.Open(); };
                 case "Save": return delegate { ApplicationManager.Save(); };
+                case "AddNew": return delegate { ApplicationManager.NewItem(); };
                 case "AddExisting": return delegate { ApplicationManager.AddExisting(); };
                 case "Undo": return delegate { ApplicationManager.Undo(); };
                 case "Redo": return delegate { ApplicationManager.Redo(); };

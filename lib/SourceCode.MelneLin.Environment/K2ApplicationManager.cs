@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SourceCode.Framework.Design;
 using SourceCode.MelneLin.Common;
+using SourceCode.MelneLin.Environment;
 using SourceCode.MelneLin.Resources;
 using SourceCode.ProjectSystem;
 
@@ -23,6 +24,7 @@ namespace SourceCode.MelneLin
         private string _wait = string.Empty;
         private bool _doubleBuffer;
         private SourceCode.MelneLin.Environment.MelneLinGuidesConfiguration _guides;
+        private IFileTypeHandler _activeHandler;
 
         public K2ApplicationManager(ComponentFactory.Krypton.Toolkit.KryptonForm mainForm)
         {
@@ -184,6 +186,101 @@ namespace SourceCode.MelneLin
                 }
             }
             ShowProject(project);
+        }
+
+        /// <summary>The loaded file type (plug-in) of a file's extension; null when no loaded one takes it.</summary>
+        public IFileTypeHandler GetFileTypeHandler(string fileName)
+        {
+            string extension = Path.GetExtension(fileName);
+            foreach (IPlugin plugin in _plugins)
+            {
+                IFileTypeHandler handler = plugin as IFileTypeHandler;
+                if (handler != null && !string.IsNullOrEmpty(handler.ProjectItemExtension) && string.Equals(handler.ProjectItemExtension, extension, StringComparison.OrdinalIgnoreCase))
+                    return handler;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Opens a project item in the designer: the file type of its extension opens it and
+        /// activates it, after the file type of the item open before is deactivated. An item no
+        /// loaded file type takes (a file type the licence refused is not loaded) is refused.
+        /// </summary>
+        public void OpenProjectItem(ProjectFile projectFile)
+        {
+            IFileTypeHandler handler = GetFileTypeHandler(projectFile.FileName);
+            if (handler == null)
+                throw new NotSupportedException("No loaded file type opens '" + Path.GetExtension(projectFile.FileName) + "' items.");
+            if (_activeHandler != null && _activeHandler != handler)
+                _activeHandler.DeActivate();
+            handler.OpenProjectItem(projectFile);
+            _activeHandler = handler;
+            handler.ActivateProjectItem(Environment.ActiveItem);
+            LastActivated = projectFile.Name;
+        }
+
+        /// <summary>The "new item" templates of the loaded file types.</summary>
+        public List<IFileTypeTemplateHandler> Templates
+        {
+            get
+            {
+                List<IFileTypeTemplateHandler> templates = new List<IFileTypeTemplateHandler>();
+                foreach (IPlugin plugin in _plugins)
+                {
+                    IFileTypeHandler handler = plugin as IFileTypeHandler;
+                    if (handler != null && handler.Templates != null)
+                        templates.AddRange(handler.Templates);
+                }
+                return templates;
+            }
+        }
+
+        /// <summary>
+        /// Creates a new item of the active project from a template, in the folder selected in the
+        /// solution explorer (the project's root when none is), and shows it there.
+        /// </summary>
+        public bool NewItem(IFileTypeTemplateHandler template, string itemName)
+        {
+            Project project = Environment.ActiveProject;
+            K2SolutionExplorer explorer = GetService(typeof(ISolutionExplorer)) as K2SolutionExplorer;
+            ProjectFolder folder = explorer == null ? null : explorer.SelectedFolder;
+            bool created = template.Create(itemName, folder == null ? project.FolderPath : folder.FolderPath, folder);
+            ShowProject(project);
+            return created;
+        }
+
+        /// <summary>Offers the templates of the loaded file types and creates a new item of the active project from the chosen one.</summary>
+        public void NewItem()
+        {
+            K2Environment environment = Environment;
+            if (environment == null || environment.ActiveProject == null)
+                return;
+            using (Form dialog = new Form { Text = "New item", Width = 400, Height = 300, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
+            {
+                ListBox list = new ListBox { Dock = DockStyle.Fill, DisplayMember = "PreviewTitle" };
+                list.Items.AddRange(Templates.ToArray());
+                TextBox name = new TextBox { Dock = DockStyle.Bottom };
+                Label description = new Label { Dock = DockStyle.Bottom, Height = 40 };
+                list.SelectedIndexChanged += delegate
+                {
+                    IFileTypeTemplateHandler selected = (IFileTypeTemplateHandler)list.SelectedItem;
+                    description.Text = selected.PreviewDescription;
+                    name.Text = selected.DefaultProjectItemName;
+                };
+                Button ok = new Button { Text = "Add", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                dialog.Controls.AddRange(new Control[] { list, description, name, ok });
+                dialog.AcceptButton = ok;
+                if (dialog.ShowDialog(MainForm) != DialogResult.OK || list.SelectedItem == null)
+                    return;
+                try
+                {
+                    NewItem((IFileTypeTemplateHandler)list.SelectedItem, name.Text.Trim());
+                }
+                catch (Exception ex)
+                {
+                    ((IExceptionManager)GetService(typeof(IExceptionManager))).PublishException(ex);
+                }
+            }
         }
 
         private static string MakeRelative(string folder, string file)

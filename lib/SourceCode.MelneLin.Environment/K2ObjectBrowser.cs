@@ -112,7 +112,9 @@ namespace SourceCode.MelneLin
         private void Tree_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             IObjectBrowserItem item = e.Node.Tag as IObjectBrowserItem;
-            if (item == null || item.ItemsLoaded)
+            // Items loaded after the node was made (by a plug-in) still replace its placeholder.
+            bool placeholder = e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag == null;
+            if (item == null || item.ItemsLoaded && !placeholder)
                 return;
             try
             {

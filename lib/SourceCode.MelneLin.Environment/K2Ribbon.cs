@@ -96,7 +96,7 @@ namespace SourceCode.MelneLin
         }
     }
 
-    /// <summary>The application button's menu: new, open and save a project, and exit.</summary>
+    /// <summary>The application button's menu: new, open and save a project, add items, and exit.</summary>
     public class K2ApplicationMenu : IAppicationFileMenu, IApplicationMenu
     {
         private readonly K2ApplicationManager _applicationManager;
@@ -117,6 +117,7 @@ namespace SourceCode.MelneLin
             ToolStripItemCollection items = RibbonAppButton.AppButtonMenuItems;
             items.Add("New project...", null, delegate { _applicationManager.New(); });
             items.Add("Open project...", null, delegate { _applicationManager.Open(); });
+            items.Add("Add new item...", null, delegate { _applicationManager.NewItem(); });
             items.Add("Add existing items...", null, delegate { _applicationManager.AddExisting(); });
             items.Add("Save", null, delegate { _applicationManager.Save(); });
             items.Add(new ToolStripSeparator());

@@ -135,6 +135,33 @@ namespace SourceCode.MelneLin
         public K2SolutionExplorer(K2ApplicationManager applicationManager)
         {
             TreeView1 = new TreeView { Name = "SolutionExplorer" };
+            // A double-clicked item opens in the designer through the file type of its extension.
+            TreeView1.NodeMouseDoubleClick += delegate(object sender, TreeNodeMouseClickEventArgs e)
+            {
+                ProjectFile file = e.Node.Tag as ProjectFile;
+                if (file == null)
+                    return;
+                try
+                {
+                    applicationManager.OpenProjectItem(file);
+                }
+                catch (Exception ex)
+                {
+                    ((IExceptionManager)applicationManager.GetService(typeof(IExceptionManager))).PublishException(ex);
+                }
+            };
+        }
+
+        /// <summary>The folder of the selected node (a file's folder for a file); null for the project's root or no selection.</summary>
+        public ProjectFolder SelectedFolder
+        {
+            get
+            {
+                TreeNode node = TreeView1.SelectedNode;
+                while (node != null && !(node.Tag is ProjectFolder))
+                    node = node.Parent;
+                return node == null || node.Tag is Project ? null : (ProjectFolder)node.Tag;
+            }
         }
 
         /// <summary>Raised when a project's items were put in the tree.</summary>

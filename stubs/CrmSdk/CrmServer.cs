@@ -1,5 +1,6 @@
-// Stand-in for a Dynamics CRM 4.0 server: the organisations, entity metadata and records that the
-// CRM 4.0 SOAP proxies (CrmService, MetadataService, CrmDiscoveryService) read. Kept in memory.
+// Stand-in for a Dynamics CRM 4.0 server: the addresses it answers at, and the organisations, entity
+// metadata and records that the CRM 4.0 SOAP proxies (CrmService, MetadataService,
+// CrmDiscoveryService) read there. Kept in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,9 +40,34 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
     {
         private static readonly Dictionary<string, CrmOrganizationData> _organizations = new Dictionary<string, CrmOrganizationData>(StringComparer.OrdinalIgnoreCase);
 
+        private static readonly List<string> _urls = new List<string>();
+
         public static IDictionary<string, CrmOrganizationData> Organizations
         {
             get { return _organizations; }
+        }
+
+        /// <summary>The addresses the server answers at; only their scheme, host and port count.</summary>
+        public static IList<string> Urls
+        {
+            get { return _urls; }
+        }
+
+        /// <summary>
+        /// Fails as a call to an address where nothing listens, unless the proxy's URL is at one of
+        /// the server's addresses.
+        /// </summary>
+        public static void Connect(string url)
+        {
+            string server = Server(url);
+            if (server == null || !_urls.Any(u => server.Equals(Server(u), StringComparison.OrdinalIgnoreCase)))
+                throw new System.Net.WebException("Unable to connect to the remote server " + url, System.Net.WebExceptionStatus.ConnectFailure);
+        }
+
+        private static string Server(string url)
+        {
+            Uri uri;
+            return url != null && Uri.TryCreate(url, UriKind.Absolute, out uri) ? uri.GetLeftPart(UriPartial.Authority) : null;
         }
 
         internal static CrmOrganizationData Find(string organizationName)

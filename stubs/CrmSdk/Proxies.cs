@@ -1,6 +1,6 @@
 // Stand-in for the CRM 4.0 (2007) web service proxies of part 024 (CrmService, MetadataService,
-// CrmDiscoveryService and their request, response and metadata types). Each call is answered from
-// the in-memory organisations of CrmServer instead of the SOAP endpoint named by Url.
+// CrmDiscoveryService and their request, response and metadata types). A call to Url is answered
+// from the in-memory organisations of CrmServer when Url is at one of its addresses.
 using System.Linq;
 using System.Web.Services.Protocols;
 
@@ -21,6 +21,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
 
         public string Fetch(string fetchXml)
         {
+            CrmServer.Connect(Url);
             return CrmServer.Fetch(CrmAuthenticationTokenValue == null ? null : CrmAuthenticationTokenValue.OrganizationName, fetchXml);
         }
     }
@@ -81,11 +82,26 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Metadata
         public AttributeType Value { get; set; }
     }
 
+    public enum AttributeRequiredLevel
+    {
+        None,
+        SystemRequired,
+        Required,
+        Recommended,
+        ReadOnly
+    }
+
+    public class CrmAttributeRequiredLevel
+    {
+        public AttributeRequiredLevel Value { get; set; }
+    }
+
     public class AttributeMetadata
     {
         public string LogicalName { get; set; }
         public CrmLabel DisplayName { get; set; }
         public CrmAttributeType AttributeType { get; set; }
+        public CrmAttributeRequiredLevel RequiredLevel { get; set; }
     }
 
     public class EntityMetadata
@@ -137,6 +153,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Metadata
 
         public MetadataServiceResponse Execute(MetadataServiceRequest request)
         {
+            CrmServer.Connect(Url);
             CrmOrganizationData organization = CrmServer.Find(CrmAuthenticationTokenValue == null ? null : CrmAuthenticationTokenValue.OrganizationName);
             RetrieveEntityRequest entityRequest = request as RetrieveEntityRequest;
             if (entityRequest != null)
@@ -184,6 +201,7 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk.Discovery
     {
         public Response Execute(Request request)
         {
+            CrmServer.Connect(Url);
             if (request is RetrieveOrganizationsRequest)
                 return new RetrieveOrganizationsResponse
                 {

@@ -1,6 +1,6 @@
 // Stand-in for the CRM 4.0 SDK assembly Microsoft.Crm.SdkTypeProxy (the CrmService and
 // MetadataService SOAP proxies and the metadata requests); calls are answered from the
-// organisations of the in-memory CRM server (stubs/CrmSdk) instead of the endpoint named by Url.
+// organisations of the in-memory CRM server (stubs/CrmSdk) when Url is at one of its addresses.
 using System;
 using System.Linq;
 using System.Web.Services.Protocols;
@@ -61,6 +61,7 @@ namespace Microsoft.Crm.SdkTypeProxy.Metadata
 
         public MetadataServiceResponse Execute(MetadataServiceRequest request)
         {
+            Server.CrmServer.Connect(Url);
             string organizationName = CrmAuthenticationTokenValue == null ? null : CrmAuthenticationTokenValue.OrganizationName;
             Server.CrmOrganizationData organization;
             if (organizationName == null || !Server.CrmServer.Organizations.TryGetValue(organizationName, out organization))
@@ -88,7 +89,7 @@ namespace Microsoft.Crm.SdkTypeProxy.Metadata
                     LogicalName = a.LogicalName,
                     DisplayName = Convert(a.DisplayName),
                     AttributeType = new CrmAttributeType { Value = a.AttributeType == null ? AttributeType.String : (AttributeType)Enum.Parse(typeof(AttributeType), a.AttributeType.Value.ToString()) },
-                    RequiredLevel = new CrmAttributeRequiredLevel { Value = AttributeRequiredLevel.None }
+                    RequiredLevel = new CrmAttributeRequiredLevel { Value = a.RequiredLevel == null ? AttributeRequiredLevel.None : (AttributeRequiredLevel)Enum.Parse(typeof(AttributeRequiredLevel), a.RequiredLevel.Value.ToString()) }
                 }).ToArray()
             };
         }

@@ -13,6 +13,11 @@ namespace SourceCode.Tests
     {
         static readonly Uri Server = new Uri("http://127.0.0.1:5555/");
 
+        static Part024CommonItemReferenceTests()
+        {
+            CrmServer.Urls.Add(Server.ToString());
+        }
+
         static CrmLabel Label(string text)
         {
             return new CrmLabel { UserLocLabel = text == null ? null : new LocLabel { Label = text } };
@@ -62,6 +67,8 @@ namespace SourceCode.Tests
             Assert.Equal("Contoso " + org, CrmWizardHelper.GetOrganization(Server, org).FriendlyName);
             Assert.Contains(org, CrmWizardHelper.GetOrganizations(Server).Select(o => o.UniqueName));
             Assert.Null(CrmWizardHelper.GetOrganization(Server, "missing" + org));
+            // where no CRM server answers, as 014's URL test finds
+            Assert.Throws<System.Net.WebException>(() => CrmHelper.GetOrganizations(new Uri("http://127.0.0.1:9/")));
         }
 
         [Theory]

@@ -84,18 +84,20 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void UserTemplateCopiesItsProcessIntoTheProjectOnce()
+        public void NewItemFromAUserTemplateCopiesItsProcessIntoTheProjectOnceAndStaysRefusedOnOpening()
         {
             Project project = new Project("Orders", _folder);
             project.Save();
             Manager.Open(project.FullFileName);
-            IFileTypeHandler handler = (IFileTypeHandler)Manager.Plugins.Single(p => p.GetType().Name == "TemplateFileTypeHandler");
-            IFileTypeTemplateHandler template = handler.Templates.Single(t => t.PreviewTitle == _template);
+            IFileTypeTemplateHandler template = Manager.Templates.Single(t => t.PreviewTitle == _template);
 
-            Assert.True(template.Create("Approve", string.Empty, null));
+            Assert.True(Manager.NewItem(template, "Approve"));
             Assert.Equal("template process", File.ReadAllText(Path.Combine(_folder, "Approve.kprx")));
-            Assert.Contains(_form.K2Env.ActiveProject.Files, f => f.FileName.EndsWith("Approve.kprx"));
-            Assert.Throws<Exception>(() => template.Create("Approve", string.Empty, null));
+            System.Windows.Forms.TreeNode item = Assert.Single(_form.SolutionExplorer.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>());
+            Assert.Equal("Approve.kprx", item.Text);
+            Assert.Throws<Exception>(() => Manager.NewItem(template, "Approve"));
+            // The process file type is refused by the licence: no loaded file type opens the item.
+            Assert.Throws<NotSupportedException>(() => Manager.OpenProjectItem((ProjectFile)item.Tag));
         }
 
         [Fact]

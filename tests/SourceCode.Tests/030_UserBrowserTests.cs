@@ -50,12 +50,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void StudioShowsTheUserBrowserPageWithItsUsersAndReportsOnlyItsWpfTree()
+        public void StudioShowsTheUserBrowserPageWithItsUsersAndSitesAndReportsOnlyItsWpfTree()
         {
             using (HostServer.HostServer server = HostServer.HostServer.Start(0))
             using (TracedErrors errors = new TracedErrors())
             {
                 server.Store.SecurityLabels.Add("K2");
+                // SharePoint sites: the environment library's site fields, then the user's site history.
+                Part083CrmPluginTests.AddEnvironmentField(server, "SourceCode.Workflow.Design.EnvironmentSettings.SharePointURL, SourceCode.Workflow.Authoring", "Intranet", "http://127.0.0.1:9/");
+                Shared.ProfileConfigurationPath = Path.Combine(_folder, "profile", "MelneLinProfile.xml");
+                Shared.SaveConfig(new MelneLinProfileConfiguration { URLHistory = { "http://127.0.0.1:9/", "http://127.0.0.1:10/" } });
                 using (frmMelneLin form = TestProcessLoader.StartStudio(_folder, "<configuration><appSettings><add key='HostServer' value='Host=127.0.0.1;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True'/></appSettings>" +
                     "<environments><environment name='K2Environment'><plugins><plugin name='UserBrowser' text='User Browser' type='SourceCode.MelneLin.UserBrowser.UserBrowser, SourceCode.MelneLin.UserBrowser'/></plugins></environment></environments>" +
                     "<plugins><plugin name='UserBrowser' type='SourceCode.Workflow.Plugins.UserBrowser.UserBrowserPlugin, SourceCode.Workflow.Plugins.UserBrowser'/></plugins></configuration>"))
@@ -65,6 +69,14 @@ namespace SourceCode.Tests
                     Assert.Contains(navigator.Pages.Cast<KryptonPage>(), p => p.Text == "UserBrowser");
                     IObjectBrowser browser = (IObjectBrowser)form.K2Env.ApplicationManager.GetService(typeof(IObjectBrowser));
                     Assert.Equal(new[] { "K2", "SharePoint Users" }, Assert.Single(browser.ObjectBrowserTreeView.Items).Plugin.RootItem.Items.Select(i => i.Text));
+
+                    // Loaded while the studio started, the root's items show when it is expanded.
+                    TreeNode users = Assert.Single(browser.TreeView.Nodes.Cast<TreeNode>());
+                    users.Expand();
+                    Assert.Equal(new[] { "K2", "SharePoint Users" }, users.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    users.Nodes[1].Expand();
+                    Assert.Equal(new[] { "Intranet", "http://127.0.0.1:10/" }, users.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.All(users.Nodes[1].Nodes.Cast<TreeNode>(), n => Assert.IsType<UserBrowserSharepointUserServerItem>(n.Tag));
 
                     // WPF does not run under Mono: the page's tree alone is reported.
                     Assert.Contains(errors.Messages, m => m.Contains("WindowsFormsIntegration") || m.Contains("PresentationFramework"));

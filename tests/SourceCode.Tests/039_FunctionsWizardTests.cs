@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
 using SourceCode.Configuration;
+using SourceCode.Workflow.Design;
+using SourceCode.Workflow.Expressions.Design;
+using SourceCode.Workflow.Functions.Design;
 using SourceCode.Workflow.Expressions.Wizard;
 using SourceCode.Workflow.Functions.Wizard;
 using SourceCode.Workflow.Functions.Wizard.Plugin;
@@ -9,6 +14,7 @@ using Xunit;
 
 namespace SourceCode.Tests
 {
+    [Collection("ConfigurationManager")]
     public class Part039FunctionsWizardTests
     {
         [Theory]
@@ -30,6 +36,31 @@ namespace SourceCode.Tests
             Assert.IsType<FunctionPlugin>(plugin);
             Assert.Equal("Functions", plugin.Name);
             Assert.IsType<FunctionRootItem>(plugin.RootItem);
+        }
+
+        [Fact]
+        public void TheStudiosFolderHoldsTheFunctionsThePluginListsAndExpressionsCall()
+        {
+            string old = ConfigurationManager.ConfigurationFolder;
+            StudioWizards.Service();
+            ConfigurationManager.ConfigurationFolder = Path.Combine(ConfigurationManager.ConfigurationFolder, "bin", "Debug", "net48");
+            try
+            {
+                FunctionPlugin plugin = new FunctionPlugin();
+                plugin.RootItem.LoadItems();
+                string[] categories = plugin.RootItem.Items.Select(i => i.Text).ToArray();
+                Assert.All(new[] { "Data", "Excel Services Functions", "Mathematical", "SharePoint", "Text" }, c => Assert.Contains(c, categories));
+
+                FunctionCache.Reload();
+                ExpressionFieldPart expression = new ExpressionFieldPart();
+                expression.Expression.Parts.Add(new ValueTypePart("Mathematical.Power(2, 3) + 1"));
+                Assert.False(expression.Compile().Errors.HasErrors);
+            }
+            finally
+            {
+                ConfigurationManager.ConfigurationFolder = old;
+                FunctionCache.Reload();
+            }
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Navigator;
@@ -9,6 +11,8 @@ using SourceCode.Framework;
 using SourceCode.Framework.Design;
 using SourceCode.MelneLin;
 using SourceCode.MelneLin.Common;
+using SourceCode.MelneLin.Environment;
+using SourceCode.ProjectSystem;
 using SourceCode.Workflow.Plugins;
 using SourceCode.Workflow.Plugins.ObjectBrowser;
 using SourceCode.Workflow.WizardFramework.Interfaces;
@@ -16,13 +20,23 @@ using Xunit;
 
 namespace SourceCode.Tests
 {
-    public class StudioTestPlugin : IPlugin
+    /// <summary>A plug-in that is also the file type of ".test" items, as a licensed file type is.</summary>
+    public class StudioTestPlugin : IPlugin, IFileTypeHandler
     {
         public static IApplicationManager LoadedWith;
+        public ProjectFile Opened;
+        public bool Activated;
         public string Name { get { return "StudioTestPlugin"; } }
         public string Text { get { return "Studio test plug-in"; } }
         public ResourceManager ResourceManager { get { return null; } }
         public void Load(IApplicationManager applicationManager) { LoadedWith = applicationManager; }
+        public string ProjectItemExtension { get { return ".test"; } }
+        public List<IFileTypeTemplateHandler> Templates { get { return null; } }
+        public bool Create(string name, string itemLocation, ProjectFolder folder) { return false; }
+        public void OpenProjectItem(ProjectFile projectFile) { Opened = projectFile; }
+        public void ActivateProjectItem(SourceCode.MelneLin.Environment.Project.ProjectItemDesignerLoader item) { Activated = true; }
+        public void DeActivate() { }
+        public bool Close() { return true; }
     }
 
     /// <summary>Refuses to load, as the file types do when the licence refuses their feature.</summary>
@@ -149,6 +163,28 @@ namespace SourceCode.Tests
                 Assert.Equal("Orders", root.Text);
                 Assert.Equal(new[] { "Data", "Approve.kprx" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Equal("Order.sodx", Assert.Single(root.Nodes[0].Nodes.Cast<TreeNode>()).Text);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickedItemOpensInTheFileTypeOfItsExtensionAndAnItemOfNoLoadedFileTypeIsRefused()
+        {
+            string project = Path.Combine(_folder, "Orders.k2proj");
+            File.WriteAllText(project, "<Project xmlns='http://schemas.microsoft.com/developer/msbuild/2003'><PropertyGroup><Name>Orders</Name></PropertyGroup>" +
+                "<ItemGroup><Content Include='Plan.test'/><Content Include='Approve.kprx'/></ItemGroup></Project>");
+            using (TracedErrors errors = new TracedErrors())
+            using (frmMelneLin form = Start(project))
+            {
+                StudioTestPlugin handler = (StudioTestPlugin)form.K2Env.ApplicationManager.Plugins.Single();
+                TreeNode[] items = form.SolutionExplorer.Nodes[0].Nodes.Cast<TreeNode>().ToArray();
+                MethodInfo doubleClick = typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                doubleClick.Invoke(form.SolutionExplorer, new object[] { new TreeNodeMouseClickEventArgs(items[0], MouseButtons.Left, 2, 0, 0) });
+                Assert.Same(items[0].Tag, handler.Opened);
+                Assert.True(handler.Activated);
+
+                doubleClick.Invoke(form.SolutionExplorer, new object[] { new TreeNodeMouseClickEventArgs(items[1], MouseButtons.Left, 2, 0, 0) });
+                Assert.Contains(errors.Messages, m => m.Contains("No loaded file type opens '.kprx' items."));
             }
         }
 

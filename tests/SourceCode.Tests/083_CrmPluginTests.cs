@@ -54,7 +54,9 @@ namespace SourceCode.Tests
         {
             string organization = "org" + Guid.NewGuid().ToString("N");
             CrmServer.Organizations[organization] = new CrmOrganizationData(organization, "Contoso");
+            CrmServer.Urls.Add("http://127.0.0.1:5555/");
             AddEnvironmentField(_server, "SourceCode.Workflow.Plugins.Crm.CrmServerField, SourceCode.Workflow.Plugins.Crm", "CRM", "URL=http://127.0.0.1:5555/;Organization=" + organization);
+            AddEnvironmentField(_server, "SourceCode.Workflow.Plugins.Crm.CrmServerField, SourceCode.Workflow.Plugins.Crm", "Old CRM", "URL=http://127.0.0.1:9/;Organization=" + organization);
 
             using (frmMelneLin form = StartStudio(_folder, _server, "CrmServerBrowser", "SourceCode.Workflow.Plugins.Crm.CrmServerBrowserPlugin, SourceCode.Workflow.Plugins.Crm"))
             {
@@ -62,12 +64,15 @@ namespace SourceCode.Tests
                 TreeNode root = Assert.Single(tree.Nodes.Cast<TreeNode>());
                 Assert.Equal("CRM Servers", root.Text);
                 root.Expand();
-                TreeNode crm = Assert.Single(root.Nodes.Cast<TreeNode>());
-                Assert.Equal("http://127.0.0.1:5555/", crm.Text);
+                Assert.Equal(new[] { "http://127.0.0.1:5555/", "http://127.0.0.1:9/" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                TreeNode crm = root.Nodes[0];
                 crm.Expand();
                 TreeNode org = crm.Nodes.Cast<TreeNode>().Single(n => n.Text == organization);
                 Assert.Equal("Contoso", org.ToolTipText);
                 Assert.Equal(0, org.Nodes.Count);
+                // No CRM server answers at the other address: it has no organisations.
+                root.Nodes[1].Expand();
+                Assert.Equal(0, root.Nodes[1].Nodes.Count);
             }
         }
     }
