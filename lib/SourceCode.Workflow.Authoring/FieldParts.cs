@@ -78,8 +78,8 @@ namespace SourceCode.Workflow.Design
 {
     using System.Xml.Linq;
 
-    /// <summary>Helpers of the designer's build steps.</summary>
-    public static class DesignHelper
+    /// <summary>Helpers of the designer's build steps; not static, as 031's Helper creates one by reflection.</summary>
+    public class DesignHelper
     {
         /// <summary>
         /// The connection string of the SmartObject server that processes built here use: the

@@ -1,7 +1,8 @@
 // Stands in for a SharePoint site collection with the product's web services under _vti_bin
 // (K2SP*.asmx), the runtime SharePoint service and the client object model's client.svc: an
 // HttpListener on loopback answers the SOAP calls of the part 040/005 proxies and the ProcessQuery
-// requests of stubs/Microsoft.SharePoint.Client from an in-memory site that keeps what it is sent.
+// requests of stubs/Microsoft.SharePoint.Client from an in-memory site that keeps what it is sent,
+// and serves the files stored in it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +40,18 @@ namespace SharePointSite
         public string SerialNumber;
         public string ActionResult;
         public bool Finished;
+        /// <summary>The instance's process XML: its data and XML fields.</summary>
+        public string Data;
+        /// <summary>The comment blocks sent with the actions of its worklist items.</summary>
+        public readonly List<string> Comments = new List<string>();
+    }
+
+    /// <summary>A workflow associated with a list or content type: what it is on and what the association was sent.</summary>
+    public class WorkflowAssociation
+    {
+        public Guid ID;
+        public string Target;
+        public Dictionary<string, object> Settings;
     }
 
     public class SharePointSite : IDisposable
@@ -62,6 +75,11 @@ namespace SharePointSite
         public readonly List<StartedProcess> Processes = new List<StartedProcess>();
         /// <summary>The processes the runtime service knows: full name to the process XML it answers GetK2Process with.</summary>
         public readonly Dictionary<string, string> ProcessDefinitions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public readonly List<WorkflowAssociation> Associations = new List<WorkflowAssociation>();
+        /// <summary>The forms of each workflow feature, as UpdateWorkflowFeature was sent them.</summary>
+        public readonly Dictionary<Guid, Dictionary<string, object>> WorkflowForms = new Dictionary<Guid, Dictionary<string, object>>();
+        /// <summary>Rights granted on processes: "process|user|Admin|Start|View|ViewPart|ServerEvent".</summary>
+        public readonly List<string> ProcessRights = new List<string>();
 
         static SharePointSite()
         {
@@ -93,6 +111,19 @@ namespace SharePointSite
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Takes a site file: an XML-serialized K2SPSite whose RootWeb (webs, lists, folders, fields,
+        /// groups) the site starts with, and beside it the K2Process elements of the processes its
+        /// runtime service starts and reads.
+        /// </summary>
+        public void Load(string siteFile)
+        {
+            XDocument file = XDocument.Load(siteFile);
+            Load(((K2SPSite)new XmlSerializer(typeof(K2SPSite)).Deserialize(file.CreateReader())).RootWeb);
+            foreach (XElement process in file.Root.Elements("K2Process"))
+                ProcessDefinitions[(string)process.Element("FullName")] = process.ToString();
         }
 
         /// <summary>Takes a web tree as the site's root web; URLs and IDs are filled in from the site URL.</summary>
@@ -189,8 +220,14 @@ namespace SharePointSite
             HttpListenerRequest request = context.Request;
             if (request.HttpMethod != "POST")
             {
-                // A plain page for the site address (the forms sign-in probe reads its headers).
-                Write(context.Response, 200, "text/html", "<html><body>" + RootWeb.Title + "</body></html>");
+                // A stored file, else a plain page for the site address (the forms sign-in probe reads its headers).
+                byte[] content;
+                lock (_lock)
+                    Files.TryGetValue(Key(Url.TrimEnd('/') + request.Url.AbsolutePath), out content);
+                if (content != null)
+                    Write(context.Response, 200, "application/octet-stream", content);
+                else
+                    Write(context.Response, 200, "text/html", "<html><body>" + RootWeb.Title + "</body></html>");
                 return;
             }
             string path = request.Url.AbsolutePath;
@@ -242,7 +279,13 @@ namespace SharePointSite
                 writer.WriteStartElement("soap", "Envelope", SoapNs);
                 writer.WriteStartElement("soap", "Body", SoapNs);
                 writer.WriteStartElement(method.Name + "Response", ns);
-                if (method.ReturnType != typeof(void) && result != null)
+                if (result is XmlNode)
+                {
+                    writer.WriteStartElement(method.Name + "Result", ns);
+                    ((XmlNode)result).WriteTo(writer);
+                    writer.WriteEndElement();
+                }
+                else if (method.ReturnType != typeof(void) && result != null)
                     Serializer(method.ReturnType, method.Name + "Result", ns).Serialize(writer, result);
                 writer.WriteEndElement();
                 writer.WriteEndElement();
@@ -271,7 +314,11 @@ namespace SharePointSite
 
         private static void Write(HttpListenerResponse response, int status, string contentType, string body)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            Write(response, status, contentType, Encoding.UTF8.GetBytes(body));
+        }
+
+        private static void Write(HttpListenerResponse response, int status, string contentType, byte[] bytes)
+        {
             response.StatusCode = status;
             response.ContentType = contentType;
             response.ContentLength64 = bytes.Length;
@@ -287,10 +334,22 @@ namespace SharePointSite
                 case "GetSPVersion": return Version;
                 case "IsClaimsSite": return ClaimsSite;
                 case "GetSiteContext": return new K2SPSite { Url = Url.TrimEnd('/'), RootWeb = RootWeb, AllWebs = AllWebs().ToArray(), Port = new Uri(Url).Port, HostName = new Uri(Url).Host };
+                // The templates the site's webs are made from.
+                case "GetWebTemplates":
+                    return AllWebs().Where(w => !string.IsNullOrEmpty(w.WebTemplate)).GroupBy(w => w.WebTemplate, StringComparer.OrdinalIgnoreCase)
+                        .Select(g => new K2SPWebTemplate { Name = g.Key, Title = g.Key, ID = g.First().WebTemplateID, LCID = g.First().Language }).ToArray();
                 // K2SPWebs
                 case "Exists": return true;
                 case "GetWeb": return web;
                 case "GetSubWebs": return web.Webs ?? new K2SPWeb[0];
+                // The files of the site collection's web part gallery.
+                case "GetWebPartCatalog":
+                    return CatalogFiles(K2SPListTemplateType.WebPartCatalog).Select(f => new K2SPListItem { Name = f.Name, Title = f.Title ?? f.Name, Url = f.Url, UniqueID = f.UniqueId }).ToArray();
+                // K2SPPublishingService: the pages of the site collection's master page gallery.
+                case "GetPageLayouts":
+                    return CatalogFiles(K2SPListTemplateType.MasterPageCatalog).Where(f => f.Name.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase)).Select(f => new K2SPPageLayout { Name = f.Name, Url = f.Url }).ToArray();
+                // K2SPOfficialFiles: SharePoint makes records centers from its OFFILE web template.
+                case "IsRecordsCenter": return (web.WebTemplate ?? "").StartsWith("OFFILE", StringComparison.OrdinalIgnoreCase);
                 // K2SPLists
                 case "GetAllLists2": return Lists(web, (bool)a["includeHidden"]).ToArray();
                 case "GetListsExcludeTemplateTypes2":
@@ -300,6 +359,31 @@ namespace SharePointSite
                 case "GetListDetail2": return List(web, (string)a["listName"]);
                 case "ListExist": return FindList(web, (string)a["listName"]) != null;
                 case "CreateFeatureList": return CreateList(web, (string)a["listTitle"], (string)a["description"], (K2SPListTemplateType)a["listType"], (bool)a["isHidden"]).ID;
+                case "CreateExternalList":
+                    {
+                        K2SPList list = CreateList(web, (string)a["listTitle"], (string)a["description"], K2SPListTemplateType.ExternalList, (bool)a["isHidden"]);
+                        list.PropertiesXml = new XElement("ExternalContentType", (string)a["externalContentType"]).ToString();
+                        return list.ID;
+                    }
+                // The stand-in makes lists of every template; the galleries and the user information list are hidden.
+                case "GetListTemplates":
+                    return Enum.GetValues(typeof(K2SPListTemplateType)).Cast<K2SPListTemplateType>().Where(t => t > K2SPListTemplateType.NoListTemplate && t != K2SPListTemplateType.All
+                        && ((bool)a["hidden"] || !(t.ToString().EndsWith("Catalog") || t == K2SPListTemplateType.UserInformation))).Select(t => new K2SPListTemplate { Name = t.ToString(), Type = t }).ToArray();
+                case "ListAndFolderExist":
+                    {
+                        K2SPList list = FindList(web, (string)a["listNameOrTitle"]);
+                        return list != null && FindFolderAt(list, (string)a["relativeFolderURL"]) != null;
+                    }
+                case "DeleteFolder":
+                    {
+                        string url = Absolute(web, (string)a["folderURL"]);
+                        K2SPFolder parent = Lists(web, true).SelectMany(l => Folders(l.RootFolder)).FirstOrDefault(f => f.SubFolders.Any(s => Key(s.Url).Equals(url, StringComparison.OrdinalIgnoreCase)));
+                        if (parent == null) throw new ArgumentException("The folder " + a["folderURL"] + " does not exist.");
+                        parent.SubFolders = parent.SubFolders.Where(s => !Key(s.Url).Equals(url, StringComparison.OrdinalIgnoreCase)).ToArray();
+                        parent.SubFolderCount = parent.SubFolders.Length;
+                        foreach (string file in Files.Keys.Where(k => k.StartsWith(url + "/", StringComparison.OrdinalIgnoreCase)).ToList()) Files.Remove(file);
+                        return null;
+                    }
                 case "DeleteList":
                     web.Lists = web.Lists.Where(l => l != List(web, (string)a["listNameOrTitle"])).ToArray();
                     return null;
@@ -322,12 +406,7 @@ namespace SharePointSite
                     {
                         K2SPList list = (web.Lists ?? new K2SPList[0]).FirstOrDefault(l => l.ID == (Guid)a["listId"]);
                         if (list == null) throw new ArgumentException("The list " + a["listId"] + " does not exist.");
-                        K2SPField[] fields = (K2SPField[])a["fields"] ?? new K2SPField[0];
-                        K2SPField title = fields.FirstOrDefault(f => f.InternalName == "Title" || f.Title == "Title");
-                        K2SPListItem item = new K2SPListItem { ID = _nextItemId++, UniqueID = Guid.NewGuid(), Fields = fields, Title = title == null ? null : title.Value };
-                        list.Items = (list.Items ?? new K2SPListItem[0]).Concat(new[] { item }).ToArray();
-                        list.ItemCount = list.Items.Length;
-                        return item.ID;
+                        return AddItem(list, (K2SPField[])a["fields"] ?? new K2SPField[0]).ID;
                     }
                 case "DeleteListItem":
                     {
@@ -360,10 +439,13 @@ namespace SharePointSite
                     }
                 // K2SPEvents
                 case "AddEventsToList":
-                    List(web, (string)a["listTite"]);
-                    foreach (K2SPEventReceiverType type in (K2SPEventReceiverType[])a["events"] ?? new K2SPEventReceiverType[0])
-                        EventReceivers.Add(a["listTite"] + "|" + type + "|" + a["workflowName"]);
-                    return null;
+                case "AddEventsToContentType":
+                    {
+                        string target = method == "AddEventsToList" ? List(web, (string)a["listTite"]).Title : ContentType(web, (string)a["contentTypeName"]).Name;
+                        foreach (K2SPEventReceiverType type in (K2SPEventReceiverType[])a["events"] ?? new K2SPEventReceiverType[0])
+                            EventReceivers.Add(target + "|" + type + "|" + a["workflowName"]);
+                        return null;
+                    }
                 // K2SPFeatures
                 case "AddWorkflowFeature":
                     {
@@ -372,6 +454,11 @@ namespace SharePointSite
                         web.Features = (web.Features ?? new K2SPFeature[0]).Concat(new[] { feature }).ToArray();
                         return feature.DefinitionId;
                     }
+                case "UpdateWorkflowFeature":
+                    if (!AllWebs().Any(w => (w.Features ?? new K2SPFeature[0]).Any(f => f.DefinitionId == (Guid)a["featureId"])))
+                        throw new ArgumentException("The feature " + a["featureId"] + " is not installed on the site.");
+                    WorkflowForms[(Guid)a["featureId"]] = a;
+                    return null;
                 // K2SPFormsServices
                 case "VerifyFormTemplate":
                     {
@@ -392,8 +479,39 @@ namespace SharePointSite
                         return null;
                     }
                 case "GetFormTemplates": return FormTemplates.ToArray();
+                // A data connection file for the forms to reach the web service, kept by name as the uploaded files are.
+                case "AddInfoPathWsDataConnectionFiles":
+                    {
+                        XNamespace udc = "http://schemas.microsoft.com/office/infopath/2006/udc";
+                        string service = (string)a["ipWebServiceUrl"];
+                        string name = Path.GetFileNameWithoutExtension(new Uri(service).AbsolutePath.TrimEnd('/')) + ".udcx";
+                        Files[name] = Encoding.UTF8.GetBytes(new XElement(udc + "DataSource", new XAttribute(XNamespace.Xmlns + "udc", udc), new XElement(udc + "Name", name),
+                            new XElement(udc + "Type", new XAttribute("Type", "WebService")), new XElement(udc + "ConnectionInfo", new XElement(udc + "ServiceUrl", service))).ToString());
+                        return name;
+                    }
                 case "FormTemplateExists": return FormTemplates.Any(t => t.Name == (string)a["URN"] || t.Url == (string)a["URN"]);
                 // K2SPWorkflowAssociations
+                // The workflow integration list of the web: one item per process and list, holding what it was sent.
+                case "AddOrUpdateK2WorkflowListItem":
+                    {
+                        K2SPList list = FindList(web, "_" + web.ID) ?? CreateList(web, "_" + web.ID, "Workflow integration", K2SPListTemplateType.GenericList, true);
+                        K2SPField[] fields = a.Select(p => new K2SPField { InternalName = p.Key, Title = p.Key, Value = Convert.ToString(p.Value) }).ToArray();
+                        K2SPListItem item = (list.Items ?? new K2SPListItem[0]).FirstOrDefault(i => Value(i, "workflowName") == (string)a["workflowName"] && Value(i, "listTitle") == (string)a["listTitle"]);
+                        if (item == null) item = AddItem(list, fields);
+                        item.Fields = fields;
+                        item.Title = (string)a["listTitle"];
+                        return null;
+                    }
+                case "AssociateK2WorkflowWithList":
+                case "AssociateK2WorkflowWithContentType":
+                    {
+                        string target = method == "AssociateK2WorkflowWithList" ? List(web, (string)a["ListID"]).Title : ContentType(web, (string)a["ContentTypeName"]).Name;
+                        if (FindList(web, (string)a["TaskListName"]) == null) CreateList(web, (string)a["TaskListName"], "", K2SPListTemplateType.Tasks, false);
+                        if (FindList(web, (string)a["HistoryListName"]) == null) CreateList(web, (string)a["HistoryListName"], "", K2SPListTemplateType.WorkflowHistory, true);
+                        WorkflowAssociation association = new WorkflowAssociation { ID = Guid.NewGuid(), Target = target, Settings = a };
+                        Associations.Add(association);
+                        return association.ID;
+                    }
                 case "AddOrUpdateAspxFile":
                     Files[(string)a["AspxFileName"]] = (byte[])a["AspxFileBuffer"];
                     Files[(string)a["AssemblyFileName"]] = (byte[])a["AssemblyFileBuffer"];
@@ -401,6 +519,14 @@ namespace SharePointSite
                 // K2SPFiles: a file's content is kept in Files under its URL.
                 case "UploadDocument": return Upload(web, (string)a["libraryName"], (string)a["folderPath"], (string)a["fileName"], (byte[])a["fileBuffer"], (bool)a["overwrite"], (string)a["checkInComment"]);
                 case "GetDocument": return Content(web, (string)a["libraryName"], (string)a["folderName"], (string)a["documentName"]);
+                case "GetDocLibFiles": return Folder(List(web, (string)a["listNameOrTitle"]), (string)a["folderUrl"]).Files ?? new K2SPFile[0];
+                case "GetDocLibFilesFromFolderURL":
+                    {
+                        string url = Absolute(web, (string)a["rootFolderUrl"]);
+                        K2SPFolder folder = Lists(web, true).SelectMany(l => Folders(l.RootFolder)).FirstOrDefault(f => Key(f.Url).Equals(url, StringComparison.OrdinalIgnoreCase));
+                        if (folder == null) throw new ArgumentException("The folder " + a["rootFolderUrl"] + " does not exist.");
+                        return folder.Files ?? new K2SPFile[0];
+                    }
                 case "GetFile":
                     {
                         byte[] content;
@@ -465,10 +591,15 @@ namespace SharePointSite
                 case "GetPermissions":
                     return (web.RoleDefinitions ?? RootWeb.RoleDefinitions ?? new K2SPRoleDefinition[0]).Where(r => !r.Hidden).Select(r => new K2SPPermission { Name = r.Name, Description = r.Description }).ToArray();
                 // SharePointService (runtime)
+                // A process instance starts with the fields sent, or else with those of its definition.
                 case "StartProcess":
+                case "StartSPEventProcess":
                     {
-                        StartedProcess process = new StartedProcess { ID = Processes.Count + 1, Name = (string)a["processName"], Folio = (string)a["Folio"] };
+                        string sent = method == "StartProcess" ? (string)a["k2ProcessXML"] : null, definition;
+                        ProcessDefinitions.TryGetValue((string)a["processName"], out definition);
+                        StartedProcess process = new StartedProcess { ID = Processes.Count == 0 ? 1 : Processes.Max(p => p.ID) + 1, Name = (string)a["processName"], Folio = (string)a[method == "StartProcess" ? "Folio" : "folio"] };
                         process.SerialNumber = process.ID + "_1";
+                        process.Data = !string.IsNullOrEmpty(sent) && XElement.Parse(sent).Elements("DataFields").Elements().Any() ? sent : definition;
                         Processes.Add(process);
                         return process.ID;
                     }
@@ -477,19 +608,49 @@ namespace SharePointSite
                         StartedProcess process = Worklist((string)a["serialNr"]);
                         process.ActionResult = (string)a["actionResult"];
                         process.Finished = (bool)a["finishItem"];
+                        if (!string.IsNullOrEmpty((string)a["commentsXML"])) process.Comments.Add((string)a["commentsXML"]);
                         return null;
                     }
+                // The worklist item as the client event page sends it: the first of its actions is taken.
+                case "ActionWFIWorklistItem":
+                    {
+                        XElement item = XElement.Parse((string)a["taskItemData"]);
+                        StartedProcess process = Worklist((string)item.Element("SerialNumber"));
+                        process.ActionResult = item.Elements("Actions").Elements().Select(e => e.Value).FirstOrDefault();
+                        process.Finished = true;
+                        return null;
+                    }
+                case "DeleteProcessInstance": return Processes.RemoveAll(p => p.ID.ToString() == (string)a["ProcessInstanceID"]) > 0;
+                case "SetUserPermissions":
+                    Definition((string)a["K2WorkflowFullName"], a["K2ServerString"]);
+                    foreach (string user in (string[])a["Users"] ?? new string[0])
+                        ProcessRights.Add(string.Join("|", a["K2WorkflowFullName"], user, a["AdminRights"], a["StartRights"], a["ViewRights"], a["ViewPartRights"], a["ServerEventRights"]));
+                    return true;
+                // Process data: of the definition, or of the instance of the worklist item's serial number.
+                case "GetProcessData": return ProcessNode(Definition((string)a["ProcessName"], a["K2ServerName"]));
+                case "GetK2ProcessData": return ProcessNode(Definition((string)a["K2WorkflowName"], a["K2ServerName"]));
+                case "GetK2ProcessDataForTask": return ProcessNode(Instance((string)a["SerialNr"]).Data);
+                case "GetProcessDataField":
+                case "GetProcessXmlField":
+                    {
+                        string serial = (string)a["SerialNo"], fields = method == "GetProcessDataField" ? "DataFields" : "XmlFields", name = (string)a[method == "GetProcessDataField" ? "DataFieldName" : "XmlFieldName"];
+                        XElement field = XElement.Parse(string.IsNullOrEmpty(serial) ? Definition((string)a["ProcessName"], a["K2ServerName"]) : Instance(serial).Data ?? "<K2Process />")
+                            .Elements(fields).Elements().FirstOrDefault(f => (string)f.Element("Name") == name);
+                        if (field == null) throw new ArgumentException("The process " + a["ProcessName"] + " has no field " + name + ".");
+                        return (string)field.Element("Value");
+                    }
+                // The actions a process definition lists for its worklist items.
+                case "GetK2Actions": return Node(new XElement("Actions", XElement.Parse(Definition(Instance((string)a["SerialNr"]).Name, a["K2ServerName"])).Elements("Actions").Elements()));
+                case "GetK2ProcessComments":
+                    {
+                        StartedProcess process = Instance((string)a["serial"]);
+                        return Node(new XElement("FormComments", new XElement("Event", new XAttribute("EventName", process.Name), process.Comments.Select(XElement.Parse))));
+                    }
+                case "GetActivityData": return Node(XElement.Parse(WorklistXml(Instance((string)a["SerialNr"]), new XElement("ActivityData"))));
                 case "FinishWFIntegrationWorklistItem":
                     Worklist((string)a["serialNr"]).Finished = true;
                     return null;
-                case "GetK2Process":
-                    {
-                        XElement fullName = XElement.Parse((string)a["K2ProcessXml"]).Element("FullName");
-                        string definition;
-                        if (fullName == null || !ProcessDefinitions.TryGetValue(fullName.Value, out definition))
-                            throw new ArgumentException("Process '" + (fullName == null ? "" : fullName.Value) + "' was not found on server " + a["K2Server"] + ".");
-                        return definition;
-                    }
+                case "GetK2Process": return Definition((string)XElement.Parse((string)a["K2ProcessXml"]).Element("FullName"), a["K2Server"]);
                 // Only items shared by another user are listed; the user's own item is read with GetK2WorkListItem.
                 case "GetWorkListSharedUsers":
                     return string.IsNullOrEmpty((string)a["SharedUser"]) ? new object[0] : new object[] { WorklistXml(Worklist((string)a["Serial"]), new XElement("K2Worklist")) };
@@ -502,6 +663,35 @@ namespace SharePointSite
                     }
             }
             throw new NotSupportedException("The SharePoint site stand-in does not answer " + method + ".");
+        }
+
+        private string Definition(string processName, object server)
+        {
+            string definition;
+            if (processName == null || !ProcessDefinitions.TryGetValue(processName, out definition))
+                throw new ArgumentException("Process '" + processName + "' was not found on server " + server + ".");
+            return definition;
+        }
+
+        /// <summary>The process instance of a worklist item's serial number, open or finished.</summary>
+        private StartedProcess Instance(string serialNumber)
+        {
+            StartedProcess process = Processes.FirstOrDefault(p => p.SerialNumber == serialNumber);
+            if (process == null) throw new ArgumentException("Worklist item not found: " + serialNumber);
+            return process;
+        }
+
+        /// <summary>A process XML as the runtime service answers it: a Process element with its names, data and XML fields.</summary>
+        private static XmlNode ProcessNode(string process)
+        {
+            return Node(new XElement("Process", XElement.Parse(process ?? "<K2Process />").Elements()));
+        }
+
+        private static XmlNode Node(XElement element)
+        {
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(element.ToString());
+            return document.DocumentElement;
         }
 
         private static string WorklistXml(StartedProcess process, XElement item)
@@ -585,8 +775,39 @@ namespace SharePointSite
 
         private static K2SPFolder FindFolder(K2SPFolder folder, string url)
         {
-            if (string.Equals(folder.Url, url, StringComparison.OrdinalIgnoreCase) || string.Equals(folder.Name, url, StringComparison.OrdinalIgnoreCase)) return folder;
+            if (string.Equals(Key(folder.Url), Key(url), StringComparison.OrdinalIgnoreCase) || string.Equals(folder.Name, url, StringComparison.OrdinalIgnoreCase)) return folder;
             return folder.SubFolders.Select(f => FindFolder(f, url)).FirstOrDefault(f => f != null);
+        }
+
+        /// <summary>The folder and all folders below it.</summary>
+        private static IEnumerable<K2SPFolder> Folders(K2SPFolder folder)
+        {
+            return new[] { folder }.Concat(folder.SubFolders.SelectMany(Folders));
+        }
+
+        /// <summary>A URL relative to the web made absolute, unescaped as Key keeps URLs.</summary>
+        private static string Absolute(K2SPWeb web, string url)
+        {
+            return Key(new Uri(new Uri(web.Url + "/"), url).AbsoluteUri);
+        }
+
+        /// <summary>The files of the site collection's galleries of the template.</summary>
+        private IEnumerable<K2SPFile> CatalogFiles(K2SPListTemplateType gallery)
+        {
+            return Lists(RootWeb, true).Where(l => l.BaseTemplate == gallery).SelectMany(l => Documents(RootWeb, l, l.RootFolder, "")).Select(d => d.Item4);
+        }
+
+        private K2SPContentType ContentType(K2SPWeb web, string name)
+        {
+            K2SPContentType type = (web.ContentTypes ?? new K2SPContentType[0]).Concat(RootWeb.ContentTypes ?? new K2SPContentType[0]).FirstOrDefault(c => c.Name == name);
+            if (type == null) throw new ArgumentException("The content type " + name + " does not exist.");
+            return type;
+        }
+
+        private static string Value(K2SPListItem item, string field)
+        {
+            K2SPField found = (item.Fields ?? new K2SPField[0]).FirstOrDefault(f => f.InternalName == field);
+            return found == null ? null : found.Value;
         }
 
         private static readonly Dictionary<string, WordprocessingDocumentType> WordTypes = new Dictionary<string, WordprocessingDocumentType>
@@ -610,13 +831,18 @@ namespace SharePointSite
         /// <summary>The folder at a path below the list's root folder ("" or null is the root folder).</summary>
         private static K2SPFolder Folder(K2SPList list, string path)
         {
-            K2SPFolder folder = list.RootFolder;
-            foreach (string name in (path ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                folder = folder.SubFolders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
-                if (folder == null) throw new ArgumentException("The folder " + path + " is not in " + list.Title);
-            }
+            K2SPFolder folder = FindFolderAt(list, path);
+            if (folder == null) throw new ArgumentException("The folder " + path + " is not in " + list.Title);
             return folder;
+        }
+
+        /// <summary>The folder of the list at a URL, or at a path below its root folder; null when there is none.</summary>
+        private static K2SPFolder FindFolderAt(K2SPList list, string path)
+        {
+            K2SPFolder folder = (path ?? "").Contains("://") ? null : list.RootFolder;
+            foreach (string name in folder == null ? new string[0] : (path ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                if ((folder = folder.SubFolders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase))) == null) break;
+            return folder ?? Folders(list.RootFolder).FirstOrDefault(f => Key(f.Url).Equals(Key(path), StringComparison.OrdinalIgnoreCase));
         }
 
         private bool Upload(K2SPWeb web, string libraryName, string folderPath, string fileName, byte[] content, bool overwrite, string checkInComment)
@@ -674,6 +900,15 @@ namespace SharePointSite
         {
             return AllWebs().SelectMany(w => (w.SiteUsers ?? new K2SPUser[0]).Concat(w.AllUsers ?? new K2SPUser[0])
                 .Concat((w.SiteGroups ?? new K2SPGroup[0]).SelectMany(g => g.Users ?? new K2SPUser[0])));
+        }
+
+        private K2SPListItem AddItem(K2SPList list, K2SPField[] fields)
+        {
+            K2SPField title = fields.FirstOrDefault(f => f.InternalName == "Title" || f.Title == "Title");
+            K2SPListItem item = new K2SPListItem { ID = _nextItemId++, UniqueID = Guid.NewGuid(), Fields = fields, Title = title == null ? null : title.Value };
+            list.Items = (list.Items ?? new K2SPListItem[0]).Concat(new[] { item }).ToArray();
+            list.ItemCount = list.Items.Length;
+            return item;
         }
 
         private K2SPList CreateList(K2SPWeb web, string title, string description, K2SPListTemplateType template, bool hidden)

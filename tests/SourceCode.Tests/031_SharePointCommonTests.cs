@@ -29,14 +29,14 @@ namespace SourceCode.Tests
             Directory.Delete(_temp, true);
         }
 
-        /// <summary>A site with a team sub-web (and its projects web), a task list, a library with folders, content types, a group and role definitions.</summary>
+        /// <summary>A team site with a team sub-web (and its projects web) and a records center, a task list, a library with folders, the galleries, content types, a group and role definitions.</summary>
         internal static SharePointSite.SharePointSite NewSite()
         {
             var site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/");
             site.Load(new K2SPWeb
             {
-                Title = "Home",
-                Webs = new[] { new K2SPWeb { Name = "team", Title = "Team", Webs = new[] { new K2SPWeb { Name = "projects", Title = "Projects" } } } },
+                Title = "Home", WebTemplate = "STS",
+                Webs = new[] { new K2SPWeb { Name = "team", Title = "Team", Webs = new[] { new K2SPWeb { Name = "projects", Title = "Projects" } } }, new K2SPWeb { Name = "records", Title = "Records", WebTemplate = "OFFILE" } },
                 Lists = new K2SPList[]
                 {
                     new K2SPList { Title = "Tasks", BaseTemplate = K2SPListTemplateType.Tasks, BaseType = K2SPBaseType.GenericList, RootFolder = new K2SPFolder { Name = "Lists/Tasks" },
@@ -44,6 +44,8 @@ namespace SourceCode.Tests
                     new K2SPDocumentLibrary { Title = "Shared Documents", BaseTemplate = K2SPListTemplateType.DocumentLibrary, BaseType = K2SPBaseType.DocumentLibrary,
                         RootFolder = new K2SPFolder { Name = "Shared Documents", SubFolders = new[] { new K2SPFolder { Name = "Specs", SubFolders = new[] { new K2SPFolder { Name = "Drafts" } } } } } },
                     new K2SPList { Title = "Hidden Settings", BaseTemplate = K2SPListTemplateType.GenericList, Hidden = true },
+                    new K2SPList { Title = "Master Page Gallery", BaseTemplate = K2SPListTemplateType.MasterPageCatalog, Hidden = true, RootFolder = new K2SPFolder { Name = "_catalogs/masterpage" } },
+                    new K2SPList { Title = "Web Part Gallery", BaseTemplate = K2SPListTemplateType.WebPartCatalog, Hidden = true, RootFolder = new K2SPFolder { Name = "_catalogs/wp" } },
                 },
                 ContentTypes = new[] { new K2SPContentType { Name = "Item", ID = "0x01" }, new K2SPContentType { Name = "Document", ID = "0x0101" } },
                 SiteGroups = new[] { new K2SPGroup { Name = "Owners", Users = new[] { new K2SPUser { Name = "Ann", LoginName = @"corp\ann" }, new K2SPUser { Name = "Bob", LoginName = @"corp\bob" } } } },
@@ -58,7 +60,7 @@ namespace SourceCode.Tests
             var browser = new Browser(_site.Url);
 
             Assert.Equal(new System.Version(14, 0, 0, 0), browser.GetSPVersion());
-            Assert.Equal(new[] { "Team" }, browser.GetSubWebs().Select(w => w.Title));
+            Assert.Equal(new[] { "Team", "Records" }, browser.GetSubWebs().Select(w => w.Title));
             Assert.Equal(new[] { "Projects" }, new Browser(_site.Url + "team").GetSubWebs().Select(w => w.Title));
             Assert.Equal(new[] { "Tasks", "Shared Documents" }, browser.GetAllLists().Select(l => l.Title));
             K2SPDocumentLibrary library = Assert.Single(browser.GetDocumentLibraries(new[] { K2SPListTemplateType.DocumentLibrary }));
@@ -140,6 +142,68 @@ namespace SourceCode.Tests
             using (var permissions = new Permissions(_site.Url))
                 Assert.Equal(new[] { "Full Control", "Read" }, permissions.GetPermissions(null).Select(p => p.Name));
             Assert.Throws<SoapException>(() => browser.GetUsersOfGroup("Nobody"));
+        }
+
+        [Fact]
+        public void Browse_GalleriesTemplatesRecordsCenterAndLibraryFiles()
+        {
+            _site.AddFile(_site.RootWeb, "Master Page Gallery", "", "Article.aspx", new byte[1]);
+            _site.AddFile(_site.RootWeb, "Master Page Gallery", "", "default.master", new byte[1]);
+            _site.AddFile(_site.RootWeb, "Web Part Gallery", "", "Search.webpart", new byte[1]);
+            _site.AddFile(_site.RootWeb, "Shared Documents", "Specs", "Spec.docx", new byte[1]);
+            var browser = new Browser(_site.Url);
+
+            Assert.Equal(new[] { "Article.aspx" }, browser.GetPageLayouts().Select(l => l.Name));
+            Assert.Equal(new[] { "Search.webpart" }, browser.GetWebParts().Select(p => p.Name));
+            Assert.Equal(new[] { "STS", "OFFILE" }, browser.GetWebTemplates().Select(t => t.Name));
+            Assert.Contains(browser.GetListtemplates(false), t => t.Type == K2SPListTemplateType.Tasks);
+            using (var lists = new Lists(_site.Url))
+                Assert.True(lists.FolderExists("Shared Documents", "Specs/Drafts", null));
+            using (var files = new Files(_site.Url))
+                Assert.Equal(new[] { "Spec.docx" }, files.GetDocLibFiles(_site.Url + "Shared Documents/Specs", null).Select(f => f.Name));
+            using (var records = new OfficialFiles(_site.Url + "records"))
+                Assert.True(records.IsValidRecordCenter(null));
+        }
+
+        [Fact]
+        public void DeployWorkflow_FeatureFormsIntegrationItemAssociationsEventsAndDataConnection_AreKeptBySite()
+        {
+            Guid featureId, listAssociation, typeAssociation;
+            using (var features = new Features(_site.Url))
+            {
+                featureId = features.AddWorkflowFeature("Order Approval", true, "Approves orders", new K2SPStartForms(), new List<K2SPTaskForm>(), new List<K2SPModificationForm>(), null);
+                features.UpdateSiteFeature(featureId, false, new K2SPStartForms { AssociationFormASPXPage = "Association.aspx" }, new List<K2SPTaskForm>(), new List<K2SPModificationForm>(), null);
+            }
+            using (var integration = new WorkflowIntegration(_site.Url))
+                integration.AddK2WorkflowListItem(_site.Url, @"Orders\Approval", "localhost:5252", "localhost:5555", "Tasks", _site.Url, "Order", "ItemAdded", "", "", "ASPX", true, null);
+            using (var associations = new WorkflowAssociations(_site.Url))
+            {
+                listAssociation = associations.AssociateWorkflowWithList(featureId, "Tasks", "Approval Tasks", "Approval History", "Approval", @"Orders\Approval", "ASPX", new K2SPWorkflowStartOptions { AllowStartManually = true }, null);
+                typeAssociation = associations.AssociateWorkflowWithContentType(featureId, "Tasks", "Approval Tasks", "Approval History", "Document", @"Orders\Approval", "ASPX", false, new K2SPWorkflowStartOptions(), null);
+            }
+            using (var events = new Events(_site.Url))
+                events.AddEventsToContentType(@"Orders\Approval", "Document", K2SPObjectType.ContentType, new[] { K2SPEventReceiverType.ItemAdded }, false, null);
+            using (var forms = new FormsServices(_site.Url))
+                forms.AddUDCXFilesForIPTaskForm(_site.Url + "_vti_bin/SharePointService.asmx", null);
+
+            Assert.Equal("Association.aspx", ((K2SPStartForms)_site.WorkflowForms[featureId]["StartForms"]).AssociationFormASPXPage);
+            Assert.Equal("Tasks", _site.RootWeb.Lists.Single(l => l.Title == "_" + _site.RootWeb.ID).Items.Single().Title);
+            Assert.Equal(new[] { listAssociation + " Tasks", typeAssociation + " Document" }, _site.Associations.Select(a => a.ID + " " + a.Target));
+            Assert.Contains(new Browser(_site.Url).GetAllLists(), l => l.Title == "Approval Tasks");
+            Assert.Equal(new[] { @"Document|ItemAdded|Orders\Approval" }, _site.EventReceivers);
+            Assert.Contains(_site.Url + "_vti_bin/SharePointService.asmx", System.Text.Encoding.UTF8.GetString(_site.Files["SharePointService.udcx"]));
+        }
+
+        [Fact]
+        public void ExternalListAndFolderDelete_ReachTheSite()
+        {
+            var browser = new Browser(_site.Url);
+            using (var lists = new Lists(_site.Url))
+                lists.CreateExternalList("Customers", "From CRM", "Customer", false, false, null);
+            browser.DeleteListFolder(_site.Url + "Shared Documents/Specs");
+
+            Assert.Equal(K2SPListTemplateType.ExternalList, browser.GetAllLists().Single(l => l.Title == "Customers").BaseTemplate);
+            Assert.Empty(browser.GetListFolders("Shared Documents", null));
         }
     }
 }

@@ -9,11 +9,11 @@ namespace SourceCode.Tests
         [Fact]
         public void SP15EndpointKeepsTheDataFieldsOfAProcess()
         {
-            using (Part074ProcessSATests.Site site = Part074ProcessSATests.Site.Serve("033_SourceCodeWebDesignerProcessSP15"))
+            using (WebServer.Application site = Part074ProcessSATests.Serve("033_SourceCodeWebDesignerProcessSP15"))
             {
-                site.Call("ProcessDataService.asmx", "SaveProcessDataField", "<processName>Expense033</processName><field><Name>Amount</Name><DataType>Decimal</DataType><Value>12.50</Value></field>");
+                Part074ProcessSATests.Call(site, "SaveProcessDataField", "<processName>Expense033</processName><field><Name>Amount</Name><DataType>Decimal</DataType><Value>12.50</Value></field>");
 
-                XElement answer = XElement.Parse(site.Call("ProcessDataService.asmx", "GetProcessData", "<processName>Expense033</processName>"));
+                XElement answer = XElement.Parse(Part074ProcessSATests.Call(site, "GetProcessData", "<processName>Expense033</processName>"));
                 Assert.Equal("12.50", answer.Descendants(XName.Get("Value", "http://tempuri.org/")).Single().Value);
             }
         }

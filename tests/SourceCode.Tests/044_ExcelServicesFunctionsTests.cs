@@ -57,5 +57,18 @@ namespace SourceCode.Tests
             var error = Assert.Throws<ArgumentNullException>(() => ExcelServicesFunctions.GetCellWithInput("http://127.0.0.1:1/book.xlsx", "", "A1", null, "B1", false));
             Assert.Equal("The input value cannot be null.", error.ParamName);
         }
+
+        [Fact]
+        public void AWorkbookStoredInTheSharePointSiteIsRead()
+        {
+            using (var site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/"))
+            {
+                site.Load(Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), "stubs", "SharePointSite", "site.xml"));
+                site.AddFile(site.RootWeb, "Shared Documents", "", "Prices.xlsx", File.ReadAllBytes(_path));
+                site.Start();
+
+                Assert.Equal("12.00", ExcelServicesFunctions.GetCell(site.Url + "Shared Documents/Prices.xlsx", "Prices", "B4", false));
+            }
+        }
     }
 }

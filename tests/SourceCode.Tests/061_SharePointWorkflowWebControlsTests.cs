@@ -2,88 +2,49 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
-using System.Web.UI;
-using System.Web.UI.HtmlControls;
-using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Workflow;
 using SourceCode.SharePoint.Common;
-using SourceCode.SharePoint.Workflow.WebControls;
-using SourceCode.Workflow.RuntimeServices.Objects;
 using Xunit;
 
 namespace SourceCode.Tests
 {
-    // The plainest _layouts pages for the controls, as their .aspx/.ascx would build them.
-    public class Part061AssociationPage : K2AssociationWebPage
+    /// <summary>061's _layouts pages as stubs/WebServer serves them, in their application's domain, with the server object model stand-in there filled as a site would be.</summary>
+    public class Part061Pages : WebServer.Application
     {
-        public readonly Part061AssociationControl Control;
-        public Part061AssociationPage(string comments) { Control = new Part061AssociationControl(comments); }
-        protected override void OnInit(EventArgs e) { var form = new HtmlForm(); Controls.Add(form); form.Controls.Add(Control); base.OnInit(e); }
-    }
+        public const string ProcessName = @"Orders\Approval";
 
-    public class Part061AssociationControl : K2AssociationWebUserControl
-    {
-        public Part061AssociationControl(string comments)
+        /// <summary>Requests the page, posting the form fields when there are any: its status, redirect location and HTML.</summary>
+        public string[] Request(string url, params string[][] form)
         {
-            K2AssociationPanel = new K2AssociationPanel(); divSolriVos = new HtmlGenericControl("div"); txtWorkflowName = new TextBox(); txtComments = new TextBox { Text = comments }; lblError = new Label();
+            byte[] body = form.Length == 0 ? null : Encoding.UTF8.GetBytes(string.Join("&", form.Select(f => f[0] + "=" + HttpUtility.UrlEncode(f[1]))));
+            string[][] headers = { new[] { "Content-Type", "application/x-www-form-urlencoded" } };
+            byte[] answer = Process(form.Length == 0 ? "GET" : "POST", url, headers, body, out int status, out headers);
+            return new[] { status.ToString(), headers.Where(h => h[0] == "Location").Select(h => h[1]).FirstOrDefault() ?? "", Encoding.UTF8.GetString(answer) };
         }
-        public string Error { get { return lblError.Text; } }
-        protected override void OnInit(EventArgs e) { foreach (Control c in new Control[] { K2AssociationPanel, divSolriVos, txtWorkflowName, txtComments, lblError }) Controls.Add(c); base.OnInit(e); }
-    }
 
-    public class Part061InstantiationPage : K2InstantiationWebPage
-    {
-        public readonly Part061InstantiationControl Control;
-        public Part061InstantiationPage(string comments) { Control = new Part061InstantiationControl(comments); }
-        protected override void OnInit(EventArgs e) { var form = new HtmlForm(); Controls.Add(form); form.Controls.Add(Control); base.OnInit(e); }
-    }
-
-    public class Part061InstantiationControl : K2InstantiationWebUserControl
-    {
-        public Part061InstantiationControl(string comments)
+        /// <summary>Shows the form, then posts it back (its hidden fields) with the comments, a data field and the button, as a browser does.</summary>
+        private string[] Submit(string url, string comments, string button, string value)
         {
-            _k2InstantiationPanel = new K2InstantiationPanel(); divSolriVos = new HtmlGenericControl("div"); lblError = new Label(); txtComments = new TextBox { Text = comments }; txtProcessName = new TextBox();
+            var hidden = Regex.Matches(Request(url)[2], "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>().Select(m => new[] { m.Groups[1].Value, HttpUtility.HtmlDecode(m.Groups[2].Value) });
+            return Request(url, hidden.Concat(new[] { new[] { "K2UserControl1$txtComments", comments }, new[] { button, value }, new[] { "Amount_datafield", "250" } }).ToArray());
         }
-        public string Error { get { return lblError.Text; } }
-        protected override void OnInit(EventArgs e) { foreach (Control c in new Control[] { _k2InstantiationPanel, divSolriVos, lblError, txtComments, txtProcessName }) Controls.Add(c); base.OnInit(e); }
-    }
 
-    /// <summary>The task form: loads the task and actions it with the Action parameter.</summary>
-    public class Part061TaskPage : K2TaskWebPage
-    {
-        public readonly K2TaskPanel Panel = new K2TaskPanel();
-        public string Error = "";
-        protected override void OnInit(EventArgs e) { var form = new HtmlForm(); Controls.Add(form); form.Controls.Add(Panel); base.OnInit(e); }
-        // The page class's own OnLoad is empty, so the form does its work here.
-        protected override void OnLoad(EventArgs e)
+        /// <summary>The text of the form's error label.</summary>
+        private static string Error(string[] page)
         {
-            try { Panel.OnLoad(); Panel.ActionWorkListItem(Request.Params["Action"], true); }
-            catch (Exception ex) { Error = ex.ToString(); }
-        }
-    }
-
-    /// <summary>Runs the pages in an ASP.NET application domain of their own, against the server object model stand-in there.</summary>
-    public class Part061PageHost : MarshalByRefObject
-    {
-        public const string Process = @"Orders\Approval";
-
-        private static HttpContext Request(Page page, string url)
-        {
-            var uri = new Uri(url);
-            var context = new HttpContext(new HttpRequest("", uri.GetLeftPart(UriPartial.Path), uri.Query.TrimStart('?')), new HttpResponse(new StringWriter()));
-            HttpContext.Current = context;
-            try { ((IHttpHandler)page).ProcessRequest(context); }
-            finally { HttpContext.Current = null; }
-            return context;
+            return HttpUtility.HtmlDecode(Regex.Match(page[2], "id=\"K2UserControl1_lblError\">(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
         }
 
         /// <summary>A site with the process's (legacy) workflow template, an Orders list with one item, and the integration item.</summary>
         private static SPWeb Prepare(string siteUrl, bool formsInstalled, out SPWorkflowTemplate template)
         {
             var web = new SPSite(siteUrl).RootWeb;
-            web.WorkflowTemplates.Add(template = new SPWorkflowTemplate(Guid.NewGuid(), Process));
+            web.WorkflowTemplates.Add(template = new SPWorkflowTemplate(Guid.NewGuid(), ProcessName));
             if (formsInstalled) web.ContentTypes.Add(new SPContentType(new SPContentTypeId("0x010801"), "K2 Default Task Form (Basic)", web, null));
             var orders = web.Lists[web.Lists.Add("Orders", "", SPListTemplateType.GenericList)];
             var item = orders.AddItem();
@@ -91,7 +52,7 @@ namespace SourceCode.Tests
             item.Update();
             using (var spObject = new SPObject { SPSite = web.Site, SPWeb = web })
             using (var integration = new K2IntegrationList(spObject))
-                integration.AddOrUpdateItem(new K2IntegrationItem { Title = "Workflow Integration", Folder = Process, ProcFullName = Process, K2ServerName = "localhost:5252", K2ManagementServerName = "localhost:5555", FormsTechnology = "ASPX" });
+                integration.AddOrUpdateItem(new K2IntegrationItem { Title = "Workflow Integration", Folder = ProcessName, ProcFullName = ProcessName, K2ServerName = "localhost:5252", K2ManagementServerName = "localhost:5555", FormsTechnology = "ASPX" });
             return web;
         }
 
@@ -110,13 +71,13 @@ namespace SourceCode.Tests
             SPWorkflowTemplate template;
             var web = Prepare(siteUrl, true, out template);
             if (existing) Associate(web, template, "Approval");
-            var page = new Part061AssociationPage("Check the amount");
-            var context = Request(page, siteUrl + "_layouts/K2/Associate.aspx?List=" + web.Lists["Orders"].ID + "&WorkflowDefinition=" + template.Id
-                + "&WorkflowName=Approval&TaskList=zApproval%20Tasks&HistoryList=zApproval%20History&AllowManual=ON&OkButton=ok&Amount_datafield=250");
+            string url = siteUrl + "_layouts/Association.aspx?List=" + web.Lists["Orders"].ID + "&WorkflowDefinition=" + template.Id
+                + "&WorkflowName=Approval&TaskList=zApproval%20Tasks&HistoryList=zApproval%20History&AllowManual=ON";
+            var page = existing ? Request(url) : Submit(url, "Check the amount", "OkButton", "ok");
             var associations = web.Lists["Orders"].WorkflowAssociations;
             var association = associations.Last();
-            return new[] { page.Control.Error, associations.Count.ToString(), association.Name, association.AllowManual.ToString(), association.AssociationData ?? "",
-                web.Lists["Approval Tasks"].ID == association.TaskListId ? "task list set" : "", context.Response.RedirectLocation ?? "" };
+            return new[] { Error(page), associations.Count.ToString(), association.Name, association.AllowManual.ToString(), association.AssociationData ?? "",
+                web.Lists["Approval Tasks"].ID == association.TaskListId ? "task list set" : "", page[1] };
         }
 
         public string[] Instantiation(string siteUrl, bool formsInstalled)
@@ -124,10 +85,10 @@ namespace SourceCode.Tests
             SPWorkflowTemplate template;
             var web = Prepare(siteUrl, formsInstalled, out template);
             var association = Associate(web, template, "Approval");
-            var page = new Part061InstantiationPage("Urgent <today>");
-            var context = Request(page, siteUrl + "_layouts/K2/Start.aspx?List=" + web.Lists["Orders"].ID + "&ID=1&TemplateID=" + association.Id + "&StartButton=Start&Amount_datafield=250");
+            string url = siteUrl + "_layouts/Instantiation.aspx?List=" + web.Lists["Orders"].ID + "&ID=1&TemplateID=" + association.Id;
+            var page = formsInstalled ? Submit(url, "Urgent <today>", "StartButton", "Start") : Request(url);
             var workflows = web.Lists["Orders"].GetItemById(1).Workflows;
-            return new[] { page.Control.Error, workflows.Count.ToString(), workflows.Select(w => w.EventData).FirstOrDefault() ?? "", context.Response.RedirectLocation ?? "" };
+            return new[] { Error(page), workflows.Count.ToString(), workflows.Select(w => w.EventData).FirstOrDefault() ?? "", page[1] };
         }
 
         public string[] Task(string siteUrl, bool clientEvent, bool locked)
@@ -145,44 +106,39 @@ namespace SourceCode.Tests
             task["WorkflowInstanceID"] = workflow.InstanceId.ToString();
             task["ExtendedProperties"] = "ows_SerialNr='1_1' ows_ActivityInstanceType='MultiInstance'" + (clientEvent ? " ows_ClientEventScheduleVersion='1'" : "");
             task.Update();
-            var page = new Part061TaskPage();
-            Request(page, siteUrl + "_layouts/K2/Task.aspx?List=" + tasks.ID + "&ID=" + task.ID + "&Action=Approve");
+            var page = Request(siteUrl + "_layouts/Task.aspx?List=" + tasks.ID + "&ID=" + task.ID + "&Action=Approve");
             Hashtable properties = SPWorkflowTask.GetExtendedPropertiesAsHashtable(task);
-            return new[] { page.Error, (string)properties["ActionResult"] ?? "", (string)properties["TaskStatus"] ?? "", string.Join("|", web.Site.WorkItems.Select(w => w.TextPayload)), workflow.InstanceId.ToString() };
+            return new[] { Error(page), (string)properties["ActionResult"] ?? "", (string)properties["TaskStatus"] ?? "", string.Join("|", web.Site.WorkItems.Select(w => w.TextPayload)), workflow.InstanceId.ToString() };
         }
     }
 
-    public class Part061SharePointWorkflowWebControlsTests : IDisposable
+    public class Part061SharePointWorkflowWebControlsTests : IClassFixture<Part061SharePointWorkflowWebControlsTests.Site>, IDisposable
     {
-        private readonly SharePointSite.SharePointSite _site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/");
-        private readonly string _appPath = Path.Combine(Path.GetTempPath(), "061-" + Guid.NewGuid().ToString("N"));
-        private readonly AppDomain _domain;
-        private readonly Part061PageHost _host;
-
-        public Part061SharePointWorkflowWebControlsTests()
+        /// <summary>The part's site folder, served once for the tests.</summary>
+        public class Site : IDisposable
         {
-            var process = new K2Process { FullName = Part061PageHost.Process, Name = "Approval" };
-            process.DataFields.Add(new K2Field { Name = "Amount", Value = "0" });
-            process.XmlFields.Add(new K2Field { Name = "WI_ProcessFields", Value = "<Fields><DataFields><DataField><Name>Amount</Name><Value>0</Value><Guid>a1</Guid><ValueType>Integer</ValueType><Text>Amount</Text><Scope>Process</Scope></DataField></DataFields><XmlFields /></Fields>" });
-            _site.ProcessDefinitions[process.FullName] = process.Serialize();
-            _site.Processes.Add(new SharePointSite.StartedProcess { ID = 1, Name = process.FullName, Folio = "Order 7", SerialNumber = "1_1" });
-            _site.Start();
+            public readonly Part061Pages Pages = (Part061Pages)WebServer.Application.Create(typeof(Part061Pages), Path.Combine(Root(), "061_SourceCodeSharePointWorkflowWebC", "site"), "/_layouts");
+            public void Dispose() => Pages.Dispose();
+        }
 
-            Directory.CreateDirectory(_appPath);
-            _domain = AppDomain.CreateDomain("061-pages", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
-            _domain.SetData(".appPath", _appPath + Path.DirectorySeparatorChar);
-            _domain.SetData(".appVPath", "/");
-            _domain.SetData(".appId", "061");
-            _domain.SetData(".hostingVirtualPath", "/");
-            _domain.SetData(".hostingInstallDir", System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory());
-            _host = (Part061PageHost)_domain.CreateInstanceAndUnwrap(typeof(Part061PageHost).Assembly.FullName, typeof(Part061PageHost).FullName);
+        /// <summary>The repository root, where the parts' site folders and the README's site file are.</summary>
+        internal static string Root([CallerFilePath] string source = "") => Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(source)));
+
+        private readonly SharePointSite.SharePointSite _site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/");
+        private readonly Part061Pages _host;
+
+        /// <summary>The site stand-in started with the README's site file (it defines the process), and an open worklist item of the process.</summary>
+        public Part061SharePointWorkflowWebControlsTests(Site site)
+        {
+            _host = site.Pages;
+            _site.Load(Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+            _site.Processes.Add(new SharePointSite.StartedProcess { ID = 1, Name = Part061Pages.ProcessName, Folio = "Order 7", SerialNumber = "1_1" });
+            _site.Start();
         }
 
         public void Dispose()
         {
-            AppDomain.Unload(_domain);
             _site.Dispose();
-            Directory.Delete(_appPath, true);
         }
 
         [Fact]
@@ -195,7 +151,7 @@ namespace SourceCode.Tests
             Assert.Contains("<Comments>Check the amount</Comments>", result[4]);
             Assert.Contains("<Name>Amount</Name><Value>250</Value>", result[4]);
             Assert.Equal("task list set", result[5]);
-            Assert.Contains("/_layouts/K2/WrkSetng.aspx?List=", result[6]);
+            Assert.Contains("/_layouts/WrkSetng.aspx?List=", result[6]);
             Assert.Contains(_site.Calls, c => c.Method == "GetK2Process");
         }
 
@@ -262,5 +218,13 @@ namespace SourceCode.Tests
             Assert.DoesNotContain(_site.Calls, c => c.Method == "ActionWFIntegrationWorklistItem");
         }
 
+        [Fact]
+        public void CommentsHistoryPage_RendersThePostedCommentsEncoded()
+        {
+            var page = _host.Request(_site.Url + "_layouts/TaskCommentsHistory.aspx", new[] { "ctl00$PlaceHolderMain$K2UserControl1$allComments",
+                @"<FormComments><Event EventName=""Approve""><Comment><UserName>corp\ann</UserName><DisplayName>ann</DisplayName><DateTime>2024-05-01</DateTime><Body>x &lt; y</Body><Action>Approve</Action></Comment></Event></FormComments>" });
+
+            Assert.Contains(@"<div id=""div1""><tr><td class=""ms-vb"">Approve</td><td class=""ms-vb"">corp\ann</td><td class=""ms-vb"">2024-05-01</td><td class=""ms-vb"">Approve</td><td class=""ms-vb"">x &lt; y</td></tr></div>", page[2]);
+        }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
-using System.Web;
-using System.Web.Hosting;
 using System.Xml.Linq;
 using SourceCode.WebDesigner.Process;
 using Xunit;
@@ -13,53 +10,20 @@ namespace SourceCode.Tests
 {
     public class Part074ProcessSATests
     {
-        /// <summary>
-        /// Serves a copy of a part's site folder (its .asmx and bin) as an ASP.NET application in
-        /// this process, as stubs/ManagementPortal hosts its console (ApplicationHost), and runs
-        /// SOAP requests through the ASP.NET pipeline (HttpRuntime).
-        /// </summary>
-        public class Site : MarshalByRefObject, IDisposable
+        /// <summary>A part's site folder (its .asmx and bin), served as stubs/WebServer serves it.</summary>
+        internal static WebServer.Application Serve(string part)
         {
-            internal static Site Serve(string part, [CallerFilePath] string source = "")
-            {
-                string site = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(source))), part, "site");
-                string folder = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(Path.Combine(folder, "bin"));
-                foreach (string file in Directory.GetFiles(site).Concat(Directory.GetFiles(Path.Combine(site, "bin"))).Append(typeof(Site).Assembly.Location))
-                    File.Copy(file, Path.Combine(folder, file.EndsWith(".dll") ? "bin" : "", Path.GetFileName(file)));
-                return (Site)ApplicationHost.CreateApplicationHost(typeof(Site), "/", folder);
-            }
+            return WebServer.Application.Create(typeof(WebServer.Application), Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), part, "site"), "/");
+        }
 
-            /// <summary>Posts a SOAP 1.1 call of the method to the page and gives the method's response element.</summary>
-            public string Call(string page, string method, string parameters)
-            {
-                byte[] body = Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method
-                    + " xmlns=\"http://tempuri.org/\">" + parameters + "</" + method + "></soap:Body></soap:Envelope>");
-                var output = new StringWriter();
-                HttpRuntime.ProcessRequest(new SoapRequest(page, "\"http://tempuri.org/" + method + "\"", body, output));
-                return XDocument.Parse(output.ToString()).Descendants(XName.Get("Body", "http://schemas.xmlsoap.org/soap/envelope/")).Single().Elements().Single().ToString();
-            }
-
-            public void Dispose() => Directory.Delete(HttpRuntime.AppDomainAppPath, true);
-
-            private class SoapRequest : SimpleWorkerRequest
-            {
-                private readonly string action;
-                private readonly byte[] body;
-
-                public SoapRequest(string page, string action, byte[] body, TextWriter output) : base(page, "", output)
-                {
-                    this.action = action;
-                    this.body = body;
-                }
-
-                public override string GetHttpVerbName() => "POST";
-                public override string GetKnownRequestHeader(int index) =>
-                    index == HeaderContentType ? "text/xml; charset=utf-8" : index == HeaderContentLength ? body.Length.ToString() : base.GetKnownRequestHeader(index);
-                public override string[][] GetUnknownRequestHeaders() => new[] { new[] { "SOAPAction", action } };
-                public override byte[] GetPreloadedEntityBody() => body;
-                public override bool IsEntireEntityBodyIsPreloaded() => true;
-            }
+        /// <summary>Posts a SOAP 1.1 call of the method to the site's service and gives the method's response element.</summary>
+        internal static string Call(WebServer.Application site, string method, string parameters)
+        {
+            byte[] body = Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method
+                + " xmlns=\"http://tempuri.org/\">" + parameters + "</" + method + "></soap:Body></soap:Envelope>");
+            string[][] headers = { new[] { "Content-Type", "text/xml; charset=utf-8" }, new[] { "SOAPAction", "\"http://tempuri.org/" + method + "\"" } };
+            byte[] answer = site.Process("POST", "http://127.0.0.1/ProcessDataService.asmx", headers, body, out int status, out headers);
+            return XDocument.Parse(Encoding.UTF8.GetString(answer)).Descendants(XName.Get("Body", "http://schemas.xmlsoap.org/soap/envelope/")).Single().Elements().Single().ToString();
         }
 
         static ProcessDataField Field(string name, string type, string value) => new ProcessDataField { Name = name, DataType = type, Value = value };
@@ -67,11 +31,11 @@ namespace SourceCode.Tests
         [Fact]
         public void SAEndpointKeepsTheDataFieldsOfAProcess()
         {
-            using (Site site = Site.Serve("074_SourceCodeWebDesignerProcessSA"))
+            using (WebServer.Application site = Serve("074_SourceCodeWebDesignerProcessSA"))
             {
-                site.Call("ProcessDataService.asmx", "SaveProcessDataField", "<processName>Leave074</processName><field><Name>Days</Name><DataType>Integer</DataType><Value>3</Value></field>");
+                Call(site, "SaveProcessDataField", "<processName>Leave074</processName><field><Name>Days</Name><DataType>Integer</DataType><Value>3</Value></field>");
 
-                XElement answer = XElement.Parse(site.Call("ProcessDataService.asmx", "GetProcessData", "<processName>leave074</processName>"));
+                XElement answer = XElement.Parse(Call(site, "GetProcessData", "<processName>leave074</processName>"));
                 Assert.Equal(new[] { "Days", "Integer", "3" }, answer.Descendants().Single(e => e.Name.LocalName == "ProcessDataField").Elements().Select(e => e.Value));
             }
         }
