@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Ribbon;
 using SourceCode.Configuration;
+using SourceCode.Framework;
+using SourceCode.Framework.Design;
 using SourceCode.MelneLin.Common;
 
 namespace SourceCode.MelneLin
@@ -102,10 +104,40 @@ namespace SourceCode.MelneLin
             browser.LoadPlugins(types);
         }
 
+        /// <summary>
+        /// The toolbox page, listing the wizards registered under &lt;wizards&gt; that the process
+        /// designer's toolbox offers: each that carries [WizardToolboxItem], and the items each
+        /// dynamic handler gives for its registration. A wizard that fails to load, or that the
+        /// licence refuses, is reported and left out.
+        /// </summary>
         public void BuildToolbox()
         {
             K2Toolbox toolbox = (K2Toolbox)Service<System.Drawing.Design.IToolboxService>();
             ToolPages.AddPage("Toolbox", toolbox.Control);
+            IWizardService wizards = Service<IWizardService>();
+            foreach (WizardElement wizard in ConfigurationManager.Wizards)
+            {
+                try
+                {
+                    Type type = wizards.GetWizardType(wizard.Name);
+                    if (type.IsDefined(typeof(WizardToolboxItemAttribute), false))
+                    {
+                        ToolboxItemWizard item = new ToolboxItemWizard { Name = wizard.Name, TargetDesigner = "Process" };
+                        item.Initialize(type);
+                        item.DisplayName = wizard.Text;
+                        toolbox.AddToolboxItem(item);
+                    }
+                    else if (type.GetInterface(typeof(IDynamicToolboxItemHandler).FullName) != null)
+                    {
+                        foreach (ToolboxItemWizard item in ((IDynamicToolboxItemHandler)wizards.CreateWizard(wizard.Name)).GetToolboxItems(wizard) ?? new ToolboxItemWizard[0])
+                            toolbox.AddToolboxItem(item);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Service<IExceptionManager>().PublishException(ex);
+                }
+            }
         }
 
         /// <summary>

@@ -276,7 +276,8 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
             // not found.
             type = assembly.GetType(wizardElement.Type, false, true);
 
-            DirectoryInfo root = new DirectoryInfo(wizardElement.Settings["WizardsRootPath"].Value);
+            // A relative root is taken from the designer's configuration folder.
+            DirectoryInfo root = new DirectoryInfo(Path.Combine(ConfigurationManager.ConfigurationFolder, wizardElement.Settings["WizardsRootPath"].Value));
 
             List<ToolboxItemWizard> list = new List<ToolboxItemWizard>();
 

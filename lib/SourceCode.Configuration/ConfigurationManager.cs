@@ -92,6 +92,12 @@ namespace SourceCode.Configuration
             get { return _settings; }
         }
 
+        /// <summary>The class the item names in Type.</summary>
+        public virtual System.Type ResolveType()
+        {
+            return System.Type.GetType(Type, true);
+        }
+
         internal virtual void Read(XElement element)
         {
             Name = (string)element.Attribute("name");
@@ -112,6 +118,15 @@ namespace SourceCode.Configuration
         /// else the assembly part of an assembly-qualified Type.
         /// </summary>
         public string Assembly { get; set; }
+
+        /// <summary>A Type that names no assembly is found in Assembly.</summary>
+        public override System.Type ResolveType()
+        {
+            if (string.IsNullOrEmpty(Assembly) || Type == null || Type.IndexOf(',') >= 0)
+                return base.ResolveType();
+            System.Reflection.Assembly assembly = Path.IsPathRooted(Assembly) ? System.Reflection.Assembly.LoadFrom(Assembly) : System.Reflection.Assembly.Load(Assembly);
+            return assembly.GetType(Type, true);
+        }
 
         internal override void Read(XElement element)
         {

@@ -195,8 +195,7 @@ namespace SourceCode.Configuration
         {
             if (item == null)
                 return null;
-            Type type = System.Type.GetType(item.Type, true);
-            return Activator.CreateInstance(type);
+            return Activator.CreateInstance(item.ResolveType());
         }
 
         /// <summary>The property templates of the templates file, read when asked for.</summary>

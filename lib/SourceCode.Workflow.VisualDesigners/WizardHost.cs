@@ -11,9 +11,6 @@ using SourceCode.Workflow.WizardFramework;
 
 namespace SourceCode.Workflow.VisualDesigners.WizardHost
 {
-    /// <summary>Told when the wizards run by RunWizard close.</summary>
-    public delegate void WizardClosedHandler(WizardInitializeArgs[] wizardsInitializeArgs, bool cancelled);
-
     /// <summary>
     /// Runs wizards in the designer: each wizard is initialized on its object, then shown in a
     /// window with its page list and Back / Next / Finish / Cancel; Finish finishes every wizard
@@ -31,10 +28,10 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
 
         private readonly List<PropertyWizard> _wizards = new List<PropertyWizard>();
         private readonly IntPtr _owner;
-        private Window _window;
-        private ListBox _pageList;
-        private ContentControl _content;
-        private TextBlock _infoBar;
+        // The window and its page list, content and info bar. Kept untyped: a field of a WPF type
+        // would make the runtime load WPF with the host, and starting the wizards (which adds
+        // their objects) must run without it.
+        private readonly object[] _ui = new object[4];
         private PropertyWizard _current;
         private bool _pagesHidden;
 
@@ -45,9 +42,19 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
             AllowUserToShowHideWizardPages = true;
         }
 
+        private Window _window { get { return (Window)_ui[0]; } set { _ui[0] = value; } }
+        private ListBox _pageList { get { return (ListBox)_ui[1]; } set { _ui[1] = value; } }
+        private ContentControl _content { get { return (ContentControl)_ui[2]; } set { _ui[2] = value; } }
+        private TextBlock _infoBar { get { return (TextBlock)_ui[3]; } set { _ui[3] = value; } }
+
         public IntPtr WindowHandle
         {
-            get { return _window == null ? _owner : new WindowInteropHelper(_window).Handle; }
+            get { return _ui[0] == null ? _owner : HandleOf(_ui[0]); }
+        }
+
+        private static IntPtr HandleOf(object window)
+        {
+            return new WindowInteropHelper((Window)window).Handle;
         }
 
         public IServiceProvider ServiceProvider { get; private set; }
@@ -59,7 +66,7 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
 
         public object AvalonWindowObject
         {
-            get { return _window; }
+            get { return _ui[0]; }
         }
 
         public bool AllowUserToShowHideWizardPages { get; set; }
@@ -79,8 +86,9 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
         }
 
         /// <summary>
-        /// Initializes each wizard on its arguments (new/delayed/re-execution for toolbox wizards by
-        /// their status, Initialize for property wizards), shows them and tells closed the outcome.
+        /// Initializes each wizard on its arguments (Start: new, delayed or re-execution for toolbox
+        /// wizards, Initialize for property wizards), shows them and tells closed the outcome.
+        /// Wizards set up for delayed execution are not shown; false when none is left to show.
         /// </summary>
         public static bool RunWizard(IntPtr owner, IPropertyWizard[] wizards, WizardInitializeArgs[] args, object context, object project, WizardClosedHandler closed,
             bool showPageList, bool allowBack, bool allowNext, bool allowFinish, bool allowCancel, bool modal)
@@ -91,13 +99,49 @@ namespace SourceCode.Workflow.VisualDesigners.WizardHost
             {
                 if (!wizards[i].CanConfigureInstance(args[i].Parent))
                     throw new InvalidOperationException(wizards[i].GetType().Name + " cannot configure " + args[i].Parent + ".");
-                wizards[i].Initialize(args[i]);
-                host.AddWizard(wizards[i], args[i].Parent);
+                if (Start(wizards[i], args[i], host))
+                    host.AddWizard(wizards[i], args[i].Parent);
             }
+            if (host._wizards.Count == 0)
+                return false;
             bool finished = host.Run(showPageList && allowBack && allowNext, allowFinish, allowCancel, modal);
             if (closed != null)
                 closed(args, !finished);
             return finished;
+        }
+
+        /// <summary>
+        /// Initializes a wizard by the way it is run: a toolbox wizard dropped on an item creates
+        /// its object, as new execution when it goes on to its pages (WizardDroppedMustContinue),
+        /// else as new delayed execution; one started otherwise runs as its arguments' execution
+        /// mode says; a property wizard is initialized. False when the wizard is not to be shown.
+        /// </summary>
+        private static bool Start(IPropertyWizard wizard, WizardInitializeArgs args, IWizardHostService host)
+        {
+            IWizard toolboxWizard = wizard as IWizard;
+            if (toolboxWizard == null)
+            {
+                wizard.Initialize(args);
+                return true;
+            }
+            WizardExecutionModes mode = args.ExecutionMode;
+            if (args.IsDropped)
+                mode = toolboxWizard.WizardDroppedMustContinue(args.Parent, host) ? WizardExecutionModes.NewExecution : WizardExecutionModes.NewDelayedExecution;
+            switch (mode)
+            {
+                case WizardExecutionModes.NewDelayedExecution:
+                    toolboxWizard.InitializeForNewDelayedExecution(args);
+                    return false;
+                case WizardExecutionModes.DelayedExecution:
+                    toolboxWizard.InitializeForDelayedExecution(args);
+                    return false;
+                case WizardExecutionModes.ReExecution:
+                    toolboxWizard.InitializeForReExecution(args);
+                    return true;
+                default:
+                    toolboxWizard.InitializeForNewExecution(args);
+                    return true;
+            }
         }
 
         public void AddWizard(IPropertyWizard wizard, object parent)

@@ -19,13 +19,23 @@ namespace SourceCode.Workflow.WizardFramework.Interfaces
     {
         public Type GetWizardType(string configurationName)
         {
+            return GetWizardType(configurationName, Entry(configurationName));
+        }
+
+        private static RegisteredItemElement Entry(string configurationName)
+        {
             RegisteredItemElement entry = (RegisteredItemElement)ConfigurationManager.Wizards[configurationName]
                 ?? ConfigurationManager.PropertyWizards[configurationName];
             if (entry == null)
                 throw new ArgumentException("No wizard is registered as '" + configurationName + "' in " + ConfigurationManager.FilePath + ".", "configurationName");
+            return entry;
+        }
+
+        private static Type GetWizardType(string configurationName, RegisteredItemElement entry)
+        {
             if (string.IsNullOrEmpty(entry.Type))
                 throw new InvalidOperationException("The wizard '" + configurationName + "' names no type.");
-            Type type = Type.GetType(entry.Type, true);
+            Type type = entry.ResolveType();
             object[] names = type.GetCustomAttributes(typeof(ConfigurationNameAttribute), false);
             if (names.Length == 0 || !string.Equals(((ConfigurationNameAttribute)names[0]).Name, configurationName, StringComparison.OrdinalIgnoreCase))
                 throw new InvalidOperationException(type.FullName + " is not configured as '" + configurationName + "'.");
@@ -33,12 +43,14 @@ namespace SourceCode.Workflow.WizardFramework.Interfaces
         }
 
         /// <summary>
-        /// Creates the wizard. A class registered as a licensed component ([ConfigurationName(name, type)])
-        /// is created only when the licence grants that kind of component.
+        /// Creates the wizard and hands it its registration (the configuration entry, with its
+        /// settings) when its definition has none. A class registered as a licensed component
+        /// ([ConfigurationName(name, type)]) is created only when the licence grants that kind of component.
         /// </summary>
         public object CreateWizard(string configurationName)
         {
-            Type type = GetWizardType(configurationName);
+            RegisteredItemElement entry = Entry(configurationName);
+            Type type = GetWizardType(configurationName, entry);
             CustomAttributeData licensed = type.GetCustomAttributesData().FirstOrDefault(a => a.AttributeType == typeof(ConfigurationNameAttribute) && a.ConstructorArguments.Count == 2);
             if (licensed != null)
             {
@@ -46,7 +58,11 @@ namespace SourceCode.Workflow.WizardFramework.Interfaces
                 if (!K2LicenseProvider.IsFeatureEnabled(component))
                     throw new System.ComponentModel.LicenseException(type, null, "The licence does not allow the " + component + " component '" + configurationName + "'.");
             }
-            return Activator.CreateInstance(type);
+            object wizard = Activator.CreateInstance(type);
+            PropertyWizard propertyWizard = wizard as PropertyWizard;
+            if (propertyWizard != null && propertyWizard.Definition != null && propertyWizard.Definition.RegisteredItem == null)
+                propertyWizard.Definition.RegisteredItem = entry;
+            return wizard;
         }
 
         // The running of wizards and windows is the wizard host's (lib/SourceCode.Workflow.VisualDesigners).

@@ -233,7 +233,7 @@ namespace SourceCode.Framework
         /// <summary>The wizard's registration with this item's settings added: what a dropped wizard's definition refers to.</summary>
         public WizardElement CreateRegisteredItem(WizardElement wizardElement)
         {
-            WizardElement item = new WizardElement { Name = wizardElement.Name, Text = DisplayName ?? wizardElement.Text, Type = wizardElement.Type };
+            WizardElement item = new WizardElement { Name = wizardElement.Name, Text = DisplayName ?? wizardElement.Text, Type = wizardElement.Type, Assembly = wizardElement.Assembly };
             foreach (SettingElement setting in wizardElement.Settings)
                 if (!_settings.ContainsKey(setting.Name))
                     item.Settings.Add(new SettingElement(setting.Name, setting.Value));

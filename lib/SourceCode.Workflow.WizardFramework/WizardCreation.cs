@@ -37,7 +37,7 @@ namespace SourceCode.Configuration
                 throw new ArgumentNullException("item");
             if (string.IsNullOrEmpty(item.Type))
                 throw new InvalidOperationException("The registered item '" + item.Name + "' names no type.");
-            return Activator.CreateInstance(Type.GetType(item.Type, true));
+            return Activator.CreateInstance(item.ResolveType());
         }
     }
 }

@@ -16,10 +16,17 @@ namespace SourceCode.Workflow.WizardFramework
     {
         /// <summary>
         /// The activity a new event goes into: the activity itself, or the activity of the event
-        /// or event item the wizard was dropped on.
+        /// or event item the wizard was dropped on; on the process, a new activity that holds it.
         /// </summary>
         public static Activity GetEventActivity(object parent)
         {
+            Process process = parent as Process;
+            if (process != null)
+            {
+                Activity holder = new Activity(SourceCode.Workflow.Authoring.Design.NameGenerationService.GenerateUniqueName(process.Activities, "Activity"));
+                process.Activities.Add(holder);
+                return holder;
+            }
             Activity activity = parent as Activity;
             if (activity != null)
                 return activity;
@@ -29,7 +36,29 @@ namespace SourceCode.Workflow.WizardFramework
             EventItem item = parent as EventItem;
             if (item != null)
                 return item.Activity;
-            throw new ArgumentException("Events can only be added to an activity, not to " + (parent == null ? "nothing" : parent.GetType().Name) + ".", "parent");
+            throw new ArgumentException("Events can only be added to an activity or a process, not to " + (parent == null ? "nothing" : parent.GetType().Name) + ".", "parent");
+        }
+
+        /// <summary>The field part that dragged data holds (the object browser's stream of a persistable object), or null.</summary>
+        public static SolriVoPart DroppedFieldPart(object data)
+        {
+            MemoryStream stream = data as MemoryStream;
+            return stream == null ? null : new SerializationInfoProvider().Load(new MemoryStream(stream.ToArray())) as SolriVoPart;
+        }
+
+        /// <summary>
+        /// The field-part wizard that a field part's wizard definition is registered for, made by
+        /// the studio's wizard service for the object the part's field belongs to; null when the
+        /// part names no wizard.
+        /// </summary>
+        public static SolriVoPartWizard CreateFieldPartWizard(IWizardService wizards, SolriVoPart part, object container)
+        {
+            IWizardConfigurable configurable = part as IWizardConfigurable;
+            if (configurable == null || configurable.WizardDefinition == null || string.IsNullOrEmpty(configurable.WizardDefinition.Name))
+                return null;
+            SolriVoPartWizard wizard = (SolriVoPartWizard)wizards.CreateWizard(configurable.WizardDefinition.Name);
+            wizard.ContainerObject = container;
+            return wizard;
         }
 
         /// <summary>The first enabled page that does not validate, or null when all do.</summary>

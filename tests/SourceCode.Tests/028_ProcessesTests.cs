@@ -141,4 +141,68 @@ namespace SourceCode.Tests
             Assert.Equal("Order Id", results.CompiledAssembly.GetType("Uses").GetField("Id").GetValue(null));
         }
     }
+
+    [Collection("ConfigurationManager")]
+    public class Part028WizardDropTests : IDisposable
+    {
+        private readonly string _oldFilePath = ConfigurationManager.FilePath;
+        private readonly frmMelneLin _studio = StudioWizards.Studio();
+
+        /// <summary>A placeholder wizard that does not go on to its pages after it is dropped (not public: the test discovery would load the wizard pages' WPF types).</summary>
+        private class StayingPlaceholderWizard : SourceCode.Workflow.Wizards.Placeholder.PlaceHolderWizard
+        {
+            protected override bool OnWizardDroppedMustContinue(object parent, SourceCode.Framework.IWizardHostService wizardHost)
+            {
+                return false;
+            }
+        }
+
+        public void Dispose()
+        {
+            _studio.Dispose();
+            ConfigurationManager.FilePath = _oldFilePath;
+        }
+
+        [Fact]
+        public void DroppingAToolboxWizardOnAnActivityAddsItsEventAfterTheActivitysEvents()
+        {
+            Process process = new DefaultProcess();
+            SourceCode.Workflow.Authoring.Activity activity = new SourceCode.Workflow.Authoring.Activity("Review");
+            process.Activities.Add(activity);
+            activity.Events.Add(new ServerEvent { Name = "First" });
+
+            // The event is in place before the wizard's (WPF) pages are made; where WPF does not load, making them fails.
+            Exception pages = Record.Exception(() => StudioWizards.Drop(_studio, "Exchange", process, activity));
+
+            Assert.True(pages == null || pages is TypeLoadException, pages?.ToString());
+            var added = Assert.IsType<SourceCode.Workflow.Design.Exchange.ExchangeEvent>(activity.Events[1]);
+            Assert.Equal("Exchange Wizard", added.WizardDefinition.Name);
+        }
+
+        [Fact]
+        public void AWizardThatDoesNotGoOnAfterTheDropIsSetUpDelayedAndNotShown()
+        {
+            SourceCode.Workflow.Authoring.Activity activity = new SourceCode.Workflow.Authoring.Activity("Review");
+            StayingPlaceholderWizard wizard = new StayingPlaceholderWizard();
+            SourceCode.Framework.IWizardService wizards = (SourceCode.Framework.IWizardService)_studio.K2Env.ApplicationManager.GetService(typeof(SourceCode.Framework.IWizardService));
+
+            Assert.False(wizards.RunWizard(IntPtr.Zero, wizard, new SourceCode.Framework.WizardInitializeArgs(activity, true, 0), null, false, null));
+            Assert.Equal(WizardStatus.NewDelayedExecution, wizard.Status);
+            Assert.IsType<SourceCode.Workflow.Design.Placeholder.PlaceholderEvent>(Assert.Single(activity.Events));
+        }
+
+        [Fact]
+        public void ARibbonCommandNamingARegisteredWizardRunsItOnTheOpenProcess()
+        {
+            Process process = new DefaultProcess { Name = "Approve", WizardDefinition = new DefaultWizardDefinition() };
+            TestProcessLoader.Open(_studio, process, Path.GetTempPath());
+            var ribbon = _studio.K2Env.ApplicationManager.Plugins.OfType<SourceCode.MelneLin.Processes.KprxRibbon>().Single();
+
+            // Run as new execution on the process, the wizard adds its event in a new activity, then its window shows (WPF).
+            Exception window = Record.Exception(() => ribbon.HandleEvent(new SourceCode.MelneLin.Common.GroupButton { CommandId = "Placeholder Event Wizard" }));
+
+            Assert.True(window == null || window is TypeLoadException || window is FileNotFoundException, window?.ToString());
+            Assert.IsType<SourceCode.Workflow.Design.Placeholder.PlaceholderEvent>(Assert.Single(process.Activities.Last().Events));
+        }
+    }
 }

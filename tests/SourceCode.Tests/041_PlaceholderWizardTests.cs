@@ -1,6 +1,11 @@
 using System;
+using System.Drawing.Design;
 using System.IO;
+using System.Linq;
 using SourceCode.Configuration;
+using SourceCode.MelneLin;
+using SourceCode.MelneLin.Environment;
+using SourceCode.Workflow.Design;
 using SourceCode.Framework;
 using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design.Placeholder;
@@ -20,6 +25,25 @@ namespace SourceCode.Tests
                 dir = Path.GetDirectoryName(dir) ?? throw new FileNotFoundException("The studio's configuration file was not found above " + AppDomain.CurrentDomain.BaseDirectory);
             ConfigurationManager.FilePath = Path.Combine(dir, "053_SourceCodeMelneLin", "SourceCode.Configuration.config");
             return new WizardService();
+        }
+
+        /// <summary>The studio started with its own configuration file.</summary>
+        public static frmMelneLin Studio()
+        {
+            Service();
+            frmMelneLin studio = new frmMelneLin();
+            studio.OnLoad(string.Empty, K2LicenseProvider.CurrentProduct.ToString());
+            return studio;
+        }
+
+        /// <summary>Drops the studio's toolbox item of that name on the activity (or, for null, on the process) in the process designer, shown in the studio's content panel.</summary>
+        public static bool Drop(frmMelneLin studio, string item, Process process, Activity activity)
+        {
+            KPREditor designer = new KPREditor();
+            designer.Initialize(process);
+            new ContentHolder(studio.K2Env.ApplicationManager.ServiceProvider).View = designer;
+            IToolboxService toolbox = (IToolboxService)studio.K2Env.ApplicationManager.GetService(typeof(IToolboxService));
+            return designer.DropToolboxItem((System.Windows.Forms.IDataObject)toolbox.SerializeToolboxItem(toolbox.GetToolboxItems().Cast<ToolboxItem>().Single(i => i.DisplayName == item)), activity);
         }
     }
 
@@ -57,9 +81,17 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void AWizardDroppedOutsideAnActivityIsRefused()
+        public void AWizardDroppedOnTheProcessPutsItsEventInANewActivityAndElsewhereIsRefused()
         {
-            Assert.Throws<ArgumentException>(() => new PlaceHolderWizard().InitializeForNewExecution(new WizardInitializeArgs(new Process(), true, 0)));
+            Process process = new DefaultProcess();
+            process.Activities.Add(new Activity("Activity"));
+
+            new PlaceHolderWizard().InitializeForNewExecution(new WizardInitializeArgs(process, true, 0));
+
+            Activity holder = process.Activities.Last();
+            Assert.Equal("Activity1", holder.Name);
+            Assert.IsType<PlaceholderEvent>(Assert.Single(holder.Events));
+            Assert.Throws<ArgumentException>(() => new PlaceHolderWizard().InitializeForNewExecution(new WizardInitializeArgs(new Line(), true, 0)));
         }
     }
 }

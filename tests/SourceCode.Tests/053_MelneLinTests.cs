@@ -214,6 +214,30 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void TheToolboxListsTheToolboxWizardsAndSmartWizardFoldersTheStudioRegisters()
+        {
+            ReportListener reports = new ReportListener();
+            System.Diagnostics.Trace.Listeners.Add(reports);
+            try
+            {
+                using (frmMelneLin studio = StudioWizards.Studio())
+                {
+                    System.Drawing.Design.IToolboxService toolbox = (System.Drawing.Design.IToolboxService)studio.K2Env.ApplicationManager.GetService(typeof(System.Drawing.Design.IToolboxService));
+                    ToolboxItemWizard[] items = toolbox.GetToolboxItems().Cast<ToolboxItemWizard>().ToArray();
+
+                    Assert.Equal(new[] { "Active Directory", "Simple Step", "Exchange", ".NET Reference Event" }, items.Select(i => i.DisplayName).ToArray());
+                    Assert.Equal(typeof(SourceCode.Workflow.SmartWizards.Wizards.K2SmartWizardDefaultWizard).FullName, items[1].TypeName);
+                    Assert.True(File.Exists(Path.Combine(items[1].Settings["WizardFullPath"], "Wizard.xml")));
+                    Assert.Contains("Interop component", reports.Text);
+                }
+            }
+            finally
+            {
+                System.Diagnostics.Trace.Listeners.Remove(reports);
+            }
+        }
+
+        [Fact]
         public void WizardServiceCreatesTheWizardItsConfigurationNameNames()
         {
             WizardService service = new WizardService();

@@ -64,6 +64,24 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void DroppingASmartWizardFolderFromTheStudiosToolboxAddsAStepWithItsLayout()
+        {
+            using (var studio = StudioWizards.Studio())
+            {
+                var process = new DefaultProcess();
+                var activity = new Activity("A");
+                process.Activities.Add(activity);
+
+                Exception pages = Record.Exception(() => StudioWizards.Drop(studio, "Simple Step", process, activity));
+
+                Assert.True(pages == null || pages is TypeLoadException, pages?.ToString());
+                var step = Assert.IsType<K2SmartWizardEvent>(Assert.Single(activity.Events));
+                Assert.Equal("SmartWizard", step.Name);
+                Assert.Equal(new[] { "Step" }, step._rendering.getPages());
+            }
+        }
+
+        [Fact]
         public void DroppingTheWizardAddsAStepUnderAFreeNameAtTheInsertIndex()
         {
             var activity = new Activity("A");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using SourceCode.Framework;
@@ -56,6 +57,13 @@ namespace SourceCode.Workflow.Design
             _canvas.Paint += delegate(object sender, PaintEventArgs e) { Draw(e.Graphics); };
             _canvas.MouseDown += delegate(object sender, MouseEventArgs e) { Select(ActivityAt(e.Location)); };
             _canvas.MouseWheel += OnMouseWheel;
+            _canvas.AllowDrop = true;
+            _canvas.DragOver += delegate(object sender, DragEventArgs e)
+            {
+                IToolboxService toolbox = StudioService<IToolboxService>();
+                e.Effect = toolbox != null && toolbox.IsToolboxItem(e.Data) ? DragDropEffects.Copy : DragDropEffects.None;
+            };
+            _canvas.DragDrop += delegate(object sender, DragEventArgs e) { DropToolboxItem(e.Data, ActivityAt(_canvas.PointToClient(new Point(e.X, e.Y)))); };
             _canvas.KeyDown += delegate(object sender, System.Windows.Forms.KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Delete)
@@ -191,6 +199,45 @@ namespace SourceCode.Workflow.Design
             if (selection != null)
                 selection.SetSelectedComponents(item == null ? new object[0] : new[] { item }, SelectionTypes.Replace);
             QueryCommands();
+        }
+
+        /// <summary>The studio's services, offered by the content panel that shows the designer.</summary>
+        private IServiceProvider StudioServices
+        {
+            get
+            {
+                SourceCode.MelneLin.Environment.ContentHolder holder = Parent as SourceCode.MelneLin.Environment.ContentHolder;
+                return holder == null ? null : holder.ServiceProvider;
+            }
+        }
+
+        private T StudioService<T>() where T : class
+        {
+            return StudioServices == null ? null : StudioServices.GetService(typeof(T)) as T;
+        }
+
+        /// <summary>
+        /// A toolbox item dropped on an activity, or on the process (activity null): the studio's
+        /// wizard service creates the wizard registered for the item's type, its registration
+        /// with the item's settings, and runs it to add its event after the activity's events.
+        /// True when the wizard finished; false when it did not, or the item is no registered wizard.
+        /// </summary>
+        public bool DropToolboxItem(IDataObject data, Activity activity)
+        {
+            IToolboxService toolbox = StudioService<IToolboxService>();
+            IWizardService wizards = StudioService<IWizardService>();
+            ToolboxItem item = toolbox == null ? null : toolbox.DeserializeToolboxItem(data);
+            SourceCode.Configuration.WizardElement registered = item == null || wizards == null ? null
+                : SourceCode.Configuration.ConfigurationManager.Wizards.FirstOrDefault(w => w.Type != null && w.Type.Split(',')[0].Trim() == item.TypeName);
+            if (registered == null)
+                return false;
+            SourceCode.Workflow.WizardFramework.Wizard wizard = (SourceCode.Workflow.WizardFramework.Wizard)wizards.CreateWizard(registered.Name);
+            ToolboxItemWizard toolboxWizard = item as ToolboxItemWizard;
+            if (toolboxWizard != null && wizard.Definition != null)
+                wizard.Definition.RegisteredItem = toolboxWizard.CreateRegisteredItem(registered);
+            toolbox.SelectedToolboxItemUsed();
+            object target = (object)activity ?? _process;
+            return wizards.RunWizard(ParentHandle, wizard, new WizardInitializeArgs(target, true, activity == null ? 0 : activity.Events.Count), StudioServices, false, null);
         }
 
         #region Commands

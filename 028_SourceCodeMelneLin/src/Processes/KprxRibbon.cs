@@ -399,6 +399,13 @@ namespace SourceCode.MelneLin.Processes
         private object HandleGroupButtonEvent(string CommandId)
         {
             SourceCode.MelneLin.Processes.Shared.ApplicationProcessRibbonEnums enum1;
+            // A command that names a registered wizard, not one of the ribbon's own, runs that
+            // wizard on the process.
+            if (!Enum.IsDefined(typeof(Shared.ApplicationProcessRibbonEnums), CommandId) && Configuration.ConfigurationManager.Wizards[CommandId] != null)
+            {
+                RunThisWizard(ApplicationManager.MainForm.Handle, CommandId);
+                return null;
+            }
             // Enum.Parse is case-sensitive here and throws ArgumentException when CommandId does
             // not name an enum value.
             enum1 = (Shared.ApplicationProcessRibbonEnums)Enum.Parse(typeof(Shared.ApplicationProcessRibbonEnums), CommandId);
@@ -462,7 +469,9 @@ namespace SourceCode.MelneLin.Processes
 		{
 			try
 			{
-				Framework.IWizard newWizard = Configuration.ConfigurationManager.CreateInstance(Configuration.ConfigurationManager.Wizards[Guid]);
+				Framework.IWizardService service = (Framework.IWizardService)this.ApplicationManager.GetService(typeof(Framework.IWizardService));
+				// The studio's wizard service creates it: with its registration, as far as the licence allows.
+				Framework.IWizard newWizard = Configuration.ConfigurationManager.Wizards[Guid] == null ? null : (Framework.IWizard)service.CreateWizard(Guid);
 				// A missing wizard is reported with a resource message rather than as a null.
 				if ( newWizard == null )
 					throw new System.Exception( Resource2.String_Process_WizNotFound );
@@ -471,7 +480,6 @@ namespace SourceCode.MelneLin.Processes
 				// selection.
 				Framework.WizardInitializeArgs wargs = new Framework.WizardInitializeArgs((Workflow.Authoring.Process)this.K2Env.ActiveItem.RootComponent, false, 0);
 				//IWizardService
-				Framework.IWizardService service = (Framework.IWizardService)this.ApplicationManager.GetService(typeof(Framework.IWizardService));
 				if ( service != null )
 				{
 					service.RunWizard(this.ApplicationManager.MainForm.Handle, (Framework.IPropertyWizard)newWizard, wargs, (Workflow.Authoring.Process)this.K2Env.ActiveItem.RootComponent, false, null);

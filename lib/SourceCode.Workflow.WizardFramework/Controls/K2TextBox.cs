@@ -366,6 +366,34 @@ namespace SourceCode.Workflow.WizardFramework.Controls
             OnSolriVoChanged();
         }
 
+        /// <summary>
+        /// A field part dropped from the object browser goes in where it is dropped. When it names
+        /// a field-part wizard, the studio's wizard service runs that wizard on it first and the
+        /// part the wizard gives back goes in (nothing when it was cancelled).
+        /// </summary>
+        protected override void OnDrop(DragEventArgs e)
+        {
+            SolriVoPart part = WizardHelper.DroppedFieldPart(e.Data.GetData(SourceCode.Framework.Design.ClipBoardFormats.CF_PersistableObjectFormat));
+            if (part == null)
+            {
+                base.OnDrop(e);
+                return;
+            }
+            e.Handled = true;
+            TextPointer position = GetPositionFromPoint(e.GetPosition(this), true);
+            IServiceProvider services = ContextService == null ? null : ContextService.ServiceProvider;
+            IWizardService wizards = services == null ? null : services.GetService(typeof(IWizardService)) as IWizardService;
+            SolriVoPartWizard wizard = wizards == null ? null : WizardHelper.CreateFieldPartWizard(wizards, part, PluginContext);
+            if (wizard != null)
+            {
+                wizard.InitializeFieldPart(part);
+                wizards.RunWizard(ParentWindowHandle, wizard, new WizardInitializeArgs(PluginContext, true, 0), services, false, null);
+                part = wizard.Cancelled ? null : wizard.FieldPart;
+            }
+            if (part != null)
+                InsertFieldPart(part, position);
+        }
+
         private void OnSolriVoChanged()
         {
             if (SolriVoChanged != null)

@@ -3,8 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using SourceCode.Workflow.VisualDesigners.WizardHost;
 
+namespace SourceCode.Workflow.VisualDesigners.WizardHost
+{
+    /// <summary>Told when the wizards run by RunWizard close.</summary>
+    public delegate void WizardClosedHandler(SourceCode.Framework.WizardInitializeArgs[] wizardsInitializeArgs, bool cancelled);
+}
+
 namespace SourceCode.Framework
 {
+    // Beside the wizard framework, so that its controls (the field text box) reach the studio's wizard service.
     /// <summary>
     /// The studio's wizard service: finds the wizards registered in the configuration by name and
     /// runs wizards, mini wizards and message boxes over the studio's window.
