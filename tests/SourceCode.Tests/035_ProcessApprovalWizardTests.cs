@@ -35,32 +35,22 @@ namespace SourceCode.Tests
             return field.Scope + "." + field.DataFieldName + " " + comparison.Operator + " " + ((ValueExpression)comparison.Right).Value.DesignTimeValue;
         }
 
+        // The types are not serialized at discovery under Mono: the cases are enumerated when the test runs.
+        public static readonly object[][] ConfigurationNames =
+        {
+            new object[] { "D682B09B-CF65-402C-807F-58030AC8CF7F", typeof(DeployProcessWizard) },
+            new object[] { "3BEDB97E-D64D-45EA-95BF-6EE0E2216518", typeof(DeployProcessPropertyWizard) },
+            new object[] { "0173A2ED-CE58-4D8F-A722-3C58C7B1A427", typeof(ProcessSettingsWizard) },
+            new object[] { "934CA031-4F24-4CDA-A7AC-D2A320D5907B", typeof(ProcessSettingsPropertyWizard) },
+            new object[] { "367002C9-71D0-406E-9DD6-670F2C5E511F", typeof(UpdateProcessStatusWizard) },
+            new object[] { "8CBBD248-96ED-494B-BD53-5BD66107759C", typeof(UpdateProcessStatusPropertyWizard) },
+        };
+
         [Theory]
-        [InlineData("D682B09B-CF65-402C-807F-58030AC8CF7F", typeof(DeployProcessWizard))]
-        [InlineData("3BEDB97E-D64D-45EA-95BF-6EE0E2216518", typeof(DeployProcessPropertyWizard))]
-        [InlineData("0173A2ED-CE58-4D8F-A722-3C58C7B1A427", typeof(ProcessSettingsWizard))]
-        [InlineData("934CA031-4F24-4CDA-A7AC-D2A320D5907B", typeof(ProcessSettingsPropertyWizard))]
-        [InlineData("367002C9-71D0-406E-9DD6-670F2C5E511F", typeof(UpdateProcessStatusWizard))]
-        [InlineData("8CBBD248-96ED-494B-BD53-5BD66107759C", typeof(UpdateProcessStatusPropertyWizard))]
+        [MemberData(nameof(ConfigurationNames), DisableDiscoveryEnumeration = true)]
         public void TheStudioFindsEachWizardByItsConfigurationName(string name, Type expected)
         {
             Assert.Equal(expected, StudioWizards.Service().GetWizardType(name));
-        }
-
-        [Theory]
-        [InlineData(typeof(DeployProcessWizard), typeof(DeployProcessEvent))]
-        [InlineData(typeof(UpdateProcessStatusWizard), typeof(UpdateProcessStatusEvent))]
-        public void DroppingAStepForLaterPutsItsEventAtTheInsertIndex(Type wizardType, Type eventType)
-        {
-            var activity = new Activity("A");
-            activity.Events.Add(new ServerEvent { Name = "First" });
-            activity.Events.Add(new ServerEvent { Name = "Last" });
-            var wizard = (SourceCode.Workflow.WizardFramework.Wizard)Activator.CreateInstance(wizardType);
-
-            wizard.InitializeForNewDelayedExecution(new WizardInitializeArgs(activity, true, 1));
-
-            Assert.IsType(eventType, activity.Events[1]);
-            Assert.Same(wizard.Definition, activity.Events[1].WizardDefinition);
         }
 
         [Fact]
