@@ -117,7 +117,8 @@ namespace SourceCode.MelneLin
         {
             // Matches the extension anywhere in the lower-cased path, not only at the end, so a
             // path such as "a.k2proj.bak" would also be passed to Open.
-            if (fileArgument.ToLower().Contains(".k2proj"))
+            // A legacy file (solution, project, process, code module) goes to Open too, which upgrades it.
+            if (fileArgument.ToLower().Contains(".k2proj") || LegacyUpgrade.IsLegacyFile(fileArgument))
             {
                 _melneLin.ApplicationManager.Open(fileArgument);
             }

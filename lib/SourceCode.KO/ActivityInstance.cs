@@ -16,5 +16,11 @@ namespace SourceCode.KO
     public class ActivityInstanceDestination
     {
         public User User { get; set; }
+
+        /// <summary>The activity data fields of this destination's slot.</summary>
+        public DataFields DataFields { get; } = new DataFields();
+
+        /// <summary>The activity XML fields of this destination's slot.</summary>
+        public XmlFields XmlFields { get; } = new XmlFields();
     }
 }

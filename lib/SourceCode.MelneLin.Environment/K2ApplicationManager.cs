@@ -116,10 +116,12 @@ namespace SourceCode.MelneLin
 
         /// <summary>
         /// Opens a project file: it becomes the environment's active project and is shown in the
-        /// solution explorer.
+        /// solution explorer. A legacy file is upgraded first and the project it gives is opened.
         /// </summary>
         public void Open(string fileName)
         {
+            if (LegacyUpgrade.IsLegacyFile(fileName) && (fileName = new LegacyUpgrade(this).Upgrade(fileName)) == null)
+                return;
             Project project = new Project();
             project.Load(fileName);
             ShowProject(project);
@@ -141,7 +143,7 @@ namespace SourceCode.MelneLin
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                dialog.Filter = "Project (*" + Resource2.String_Enviroment_K2PrjExt + ")|*" + Resource2.String_Enviroment_K2PrjExt;
+                dialog.Filter = "Project (*" + Resource2.String_Enviroment_K2PrjExt + ")|*" + Resource2.String_Enviroment_K2PrjExt + "|" + LegacyUpgrade.FileFilter;
                 if (dialog.ShowDialog(MainForm) == DialogResult.OK)
                     Open(dialog.FileName);
             }

@@ -16,8 +16,10 @@ namespace HostServer
         public EnvironmentSettingsServer(HostServer host)
         {
             _store = host.Store;
-            // A new library holds one default template with one default environment.
-            _store.Items[LibraryKey] = new XElement("library", new XElement("fieldtypes"),
+            // A new library holds the miscellaneous field type (plain named values) and one default
+            // template with one default environment.
+            _store.Items[LibraryKey] = new XElement("library", new XElement("fieldtypes", new XElement("fieldtype", new XAttribute("id", Guid.NewGuid()),
+                    new XAttribute("name", "Miscellaneous"), new XAttribute("type", "SourceCode.Workflow.Design.EnvironmentSettings.MiscellaneousField, SourceCode.Workflow.Authoring"))),
                 new XElement("template", new XAttribute("id", Guid.NewGuid()), new XAttribute("name", "Default Template"), new XAttribute("default", true),
                     new XElement("environment", new XAttribute("id", Guid.NewGuid()), new XAttribute("name", "Development"), new XAttribute("default", true), new XElement("fields"))));
         }

@@ -51,7 +51,6 @@ namespace SourceCode.Tests
             var e = new ActiveDirectoryEvent();
             using (var host = new EventHost(e))
             {
-                host.AddTemplate(@"ActiveDirectory.CreateUserEventItem\EventItem.cs", "class EventItem {}");
                 var item = e.GetCurrentEventItem<CreateUserEventItem>();
                 item.Domain = Text("corp.local");
                 item.Location = Text("OU=Staff");

@@ -35,7 +35,6 @@ namespace SourceCode.Tests
             using (var host = new EventHost(e))
             {
                 Transfer(host, e);
-                host.AddTemplate(@"Design.DataEventItem\EventItem.cs", "partial class $safeitemname$ {}");
 
                 var item = ((DataEvent)ModelPersistence.RoundTrip(host.Process).Activities["A"].Events.Single()).EventItem;
                 var mapping = item.MappingCollection.Cast<Mapping>().Single();

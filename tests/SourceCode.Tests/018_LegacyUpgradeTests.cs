@@ -54,10 +54,12 @@ namespace SourceCode.Tests
                 return provider.Load(stream);
         }
 
-        /// <summary>The legacy templates file, with one property template of each kind.</summary>
-        string TemplatesConfig()
+        /// <summary>
+        /// The legacy templates file, with one property template of each kind (the legacy object model
+        /// keeps the first one read for the whole run, so all tests write the same).
+        /// </summary>
+        internal static string TemplatesConfig(string path)
         {
-            string path = P("MelneLin.config");
             new XElement("MelneLin", new XElement("PropertyTemplates", Categories.Select(c => new XElement(c, new XElement("PropertyTemplate",
                     new XAttribute("Name", c + " Props"), new XAttribute("Assembly", c + ".dll"), new XAttribute("Type", c + "Type"))))),
                 new XElement("Templates")).Save(path);
@@ -95,7 +97,7 @@ namespace SourceCode.Tests
         [Fact]
         public void AProjectBecomesAProjectWithItsProcessesUpgraded()
         {
-            TemplatesConfig();
+            TemplatesConfig(P("MelneLin.config"));
             LegacyArchive.Process(P("Order.kpr"), "Order");
             LegacyArchive.Process(P("Other.kpr"), "Order");
             string project = LegacyArchive.Project(P("Shop.kpj"), "Shop", new string[0], new[] { "Order.kpr" }, "Sub", new[] { "Other.kpr" });
@@ -129,6 +131,29 @@ namespace SourceCode.Tests
             Assert.Equal(new[] { "Helpers", "K2Utilities" }, process.References.Select(r => r.Name));
             Assert.Equal("System.Xml", process.Imports.Single().Name);
             Assert.Equal("qdata", process.DestinationQueues["Queue1"].Data);
+        }
+
+        [Fact]
+        public void TheCodeModulesOfAProjectBecomeAClassLibraryTheProcessesReference()
+        {
+            TemplatesConfig(P("MelneLin.config"));
+            LegacyArchive.Process(P("Order.kpr"), "Order");
+            LegacyArchive.CodeModule(P("Util.kcm"), "Util", "public class Util {}");
+            string project = LegacyArchive.Project(P("Shop.kpj"), "Shop", new[] { "Util.kcm" }, new[] { "Order.kpr" });
+            var log = new UpgradeLog();
+            string upgraded;
+
+            new UpgradeProjectFile().UpgradeFile(project, P("out"), false, null, out upgraded, log, null, null);
+
+            string library = P(Path.Combine("out", "CSCodeModules-Shop.csproj"));
+            XDocument csproj = XDocument.Load(library);
+            Assert.Equal("CSCodeModules-Shop", csproj.Descendants().Single(e => e.Name.LocalName == "AssemblyName").Value);
+            Assert.True(Guid.TryParse(csproj.Descendants().Single(e => e.Name.LocalName == "ProjectGuid").Value, out _));
+            Assert.Equal("Util.cs", (string)csproj.Descendants().Single(e => e.Name.LocalName == "Compile").Attribute("Include"));
+            Assert.EndsWith("public class Util {}", File.ReadAllText(P(Path.Combine("out", "Util.cs"))));
+            var process = Load(P(Path.Combine("out", "Order.kprx")));
+            Assert.Contains(((Process)process).References, r => r.Name == "CSCodeModules-Shop");
+            Assert.DoesNotContain(log.Messages, m => m.StartsWith("Error: ") && !m.Contains("String Table"));
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace SourceCode.Tests
                 var build = loaded.PrepareForBuild();
                 Assert.Contains("lead", BuildConfiguration.Item(build, "CreateItems"));
                 Assert.Contains("SourceCode.Workflow.Authoring.dll", build.References);
+                Assert.Equal("EventItem.cs", loaded.Extender.CodeFiles.Single().OriginalFileName);
             }
         }
 

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SourceCode.Tests
 {
-    /// <summary>A process with one activity for an event, and a configuration folder of its own.</summary>
+    /// <summary>A process with one activity for an event, and a configuration folder of its own holding the shipped code templates.</summary>
     public sealed class EventHost : IDisposable
     {
         readonly string _oldFolder = ConfigurationManager.ConfigurationFolder;
@@ -18,6 +18,13 @@ namespace SourceCode.Tests
             Folder = Path.Combine(Path.GetTempPath(), "model-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             ConfigurationManager.ConfigurationFolder = Folder;
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CodeFileResolver.TemplatesFolderName);
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(Folder, CodeFileResolver.TemplatesFolderName, file.Substring(shipped.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
             Process = new Process { Name = "P" };
             Activity = new Activity("A");
             Process.Activities.Add(Activity);

@@ -69,6 +69,7 @@ namespace SourceCode.Tests
                 Assert.Contains("Client", BuildConfiguration.Item(build, "ItemReference"));
                 Assert.Contains("city", BuildConfiguration.Item(build, "AttributesXml"));
                 Assert.Equal(new[] { "SourceCode.Workflow.Common.ItemReference.dll" }, build.References);
+                Assert.Equal("EventItem.cs", loaded.Extender.CodeFiles.Single().OriginalFileName);
             }
         }
 

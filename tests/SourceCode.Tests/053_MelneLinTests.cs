@@ -79,6 +79,7 @@ namespace SourceCode.Tests
         public void Dispose()
         {
             ConfigurationManager.FilePath = _oldFilePath;
+            ConfigurationManager.TemplatesConfigFile = null;
             Shared.ProfileConfigurationPath = _oldProfilePath;
             Directory.Delete(_folder, true);
         }
@@ -149,6 +150,27 @@ namespace SourceCode.Tests
                 Assert.Equal("Orders", root.Text);
                 Assert.Equal(new[] { "Data", "Approve.kprx" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Equal("Order.sodx", Assert.Single(root.Nodes[0].Nodes.Cast<TreeNode>()).Text);
+            }
+        }
+
+        [Fact]
+        public void LegacyProjectOnTheCommandLineIsUpgradedWithTheStudioServicesAndOpened()
+        {
+            using (var server = HostServer.HostServer.Start(0))
+            {
+                File.WriteAllText(ConfigurationManager.FilePath, "<configuration><appSettings><add key='HostServer' value='Host=localhost;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True'/></appSettings><environments><environment name='K2Environment'/></environments></configuration>");
+                ConfigurationManager.FilePath = ConfigurationManager.FilePath;
+                Part018LegacyUpgradeTests.TemplatesConfig(Path.Combine(_folder, "MelneLin.config"));
+                LegacyArchive.Process(Path.Combine(_folder, "Order.kpr"), "Order");
+                string legacy = LegacyArchive.Project(Path.Combine(_folder, "Shop.kpj"), "Shop", new string[0], new[] { "Order.kpr" });
+
+                using (frmMelneLin form = Start(legacy))
+                {
+                    string log = Assert.Single(form.OwnedForms).Controls[0].Text;
+                    Assert.Contains("String Table entry 'Url' successfully created", log);
+                    Assert.Equal(Path.Combine(_folder, "Shop", "Shop.k2proj"), form.K2Env.ActiveProject.FullFileName);
+                    Assert.Equal("Order.kprx", Assert.Single(form.SolutionExplorer.Nodes[0].Nodes.Cast<TreeNode>()).Text);
+                }
             }
         }
 

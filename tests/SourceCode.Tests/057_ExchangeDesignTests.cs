@@ -37,7 +37,6 @@ namespace SourceCode.Tests
             var e = new ExchangeEvent();
             using (var host = new EventHost(e))
             {
-                host.AddTemplate(@"Exchange.CreateMailboxEventItem\EventItem.cs", "class EventItem {}");
                 var item = e.GetCurrentEventItem<CreateMailboxEventItem>();
                 item.UserName = Text("anna");
                 item.ServerName = Text("EX01");

@@ -53,6 +53,7 @@ namespace SourceCode.Tests
                 Assert.Contains("Approved", BuildConfiguration.Item(build, "ProcessStatus"));
                 Assert.NotNull(BuildConfiguration.Item(build, "HostServerConnectionString"));
                 Assert.Equal(new[] { "SourceCode.HostClientAPI.dll", "SourceCode.Workflow.Management.dll", "SourceCode.Workflow.Common.dll", "SourceCode.WebDesigner.WebServices.Client.dll" }, build.References);
+                Assert.Equal("EventItem.cs", item.Extender.CodeFiles.Single().OriginalFileName);
             }
         }
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.CSharp;
 using SourceCode.Framework.Data;
+using SourceCode.Workflow.Design;
 using SourceCode.KO;
 using SourceCode.Workflow.Runtime;
 using SourceCode.Workflow.Runtime.Extenders;
@@ -22,24 +23,11 @@ namespace SourceCode.Tests
     }
 
     /// <summary>
-    /// Does the workflow server's part: builds a process-code assembly and the default resolver
-    /// assembly the extenders load by name, and resolves both names to the built files.
+    /// Does the workflow server's part: builds a process-code assembly and resolves its name to the
+    /// built file; the resolvers come from the stand-in resolver assembly.
     /// </summary>
     public class Part063Host : IDisposable
     {
-        const string Resolvers = @"
-[assembly: System.Reflection.AssemblyVersion(""4.0.0.0"")]
-namespace Part063.Resolvers {
-  using System.Collections.Generic;
-  public class ValuesResolver : SourceCode.Framework.Data.RuntimeDataResolverBase {
-    readonly List<KeyValuePair<string, object>> _pending = new List<KeyValuePair<string, object>>();
-    public override string Id { get { return ""part063-values""; } }
-    IDictionary<string, object> Values { get { return (IDictionary<string, object>)ResolverManager.Context; } }
-    public override object OnGetValue(string data) { return Values[data]; }
-    public override void OnSetValue(string data, object value) { _pending.Add(new KeyValuePair<string, object>(data, value)); }
-    public override void OnCommit() { foreach (var p in _pending) Values[p.Key] = p.Value; _pending.Clear(); }
-  }
-}";
         const string Code = @"
 namespace Part063 {
   using SourceCode.Framework.Data;
@@ -72,7 +60,6 @@ namespace Part063 {
         public Part063Host()
         {
             Directory.CreateDirectory(_dir);
-            Build("SourceCode.Workflow.Data.Resolvers", Resolvers);
             Build("Part063Code", Code);
             AppDomain.CurrentDomain.AssemblyResolve += Resolve;
         }
@@ -108,6 +95,11 @@ namespace Part063 {
             extender.Execute(context, data);
         }
 
+        static DataFieldPart Field(string name, string scope = "PROCESS")
+        {
+            return new DataFieldPart { DataFieldName = name, Scope = scope };
+        }
+
         static Part063ServerContext KOContext()
         {
             var activity = new ActivityInstance();
@@ -123,20 +115,23 @@ namespace Part063 {
         [Fact]
         public void CodeExtender_RunsTheProcessCodeWithItsContext()
         {
-            var server = new Part063ServerContext { ["name"] = "Ann", ["nameData"] = new RuntimeDataBuilder("part063-values", "name").ToString() };
+            var server = new Part063ServerContext { ProcessInstance = new ProcessInstance(), ["nameData"] = new SourceCode.Workflow.Authoring.SolriVo(Field("Name"), new ValueTypePart("!")).GetGetRuntimeData() };
+            server.ProcessInstance.DataFields.Add(new DataField("Name", "Ann"));
             Run(new CodeExtender(), server, "<Data><WorkflowAssembly>Part063Code</WorkflowAssembly><WorkflowType>Part063.Process</WorkflowType><ContextAssembly>Part063Code</ContextAssembly><ContextType>Part063.Context</ContextType></Data>");
-            Assert.Equal("hello Ann", server["greeting"]);
+            Assert.Equal("hello Ann!", server["greeting"]);
         }
 
         [Fact]
         public void AssemblyExtender_RunsTheStepWithItsResolvedInputs()
         {
-            var server = new Part063ServerContext { ["name"] = "Ann" };
-            var data = "<Data assembly=\"Part063Code\" type=\"Part063.Step\"><Name>" + new RuntimeDataBuilder("part063-values", "name") + "</Name><Note>n1</Note><Target>"
-                + new RuntimeDataBuilder("part063-values", "result") + "</Target></Data>";
+            var server = new Part063ServerContext { ActivityInstanceDestination = new ActivityInstanceDestination() };
+            server.ActivityInstanceDestination.DataFields.Add(new DataField("Name", "Ann"));
+            server.ActivityInstanceDestination.DataFields.Add(new DataField("Result", null));
+            var data = "<Data assembly=\"Part063Code\" type=\"Part063.Step\"><Name>" + Field("Name", "ACTIVITY").GetGetRuntimeData() + "</Name><Note>n1</Note><Target>"
+                + Field("Result", "ACTIVITY").GetSetRuntimeData() + "</Target></Data>";
             Run(new AssemblyExtender(), server, data);
             Assert.Equal("Ann|n1|Name,Note,Target", server["seen"]);
-            Assert.Equal("done", server["result"]);
+            Assert.Equal("done", server.ActivityInstanceDestination.DataFields["Result"].Value);
 
             var skipped = new Part063ServerContext();
             Run(new AssemblyExtender(), skipped, "<Data assembly=\"Part063Code\" type=\"Part063.Process\" />");

@@ -22,7 +22,6 @@ namespace SourceCode.Tests
             e.Action = WordDocumentsEventAction.CreateDocument;
             using (var host = new EventHost(e))
             {
-                host.AddTemplate(@"WordDocuments.CreateDocumentEventItem\EventItem.cs", "class EventItem {}");
                 var item = (CreateDocumentEventItem)e.EventItem;
                 item.OutputFileName = new SolriVo(new ValueTypePart("Offer.docx"));
                 item.ContentType = new SolriVo(new ValueTypePart("Offer"));

@@ -58,6 +58,7 @@ namespace SourceCode.Tests
                 Assert.Contains("from grid", BuildConfiguration.Item(build, "Shared"));
                 Assert.Null(BuildConfiguration.Item(build, "FilterFields"));
                 Assert.Contains("Wizard", BuildConfiguration.Item(build, "WizardXML"));
+                Assert.Equal("EventItem.cs", loaded.Extender.CodeFiles.Single().OriginalFileName);
                 Assert.Equal(new[] { "SourceCode.SmartObjects.Client.dll", "SourceCode.HostClientAPI.dll", "SourceCode.Workflow.SmartWizards.Runtime.dll" }.Select(f => Path.Combine(host.Folder, f)), build.References);
             }
         }

@@ -48,7 +48,6 @@ namespace SourceCode.Tests
             var e = new ReferenceEvent();
             using (var host = new EventHost(e))
             {
-                host.AddTemplate(@"Design.ReferenceEventItem2\EventItem.cs", "class EventItem {}");
                 var step = RuntimeMethodInformation.FromMethodBase(typeof(Part082Counter).GetMethod("Add")).CreateStep(null);
                 step.InstanceCall = "counter";
                 step.Parameters[0].RetrieveField = Field(host.Process, "Amount");

@@ -101,7 +101,13 @@ namespace SourceCode.Workflow.Interop {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {6FBC4408-1428-4FA0-AFF0-09B0145A8BC9}.
+        ///   Looks up a localized string similar to &lt;?xml version=&quot;1.0&quot; encoding=&quot;utf-8&quot;?&gt;
+        ///&lt;Project ToolsVersion=&quot;4.0&quot; DefaultTargets=&quot;Build&quot; xmlns=&quot;http://schemas.microsoft.com/developer/msbuild/2003&quot;&gt;
+        ///  &lt;PropertyGroup&gt;
+        ///    &lt;ProjectGuid&gt;$guid1$&lt;/ProjectGuid&gt;
+        ///    &lt;OutputType&gt;Library&lt;/OutputType&gt;
+        ///    &lt;RootNamespace&gt;$rootnamespace$&lt;/RootNamespace&gt;
+        ///    &lt;AssemblyName&gt;$name$&lt;/AssemblyName&gt; [rest of string was truncated]&quot;;.
         /// </summary>
         internal static string CSProject {
             get {
@@ -410,7 +416,13 @@ namespace SourceCode.Workflow.Interop {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {04FD88A4-56E3-11DE-8A39-0800200C9A66}.
+        ///   Looks up a localized string similar to &lt;?xml version=&quot;1.0&quot; encoding=&quot;utf-8&quot;?&gt;
+        ///&lt;Project ToolsVersion=&quot;4.0&quot; DefaultTargets=&quot;Build&quot; xmlns=&quot;http://schemas.microsoft.com/developer/msbuild/2003&quot;&gt;
+        ///  &lt;PropertyGroup&gt;
+        ///    &lt;ProjectGuid&gt;$guid1$&lt;/ProjectGuid&gt;
+        ///    &lt;OutputType&gt;Library&lt;/OutputType&gt;
+        ///    &lt;RootNamespace&gt;$rootnamespace$&lt;/RootNamespace&gt;
+        ///    &lt;AssemblyName&gt;$name$&lt;/AssemblyName&gt; [rest of string was truncated]&quot;;.
         /// </summary>
         internal static string VBProject {
             get {

@@ -1,0 +1,9 @@
+namespace $rootnamespace$
+{
+    public class $safeitemname$
+    {
+        public void Main($contexttype$ K2)
+        {
+        }
+    }
+}
