@@ -34,13 +34,17 @@ namespace SourceCode.Tests
             object dragged = new FunctionItem(new FunctionPlugin(), typeof(Guid).GetMethod("NewGuid")).DragData;
 
             var part = WizardHelper.DroppedFieldPart(dragged);
-            var wizard = Assert.IsType<FunctionFieldPartWizard>(WizardHelper.CreateFieldPartWizard(wizards, part, activity));
-
             Assert.Equal("NewGuid", ((SourceCode.Workflow.Functions.Design.FunctionFieldPart)part).Name);
-            Assert.Same(activity, wizard.ContextObject);
-            // Its configure page is WPF: where WPF does not load, the wizard cannot take the part.
-            Exception page = Record.Exception(() => wizard.InitializeFieldPart(part));
-            Assert.True(page == null || page is TypeLoadException, page?.ToString());
+
+            // The wizard holds WPF pages: where WPF does not load (Mono), Mono may refuse to make it or it cannot take the part.
+            Exception wpf = Record.Exception(() =>
+            {
+                SolriVoPartWizard wizard = WizardHelper.CreateFieldPartWizard(wizards, part, activity);
+                Assert.Equal(typeof(FunctionFieldPartWizard), wizard.GetType());
+                Assert.Same(activity, wizard.ContainerObject);
+                wizard.InitializeFieldPart(part);
+            });
+            Assert.True(wpf == null || wpf is TypeLoadException && wpf.ToString().Contains("PresentationFramework"), wpf?.ToString());
         }
 
         [Fact]
@@ -61,7 +65,7 @@ namespace SourceCode.Tests
         {
             string old = ConfigurationManager.ConfigurationFolder;
             StudioWizards.Service();
-            ConfigurationManager.ConfigurationFolder = Path.Combine(ConfigurationManager.ConfigurationFolder, "bin", "Debug", "net48");
+            ConfigurationManager.ConfigurationFolder = Path.Combine(Path.GetDirectoryName(ConfigurationManager.FilePath), "bin", "Debug", "net48");
             try
             {
                 FunctionPlugin plugin = new FunctionPlugin();
