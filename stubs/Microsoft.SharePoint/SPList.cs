@@ -98,7 +98,7 @@ namespace Microsoft.SharePoint
             Forms = new SPFormCollection(web.ServerRelativeUrl.TrimEnd('/') + "/" + RootFolderUrl);
         }
 
-        public Guid ID { get; private set; }
+        public Guid ID { get; internal set; }
         public string Title { get; set; }
         public string Description { get; set; }
         public SPWeb ParentWeb { get; private set; }

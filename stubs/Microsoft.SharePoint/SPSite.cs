@@ -1,11 +1,13 @@
 // Stands in for the SharePoint server object model (Microsoft.SharePoint.dll): site collections and
 // webs kept in memory in this process. A site collection is made the first time a URL under a new
-// host is opened; its webs, lists, items, workflow associations and running workflows stay in memory.
+// host is opened, empty or from a site file (Load); its webs, lists, items, workflow associations and
+// running workflows stay in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Web;
+using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -53,6 +55,51 @@ namespace Microsoft.SharePoint
         public SPWeb OpenWeb()
         {
             return RootWeb;
+        }
+
+        /// <summary>
+        /// Fills the site collection at the URL from a site file (stubs/SharePointSite/site.xml), as its
+        /// content database would: the root web's id, content types and lists with their items (numbered
+        /// in the file's order), and from the Workflows element the workflow templates, their
+        /// associations with lists (by title) and the workflows running on the lists' items.
+        /// </summary>
+        public static void Load(string url, string siteFile)
+        {
+            XNamespace ns = "SourceCode.SharePoint.WebServices";
+            XElement file = XElement.Load(siteFile), root = file.Element(ns + "RootWeb");
+            SPSite site = new SPSite(url);
+            SPWeb web = site.RootWeb;
+            web.ID = (Guid?)root.Element(ns + "ID") ?? web.ID;
+            foreach (XElement type in root.Elements(ns + "ContentTypes").Elements())
+                web.ContentTypes.Add(new SPContentType(new SPContentTypeId((string)type.Element(ns + "ID")), (string)type.Element(ns + "Name"), web, null));
+            foreach (XElement element in root.Elements(ns + "Lists").Elements())
+            {
+                SPListTemplateType template;
+                if (!Enum.TryParse((string)element.Element(ns + "BaseTemplate"), out template)) template = SPListTemplateType.GenericList;
+                SPList list = web.Lists[web.Lists.Add((string)element.Element(ns + "Title"), (string)element.Element(ns + "Description"), template)];
+                list.ID = (Guid?)element.Element(ns + "ID") ?? list.ID;
+                foreach (XElement row in element.Elements(ns + "Items").Elements())
+                {
+                    SPListItem item = list.AddItem();
+                    foreach (XElement field in row.Elements(ns + "Fields").Elements())
+                        item[(string)field.Element(ns + "InternalName")] = (string)field.Element(ns + "Value");
+                    item.Update();
+                }
+            }
+            foreach (XElement element in file.Elements("Workflows").Elements("Template"))
+            {
+                Workflow.SPWorkflowTemplate template = new Workflow.SPWorkflowTemplate((Guid)element.Attribute("ID"), (string)element.Attribute("Name"));
+                web.WorkflowTemplates.Add(template);
+                foreach (XElement made in element.Elements("Association"))
+                {
+                    SPList list = web.Lists[(string)made.Attribute("List")];
+                    Workflow.SPWorkflowAssociation association = Workflow.SPWorkflowAssociation.CreateListAssociation(template, (string)made.Attribute("Name"), web.Lists[(string)made.Attribute("TaskList")], web.Lists[(string)made.Attribute("HistoryList")]);
+                    association.Id = (Guid)made.Attribute("ID");
+                    list.AddWorkflowAssociation(association);
+                    foreach (XElement running in made.Elements("Workflow"))
+                        site.WorkflowManager.StartWorkflow(list.GetItemById((int)running.Attribute("Item")), association, null, (Guid)running.Attribute("InstanceID"));
+                }
+            }
         }
 
         /// <summary>Queues a work item (a text payload for the site's timer job) and returns its id.</summary>
@@ -124,7 +171,7 @@ namespace Microsoft.SharePoint
             Locale = CultureInfo.GetCultureInfo("en-US");
         }
 
-        public Guid ID { get; private set; }
+        public Guid ID { get; internal set; }
         public string Title { get; set; }
         public string Url { get; private set; }
         public string ServerRelativeUrl { get; private set; }

@@ -58,7 +58,7 @@ namespace Microsoft.SharePoint.Workflow
             return association;
         }
 
-        public Guid Id { get; private set; }
+        public Guid Id { get; internal set; }
         public Guid BaseId { get; private set; }
         public SPWorkflowTemplate BaseTemplate { get; private set; }
         public Guid ParentAssociationId { get; private set; }
@@ -147,10 +147,15 @@ namespace Microsoft.SharePoint.Workflow
         /// <summary>Starts the association's workflow on the item; the association must be on the item's list or content type.</summary>
         public SPWorkflow StartWorkflow(SPListItem item, SPWorkflowAssociation association, string eventData)
         {
+            return StartWorkflow(item, association, eventData, Guid.NewGuid());
+        }
+
+        internal SPWorkflow StartWorkflow(SPListItem item, SPWorkflowAssociation association, string eventData, Guid instanceId)
+        {
             SPContentType contentType = item.ContentType;
             if (item.ParentList.WorkflowAssociations[association.Id] == null && (contentType == null || contentType.WorkflowAssociations[association.Id] == null))
                 throw new SPException("The workflow association is not available for this item.");
-            SPWorkflow workflow = new SPWorkflow(item, association, eventData, item.ParentList.ParentWeb.CurrentUser.ID);
+            SPWorkflow workflow = new SPWorkflow(instanceId, item, association, eventData, item.ParentList.ParentWeb.CurrentUser.ID);
             item.Workflows.Add(workflow);
             lock (_site.Workflows) _site.Workflows[workflow.InstanceId] = workflow;
             return workflow;
@@ -159,9 +164,9 @@ namespace Microsoft.SharePoint.Workflow
 
     public class SPWorkflow
     {
-        internal SPWorkflow(SPListItem item, SPWorkflowAssociation association, string eventData, int author)
+        internal SPWorkflow(Guid instanceId, SPListItem item, SPWorkflowAssociation association, string eventData, int author)
         {
-            InstanceId = Guid.NewGuid();
+            InstanceId = instanceId;
             ParentItem = item;
             ParentAssociation = association;
             EventData = eventData;

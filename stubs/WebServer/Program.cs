@@ -33,6 +33,12 @@ namespace WebServer
             return (Application)ApplicationHost.CreateApplicationHost(type, virtualPath, copy);
         }
 
+        /// <summary>Gives the SharePoint server object model of this application the site at siteUrl, from its site file.</summary>
+        public void LoadSite(string siteUrl, string siteFile)
+        {
+            Microsoft.SharePoint.SPSite.Load(siteUrl, siteFile);
+        }
+
         public override object InitializeLifetimeService()
         {
             return null;
@@ -104,11 +110,11 @@ namespace WebServer
     internal static class Program
     {
         /// <summary>
-        /// WebServer.exe [url [siteUrl]]: listens on url (http://127.0.0.1:8081/) and serves 061's
-        /// _layouts pages and the process data services of 033 (/SP15) and 074 (/SA), from the
+        /// WebServer.exe [url [siteUrl [siteFile]]]: listens on url (http://127.0.0.1:8081/) and serves
+        /// 061's _layouts pages and the process data services of 033 (/SP15) and 074 (/SA), from the
         /// repository root. Given a SharePoint site's address, the pages are served as that site's own
         /// (their requests carry its address), as one web front end serves a site's _layouts pages and
-        /// its _vti_bin services.
+        /// its _vti_bin services; given its site file too, the pages' server object model holds its content.
         /// </summary>
         private static int Main(string[] args)
         {
@@ -116,6 +122,8 @@ namespace WebServer
             string[] folders = { "/_layouts=061_SourceCodeSharePointWorkflowWebC/site", "/SP15=033_SourceCodeWebDesignerProcessSP15/site", "/SA=074_SourceCodeWebDesignerProcessSA/site" };
             Dictionary<string, Application> applications = folders.Select(f => f.Split('='))
                 .ToDictionary(f => f[0], f => Application.Create(typeof(Application), Path.GetFullPath(f[1]), f[0]), StringComparer.OrdinalIgnoreCase);
+            if (args.Length > 2)
+                applications["/_layouts"].LoadSite(site, Path.GetFullPath(args[2]));
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();

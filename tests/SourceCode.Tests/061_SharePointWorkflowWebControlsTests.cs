@@ -35,7 +35,7 @@ namespace SourceCode.Tests
         }
 
         /// <summary>The text of the form's error label.</summary>
-        private static string Error(string[] page)
+        public static string Error(string[] page)
         {
             return HttpUtility.HtmlDecode(Regex.Match(page[2], "id=\"K2UserControl1_lblError\">(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
         }
@@ -91,7 +91,7 @@ namespace SourceCode.Tests
             return new[] { Error(page), workflows.Count.ToString(), workflows.Select(w => w.EventData).FirstOrDefault() ?? "", page[1] };
         }
 
-        public string[] Task(string siteUrl, bool clientEvent, bool locked)
+        public string[] Task(string siteUrl, bool locked)
         {
             SPWorkflowTemplate template;
             var web = Prepare(siteUrl, true, out template);
@@ -104,7 +104,7 @@ namespace SourceCode.Tests
             task["Status"] = "Not Started";
             task["WorkflowName"] = "Approval";
             task["WorkflowInstanceID"] = workflow.InstanceId.ToString();
-            task["ExtendedProperties"] = "ows_SerialNr='1_1' ows_ActivityInstanceType='MultiInstance'" + (clientEvent ? " ows_ClientEventScheduleVersion='1'" : "");
+            task["ExtendedProperties"] = "ows_SerialNr='1_1' ows_ActivityInstanceType='MultiInstance'";
             task.Update();
             var page = Request(siteUrl + "_layouts/Task.aspx?List=" + tasks.ID + "&ID=" + task.ID + "&Action=Approve");
             Hashtable properties = SPWorkflowTask.GetExtendedPropertiesAsHashtable(task);
@@ -185,12 +185,14 @@ namespace SourceCode.Tests
             Assert.Equal("0", result[1]);
         }
 
+        /// <summary>The web server's pages given the README's site file: its Tasks list holds a client event task of the running Approval workflow.</summary>
         [Fact]
-        public void TaskPage_ClientEventTask_ActionsTheWorklistItemOnTheServer()
+        public void TaskPage_ClientEventTaskOfTheSiteFile_ActionsTheWorklistItemOnTheServer()
         {
-            var result = _host.Task(_site.Url, true, false);
+            _host.LoadSite(_site.Url, Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+            var page = _host.Request(_site.Url + "_layouts/Task.aspx?List=200e085d-aec7-46d5-bebe-fb03cb8460b3&ID=1&Action=Approve");
 
-            Assert.Equal("", result[0]);
+            Assert.Equal("", Part061Pages.Error(page));
             var process = _site.Processes.Single();
             Assert.Equal("Approve", process.ActionResult);
             Assert.True(process.Finished);
@@ -206,7 +208,7 @@ namespace SourceCode.Tests
         [InlineData(true)]
         public void TaskPage_SharePointTask_AltersTheTaskOrQueuesItWhileTheWorkflowIsLocked(bool locked)
         {
-            var result = _host.Task(_site.Url, false, locked);
+            var result = _host.Task(_site.Url, locked);
 
             Assert.Equal("", result[0]);
             Assert.Equal(locked ? "" : "Approve", result[1]);
