@@ -1,8 +1,10 @@
 // Stand-in for a Dynamics CRM 4.0 server: the addresses it answers at, and the organisations, entity
 // metadata and records that the CRM 4.0 SOAP proxies (CrmService, MetadataService,
-// CrmDiscoveryService) read there. Kept in memory.
+// CrmDiscoveryService) read there. Kept in memory; starts with what crm.xml beside this assembly
+// holds, when it is there.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -41,6 +43,53 @@ namespace SourceCode.Workflow.Common.ItemReference.CrmSdk
         private static readonly Dictionary<string, CrmOrganizationData> _organizations = new Dictionary<string, CrmOrganizationData>(StringComparer.OrdinalIgnoreCase);
 
         private static readonly List<string> _urls = new List<string>();
+
+        static CrmServer()
+        {
+            string path = Path.Combine(Path.GetDirectoryName(new Uri(typeof(CrmServer).Assembly.CodeBase).LocalPath), "crm.xml");
+            if (File.Exists(path))
+                Load(XElement.Load(path));
+        }
+
+        /// <summary>
+        /// Adds the server's addresses (url) and organisations: their entities (name, label,
+        /// customizable, child, primaryKey), the entities' attributes (name, label, type,
+        /// requiredLevel) and records (one element per record, named after its entity, its
+        /// attributes the values).
+        /// </summary>
+        private static void Load(XElement server)
+        {
+            foreach (XElement url in server.Elements("url"))
+                _urls.Add(url.Value);
+            foreach (XElement element in server.Elements("organization"))
+            {
+                CrmOrganizationData organization = new CrmOrganizationData((string)element.Attribute("name"), (string)element.Attribute("friendlyName"));
+                organization.Entities.AddRange(element.Elements("entity").Select(e => new Metadata.EntityMetadata
+                {
+                    LogicalName = (string)e.Attribute("name"),
+                    DisplayName = Label(e),
+                    IsCustomizable = new Metadata.CrmBoolean { Value = (bool?)e.Attribute("customizable") ?? false },
+                    IsChildEntity = new Metadata.CrmBoolean { Value = (bool?)e.Attribute("child") ?? false },
+                    PrimaryKey = (string)e.Attribute("primaryKey"),
+                    Attributes = e.Elements("attribute").Select(a => new Metadata.AttributeMetadata
+                    {
+                        LogicalName = (string)a.Attribute("name"),
+                        DisplayName = Label(a),
+                        AttributeType = new Metadata.CrmAttributeType { Value = (Metadata.AttributeType)Enum.Parse(typeof(Metadata.AttributeType), (string)a.Attribute("type") ?? "String") },
+                        RequiredLevel = new Metadata.CrmAttributeRequiredLevel { Value = (Metadata.AttributeRequiredLevel)Enum.Parse(typeof(Metadata.AttributeRequiredLevel), (string)a.Attribute("requiredLevel") ?? "None") }
+                    }).ToArray()
+                }));
+                foreach (XElement record in element.Elements("records").Elements())
+                    organization.AddRecord(record.Name.LocalName, record.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value));
+                _organizations[organization.Name] = organization;
+            }
+        }
+
+        private static Metadata.CrmLabel Label(XElement element)
+        {
+            string label = (string)element.Attribute("label");
+            return new Metadata.CrmLabel { UserLocLabel = label == null ? null : new Metadata.LocLabel { Label = label } };
+        }
 
         public static IDictionary<string, CrmOrganizationData> Organizations
         {

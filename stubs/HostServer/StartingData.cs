@@ -1,7 +1,9 @@
 // Stands in for what a host server holds when it starts: HostServer.exe's optional data file (an
 // XML-serialized StartingData, see data.xml beside this file), loaded into the Store: deployed
 // processes, their instances, worklist, errors and code, string tables, destination queues,
-// domains, users and groups, zones; the environment library; event-bus records; the update history.
+// domains, users and groups, zones; the environment library; service instances with the rows of their
+// service objects, and SmartObjects; event-bus records; the update history.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -31,6 +33,12 @@ namespace HostServer
         /// <summary>The environment library, in the form EnvironmentSettingsServer keeps it; it replaces the default one.</summary>
         [XmlAnyElement("library")]
         public XmlElement Library;
+        /// <summary>Service instances (name, guid, serviceconfig), each serviceobject with the rows it holds (a row's attributes are its values).</summary>
+        [XmlAnyElement("serviceinstance")]
+        public XmlElement[] ServiceInstances = new XmlElement[0];
+        /// <summary>SmartObject definitions, in the form the SmartObject servers give them.</summary>
+        [XmlAnyElement("smartobject")]
+        public XmlElement[] SmartObjects = new XmlElement[0];
         public List<CustomEvent> CustomEvents = new List<CustomEvent>();
         public List<EventPolicyMapping> EventPolicyMappings = new List<EventPolicyMapping>();
         public List<ServerUpdate> ServerUpdates = new List<ServerUpdate>();
@@ -63,6 +71,15 @@ namespace HostServer
                     .Concat(workflow.CodeItems.Select(c => c.ID)).Concat(workflow.DestQueues.Select(q => q.ID)).DefaultIfEmpty().Max());
                 if (data.Library != null)
                     store.Items[EnvironmentSettingsServer.LibraryKey] = XElement.Parse(data.Library.OuterXml);
+                foreach (var instance in data.ServiceInstances.Select(e => XElement.Parse(e.OuterXml)))
+                {
+                    var guid = (Guid)instance.Attribute("guid");
+                    store.ServiceInstances[guid] = new ServiceInstanceRecord { Guid = guid, Name = (string)instance.Attribute("name"), DisplayName = (string)instance.Attribute("name"), Config = instance.Element("serviceconfig") };
+                    foreach (var serviceObject in instance.Elements("serviceobject"))
+                        store.GetRows(guid, (string)serviceObject.Attribute("name")).AddRange(serviceObject.Elements("row").Select(r => r.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value)));
+                }
+                foreach (var definition in data.SmartObjects.Select(e => XElement.Parse(e.OuterXml)))
+                    store.SmartObjects.Add(new SmartObjectRecord { Guid = (Guid)definition.Attribute("guid"), Name = (string)definition.Attribute("name"), Versions = { definition } });
                 var eventBus = (EventBusData)store.Items["EventBus"];
                 eventBus.CustomEvents.AddRange(data.CustomEvents);
                 eventBus.EventPolicyMappings.AddRange(data.EventPolicyMappings);

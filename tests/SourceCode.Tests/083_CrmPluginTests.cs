@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using SourceCode.Configuration;
 using SourceCode.MelneLin;
 using SourceCode.MelneLin.Common;
-using SourceCode.Workflow.Common.ItemReference.CrmSdk;
 using Xunit;
 
 namespace SourceCode.Tests
@@ -52,11 +51,9 @@ namespace SourceCode.Tests
         [Fact]
         public void ObjectBrowserShowsCrmServersOfTheEnvironmentAndTheirOrganisations()
         {
-            string organization = "org" + Guid.NewGuid().ToString("N");
-            CrmServer.Organizations[organization] = new CrmOrganizationData(organization, "Contoso");
-            CrmServer.Urls.Add("http://127.0.0.1:5555/");
-            AddEnvironmentField(_server, "SourceCode.Workflow.Plugins.Crm.CrmServerField, SourceCode.Workflow.Plugins.Crm", "CRM", "URL=http://127.0.0.1:5555/;Organization=" + organization);
-            AddEnvironmentField(_server, "SourceCode.Workflow.Plugins.Crm.CrmServerField, SourceCode.Workflow.Plugins.Crm", "Old CRM", "URL=http://127.0.0.1:9/;Organization=" + organization);
+            // The stand-in host server's data file names the CRM server that the CRM stand-in's crm.xml holds.
+            HostServer.StartingData.Load(_server, Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), "stubs", "HostServer", "data.xml"));
+            AddEnvironmentField(_server, "SourceCode.Workflow.Plugins.Crm.CrmServerField, SourceCode.Workflow.Plugins.Crm", "Old CRM", "URL=http://127.0.0.1:9/;Organization=Contoso");
 
             using (frmMelneLin form = StartStudio(_folder, _server, "CrmServerBrowser", "SourceCode.Workflow.Plugins.Crm.CrmServerBrowserPlugin, SourceCode.Workflow.Plugins.Crm"))
             {
@@ -64,11 +61,11 @@ namespace SourceCode.Tests
                 TreeNode root = Assert.Single(tree.Nodes.Cast<TreeNode>());
                 Assert.Equal("CRM Servers", root.Text);
                 root.Expand();
-                Assert.Equal(new[] { "http://127.0.0.1:5555/", "http://127.0.0.1:9/" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "http://localhost:5555/", "http://127.0.0.1:9/" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 TreeNode crm = root.Nodes[0];
                 crm.Expand();
-                TreeNode org = crm.Nodes.Cast<TreeNode>().Single(n => n.Text == organization);
-                Assert.Equal("Contoso", org.ToolTipText);
+                TreeNode org = crm.Nodes.Cast<TreeNode>().Single(n => n.Text == "Contoso");
+                Assert.Equal("Contoso Ltd", org.ToolTipText);
                 Assert.Equal(0, org.Nodes.Count);
                 // No CRM server answers at the other address: it has no organisations.
                 root.Nodes[1].Expand();
