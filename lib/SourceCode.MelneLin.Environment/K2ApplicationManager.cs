@@ -247,6 +247,7 @@ namespace SourceCode.MelneLin
             K2SolutionExplorer explorer = GetService(typeof(ISolutionExplorer)) as K2SolutionExplorer;
             ProjectFolder folder = explorer == null ? null : explorer.SelectedFolder;
             bool created = template.Create(itemName, folder == null ? project.FolderPath : folder.FolderPath, folder);
+            MakeRelative(project.FolderPath, project);
             ShowProject(project);
             return created;
         }
@@ -289,6 +290,16 @@ namespace SourceCode.MelneLin
         {
             Uri folderUri = new Uri(Path.GetFullPath(folder) + Path.DirectorySeparatorChar);
             return Uri.UnescapeDataString(folderUri.MakeRelativeUri(new Uri(Path.GetFullPath(file))).ToString());
+        }
+
+        /// <summary>Items a template added with their full path are named relative to the project folder, as the project file keeps them.</summary>
+        private static void MakeRelative(string projectFolder, ProjectFolder folder)
+        {
+            foreach (ProjectFile item in folder.Files)
+                if (Path.IsPathRooted(item.FileName))
+                    item.FileName = MakeRelative(projectFolder, item.FileName);
+            foreach (ProjectFolder sub in folder.Folders)
+                MakeRelative(projectFolder, sub);
         }
 
         /// <summary>Writes the active project, after the open designers have put their changes in their items.</summary>

@@ -101,6 +101,20 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void NewItemFromAUserTemplateIsSavedRelativeToTheProjectAndReopensAtItsRoot()
+        {
+            Project project = new Project("Orders", _folder);
+            project.Save();
+            Manager.Open(project.FullFileName);
+            Assert.True(Manager.NewItem(Manager.Templates.Single(t => t.PreviewTitle == _template), "Approve"));
+            Manager.Save();
+
+            Manager.Open(project.FullFileName);
+            Assert.Empty(_form.K2Env.ActiveProject.Folders);
+            Assert.Equal("Approve.kprx", Assert.Single(_form.K2Env.ActiveProject.Files).FileName);
+        }
+
+        [Fact]
         public void BlankTemplateSavesAProcessThatTheProjectOpensAgain()
         {
             Project project = new Project("Orders", _folder);
