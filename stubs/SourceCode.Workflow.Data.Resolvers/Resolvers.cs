@@ -1,17 +1,20 @@
 // Stand-in for the workflow server's SourceCode.Workflow.Data.Resolvers assembly: the resolvers that
 // turn the run-time data written by the design-time field parts (lib/SourceCode.Workflow.Authoring,
 // FieldParts.cs, and the SolriVo that joins them) into values. They read and write the context the
-// extender is given: its ProcessInstance (folio, process data and XML fields) and its
-// ActivityInstanceDestination (activity data and XML fields, the destination user).
+// extender is given: its named values, its ProcessInstance (folio, originator, process data and XML
+// fields) and its ActivityInstanceDestination (activity data and XML fields, the destination user).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml;
 using SourceCode.Framework.Data;
 using SourceCode.KO;
+using SourceCode.Workflow.Authoring;
 using SourceCode.Workflow.Design;
 
 [assembly: AssemblyVersion("4.0.0.0")]
@@ -178,7 +181,12 @@ namespace SourceCode.Workflow.Data.Resolvers
         }
     }
 
-    /// <summary>A property of the process instance, named by the WorkflowContextProperty without its "Property" ending (FolioProperty: Folio).</summary>
+    /// <summary>
+    /// A WorkflowContextProperty: the context's own value of that name (its property, or its entry
+    /// when the context is a dictionary of named values), else the process instance's property
+    /// named without the "Process"/"WorkFlowItemContextProcess" start or "Property" end
+    /// (FolioProperty, ProcessFolio: Folio; ProcessOriginator: Originator). A user gives its FQN.
+    /// </summary>
     public class WorkflowContextResolver : RuntimeDataResolverBase
     {
         public WorkflowContextResolver()
@@ -193,12 +201,40 @@ namespace SourceCode.Workflow.Data.Resolvers
 
         public override object OnGetValue(string data)
         {
-            string name = data.EndsWith("Property", StringComparison.Ordinal) ? data.Substring(0, data.Length - "Property".Length) : data;
-            PropertyInfo property = typeof(ProcessInstance).GetProperty(name);
-            ProcessInstance instance = ServerContext.Get<ProcessInstance>(ResolverManager.Context);
-            if (property == null || instance == null)
+            object context = ResolverManager.Context;
+            IDictionary values = context as IDictionary;
+            PropertyInfo own = context.GetType().GetProperty(data);
+            PropertyInfo property = own ?? typeof(ProcessInstance).GetProperty(Regex.Replace(data, "^(WorkFlowItemContext)?Process|Property$", ""));
+            object owner = own != null ? context : ServerContext.Get<ProcessInstance>(context);
+            if ((values == null || !values.Contains(data)) && (property == null || owner == null))
                 throw new InvalidOperationException(string.Format("The context gives no '{0}'.", data));
-            return property.GetValue(instance, null);
+            object value = values != null && values.Contains(data) ? values[data] : property.GetValue(owner, null);
+            return value is User ? ((User)value).FQN : value;
+        }
+    }
+
+    /// <summary>
+    /// A DecoratorPart: &lt;Decorator Options="..." [Separator="..."]&gt;run-time data of its part&lt;/Decorator&gt;;
+    /// the part's value with the options applied (DecoratorPart.Decorate), each item of a list value
+    /// decorated and the items joined.
+    /// </summary>
+    public class DecoratorResolver : RuntimeDataResolverBase
+    {
+        public override string Id
+        {
+            get { return DecoratorPart.DecoratorResolverId; }
+        }
+
+        public override object OnGetValue(string data)
+        {
+            XmlElement root = ServerContext.Element(data);
+            DecoratorPart decorator = new DecoratorPart(null, (DecoratorPartOptions)int.Parse(root.GetAttribute("Options"), CultureInfo.InvariantCulture),
+                root.HasAttribute("Separator") ? root.GetAttribute("Separator") : null);
+            object value = root.InnerText.Length == 0 ? null : ResolverManager.GetValue(root.InnerText);
+            IEnumerable list = value is string ? null : value as IEnumerable;
+            if (list == null)
+                return decorator.Decorate(value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture));
+            return string.Concat(list.Cast<object>().Select(item => decorator.Decorate(Convert.ToString(item, CultureInfo.InvariantCulture))).DefaultIfEmpty(decorator.Decorate(string.Empty)));
         }
     }
 

@@ -138,6 +138,20 @@ namespace Part063 {
             Assert.Empty(skipped);
         }
 
+        [Fact]
+        public void CodeExtender_ResolvesContextPropertiesAndDecoratedFields()
+        {
+            var nameData = new SourceCode.Workflow.Authoring.SolriVo(new WorkflowContextFieldPart(WorkflowContextProperty.ProcessName), new ValueTypePart(" "),
+                new WorkflowContextFieldPart(WorkflowContextProperty.ProcessOriginator), new SourceCode.Workflow.Authoring.DecoratorPart(Field("Name"),
+                SourceCode.Workflow.Authoring.DecoratorPartOptions.Brackets | SourceCode.Workflow.Authoring.DecoratorPartOptions.Quotes)).GetGetRuntimeData();
+            var server = KOContext();
+            server["ProcessName"] = "Orders";
+            server["nameData"] = nameData;
+            server.ProcessInstance.DataFields.Add(new DataField("Name", "Ann"));
+            Run(new CodeExtender(), server, "<Data><WorkflowAssembly>Part063Code</WorkflowAssembly><WorkflowType>Part063.Process</WorkflowType><ContextAssembly>Part063Code</ContextAssembly><ContextType>Part063.Context</ContextType></Data>");
+            Assert.Equal("hello Orders LBL:DOMAIN\\ann[\"Ann\"]", server["greeting"]);
+        }
+
         [Theory]
         [InlineData(typeof(InteropCodeExtender), "<Data><WorkflowAssembly>Part063Code</WorkflowAssembly><WorkflowType>Part063.Legacy</WorkflowType></Data>")]
         [InlineData(typeof(K2_2003Extender), "Part063Code,Part063.Legacy")]
