@@ -1,5 +1,6 @@
 // Stands in for the SharePoint server object model (Microsoft.SharePoint.dll): lists, list items,
-// fields, forms and content types, kept in memory. A field exists on a list once a value is set for it.
+// fields, forms and content types, kept in memory. A field exists on a list once a value is set for it;
+// a list has the content type its items carry (Item, or Document in a library).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,7 +94,11 @@ namespace Microsoft.SharePoint
             foreach (string field in new[] { "ID", "Title", "ContentTypeId" }) Fields.Add(field);
             if (BaseType == SPBaseType.DocumentLibrary) Fields.Add("FileLeafRef");
             Items = new SPListItemCollection();
-            ContentTypes = new SPContentTypeCollection();
+            // The content type its items carry, as the list's child of the web's (id: the parent's, "00", a GUID).
+            string itemType = BaseType == SPBaseType.DocumentLibrary ? "Document" : "Item";
+            SPContentType parent = web.ContentTypes[itemType];
+            string parentId = parent != null ? parent.Id.ToString() : itemType == "Item" ? "0x01" : "0x0101";
+            ContentTypes = new SPContentTypeCollection { new SPContentType(new SPContentTypeId(parentId + "00" + Guid.NewGuid().ToString("N")), itemType, web, parent) };
             WorkflowAssociations = new Workflow.SPWorkflowAssociationCollection();
             Forms = new SPFormCollection(web.ServerRelativeUrl.TrimEnd('/') + "/" + RootFolderUrl);
         }

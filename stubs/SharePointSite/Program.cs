@@ -1,5 +1,6 @@
 // Stands in for a SharePoint server: starts the in-memory site with its _vti_bin SOAP services.
 using System;
+using System.Threading;
 
 namespace SharePointSite
 {
@@ -16,8 +17,8 @@ namespace SharePointSite
                 if (args.Length > 1)
                     site.Load(args[1]);
                 site.Start();
-                Console.WriteLine("SharePoint site stand-in listening on " + site.Url + " (Enter stops it)");
-                Console.ReadLine();
+                Console.WriteLine("SharePoint site stand-in listening on " + site.Url + " until stopped");
+                Thread.Sleep(Timeout.Infinite);
             }
             return 0;
         }

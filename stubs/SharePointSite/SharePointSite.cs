@@ -62,7 +62,6 @@ namespace SharePointSite
         private readonly object _lock = new object();
         private readonly HttpListener _listener = new HttpListener();
         private Thread _thread;
-        private int _nextItemId = 1;
 
         public string Url { get; private set; }
         public string Version = "14.0.0.0";
@@ -220,14 +219,20 @@ namespace SharePointSite
             HttpListenerRequest request = context.Request;
             if (request.HttpMethod != "POST")
             {
-                // A stored file, else a plain page for the site address (the forms sign-in probe reads its headers).
+                // A stored file, else a plain page for a web's address (the forms sign-in probe reads its headers), else not found.
                 byte[] content;
+                K2SPWeb web;
                 lock (_lock)
+                {
                     Files.TryGetValue(Key(Url.TrimEnd('/') + request.Url.AbsolutePath), out content);
+                    web = AllWebs().FirstOrDefault(w => w.ServerRelativeUrl.TrimEnd('/') == request.Url.AbsolutePath.TrimEnd('/'));
+                }
                 if (content != null)
                     Write(context.Response, 200, "application/octet-stream", content);
+                else if (web != null)
+                    Write(context.Response, 200, "text/html", "<html><body>" + web.Title + "</body></html>");
                 else
-                    Write(context.Response, 200, "text/html", "<html><body>" + RootWeb.Title + "</body></html>");
+                    Write(context.Response, 404, "text/html", "<html><body>404 NOT FOUND</body></html>");
                 return;
             }
             string path = request.Url.AbsolutePath;
@@ -905,7 +910,7 @@ namespace SharePointSite
         private K2SPListItem AddItem(K2SPList list, K2SPField[] fields)
         {
             K2SPField title = fields.FirstOrDefault(f => f.InternalName == "Title" || f.Title == "Title");
-            K2SPListItem item = new K2SPListItem { ID = _nextItemId++, UniqueID = Guid.NewGuid(), Fields = fields, Title = title == null ? null : title.Value };
+            K2SPListItem item = new K2SPListItem { ID = (list.Items ?? new K2SPListItem[0]).Select(i => i.ID).DefaultIfEmpty().Max() + 1, UniqueID = Guid.NewGuid(), Fields = fields, Title = title == null ? null : title.Value };
             list.Items = (list.Items ?? new K2SPListItem[0]).Concat(new[] { item }).ToArray();
             list.ItemCount = list.Items.Length;
             return item;

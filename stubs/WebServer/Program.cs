@@ -127,7 +127,7 @@ namespace WebServer
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();
-            Console.WriteLine("Web server listening on " + url + ", serving " + string.Join(", ", folders) + " (Enter stops it)");
+            Console.WriteLine("Web server listening on " + url + ", serving " + string.Join(", ", folders) + " until stopped");
             ThreadPool.QueueUserWorkItem(_ =>
             {
                 while (listener.IsListening)
@@ -138,9 +138,7 @@ namespace WebServer
                     ThreadPool.QueueUserWorkItem(__ => Serve(applications, site, context));
                 }
             });
-            Console.ReadLine();
-            listener.Stop();
-            foreach (Application application in applications.Values) application.Dispose();
+            Thread.Sleep(Timeout.Infinite);
             return 0;
         }
 

@@ -195,6 +195,20 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AddK2WorkflowListItem_OnTheSiteFile_NumbersTheItemAfterTheItemsLoaded()
+        {
+            using (var site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/"))
+            {
+                site.Load(Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), "stubs", "SharePointSite", "site.xml"));
+                site.Start();
+                using (var integration = new WorkflowIntegration(site.Url))
+                    integration.AddK2WorkflowListItem(site.Url, @"Orders\Approval", "localhost:5252", "localhost:5555", "Orders", site.Url, "Order", "ItemAdded", "", "", "ASPX", true, null);
+
+                Assert.Equal(new[] { 1, 2 }, site.RootWeb.Lists.Single(l => l.Title == "_" + site.RootWeb.ID).Items.Select(i => i.ID));
+            }
+        }
+
+        [Fact]
         public void ExternalListAndFolderDelete_ReachTheSite()
         {
             var browser = new Browser(_site.Url);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using ClosedXML.Excel;
 using SourceCode.Workflow.Functions.ExcelServices;
 using Xunit;
@@ -68,6 +69,19 @@ namespace SourceCode.Tests
                 site.Start();
 
                 Assert.Equal("12.00", ExcelServicesFunctions.GetCell(site.Url + "Shared Documents/Prices.xlsx", "Prices", "B4", false));
+            }
+        }
+
+        [Fact]
+        public void AWorkbookMissingFromTheSharePointSiteIsReportedNotFound()
+        {
+            using (var site = new SharePointSite.SharePointSite("http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/"))
+            {
+                site.Load(Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), "stubs", "SharePointSite", "site.xml"));
+                site.Start();
+
+                var error = Assert.Throws<WebException>(() => ExcelServicesFunctions.GetCell(site.Url + "Shared Documents/Missing.xlsx", "Prices", "B4", false));
+                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)error.Response).StatusCode);
             }
         }
     }

@@ -203,6 +203,17 @@ namespace SourceCode.Tests
             Assert.Equal(new[] { "GetWorkListSharedUsers", "GetK2WorkListItem", "ActionWFIntegrationWorklistItem" }, _site.Calls.Select(c => c.Method));
         }
 
+        /// <summary>The web server's pages given the README's site file, with a TemplateID on neither the Orders list nor its items' content type.</summary>
+        [Fact]
+        public void InstantiationPage_TemplateNotOnTheListOfTheSiteFile_ShowsThatTheWorkflowIsNotFound()
+        {
+            _host.LoadSite(_site.Url, Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+            var error = Part061Pages.Error(_host.Request(_site.Url + "_layouts/Instantiation.aspx?List=02c4ffb3-b9a2-458d-88a5-639aa52200d8&ID=1&TemplateID=" + Guid.NewGuid()));
+
+            Assert.Contains("The requested workflow could not be found.", error);
+            Assert.DoesNotContain("NullReferenceException", error);
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
