@@ -71,14 +71,14 @@ namespace HostServer
                     .Concat(workflow.CodeItems.Select(c => c.ID)).Concat(workflow.DestQueues.Select(q => q.ID)).DefaultIfEmpty().Max());
                 if (data.Library != null)
                     store.Items[EnvironmentSettingsServer.LibraryKey] = XElement.Parse(data.Library.OuterXml);
-                foreach (var instance in data.ServiceInstances.Select(e => XElement.Parse(e.OuterXml)))
+                foreach (var instance in (data.ServiceInstances ?? new XmlElement[0]).Select(e => XElement.Parse(e.OuterXml)))
                 {
                     var guid = (Guid)instance.Attribute("guid");
                     store.ServiceInstances[guid] = new ServiceInstanceRecord { Guid = guid, Name = (string)instance.Attribute("name"), DisplayName = (string)instance.Attribute("name"), Config = instance.Element("serviceconfig") };
                     foreach (var serviceObject in instance.Elements("serviceobject"))
                         store.GetRows(guid, (string)serviceObject.Attribute("name")).AddRange(serviceObject.Elements("row").Select(r => r.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value)));
                 }
-                foreach (var definition in data.SmartObjects.Select(e => XElement.Parse(e.OuterXml)))
+                foreach (var definition in (data.SmartObjects ?? new XmlElement[0]).Select(e => XElement.Parse(e.OuterXml)))
                     store.SmartObjects.Add(new SmartObjectRecord { Guid = (Guid)definition.Attribute("guid"), Name = (string)definition.Attribute("name"), Versions = { definition } });
                 var eventBus = (EventBusData)store.Items["EventBus"];
                 eventBus.CustomEvents.AddRange(data.CustomEvents);

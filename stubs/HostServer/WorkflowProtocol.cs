@@ -491,7 +491,7 @@ namespace HostServer
             foreach (var error in errors)
             {
                 call.Answer.AddInt64(error.ID);
-                call.Answer.AddInt64(0);
+                call.Answer.AddInt64(error.TypeID);
                 call.Answer.AddString("Error");
                 call.Answer.AddString(error.Description);
                 call.Answer.AddDateTime(error.Date);
@@ -499,7 +499,7 @@ namespace HostServer
                 call.Answer.AddString(error.Item);
                 call.Answer.AddInt64(error.CodeID);
                 call.Answer.AddInt64(error.ProcInstID);
-                call.Answer.AddInt64(0);
+                call.Answer.AddInt64(error.ObjectID);
             }
         }
 

@@ -88,6 +88,8 @@ namespace HostServer
         /// <summary>An IPC error's call: the server, port, connection string and process it went to.</summary>
         public string IPCServer, IPCConnectionString, IPCProcess;
         public int IPCPort;
+        /// <summary>The error's kind (20 IPC send, 21 IPC return, ...) and the id its IPC call is read by (the error keeps the call, so its own ID; 0 when it has none).</summary>
+        public int TypeID, ObjectID;
     }
 
     /// <summary>A piece of process code (the code an error names by its CodeID).</summary>

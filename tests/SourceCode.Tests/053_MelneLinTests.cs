@@ -194,6 +194,7 @@ namespace SourceCode.Tests
         {
             using (var server = HostServer.HostServer.Start(0))
             {
+                HostServer.StartingData.Load(server, Path.Combine(Part061SharePointWorkflowWebControlsTests.Root(), "stubs", "HostServer", "data.xml"));
                 File.WriteAllText(ConfigurationManager.FilePath, "<configuration><appSettings><add key='HostServer' value='Host=localhost;Port=" + server.Port + ";Integrated=True;IsPrimaryLogin=True'/></appSettings><environments><environment name='K2Environment'/></environments></configuration>");
                 ConfigurationManager.FilePath = ConfigurationManager.FilePath;
                 Part018LegacyUpgradeTests.TemplatesConfig(Path.Combine(_folder, "MelneLin.config"));

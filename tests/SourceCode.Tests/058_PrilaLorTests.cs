@@ -129,6 +129,22 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AnIPCErrorOfTheLogLoadsItsCallDetails()
+        {
+            var instance = Start("LR-007", "CORP\\joe");
+            _workflow.Errors.Add(new WfError { ID = 8, TypeID = 20, ObjectID = 8, ProcInstID = instance.ID, ProcSetID = _workflow.ProcessSets[0].ID, Date = DateTime.Now, IPCServer = "wf2", IPCPort = 5253, IPCProcess = @"HR\Archive" });
+            var profile = new ErrorProfile { Name = "All", ProcessSetID = _workflow.ProcessSets[0].ID };
+            var item = _manager.GetErrorLogs(_manager.CreateErrorProfile(ref profile)).Cast<ErrorLogItem>().Single();
+
+            item.LoadIPCErrorDetails(_manager);
+            item.LoadIPCReturnErrorDetails(_manager);
+
+            Assert.Equal(20, item.TypeID);
+            Assert.Equal(new object[] { "wf2", 5253, @"HR\Archive" }, new object[] { item.IPCErrorDetails.Server, item.IPCErrorDetails.Port, item.IPCErrorDetails.Process });
+            Assert.Equal("wf2", item.IPCReturnErrorDetails.Server);
+        }
+
+        [Fact]
         public void Worklist_ListRedirectAndRelease()
         {
             Start("LR-004", "CORP\\joe");
