@@ -134,8 +134,9 @@ namespace Microsoft.SharePoint
 
         internal void Save(SPListItem item)
         {
-            if (item.ID != 0) return;
-            item.ID = _nextId++;
+            if (Items.Contains(item)) return;
+            if (item.ID == 0) item.ID = _nextId;
+            _nextId = Math.Max(_nextId, item.ID + 1);
             Items.Add(item);
         }
 

@@ -59,8 +59,8 @@ namespace Microsoft.SharePoint
 
         /// <summary>
         /// Fills the site collection at the URL from a site file (stubs/SharePointSite/site.xml), as its
-        /// content database would: the root web's id, content types and lists with their items (numbered
-        /// in the file's order), and from the Workflows element the workflow templates, their
+        /// content database would: the root web's id, content types and lists with their items (with the
+        /// file's ids), and from the Workflows element the workflow templates, their
         /// associations with lists (by title) and the workflows running on the lists' items.
         /// </summary>
         public static void Load(string url, string siteFile)
@@ -70,8 +70,14 @@ namespace Microsoft.SharePoint
             SPSite site = new SPSite(url);
             SPWeb web = site.RootWeb;
             web.ID = (Guid?)root.Element(ns + "ID") ?? web.ID;
-            foreach (XElement type in root.Elements(ns + "ContentTypes").Elements())
-                web.ContentTypes.Add(new SPContentType(new SPContentTypeId((string)type.Element(ns + "ID")), (string)type.Element(ns + "Name"), web, null));
+            // Each type inherits from the type its id extends (Document 0x0101 from Item 0x01), up to System (0x), the root.
+            if (web.ContentTypes[new SPContentTypeId("0x")] == null) web.ContentTypes.Add(new SPContentType(new SPContentTypeId("0x"), "System", web, null));
+            foreach (XElement type in root.Elements(ns + "ContentTypes").Elements().OrderBy(t => ((string)t.Element(ns + "ID")).Length))
+            {
+                SPContentTypeId id = new SPContentTypeId((string)type.Element(ns + "ID"));
+                SPContentType parent = web.ContentTypes.Where(c => id.ToString().StartsWith(c.Id.ToString())).OrderBy(c => c.Id.ToString().Length).Last();
+                if (!parent.Id.Equals(id)) web.ContentTypes.Add(new SPContentType(id, (string)type.Element(ns + "Name"), web, parent));
+            }
             foreach (XElement element in root.Elements(ns + "Lists").Elements())
             {
                 SPListTemplateType template;
@@ -81,6 +87,7 @@ namespace Microsoft.SharePoint
                 foreach (XElement row in element.Elements(ns + "Items").Elements())
                 {
                     SPListItem item = list.AddItem();
+                    item.ID = (int?)row.Element(ns + "ID") ?? 0;
                     foreach (XElement field in row.Elements(ns + "Fields").Elements())
                         item[(string)field.Element(ns + "InternalName")] = (string)field.Element(ns + "Value");
                     item.Update();

@@ -135,7 +135,9 @@ namespace WebServer
                     HttpListenerContext context;
                     try { context = listener.GetContext(); }
                     catch (Exception) { return; }
-                    ThreadPool.QueueUserWorkItem(__ => Serve(applications, site, context));
+                    // A thread of its own for each request: on Mono the thread abort of a page's Response.End
+                    // (a redirect) can come again on the thread's next request, as an empty 500.
+                    new Thread(() => Serve(applications, site, context)).Start();
                 }
             });
             Thread.Sleep(Timeout.Infinite);

@@ -91,6 +91,15 @@ namespace SourceCode.Tests
             return new[] { Error(page), workflows.Count.ToString(), workflows.Select(w => w.EventData).FirstOrDefault() ?? "", page[1] };
         }
 
+        /// <summary>Associates the site file's process with the web's content type Item through the page: the page's error, the type's associations and their data.</summary>
+        public string[] ContentTypeAssociation(string siteUrl, string siteFile)
+        {
+            LoadSite(siteUrl, siteFile);
+            var page = Submit(siteUrl + "_layouts/Association.aspx?ctype=0x01&WorkflowDefinition=73677144-5d44-423e-86a2-1345adae29e3&WorkflowName=Review&TaskList=Tasks&HistoryList=Workflow%20History", "Check", "OkButton", "ok");
+            var associations = new SPSite(siteUrl).RootWeb.ContentTypes[new SPContentTypeId("0x01")].WorkflowAssociations;
+            return new[] { Error(page), string.Join("|", associations.Select(a => a.Name)), string.Join("|", associations.Select(a => a.AssociationData)) };
+        }
+
         public string[] Task(string siteUrl, bool locked)
         {
             SPWorkflowTemplate template;
@@ -212,6 +221,37 @@ namespace SourceCode.Tests
 
             Assert.Contains("The requested workflow could not be found.", error);
             Assert.DoesNotContain("NullReferenceException", error);
+        }
+
+        /// <summary>The site file's web content type Item inherits from System, so the page reads the web's integration items and asks the server for the process.</summary>
+        [Fact]
+        public void AssociationPage_WebContentTypeOfTheSiteFile_AssociatesTheProcessWithTheContentType()
+        {
+            var result = _host.ContentTypeAssociation(_site.Url, Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+
+            Assert.Equal("", result[0]);
+            Assert.Equal("Review", result[1]);
+            Assert.Contains("<Name>Amount</Name><Value>250</Value>", result[2]);
+        }
+
+        /// <summary>A site file whose Orders items are 5 and 9, with the workflow running on item 5: the pages' object model keeps the file's ids.</summary>
+        [Fact]
+        public void InstantiationPage_ItemIdsOfTheSiteFile_OpensTheItem()
+        {
+            var site = System.Xml.Linq.XDocument.Load(Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+            var item = site.Descendants().Single(e => e.Name.LocalName == "Value" && e.Value == "Order 7").Parent.Parent.Parent;
+            item.Elements().Single(e => e.Name.LocalName == "ID").Value = "9";
+            item.AddBeforeSelf(new System.Xml.Linq.XElement(item));
+            item.Parent.Elements().First().Elements().Single(e => e.Name.LocalName == "ID").Value = "5";
+            site.Descendants("Workflow").Single().SetAttributeValue("Item", "5");
+            string file = Path.GetTempFileName();
+            site.Save(file);
+            _host.LoadSite(_site.Url, file);
+            File.Delete(file);
+            var page = _host.Request(_site.Url + "_layouts/Instantiation.aspx?List=02c4ffb3-b9a2-458d-88a5-639aa52200d8&ID=5&TemplateID=65fa6f21-3755-47b7-9988-bdcd62213557");
+
+            Assert.Equal("", Part061Pages.Error(page));
+            Assert.Contains("name=\"StartButton\"", page[2]);
         }
 
         [Theory]
