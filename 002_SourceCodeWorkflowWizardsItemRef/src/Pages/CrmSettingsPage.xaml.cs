@@ -135,6 +135,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
                     // While the page is not yet marked active, the Validate methods read the
                     // stored event item, not the text boxes, and show no URL error. That is why
                     // this lookup works during activation.
+                    this.entityNameComboBox.Items.Clear();
                     this.PopulateEntities();
 
                     // select proper item
@@ -288,6 +289,7 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
             }
 
             this._selectedEntity = e.AddedItems[0] as CrmEntity;
+            this.ClearAttributes();
             if (this._selectedEntity != null)
             {
                 this.CrmEventItem.EntityName =
@@ -297,8 +299,6 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
             {
                 this.CrmEventItem.EntityName = null;
             }
-
-            this.ClearAttributes();
         }
 
         private Collection<CrmOrganization> GetOrganizations()
