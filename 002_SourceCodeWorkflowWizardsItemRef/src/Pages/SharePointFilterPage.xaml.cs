@@ -111,13 +111,14 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
       {
         // A new metadata view is built on each call, which is why any view already in the grid is
         // removed before the new one is added.
-        _metaDataListView = new SharePointMetaDataView(this.SharePointEventItem, this.PropertyWizard.Host, this, this._wizardData.CurrentActivity);
-        _metaDataListView.TabIndex = 5;
-
-        if (grdSharePointControl.Children.Contains(_metaDataListView))
+        if (_metaDataListView != null && grdSharePointControl.Children.Contains(_metaDataListView))
         {
           grdSharePointControl.Children.Remove(_metaDataListView);
+          _metaDataListView.Dispose();
         }
+
+        _metaDataListView = new SharePointMetaDataView(this.SharePointEventItem, this.PropertyWizard.Host, this, this._wizardData.CurrentActivity);
+        _metaDataListView.TabIndex = 5;
 
         grdSharePointControl.Children.Add(_metaDataListView);
         // Stored filters are loaded only when a host exists, because the metadata view is created
@@ -292,7 +293,10 @@ namespace SourceCode.Workflow.Wizards.ItemReference.Pages
         _tempMetaDataContainer.Parts.Add(new ValueTypePart("</Type>"));
 
         _tempMetaDataContainer.Parts.Add(new ValueTypePart("<Value>"));
-        _tempMetaDataContainer.Parts.Add(SharePointEventItem.SharePointFolder.Parts[0]);
+        foreach (SolriVoPart part in SharePointEventItem.SharePointFolder.Parts)
+        {
+          _tempMetaDataContainer.Parts.Add(part);
+        }
         _tempMetaDataContainer.Parts.Add(new ValueTypePart("</Value>"));
 
         _tempMetaDataContainer.Parts.Add(new ValueTypePart("</Field>"));
