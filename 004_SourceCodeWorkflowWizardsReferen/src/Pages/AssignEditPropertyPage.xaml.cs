@@ -261,12 +261,12 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 
 			if (retrieveEnabled)
 			{
-				// A retrieve target that is not exactly one field part, which includes an empty
-				// one, is accepted only when a non-empty assign value exists; for example an empty
+				// A retrieve target that is not exactly one field part is accepted only when it is
+				// empty and a non-empty assign value exists; for example an empty
 				// retrieve with a filled assign passes.
 				if (txtAssignEditPropertyPage_RetrieveValue.SolriVo.Parts.Count != 1)
 				{
-					if (!assignEnabled || (assignEnabled && assignIsEmpty))
+					if (!assignEnabled || (assignEnabled && assignIsEmpty) || !retrieveIsEmpty)
 					{
 						ShowK2Error(txtAssignEditPropertyPage_RetrieveValue, global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.errorFieldTypeValue);
 						return false;
