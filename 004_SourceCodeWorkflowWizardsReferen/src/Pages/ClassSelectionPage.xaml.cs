@@ -358,7 +358,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                     }
                 }
 
-                if (currentContainer != null)
+                if (currentContainer != null && currentContainer.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated)
                 {
                     currentContainer.ItemContainerGenerator.StatusChanged -= h;
                 }
@@ -668,8 +668,8 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                 }
             }
 
-            // The checks that follow can overwrite the earlier result. When a method node is
-            // selected, isValid ends up being set by the token checks.
+            // The checks that follow can overwrite the earlier result. When a method node of the
+            // right kind is selected, the token checks can still reject it.
             string[] split = null;
 
             if (tvReferences.SelectedItem == null)
@@ -695,16 +695,17 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                 // The signature text is split on spaces so each part can be compared on its own.
                 split = ((MethodBaseItem)tvReferences.SelectedItem).CurrentMethodBase.ToString().Split(' ');
             }
-            if (split != null)
+            if (split != null && isValid)
             {
                 foreach (string currentString in split)
                 {
                     // The comparison is case-insensitive, because both sides are lowered before
                     // comparing.
-                    if (currentString.ToLower() == "ByRef)".ToLower())
+                    if (currentString.ToLower() == "ByRef)".ToLower() || currentString.ToLower() == "ByRef,".ToLower())
                     {
                         ShowK2Error(tvReferences, ResourceStrings.String_Method_ByRef_error);
                         isValid = false;
+                        break;
                     }
                     else
                     {
@@ -760,10 +761,10 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
                     Shared.MethodCallEditor.MiniWizardPages[2].Enabled = true;
                 }
 
-                // Example: a parameterless member on a type with no public properties leaves both
+                // Example: a parameterless void member on a type with no public properties leaves both
                 // pages disabled. Finish is enabled and Next is disabled, because there is no
                 // further page to visit.
-                if (propInfo.Length == 0 && parameter.Length == 0 && this.Parent is IModalWindow)
+                if (propInfo.Length == 0 && parameter.Length == 0 && (returnParameter == null || returnParameter.ParameterType == typeof (void)) && this.Parent is IModalWindow)
                 {
                     ((IModalWindow)Parent).EnableButton(ModalWindowButtonTypes.Finish);
                     ((IModalWindow)Parent).DisableButton(ModalWindowButtonTypes.Next);
