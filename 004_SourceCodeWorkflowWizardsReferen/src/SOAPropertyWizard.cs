@@ -82,12 +82,11 @@ namespace SourceCode.Workflow.Wizards.References.Event
 		/// Tells the calling host if this wizard can be executed for this <b>parent</b>.
 		/// </summary>
 		/// <param name="parent">The parent object to be used.</param>
-		/// <returns>True if the parent is an activity.</returns>
+		/// <returns>True if the parent is a reference event.</returns>
 		protected override bool OnCanConfigureInstance(object parent)
 		{
-			// Only activity parents are accepted here, even though Initialize casts its parent to
-			// ReferenceEvent.
-			return parent is Activity;
+			// Only reference event parents are accepted here, matching the cast in Initialize.
+			return parent is ReferenceEvent;
 		}
 
 		/// <summary>

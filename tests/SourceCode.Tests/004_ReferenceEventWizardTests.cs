@@ -22,6 +22,12 @@ namespace SourceCode.Tests
             Assert.Equal(expected, StudioWizards.Service().GetWizardType(name));
         }
 
+        [Fact]
+        public void ThePropertyWizardEditsAReferenceEvent()
+        {
+            Assert.True(new SOAPropertyWizard().CanConfigureInstance(new ReferenceEvent()));
+        }
+
         private static ExecutableMemberCall SaveAndLoad(ExecutableMemberCall call)
         {
             ReferenceEventItem item = new ReferenceEventItem();
