@@ -523,7 +523,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Shared
       else
       {
         //get the last item that this method was created under
-        if (_executableMemberCalls.Count > 0)
+        if (_executableMemberCalls != null && _executableMemberCalls.Count > 0)
         {
           lastItem = _executableMemberCalls[_executableMemberCalls.Count - 1];
         }
