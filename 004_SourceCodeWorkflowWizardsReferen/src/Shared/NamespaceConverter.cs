@@ -12,6 +12,8 @@ namespace SourceCode.Workflow.Wizards.References.Event.Shared
     /// </summary>
     public class NamespaceConverter : IValueConverter
     {
+        private static readonly Dictionary<string, System.Reflection.Assembly> loadedAssemblies = new Dictionary<string, System.Reflection.Assembly>();
+
         #region IValueConverter Members
 
         /// <summary>
@@ -40,8 +42,21 @@ namespace SourceCode.Workflow.Wizards.References.Event.Shared
                     // load assembly and get nformation
                     byte[] rawAssembly = System.IO.File.ReadAllBytes(reference.Path);
                     // The assembly is loaded from its bytes, so the file is not locked on disk.
-                    // However, each call loads a new copy into the current AppDomain.
-                    System.Reflection.Assembly loadedAssembly = AppDomain.CurrentDomain.Load(rawAssembly);
+                    // Each distinct file content is loaded into the current AppDomain once and reused.
+                    string key;
+                    using (System.Security.Cryptography.SHA256 sha = System.Security.Cryptography.SHA256.Create())
+                    {
+                        key = System.Convert.ToBase64String(sha.ComputeHash(rawAssembly));
+                    }
+                    System.Reflection.Assembly loadedAssembly;
+                    lock (loadedAssemblies)
+                    {
+                        if (!loadedAssemblies.TryGetValue(key, out loadedAssembly))
+                        {
+                            loadedAssembly = AppDomain.CurrentDomain.Load(rawAssembly);
+                            loadedAssemblies.Add(key, loadedAssembly);
+                        }
+                    }
                     Type[] types = loadedAssembly.GetTypes();
 
                     // build collection of namespaces
