@@ -609,6 +609,8 @@ namespace SourceCode.Workflow.Design
                 _height = content.GetPropertyAsInteger("Height");
             if (content.HasProperty("Icon"))
                 _icon = content.GetPropertyAsString("Icon");
+            if (content.HasProperty("EventType"))
+                _eventType = content.GetPropertyAsString("EventType");
         }
 
         protected override void OnSave(ISerializationInfo content)
@@ -646,6 +648,8 @@ namespace SourceCode.Workflow.Design
                 content.SetProperty("Height", _height);
             if (!string.IsNullOrEmpty(_displayName))
                 content.SetProperty("Icon", _icon);
+            if (!string.IsNullOrEmpty(_eventType))
+                content.SetProperty("EventType", _eventType);
         }
 
         public override T Clone<T>()

@@ -61,6 +61,22 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void TheEventTypeOfAnActivityLayoutIsKeptThroughSaveAndLoad()
+        {
+            var process = new Process { Name = "Leave" };
+            var approve = new Activity("Approve");
+            process.Activities.Add(approve);
+            var view = new WebView();
+            process.Views.Add(view);
+            view.ActivityLayoutData(approve).EventType = "ClientEvent";
+
+            var loaded = ModelPersistence.RoundTrip(process);
+
+            var loadedView = Assert.IsType<WebView>(loaded.Views.Single());
+            Assert.Equal("ClientEvent", loadedView.ActivityLayoutData(loaded.Activities["Approve"]).EventType);
+        }
+
+        [Fact]
         public void LayoutsAreFoundByNameWhateverTheCase()
         {
             var view = new WebView();
