@@ -2,7 +2,6 @@ using Microsoft.Win32;
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Security.Principal;
 
@@ -56,11 +55,6 @@ namespace Setup
 
             // The launcher path is listed unquoted when it has no spaces (always so under Mono).
             if (startInfo.Arguments.StartsWith(Environment.GetCommandLineArgs()[0])) startInfo.Arguments = startInfo.Arguments.Substring(Environment.GetCommandLineArgs()[0].Length).Trim();
-
-            // Removes a launcher name left behind when the path was not quoted. The match ignores
-            // case, and as a regex the dot matches any character.
-            startInfo.Arguments = Regex.Replace(startInfo.Arguments, "setup.exe", string.Empty, RegexOptions.IgnoreCase).Trim();
-            startInfo.Arguments = Regex.Replace(startInfo.Arguments, "appdeployment.exe", string.Empty, RegexOptions.IgnoreCase).Trim();
 
             var wp = new Process { StartInfo = startInfo };
 

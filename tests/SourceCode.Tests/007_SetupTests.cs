@@ -16,5 +16,16 @@ namespace SourceCode.Tests
                 Assert.Contains("exit 7: [/exitcode:7] [two words]", File.ReadAllText(medium.SetupManagerLog));
             }
         }
+
+        [Fact]
+        public void Main_PassesOnAnArgumentThatNamesTheLauncherUnchanged()
+        {
+            using (var medium = new InstallMedium())
+            {
+                MonoProgram.Run(Path.Combine(medium.Root, "Installation", "setup.exe"), medium.Environment, null, "/exitcode:0", "/config:setup.exe.config");
+
+                Assert.Contains("exit 0: [/exitcode:0] [/config:setup.exe.config]", File.ReadAllText(medium.SetupManagerLog));
+            }
+        }
     }
 }
