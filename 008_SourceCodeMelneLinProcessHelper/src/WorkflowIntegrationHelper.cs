@@ -648,6 +648,9 @@ namespace SourceCode.MelneLin.ProcessHelper
 					deleteItemNode.ImageKey = Resource.String_ProcessHelper_DeleteDoc;
 					deleteItemNode.Tag = emptyNodeProperty;
 
+					listViewNode = new TreeNode();
+					createItemNode = new TreeNode();
+					retrieveItemNode = new TreeNode();
 					nodeItem.Nodes.Add( listViewNode );
 					nodeItem.Nodes.Add( createItemNode );
 					nodeItem.Nodes.Add( retrieveItemNode );
@@ -749,6 +752,7 @@ namespace SourceCode.MelneLin.ProcessHelper
             deleteDocNode.Tag = emptyNodeProperty;
 
             checkInDocNode = new TreeNode();
+            emptyNode = new TreeNode();
             checkInDocNode.Text = Resource.String_ProcessHelper_CheckinDucument;
             checkInDocNode.SelectedImageKey = Resource.String_ProcessHelper_CheckIn;
             checkInDocNode.ImageKey = Resource.String_ProcessHelper_CheckIn;
@@ -762,6 +766,8 @@ namespace SourceCode.MelneLin.ProcessHelper
 
             // The three untitled nodes come first in the children, ahead of the titled action
             // nodes.
+            secondEmptyNode = new TreeNode();
+            thirdEmptyNode = new TreeNode();
             nodeItem.Nodes.Add( emptyNode );
             nodeItem.Nodes.Add( secondEmptyNode );
             nodeItem.Nodes.Add( thirdEmptyNode );
@@ -855,6 +861,9 @@ namespace SourceCode.MelneLin.ProcessHelper
 					userTaskNode.ImageKey = Resource.String_ProcessHelper_user;
 					userTaskNode.Tag = emptyNodeProperty;
 
+					contentTypeNode = new TreeNode();
+					createContentTypeItemNode = new TreeNode();
+					retrieveContentTypeItemNode = new TreeNode();
 					contentTypeItem.Nodes.Add( contentTypeNode );
 					contentTypeItem.Nodes.Add( createContentTypeItemNode );
 					contentTypeItem.Nodes.Add( retrieveContentTypeItemNode );

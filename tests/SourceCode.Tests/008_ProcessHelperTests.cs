@@ -106,6 +106,17 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void EachListOfTheSiteGetsItsOwnActionNodes()
+        {
+            WFIntegrationPropertyWizardDefinition definition = new WFIntegrationPropertyWizardDefinition();
+            definition.SiteURL = new SolriVo(new ValueTypePart(_site.Url));
+            OpenProcess(definition);
+
+            TreeNode lists = ClickCategory("Lists").Nodes[0].Nodes[1];
+            Assert.Equal(new[] { 6, 6 }, lists.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Cast<TreeNode>().Count(c => c.Parent == n)).ToArray());
+        }
+
+        [Fact]
         public void EventsProcessShowsTheEventsOfTheSitesLists()
         {
             EventsPropertyWizardDefinition definition = new EventsPropertyWizardDefinition();
