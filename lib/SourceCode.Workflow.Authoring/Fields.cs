@@ -304,6 +304,12 @@ namespace SourceCode.Workflow.Authoring
             _eventsDisabled = true;
         }
 
+        /// <summary>The field raises its events again.</summary>
+        public void EnableEvents()
+        {
+            _eventsDisabled = false;
+        }
+
         protected override void OnPropertyChanged(PropertyChangedEventArgs e)
         {
             if (!_eventsDisabled)

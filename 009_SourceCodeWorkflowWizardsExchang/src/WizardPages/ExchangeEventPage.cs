@@ -155,6 +155,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 			// Events are turned off so the part edits below do not raise field-changed handlers
 			// part-way through the rewrite.
 			solrivo.DisableEvents();
+			var disabledSolrivo = solrivo;
 
 			try
 			{
@@ -249,9 +250,9 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 										var conuntfloole = solrivo.Parts.Count - 1;
 
 										// A ";" is added after the last remaining part only when
-										// at least two parts remain and the last is not already
+										// at least one part remains and the last is not already
 										// ";".
-										if ((conuntfloole) > 0 && solrivo.Parts[(conuntfloole)].Text.ToString() != ";")
+										if ((conuntfloole) >= 0 && solrivo.Parts[(conuntfloole)].Text.ToString() != ";")
 										{
 											solrivo.Parts.Insert((conuntfloole) + 1, new ValueTypePart(";"));
 											Addcounter++;
@@ -286,6 +287,10 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 			catch (Exception ex)
 			{
 				ShowK2Error(textBox, ex.Message);
+			}
+			finally
+			{
+				disabledSolrivo.EnableEvents();
 			}
 		}
 
