@@ -60,8 +60,8 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 
         private void ValidateNotConnectedFields()
         {
-            // Without a connection only the mailbox database is checked, even though
-            // SetAdvancedFieldsVisibility hides that box in this state.
+            // Without a connection only the mailbox database is checked; SetAdvancedFieldsVisibility
+            // shows that box in this state so it can be filled in.
             ValidateTextBoxIsNotEmpty(txtMailboxDatabaseName, ExchangeWizardResources.errorEmptyMailboxDatabaseName);
 
         }
@@ -170,9 +170,9 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
                 this.lblStorageGroupName.Visibility = visibility;
                 this.btnStorageGroupNameContextBrowser.Visibility = visibility;
 
-                this.txtMailboxDatabaseName.Visibility = Visibility.Hidden;
-                this.lblMailboxDatabaseName.Visibility = Visibility.Hidden;
-                this.btnMailboxDatabaseNameContextBrowser.Visibility = Visibility.Hidden;
+                this.txtMailboxDatabaseName.Visibility = visibility;
+                this.lblMailboxDatabaseName.Visibility = visibility;
+                this.btnMailboxDatabaseNameContextBrowser.Visibility = visibility;
 
                 this.txtServerName.IsRequired = false;
                 this.txtStorageGroupName.IsRequired = false;
@@ -262,15 +262,18 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
                 // Check the default server that is still available
                 if (!helper.GetExchangeServers().ConvertAll(delegate (string s) { return s.ToLowerInvariant(); }).Contains(helper.DefaultEnvironmentField.ExchangeServer.ToLowerInvariant()))
                 {
-                    // A default server that is no longer listed still gets written below; the flag
+                    // A default server that is no longer listed can still be written below; the flag
                     // only keeps the fields visible so the author can see it.
                     fieldsNotpopulated = true;
                 }
 
-                // Try set server name from context.
-                this.txtServerName.SolriVo = new SolriVo(new[] {
-                    new Design.ArtifactLibraryFieldPart(helper.DefaultEnvironmentField)
-                });
+                if (txtServerName.IsEmpty)
+                {
+                    // Try set server name from context.
+                    this.txtServerName.SolriVo = new SolriVo(new[] {
+                        new Design.ArtifactLibraryFieldPart(helper.DefaultEnvironmentField)
+                    });
+                }
 
                 // Now try populate default storage group.
                 string storageGroupName = helper.DefaultEnvironmentField.DefaultStorageGroup;
@@ -293,7 +296,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 
                 // If we got here and still don't have a value then we don't 
                 // populate mailbox database.
-                if (!string.IsNullOrEmpty(storageGroupName))
+                if (!string.IsNullOrEmpty(storageGroupName) && this.txtStorageGroupName.IsEmpty)
                 {
                     this.txtStorageGroupName.SolriVo = new SolriVo(new[] {
                         new Design.ValueTypePart(storageGroupName)
@@ -338,7 +341,7 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
         }
 
         /// <summary>
-        /// Same as the 2007 version without storage groups: databases are listed per server. Unlike
+        /// Same as the 2007 version without storage groups: databases are listed per server. As in
         /// 2007, the server box is only set when empty.
         /// </summary>
         private bool TryPopulateExchange2010Fields(ExchangeManagementDataHelper helper)
