@@ -117,9 +117,8 @@ namespace SourceCode.Workflow.Functions.Design
                         continue;
 
 
-                    // Contains uses attribute equality, so only an Obsolete attribute equal to a
-                    // default-constructed one is excluded.
-                    if (method.GetCustomAttributes(false).Contains(new ObsoleteAttribute()))
+                    // Any Obsolete attribute on the method excludes it.
+                    if (method.IsDefined(typeof(ObsoleteAttribute), false))
                         continue;
 
 
