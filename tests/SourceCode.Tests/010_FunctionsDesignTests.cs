@@ -162,6 +162,17 @@ public static class Part010Uncategorised { public static int Nothing() { return 
         }
 
         [Fact]
+        public void AReturnTypeFromOutsideTheCoreLibraryIsLoadedAgain()
+        {
+            var part = new FunctionFieldPart(typeof(XElement).GetMethod("Parse", new[] { typeof(string) }));
+
+            var loaded = ModelPersistence.RoundTrip(part);
+
+            Assert.Equal(typeof(XElement), loaded.ReturnType);
+            Assert.Equal(typeof(XElement).FullName, (string)XElement.Parse(loaded.OnGetGetRuntimeData()).Element("ReturnType"));
+        }
+
+        [Fact]
         public void ACloneOwnsCopiesOfTheInputs()
         {
             var part = new FunctionFieldPart(typeof(Math).GetMethod("Abs", new[] { typeof(int) })) { Name = "Abs" };

@@ -94,7 +94,7 @@ namespace SourceCode.Workflow.Functions.Design
                 WizardDefinition = (global::SourceCode.Framework.WizardDefinition)content.GetPropertyAsPersistableObject("WizardDefinition");
 
             if (content.HasProperty("ReturnType"))
-                ReturnType = Type.GetType(content.GetPropertyAsString("ReturnType"));
+                ReturnType = ResolveType(content.GetPropertyAsString("ReturnType"));
 
             if (content.HasProperty("Name"))
                 Name = content.GetPropertyAsString("Name");
@@ -105,6 +105,20 @@ namespace SourceCode.Workflow.Functions.Design
             //Set the custom name
             if (content.HasProperty("CustomName"))
                 CustomName = content.GetPropertyAsString("CustomName");
+        }
+
+        internal static Type ResolveType(string typeName)
+        {
+            Type type = Type.GetType(typeName);
+            if (type != null)
+                return type;
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                type = assembly.GetType(typeName);
+                if (type != null)
+                    return type;
+            }
+            return null;
         }
 
         /// <summary>

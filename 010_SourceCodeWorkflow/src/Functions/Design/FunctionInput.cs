@@ -113,7 +113,7 @@ namespace SourceCode.Workflow.Functions.Design
                 {
                     // Setting Type also sets IsDeferred, so an unwrapped type loads with
                     // IsDeferred false until the stored IsDeferred value is read below.
-                    Type = Type.GetType(typeName);
+                    Type = FunctionFieldPart.ResolveType(typeName);
                 }
             }
 
