@@ -95,7 +95,7 @@ public static class Part010Uncategorised { public static int Nothing() { return 
             // a long argument picks the numeric overload and is converted to int
             Assert.Equal(14, twice.Execute(new object[] { 7L }));
             Assert.Equal("abab", twice.Execute(new object[] { "ab" }));
-            Assert.Equal(typeof(string), twice.GetReturnType(new[] { typeof(bool) }));
+            Assert.Null(twice.GetReturnType(new[] { typeof(bool) }));
             Assert.Null(twice.FindOverload(new[] { typeof(int), typeof(int) }));
         }
 
@@ -120,6 +120,12 @@ public static class Part010Uncategorised { public static int Nothing() { return 
             var value = XElement.Parse(expression.OnGetGetRuntimeData());
             Assert.Equal(results.ByteCode, Convert.FromBase64String((string)value.Element("Code")));
             Assert.Single(value.Element("Fields").Elements("Field"));
+        }
+
+        [Fact]
+        public void AnEmptyArgumentDoesNotStopTheFunctionFromRunning()
+        {
+            Assert.Null(Record.Exception(() => FunctionCache.GetInformation("Part010.Twice").Execute(new object[] { null })));
         }
 
         [Fact]

@@ -74,8 +74,7 @@ namespace SourceCode.Workflow.Functions.Design
         public MethodInfo FindOverload(Type[] arguments)
         {
             // Returns the first overload in discovery order whose arity matches. A parameter
-            // matches an argument when it is object, has the same type, or agrees with it on being
-            // numeric.
+            // matches an argument when it is object, has the same type, or both are numeric.
             foreach (MethodInfo method in Overloads)
             {
                 ParameterInfo[] parameters = method.GetParameters();
@@ -92,8 +91,8 @@ namespace SourceCode.Workflow.Functions.Design
 
                         // Object counts as numeric in IsNumeric, so an object argument matches any
                         // numeric parameter. Two non-numeric types of different kinds, such as
-                        // string and bool, also compare equal here.
-                        if(IsNumeric(parameterType) == IsNumeric(argumentType))
+                        // string and bool, do not match.
+                        if(IsNumeric(parameterType) && IsNumeric(argumentType))
                             continue;
 
                         equal = false;
@@ -128,8 +127,8 @@ namespace SourceCode.Workflow.Functions.Design
         /// </summary>
         public Object Execute(Object[] args)
         {
-            // A null argument throws at GetType before the later null skip is reached.
-            var argTypes = args.Select(x => x.GetType()).ToArray();
+            // A null argument is treated as object when matching an overload.
+            var argTypes = args.Select(x => x == null ? typeof(object) : x.GetType()).ToArray();
             var method = FindOverload(argTypes);
 
             if (method == null)
