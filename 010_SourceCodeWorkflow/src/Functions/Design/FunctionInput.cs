@@ -27,7 +27,7 @@ namespace SourceCode.Workflow.Functions.Design
         {
             XElement input = new XElement("Input");
             input.Add(new XElement("Name", this.Name));
-            input.Add(new XElement("Type", this.Type.FullName));
+            input.Add(new XElement("Type", this.Type == null ? String.Empty : this.Type.FullName));
             // The Value element holds the field's XML as escaped text, not as child elements; it
             // is empty when there is no value.
             input.Add(new XElement("Value", GetFieldRuntimeData(this.Value)));
