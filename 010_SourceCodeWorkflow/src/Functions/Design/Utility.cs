@@ -136,7 +136,11 @@ namespace SourceCode.Workflow.Functions.Design
                         MemoryStream stream = new MemoryStream();
                         image.Save(stream, ImageFormat.Png);
 
-                        Bitmap bitmap = new Bitmap(stream);
+                        Bitmap bitmap;
+                        using (Bitmap streamBitmap = new Bitmap(stream))
+                        {
+                            bitmap = new Bitmap(streamBitmap);
+                        }
                         stream.Close();
                         stream.Dispose();
 
