@@ -34,8 +34,8 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
 
         protected override void OnSave(ISerializationInfo content)
         {
-            // Save, build and clone all read UserLogonName, so they rely on it having been set or
-            // loaded first.
+            // Save and build read UserLogonName, so they rely on it having been set or loaded
+            // first.
             content.SetPropertyIfNotEmpty(StrUserLogonName, UserLogonName);
             base.OnSave(content);
         }
@@ -56,7 +56,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
         {
             RemoveUserFromAllGroupsEventItem item = base.Clone<RemoveUserFromAllGroupsEventItem>();
             // The field is cloned so the copy does not share an instance with this step.
-            item.UserLogonName = UserLogonName.Clone<SolriVo>();
+            item.UserLogonName = UserLogonName == null ? null : UserLogonName.Clone<SolriVo>();
             return item as T;
         }
     }

@@ -83,6 +83,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ANewRemoveFromAllGroupsStepIsCopiedBeforeItsLogonNameIsSet()
+        {
+            var e = new ActiveDirectoryEvent { Action = ActiveDirectoryEventAction.RemoveUserFromAllGroups };
+
+            var copy = e.EventItem.Clone<RemoveUserFromAllGroupsEventItem>();
+
+            Assert.Null(copy.UserLogonName);
+        }
+
+        [Fact]
         public void TheServiceInstanceConfigurationIsReadFromTheServer()
         {
             using (var server = HostServer.HostServer.Start(0))
