@@ -202,8 +202,8 @@ namespace SourceCode.Workflow.Wizards.Crm
 
         protected override bool OnValidate()
         {
-            // The two empty checks only show errors. Only DoValidation clears _isValid, so an
-            // empty name or value alone does not make this return false.
+            // The two empty checks show errors and clear _isValid, as DoValidation does, so an
+            // empty name or value makes this return false.
             _isValid = true;
             ForEachValueControlGroup((txt, btn) =>
                                      ValidateTextBoxIsNotEmpty(txt, Resource.errorEmptyValue));
@@ -219,8 +219,8 @@ namespace SourceCode.Workflow.Wizards.Crm
 
         private void actAdd_Click(object sender, RoutedEventArgs e)
         {
-            // New rows start with an empty key. SaveData skips rows whose key is null, not empty,
-            // so a row whose name is never set is still written.
+            // New rows start with an empty key. SaveData skips rows whose key is null or empty,
+            // so a row whose name is never set is not written.
             this._propertyDisplayValues.Add(new AdditionalPropertyDisplayValue("", new SolriVo(), _availableAttributes));
         }
 
@@ -417,6 +417,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         protected void ValidateControl<T>(Predicate<T> validation, T control, string message) where T : FrameworkElement
         {
             if (validation(control)) return;
+            _isValid = false;
             this.ShowK2Error(control, message);
         }
 
@@ -534,7 +535,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     ci.Attributes.Clear();
                     foreach (var pair in _propertyDisplayValues)
                     {
-                        if (pair.Key != null)
+                        if (!string.IsNullOrEmpty(pair.Key))
                         {
                             ci.Attributes.Add(pair.Key, pair.Value);
                         }
@@ -545,7 +546,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     ui.Attributes.Clear();
                     foreach (var pair in (_propertyDisplayValues))
                     {
-                        if (pair.Key != null)
+                        if (!string.IsNullOrEmpty(pair.Key))
                         {
                             ui.Attributes.Add(pair.Key, pair.Value);
                         }
