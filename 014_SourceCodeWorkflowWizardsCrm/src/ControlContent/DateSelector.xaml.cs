@@ -119,10 +119,10 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
       _singleValue.Parts.Clear();
 
       // A checked "today" box takes precedence over both the picker and the textbox. The part
-      // holds DateTime.Now as read at validation time.
+      // holds the today's date label.
       if (chkTodaysDate.IsChecked.Value)
       {
-        _singleValue.Parts.Add(new ValueTypePart(DateTime.Now));
+        _singleValue.Parts.Add(new ValueTypePart(CrmSharedResources.labelTodaysDate));
         return true;
       }
 
