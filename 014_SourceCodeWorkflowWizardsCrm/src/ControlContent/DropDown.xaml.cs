@@ -110,16 +110,17 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             }
             // The caller's field is cleared and refilled in place, so ReturnValue is the same
             // object that was passed in.
+            var comboParts = cboItems.SolriVo.Parts.ToArray();
             _singleValue.Parts.Clear();
             // With no reference parts the selected list item is stored as one plain value part;
             // otherwise the reference parts are copied.
-            if (cboItems.SolriVo.Parts.Count.Equals(0))
+            if (comboParts.Length.Equals(0))
             {
                 _singleValue.Parts.Add(new ValueTypePart(cboItems.SelectedItem.ToString()));
             }
             else
             {
-                _singleValue.Parts.AddRange(cboItems.SolriVo.Parts.ToArray());
+                _singleValue.Parts.AddRange(comboParts);
             }
             base.HideK2Error(cboItems);
             return true;
