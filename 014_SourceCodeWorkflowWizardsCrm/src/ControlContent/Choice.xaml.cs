@@ -252,7 +252,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
         _k2txtSingleValue.CollapseRequiredVisualSpace = true;
       }
 
-      if (ControlParentWindow != null)
+      if (ControlParentWindow == null)
       {
         IntPtr handle = _wizardHost.WindowHandle;
         _k2txtSingleValue.ParentWindowHandle = _wizardHost.WindowHandle;

@@ -418,15 +418,18 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
                     Grid.SetRow(_btnSingleValue, 2);
                     // Added on Loaded rather than in the constructor, because FindResource needs
                     // the page in the tree to resolve the style.
-                    grdMain.Children.Add(_btnSingleValue);
+                    if (!grdMain.Children.Contains(_btnSingleValue))
+                    {
+                        grdMain.Children.Add(_btnSingleValue);
+                    }
                     _btnSingleValue.Style = (Style)FindResource("K2ContextBrowserButtonStyle");
                     _k2txtSingleValue.ContextBrowserButton = _btnSingleValue;
                 }
             }
 
-            // Uses the host's window handle when a parent window is set; in that case the parent
-            // window itself is not assigned.
-            if (ControlParentWindow != null)
+            // Uses the host's window handle when no parent window is set; otherwise the parent
+            // window itself is assigned.
+            if (ControlParentWindow == null)
             {
                 IntPtr parentWindowHandle = _wizardHost.WindowHandle;
                 _k2txtSingleValue.ParentWindowHandle = (parentWindowHandle);
