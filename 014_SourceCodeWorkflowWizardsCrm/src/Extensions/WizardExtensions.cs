@@ -28,9 +28,9 @@ namespace SourceCode.Workflow.Wizards.Crm.Extensions
 
         public static IEnumerable<T> GetPages<T>(this WizardPageCollection pages) where T : WizardPage
         {
-            // Uses strict subclasses only, so a page whose type is exactly T is excluded. This
-            // differs from GetPage<T>.
-            return pages.Cast<WizardPage>().Where(p => p.GetType().IsSubclassOf(typeof(T))).Cast<T>();
+            // Accepts T or any subclass, the same matching rule as GetPage<T>, and returns every
+            // match in collection order.
+            return pages.Cast<WizardPage>().Where(p => p.GetType() == typeof(T) || p.GetType().IsSubclassOf(typeof(T))).Cast<T>();
         }
 
         public static WizardPage GetPage(this WizardPageCollection pages, Type pageType)

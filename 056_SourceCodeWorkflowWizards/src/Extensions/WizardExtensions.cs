@@ -26,8 +26,8 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
 
     public static IEnumerable<T> GetPages<T>(this WizardPageCollection pages) where T : WizardPage
     {
-      // Only strict subclasses are returned; a page whose type is exactly T is left out.
-      return pages.Cast<WizardPage>().Where(p => p.GetType().IsSubclassOf(typeof(T))).Cast<T>();
+      // Like GetPage, a page whose type is T or a subclass of T is returned.
+      return pages.Cast<WizardPage>().Where(p => p.GetType() == typeof(T) || p.GetType().IsSubclassOf(typeof(T))).Cast<T>();
     }
 
     public static WizardPage GetPage(this WizardPageCollection pages, Type pageType)
