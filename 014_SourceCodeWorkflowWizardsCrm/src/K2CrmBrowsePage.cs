@@ -23,12 +23,11 @@ namespace SourceCode.Workflow.Wizards.Crm
         private SourceCode.Framework.IWizardHostService _wizardHost;
         
         /// <summary>
-        /// These fields are static, so every instance of the page shares them and a new page
-        /// overwrites the values held by the previous one.
+        /// These fields belong to each instance of the page, so pages do not share their values.
         /// </summary>
-        private static SolriVo _crmServerUrl;
-        private static SolriVo _organizationName;
-        private static SolriVo _entityType;
+        private SolriVo _crmServerUrl;
+        private SolriVo _organizationName;
+        private SolriVo _entityType;
         
         private bool _readOnlyCrmServerUrl = false;
         private bool _readOnlyOrganizationName = false;
@@ -423,8 +422,8 @@ namespace SourceCode.Workflow.Wizards.Crm
                 }
             }
 
-            // These references are cleared even when disposing is false; clearing the static
-            // fields also clears them for any other live instance.
+            // These references are cleared even when disposing is false; only this instance's
+            // fields are cleared.
             _resourceManager = null;
             _wizardHost = null;
             _crmValidation = null;
