@@ -34,12 +34,11 @@ namespace SourceCode.Workflow.Wizards.Crm
         private IWizardHostService _wizardHost;
 
         /// <summary>
-        /// Static, so every page instance shares these fields and Dispose on one page clears them
-        /// for all.
+        /// Per instance, so each page keeps its own fields and Dispose clears only this page's.
         /// </summary>
-        private static SolriVo _crmServerUrl = null;
-        private static SolriVo _organizationName = null;
-        private static SolriVo _entityType = null;
+        private SolriVo _crmServerUrl = null;
+        private SolriVo _organizationName = null;
+        private SolriVo _entityType = null;
 
         private bool _readOnlyCrmServerUrl;
         private bool _readOnlyOrganizationName;
@@ -201,7 +200,8 @@ namespace SourceCode.Workflow.Wizards.Crm
             }
             else if (K2TxTEntityType.IsEmpty)
             {
-                result &= result;
+                ShowK2Error(K2TxTEntityType, SourceCode.Workflow.Wizards.Crm.CrmSharedResources.errorEmptyContentType);
+                result &= false;
             }
             else if (K2TxTEntityType.IsEmpty)
             {
@@ -435,7 +435,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             _resourceManager = null;
             _wizardHost = null;
             _crmValidation = null;
-            // Clearing the static fields also affects other page instances.
+            // Clearing the instance fields affects only this page.
             _crmServerUrl = null;
             _organizationName = null;
             _entityType = null;
