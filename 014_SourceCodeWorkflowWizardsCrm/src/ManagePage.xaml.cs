@@ -497,7 +497,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             // Clicks from other buttons inside the list also bubble up to this handler, so only
             // clicks on column headers are handled.
-            if (e.OriginalSource == null || !(e.OriginalSource is GridViewColumnHeader))
+            if (e.OriginalSource == null || !(e.OriginalSource is GridViewColumnHeader) || (e.OriginalSource as GridViewColumnHeader).Column == null)
                 return;
 
             string _newColumnName = (e.OriginalSource as GridViewColumnHeader).Column.Header.ToString();
@@ -554,8 +554,11 @@ namespace SourceCode.Workflow.Wizards.Crm
         private void InitRibbon()
         {
             // A new ribbon is created on each initialization, and the Contains check only looks
-            // for this new instance. As a result, a ribbon added by an earlier call stays in the
-            // grid.
+            // for this new instance. A ribbon added by an earlier call is removed from the grid
+            // first.
+            if (_listRibbon != null && grdMain.Children.Contains(_listRibbon))
+                grdMain.Children.Remove(_listRibbon);
+
             _listRibbon = new K2Ribbon();
             _listRibbon.SetValue(Grid.ColumnProperty, 0);
             _listRibbon.SetValue(Grid.RowProperty, 0);
