@@ -210,7 +210,8 @@ namespace SourceCode.Workflow.Wizards.Crm
             // in the combo box, and copies its settings into the definition's design-time fields.
             // When no reference or settings element matches, the previous design-time values are
             // left as they were.
-            if (((Event)Event).Activity.Process.XmlFields.Contains("ItemReferences"))
+            if (((Event)Event).Activity.Process.XmlFields.Contains("ItemReferences") &&
+                !String.IsNullOrEmpty(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value))
             {
                 var xdoc = new XmlDocument();
                 xdoc.LoadXml(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value);
