@@ -330,9 +330,9 @@ namespace SourceCode.Workflow.Wizards.Crm
 				_availableAttributes.Clear();
 				_availableAttributes = null;
 
-				// Every saved value must be a required attribute; for example 3 required
-				// attributes with 4 saved values gives 3 against 4 and fails.
-				if (isValid && currentCount == ap.Count)
+				// Saved values may also include optional attributes; for example 3 required
+				// attributes with 4 saved values gives 3 against 4 and passes.
+				if (isValid && currentCount <= ap.Count)
 				{
 					ap = null;
 					if (_metaDataListView != null && _metaDataListView.HasExecuted)
@@ -578,9 +578,9 @@ namespace SourceCode.Workflow.Wizards.Crm
 			string effectiveCrmServerUrlValue = "";
 			AttributesProperty attributes = new AttributesProperty();
 
-			// The view must exist before this runs; InitScreen creates it only when the host is
-			// set.
-			_metaDataListView.PageHelpIndex = PageHelpIndex;
+			// InitScreen creates the view only when the host is set, so it may be missing here.
+			if (_metaDataListView != null)
+				_metaDataListView.PageHelpIndex = PageHelpIndex;
 
 			try
 			{
@@ -702,12 +702,13 @@ namespace SourceCode.Workflow.Wizards.Crm
 				}
 
 				_hasLoadedNewSetOfAttributes = true;
-				// The new server, organization and entity type are stored before the fetch, so a
-				// failed or skipped fetch still counts as the current set and the next call with
-				// the same values does not try again while the list is non-empty.
+				// The new server, organization and entity type are stored before the fetch and the
+				// previous list is dropped, so a failed or skipped fetch leaves no attributes and
+				// the next call tries again.
 				_currentCrmServerUrl = crmServerUrl;
 				_currentOrganizationName = organizationName;
 				_currentEntityType = entityType;
+				_availableAttributes = new List<AttributeMetadata>();
 
 				if (!String.IsNullOrEmpty(crmServerUrl)
 					&& !String.IsNullOrEmpty(organizationName)
