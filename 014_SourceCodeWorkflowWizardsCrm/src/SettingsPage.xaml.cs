@@ -1255,10 +1255,10 @@ namespace SourceCode.Workflow.Wizards.Crm
         private bool IsValidEntityType(bool isRequired)
         {
             string url = GetFromUrl(CrmEnvironmentSettingsHelper.GetWebServiceUrl(_k2TxtCrmServerUrl.DesignTimeValue), _k2TxtCrmServerUrl.DesignTimeValue);
-            // Entities are reloaded before the emptiness check if the server or organization
-            // changed since the last load. A stale selection is then cleared by TryLoadEntities
-            // and reported as empty below.
-            if (_previousEntityOrg != _k2TxtOrganizationName.DesignTimeValue || _previousEntityURL != url)
+            // Entities are reloaded before the emptiness check if the list is empty or the server
+            // or organization changed since the last load. A stale selection is then cleared by
+            // TryLoadEntities and reported as empty below.
+            if (_k2TxtEntityType.Items.Count == 0 || _previousEntityOrg != _k2TxtOrganizationName.DesignTimeValue || _previousEntityURL != url)
             {
                 if (TryLoadEntities(false, _k2TxtEntityType.DesignTimeValue))
                 {
