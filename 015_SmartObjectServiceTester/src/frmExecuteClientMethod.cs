@@ -156,7 +156,7 @@ namespace SmartObjectServiceTester
             {
                 // The file is read whole into memory and stored as base64 content. The lengths fit
                 // because Convert.ToInt32 throws for files over int.MaxValue bytes.
-                using (FileStream fileStream = new FileStream(ofdAddFile.FileName, FileMode.Open))
+                using (FileStream fileStream = new FileStream(ofdAddFile.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     int length = Convert.ToInt32(fileStream.Length);
                     byte[] buffer = new byte[length];
@@ -189,7 +189,7 @@ namespace SmartObjectServiceTester
             ofdAddFile.ShowDialog();
             if (!String.IsNullOrEmpty(ofdAddFile.FileName))
             {
-                using (FileStream fileStream = new FileStream(ofdAddFile.FileName, FileMode.Open))
+                using (FileStream fileStream = new FileStream(ofdAddFile.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     int length = Convert.ToInt32(fileStream.Length);
                     byte[] buffer = new byte[length];
@@ -348,7 +348,7 @@ namespace SmartObjectServiceTester
 
         private void cboVersion_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.RefreshSmartObject(false);
+            this.RefreshSmartObject(true);
         }
 
         private void chkPaging_CheckedChanged(object sender, EventArgs e)
