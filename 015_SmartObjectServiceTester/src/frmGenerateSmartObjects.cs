@@ -33,6 +33,7 @@ namespace SmartObjectServiceTester
 			if (_serviceInstance.Folders.Count > 0 & useFolders)
 			{
 				CreateServiceFolders(treeView.Nodes, _serviceInstance.Folders, treeNodes);
+				treeView.Nodes.AddRange(treeNodes.Where(q => q.Parent == null).ToArray());
 			}
 			else
 			{
@@ -102,7 +103,7 @@ namespace SmartObjectServiceTester
 
 				CreateServiceFolders(folderTreeNode.Nodes, folder.Folders, treeNodes);
 				// A node is only placed under a folder that lists its name. With folders in use, a
-				// node whose service object is in no folder is not shown and cannot be selected.
+				// node whose service object is in no folder is added at the root by CreateServiceObjects.
 				CreateServiceObjectNodes(folderTreeNode.Nodes, from ServiceObject sourceFolder in folder.ServiceObjects select sourceFolder.Name, treeNodes);
 
 				// A folder that ends up with no service objects and no non-empty subfolders is
