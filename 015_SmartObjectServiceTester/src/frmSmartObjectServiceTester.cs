@@ -1584,9 +1584,8 @@ namespace SmartObjectServiceTester
                     if (frmLinkSis.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         importSmOs.UpdateServiceInstances(frmLinkSis.LinkedServiceInstances);
 
-                    // The result of this call is thrown away, so seExplorer keeps the data loaded
-                    // before linking.
-                    this.GetServiceExplorer();
+                    // Loaded again, so seExplorer holds the data as it is after linking.
+                    seExplorer = this.GetServiceExplorer();
                     importSmOs.UpdateServiceExplorer(seExplorer);
                 }
             }
@@ -2159,7 +2158,7 @@ namespace SmartObjectServiceTester
             TreeNode itemToBeMoved = (TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode");
 
             Category currentCategory;
-            if (itemToBeMoved.Tag is SmartObjectInfoTag)
+            if (itemToBeMoved != null && itemToBeMoved.Tag is SmartObjectInfoTag)
             {
                 currentCategory = (itemToBeMoved.Tag as SmartObjectInfoTag).Category;
             }

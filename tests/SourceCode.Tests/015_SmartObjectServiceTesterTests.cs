@@ -175,6 +175,19 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void DraggingAFileOverTheTree_IsRefusedWithoutAnError()
+        {
+            new ServerConfiguration().CreateNewServerConfig(new SCConnectionStringBuilder(_connection));
+            using (var form = new frmSmartObjectServiceTester())
+            {
+                ShowMainWindow(form);
+                var drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "notes.txt" }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                Call(form, "tvMain_DragOver", Field<TreeView>(form, "tvMain"), drag);
+                Assert.Equal(DragDropEffects.None, drag.Effect);
+            }
+        }
+
+        [Fact]
         public void GenerateSmartObjects_ListsTheNewServiceObjects_AndCreatesThem()
         {
             Register();
