@@ -124,6 +124,19 @@ namespace SourceCode.Tests
             Assert.Equal("Text.Upper", calls.Single());
         }
 
+        [Fact]
+        public void AConstantOfAnotherTypeIsSavedAndLoadedThroughItsText()
+        {
+            var id = new Guid("6f9619ff-8b86-d011-b42d-00c04fc964ff");
+            var table = new ConstantTable();
+            int index = table.Get(id);
+            var saved = new MemoryStream();
+            table.Save(saved);
+            var loaded = new ConstantTable();
+            loaded.Load(new MemoryStream(saved.ToArray()));
+            Assert.Equal(id, loaded[index]);
+        }
+
         [Theory]
         [InlineData("@System.String# + 1", "abc", "The value 'abc' cannot be converted to a number.")]
         [InlineData("@System.String# and yes", "maybe", "The value 'maybe' cannot be converted to a yes/no value.")]

@@ -54,6 +54,27 @@ namespace SourceCode.Expressions.Sceil
             int result = _constants.IndexOf(value);
             if (result == -1)
             {
+                switch (value.GetType().FullName.AliasType())
+                {
+                    case "String":
+                    case "Integer":
+                    case "Single":
+                    case "Double":
+                    case "Decimal":
+                    case "DateTime":
+                    case "Placeholder":
+                    case "Boolean":
+                        break;
+
+                    default:
+                        string stringForm = value.ToString();
+                        if (!_constants.Contains(stringForm))
+                        {
+                            _constants.Add(stringForm);
+                        }
+                        break;
+                }
+
                 result = _constants.Count;
                 _constants.Add(value);
             }
