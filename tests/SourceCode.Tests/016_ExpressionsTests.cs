@@ -12,6 +12,7 @@ namespace SourceCode.Tests
     public static class Part016TextFunctions
     {
         public static string Upper(string value) { return value.ToUpperInvariant(); }
+        public static string Nothing() { return null; }
     }
 
     public class Part016ExpressionsTests
@@ -122,6 +123,13 @@ namespace SourceCode.Tests
             Assert.Equal("ABC", value);
             Assert.Equal(new[] { 0, 1 }, fieldsAsked);
             Assert.Equal("Text.Upper", calls.Single());
+        }
+
+        [Fact]
+        public void TextJoinedToANullFunctionResultIsNullNotDoubled()
+        {
+            var results = Compile("Text.Nothing() & \"ab\"", (s, e) => e.MethodInfo = typeof(Part016TextFunctions).GetMethod("Nothing"));
+            Assert.Null(Run(results));
         }
 
         [Fact]

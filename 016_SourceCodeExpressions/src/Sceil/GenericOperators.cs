@@ -299,6 +299,7 @@ namespace SourceCode.Expressions.Sceil
                         if (a == null)
                         {
                             a = b;
+                            b = null;
                         }
                         // Combine picks a one-operand Apply overload only when its b is null or of
                         // a type it does not list. So Evaluate(5, null, Negate) reaches Apply(int,
