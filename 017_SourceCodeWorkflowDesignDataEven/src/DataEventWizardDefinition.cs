@@ -159,11 +159,14 @@ namespace SourceCode.Workflow.Design.DataEvent
 			// copy config status
 			item.IsWizardConfigured = _bIsWizardConfigured;
 
-			// Reads the field directly, so this throws if the collection was never created or was
+			// Reads the field directly, so nothing is copied if the collection was never created or was
 			// dropped by Dispose.
-			foreach (MappingLineIndexer mappingLine in _mappingLineCollection)
+			if (_mappingLineCollection != null)
 			{
-				item.MappingLineCollection.Add(mappingLine.Clone<MappingLineIndexer>());
+				foreach (MappingLineIndexer mappingLine in _mappingLineCollection)
+				{
+					item.MappingLineCollection.Add(mappingLine.Clone<MappingLineIndexer>());
+				}
 			}
 
 			return item as T;

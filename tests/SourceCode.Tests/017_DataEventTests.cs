@@ -70,5 +70,13 @@ namespace SourceCode.Tests
                 Assert.NotNull(results.CompiledAssembly.GetType("Generated.Mappings").GetMethod("PerformMapping0", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic));
             }
         }
+
+        [Fact]
+        public void ADefinitionMadeForARegisteredWizardClones()
+        {
+            var definition = new DataEventWizardDefinition(new SourceCode.Configuration.WizardElement()) { IsWizardConfigured = true };
+
+            Assert.True(definition.Clone<DataEventWizardDefinition>().IsWizardConfigured);
+        }
     }
 }
