@@ -129,7 +129,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 			{
 				new CodeMethodInvokeExpression(refNode, "GetType", new CodeExpression[0])
 			}), new CodeStatement[0]);
-			attributeCondition.TrueStatements.Add(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(new CodeFieldReferenceExpression(refNode, "ParentNode"), "Attributes"), "Remove", new CodeExpression[1]
+			attributeCondition.TrueStatements.Add(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(new CodeFieldReferenceExpression(new CodeCastExpression(typeof(XmlAttribute), refNode), "OwnerElement"), "Attributes"), "Remove", new CodeExpression[1]
 			{
 				new CodeCastExpression(typeof(XmlAttribute), refNode)
 			}));
@@ -600,9 +600,8 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 				sourceCondition.TrueStatements.AddRange(GenerateXmlMap(refSourceElement, mappingNode.SourceXMLOption, refDestElement, refDestDoc, mappingNode.DestinationXMLOption, IsElementXPath(mappingNode.DestinationXPathFragment), isElementXPath, sameSelect));
 				if (mappingNode.MappingMode != MappingMode.Standard)
 				{
-					// The nil path always starts at index 1 of the fragment, whatever sameSelect
-					// is.
-					sourceCondition.FalseStatements.AddRange(GenerateGuaranteedSelect("match", mappingNode.DestinationXPathFragment, refDestDoc, currentDestination, refDestElement, 1));
+					// The nil path starts at the same fragment index as the value path above.
+					sourceCondition.FalseStatements.AddRange(GenerateGuaranteedSelect("match", mappingNode.DestinationXPathFragment, refDestDoc, currentDestination, refDestElement, sameSelect ? 1 : 0));
 					sourceCondition.FalseStatements.Add(new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), "AddNilAttribute", new CodeExpression[1]
 					{
 						refDestElement
@@ -752,10 +751,10 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 						currentChild,
 						new CodePrimitiveExpression(true)
 					});
-					// Each child is inserted directly after the placeholder node and the
-					// placeholder is then removed. Because every child goes right after the
-					// placeholder, the children end up in reverse order.
-					statement = new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(refDestElement, "ParentNode"), "InsertAfter", new CodeExpression[2]
+					// Each child is inserted directly before the placeholder node and the
+					// placeholder is then removed. Because every child goes right before the
+					// placeholder, the children keep their source order.
+					statement = new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(refDestElement, "ParentNode"), "InsertBefore", new CodeExpression[2]
 					{
 						importedChild,
 						refDestElement
