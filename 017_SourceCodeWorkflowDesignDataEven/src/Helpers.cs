@@ -211,7 +211,7 @@ namespace SourceCode.Workflow.Design.DataEvent
                             return current.Parts[0];
                     }
                     else
-                        return fieldPart;
+                        return current;
                 }
 
                 // Reached when the innermost field has no parts.

@@ -175,7 +175,7 @@ namespace SourceCode.Workflow.Design.DataEvent
                     }
                     else
                     {
-                        return fieldPart;
+                        return field;
                     }
                 }
 
