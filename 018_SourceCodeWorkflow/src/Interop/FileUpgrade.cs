@@ -55,12 +55,15 @@ namespace SourceCode.Workflow.Interop
 			try
 			{
 				upgradedFullyQualifiedFileName = string.Empty;
+				bool isSupported = PossibleFileExtensions.Length == 0;
 				foreach (string possibleFileExtension in PossibleFileExtensions)
 				{
 					string fileExtension = Path.GetExtension(fileName);
-					if (string.Compare(possibleFileExtension, fileExtension) != 0)
-						throw new Exception(Resources.FileNotSupportedMessage);
+					if (string.Compare(possibleFileExtension, fileExtension) == 0)
+						isSupported = true;
 				}
+				if (!isSupported)
+					throw new Exception(Resources.FileNotSupportedMessage);
 
 				returnValue = OnUpgradeFile(fileName, outputPath, backupFile, backupPath, out upgradedFullyQualifiedFileName, upgradeLogger, parent, language);
 			}
