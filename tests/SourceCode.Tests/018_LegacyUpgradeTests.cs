@@ -174,6 +174,7 @@ namespace SourceCode.Tests
         [InlineData("int x = 1;", "true", "cs")]
         [InlineData("Dim x As Integer\nx = 1", "true", null)]
         [InlineData("Dim x As Integer\nx = 1", "Dim ok = True\nok = ok", "vb")]
+        [InlineData("Dim x As Integer\nDim y = 1", "Dim ok = True", "vb")]
         public void TheLanguageOfAProcessIsTheOneAllItsCodeIsWrittenIn(string eventCode, string ruleCode, string language)
         {
             string process = P("Lang.kpr");

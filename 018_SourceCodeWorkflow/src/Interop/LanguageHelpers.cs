@@ -37,9 +37,9 @@ namespace SourceCode.Workflow.Interop
 
 			if (vbLineCount > 0)
 			{
-				// Integer division: 10 lines with 5 matches gives 2, so "vb". 10 lines with 6
-				// matches gives 1, so null.
-				if ((totalLineCount / vbLineCount) >= 2)
+				// At least half: 10 lines with 5 matches gives "vb". 10 lines with 4
+				// matches gives null.
+				if ((vbLineCount * 2) >= totalLineCount)
 				{
 					language = "vb";
 				}
