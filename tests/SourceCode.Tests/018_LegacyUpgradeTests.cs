@@ -134,6 +134,22 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void LinesOfTheSameNameGetNamesNoOtherLineHas()
+        {
+            TemplatesConfig(P("MelneLin.config"));
+            new LegacyArchive("Process").Super(1, "Order").S("About Order", "", "Owner", "Tech").I(10, 1).Tpl("ProcType", "tdata").Tpl().Hours().Code(6)
+                .NoFields().NoFields().NoFields().Coll(2).Activity(1, "Start", 4, 10, 10).Activity(2, "Approve", 1, 200, 10, "int x = 1;")
+                .Coll(3).Line(1, "Line1", 1, 2, 110, 30, 200, 30).Line(2, "Line", 1, 2, 110, 30, 200, 30).Line(3, "Line", 1, 2, 110, 30, 200, 30).Notes().Save(P("Order.kpr"));
+            string project = LegacyArchive.Project(P("Shop.kpj"), "Shop", new string[0], new[] { "Order.kpr" });
+            string upgraded;
+
+            new UpgradeProjectFile().UpgradeFile(project, P("out"), false, null, out upgraded, new UpgradeLog(), null, null);
+
+            var process = (Process)Load(P(Path.Combine("out", "Order.kprx")));
+            Assert.Equal(new[] { "Line1", "Line", "Line2" }, process.Lines.Cast<Line>().Select(l => l.Name));
+        }
+
+        [Fact]
         public void TheCodeModulesOfAProjectBecomeAClassLibraryTheProcessesReference()
         {
             TemplatesConfig(P("MelneLin.config"));

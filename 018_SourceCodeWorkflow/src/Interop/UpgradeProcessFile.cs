@@ -263,17 +263,23 @@ namespace SourceCode.Workflow.Interop
         /// <param name="names">The names.</param>
         private String GetUniqueName(String baseName, System.Collections.IEnumerable names)
         {
-            // A single pass over the names in their stored order. The suffix goes up each time the
-            // current candidate matches, e.g. "Line" against {"line", "Line1"} gives "Line2". A
-            // candidate that clashes with a name seen earlier in the list is not checked again.
+            // Passes over the names in their stored order. The suffix goes up each time the
+            // current candidate matches, e.g. "Line" against {"line", "Line1"} gives "Line2".
+            // Passes repeat until the candidate matches no name in the list.
             int index = 0;
             string newBaseName = baseName;
-            foreach (string existingName in names)
+            bool matched = true;
+            while (matched)
             {
-                if (String.Compare(newBaseName, existingName, true) == 0)
+                matched = false;
+                foreach (string existingName in names)
                 {
-                    ++index;
-                    newBaseName = baseName + index;
+                    if (String.Compare(newBaseName, existingName, true) == 0)
+                    {
+                        ++index;
+                        newBaseName = baseName + index;
+                        matched = true;
+                    }
                 }
             }
             return newBaseName;
