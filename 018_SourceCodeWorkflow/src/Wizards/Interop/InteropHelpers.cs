@@ -61,7 +61,7 @@ namespace SourceCode.Workflow.Wizards.Interop
                     // item is ever created, so any other status is rejected.
                     if (wizard.Status == WizardStatus.FinishingUp || wizard.Status == WizardStatus.Reviewing)
                     {
-                        processClass = new MelneLin.ProcessClass(parent as SourceCode.Workflow.Authoring.Process);
+                        processClass = new MelneLin.ProcessClass(item as SourceCode.Workflow.Authoring.Process);
                     }
                     else
                         throw new Exception("Template not supported.");
