@@ -8,7 +8,7 @@ using SourceCode.Framework;
 namespace SourceCode.Workflow.Interop
 {
 	[Serializable]
-	class InteropToolboxItemSerializer
+	class InteropToolboxItemSerializer : MarshalByRefObject
 	{
 		#region Fields
 

@@ -417,8 +417,8 @@ namespace SourceCode.Workflow.Wizards.Interop
 
 			try
 			{
-				InteropToolboxItemSerializer desInstance = (InteropToolboxItemSerializer)Activator.CreateInstance(typeof(InteropToolboxItemSerializer));
-				desInstance.TemplateAssemblyPath = assemblyPath;
+				InteropToolboxItemSerializer desInstance = (InteropToolboxItemSerializer)_appDomain.CreateInstanceFromAndUnwrap(typeof(InteropToolboxItemSerializer).Assembly.Location, typeof(InteropToolboxItemSerializer).FullName);
+				desInstance.TemplateAssemblyPath = Path.Combine(Path.GetDirectoryName(ConfigurationManager.TemplatesConfigFile), assemblyPath);
 				desInstance.Type = type;
 				image = desInstance.GetImage();
 			}
