@@ -539,6 +539,7 @@ namespace SourceCode.Workflow.Wizards.Interop
             }
             catch
             {
+                throw;
             }
         }
 
