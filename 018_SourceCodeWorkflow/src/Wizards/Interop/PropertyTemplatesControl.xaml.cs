@@ -428,9 +428,8 @@ namespace SourceCode.Workflow.Wizards.Interop
 
 		private void LoadPropertyTemplates()
 		{
-			// Builds a fresh set of hosts, separate from the _propertyTemplates array that
-			// OnParentSave validates and saves.
-			PropertyTemplateObjectHost[] zones = GetPropertyTemplates();
+			// Shows the same _propertyTemplates array that OnParentSave validates and saves.
+			PropertyTemplateObjectHost[] zones = _propertyTemplates;
 
 			this.lvPropertyTemplates.ItemsSource = zones;
 		}
