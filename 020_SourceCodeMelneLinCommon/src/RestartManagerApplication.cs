@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -82,14 +83,14 @@ namespace SourceCode.MelneLin.Common
         }
 
         /// <summary>
-        /// Everything after "--restart-pid" is skipped once its value is seen, so that marker must
-        /// come before any other arguments; a non-numeric value is ignored.
+        /// The token after "--restart-pid" is taken as the previous process id and parsing continues
+        /// with the remaining arguments; a non-numeric value is ignored.
         /// </summary>
         private void ReadArgs()
         {
             bool restartPid = false;
             string key = null;
-            foreach(string arg in Environment.GetCommandLineArgs())
+            foreach(string arg in Environment.GetCommandLineArgs().Skip(1))
             {
                 if(arg == "--restart-pid")
                 {
@@ -104,7 +105,8 @@ namespace SourceCode.MelneLin.Common
                     {
                         InitiateRestarted(pid);
                     }
-                    break;
+                    restartPid = false;
+                    continue;
                 }
                 // A "--name" token waits for the next token as its value; a trailing "--name" with
                 // no value is dropped.
@@ -184,8 +186,8 @@ namespace SourceCode.MelneLin.Common
             string path = Path.Combine(_writePidPath, form.RestartManagerKey);
             Directory.CreateDirectory(path);
             
-            // OpenWrite does not truncate, so shorter data leaves old trailing bytes in place.
-            return File.OpenWrite(Path.Combine(path, key + ".res"));
+            // Create truncates any existing file, so no old trailing bytes remain.
+            return File.Create(Path.Combine(path, key + ".res"));
         }
 
         /// <summary>
