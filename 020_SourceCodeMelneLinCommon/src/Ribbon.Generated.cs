@@ -529,11 +529,11 @@ namespace SourceCode.MelneLin.Common
     public delegate void DelegateGroupButtonClick(object sender, EventArgs e);
 
     /// <summary>
-    /// Runtime-only slot for caller data; being object it is not marked ignored and has to
-    /// serialise or fail.
+    /// Runtime-only slot for caller data; it is excluded from XML so any object may be stored.
     /// </summary>
     private object _tag;
 
+    [System.Xml.Serialization.XmlIgnore]
     public object Tag
     {
         get

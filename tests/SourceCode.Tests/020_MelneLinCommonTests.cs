@@ -45,6 +45,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void RibbonDefinitionSerializesWithCallerDataInAButtonTag()
+        {
+            Context context = Context.Deserialize(new MemoryStream(Encoding.UTF8.GetBytes(RibbonXml)));
+            GroupButton button = (GroupButton)((GroupTriple)context.Tabs[0].Groups[0].GroupItems[0]).Items[0];
+            button.Tag = new StringBuilder("runtime data");
+
+            Assert.Contains("commandid=\"Save\"", context.Serialize());
+        }
+
+        [Fact]
         public void RibbonDefinitionOfAnotherSchemaIsRefused()
         {
             Assert.Throws<InvalidOperationException>(() => Context.Deserialize("<RibbonContext xmlns='urn:other'/>"));
