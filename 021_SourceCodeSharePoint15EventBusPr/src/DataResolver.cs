@@ -62,14 +62,16 @@ namespace SourceCode.SharePoint15.EventBus.ProcessStarterXmlResolver
         {
             this.EnsureXmlDocument();
 
-            // Writes go to root attributes, not processData, and an attribute that is not already
-            // there is left unset.
-            var ele = _xElementRoot.Attribute(data);
-            if(ele != null)
+            // Writes go to the processData child, which reads use, creating the element or
+            // attribute when it is not already there.
+            var ele = _xElementRoot.Element("processData");
+            if(ele == null)
             {
-                // Only the string form is stored, so a null value throws here.
-                ele.Value = value.ToString();
+                ele = new XElement("processData");
+                _xElementRoot.Add(ele);
             }
+            // Only the string form is stored, so a null value throws here.
+            ele.SetAttributeValue(data, value.ToString());
         }
 
         #endregion

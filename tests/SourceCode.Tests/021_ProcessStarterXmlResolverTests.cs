@@ -31,12 +31,14 @@ namespace SourceCode.Tests
         }
 
         [Fact]
-        public void Write_GoesToExistingRootAttributesOnly()
+        public void Write_GoesToProcessDataWhereReadsFindIt()
         {
             using (var manager = Manager())
             {
                 manager.SetValue(Field("folio").GetSetRuntimeData(), 7);
-                manager.SetValue(Field("Unknown").GetSetRuntimeData(), null);
+                manager.SetValue(Field("Customer").GetSetRuntimeData(), "Bo");
+                var resolver = (DataResolver)manager.Resolvers[Constants.DataResolverId];
+                Assert.Equal(new object[] { "7", "Bo" }, new[] { resolver.OnGetValue("folio"), resolver.OnGetValue("Customer") });
                 Assert.Throws<NullReferenceException>(() => manager.SetValue(Field("folio").GetSetRuntimeData(), null));
                 manager.Commit();
             }
