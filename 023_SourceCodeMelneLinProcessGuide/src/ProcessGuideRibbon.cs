@@ -37,10 +37,11 @@ namespace SourceCode.MelneLin.ProcessGuide
 		public string _ribbonXmlExternalPath = string.Empty;
 		private K2ApplicationManager _applicationManager;
 		/// <summary>
-		/// Holds the folder of the last guide name processed. MainRibbon_Click resolves relative
-		/// resources against it.
+		/// Holds the folder of the last guide name processed. MainRibbon_Click falls back to it
+		/// for buttons with no recorded guide folder.
 		/// </summary>
 		private string MainGuidePath = string.Empty;
+		private readonly Dictionary<object, string> _guidePaths = new Dictionary<object, string>();
 		#endregion
 
 		#region Constructor
@@ -83,6 +84,7 @@ namespace SourceCode.MelneLin.ProcessGuide
 				tab.Dispose();
 			}
 			_createdTabs.Clear();
+			_guidePaths.Clear();
 		}
 		#endregion
 
@@ -307,6 +309,7 @@ namespace SourceCode.MelneLin.ProcessGuide
 									if (Item is KryptonRibbonGroupButton)
 									{
 										(Item as KryptonRibbonGroupButton).Click += MainRibbon_Click;
+										_guidePaths[Item] = MainGuidePath;
 									}
 								}
 							}
@@ -371,7 +374,7 @@ namespace SourceCode.MelneLin.ProcessGuide
 		private void MainRibbon_Click(object sender, EventArgs e)
 		{
 			// Releases the page from the previous click before a new browser replaces it.
-			if (_browser != null)
+			if (_browser != null && sender is KryptonRibbonGroupButton)
 			{
 				_browser.Dispose();
 			}
@@ -398,7 +401,12 @@ namespace SourceCode.MelneLin.ProcessGuide
 					}
 					else
 					{
-						ResourceLocation = MainGuidePath + "\\" + Resource;
+						string guidePath;
+						if (!_guidePaths.TryGetValue(sender, out guidePath))
+						{
+							guidePath = MainGuidePath;
+						}
+						ResourceLocation = guidePath + "\\" + Resource;
 					}
 					GroupButton GroupButton = tag as GroupButton;
 					// A button with no WindowType opens nothing.
