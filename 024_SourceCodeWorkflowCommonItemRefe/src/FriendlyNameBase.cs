@@ -28,9 +28,8 @@ public abstract class FriendlyNameBase : IComparable<FriendlyNameBase> {
         return (this.CompareTo(item) == 0);
     }
     /// <summary>
-    /// The hash is the first character, case-sensitive, while Equals ignores case; it throws on an
-    /// empty FriendlyName.
+    /// The hash is taken over the whole FriendlyName, ordinal and case-insensitive, matching Equals.
     /// </summary>
-    public override int GetHashCode() { return (this.FriendlyName.ToCharArray()[0]); }
+    public override int GetHashCode() { return StringComparer.OrdinalIgnoreCase.GetHashCode(this.FriendlyName); }
     public override string ToString() { return this.FriendlyName; }
 }

@@ -71,6 +71,18 @@ namespace SourceCode.Tests
             Assert.Throws<System.Net.WebException>(() => CrmHelper.GetOrganizations(new Uri("http://127.0.0.1:9/")));
         }
 
+        [Fact]
+        public void EntitiesWhoseNamesDifferOnlyInCaseAreOneKey()
+        {
+            string org = Organization();
+            CrmServer.Organizations[org].Entities.Add(Entity("account2", "account", true));
+
+            var entities = CrmWizardHelper.GetAllEntities(Server, org).Where(e => e.UniqueName.StartsWith("account")).ToList();
+
+            Assert.Equal(2, entities.Count);
+            Assert.Single(new HashSet<CrmEntity>(entities));
+        }
+
         [Theory]
         [InlineData(true, new[] { "a1", "a2" })]
         [InlineData(false, new[] { "a1" })]
