@@ -57,7 +57,7 @@ namespace SourceCode.Workflow.Design.Crm
                     // dictionary's own field.
                     foreach (SolriVoPart part in field.Clone<SolriVo>().Parts)
                     {
-                        writer.WriteElementValue(elementName, part);
+                        writer.WriteElementValue(elementName, new DecoratorPart(part, DecoratorPartOptions.XmlEncode | DecoratorPartOptions.NullAsEmpty));
                     }
                     writer.WriteEndElement();
                 }
