@@ -48,9 +48,9 @@ namespace SourceCode.Workflow.Design.Crm
         protected override void OnSave(ISerializationInfo content)
         {
             base.OnSave(content);
-            // The private field is used, not the property, so saving before Attributes was ever
-            // read or set throws.
-            _attributes.Save(content);
+            // The property is used here, so saving works even when no attributes object exists
+            // yet.
+            Attributes.Save(content);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace SourceCode.Workflow.Design.Crm
             // The base clone copies the shared connection fields. The attributes are deep-copied
             // here, so the clone and the original never share one collection.
             var clone = base.Clone<CreateEntity>();
-            clone.Attributes = _attributes.Clone();
+            clone.Attributes = Attributes.Clone();
             return clone as T;
         }
     }

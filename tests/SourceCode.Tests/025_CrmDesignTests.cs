@@ -51,6 +51,24 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void StepsWhoseAttributesWereNeverSetSaveAndClone()
+        {
+            var e = new CrmEvent();
+            using (var host = new EventHost(e))
+            {
+                e.EventItem.CreateColl.Add(new CreateEntity(e.EventItem) { EntityType = Text("lead") });
+                e.EventItem.UpdateColl.Add(new UpdateEntity(e.EventItem) { EntityType = Text("account") });
+
+                var loaded = ((CrmEvent)ModelPersistence.RoundTrip(host.Process).Activities["A"].Events.Single()).EventItem;
+
+                Assert.Equal("lead", loaded.CreateColl.Cast<CreateEntity>().Single().EntityType.DesignTimeValue);
+                Assert.Equal("account", loaded.UpdateColl.Cast<UpdateEntity>().Single().EntityType.DesignTimeValue);
+                Assert.Empty(new CreateEntity().Clone<CreateEntity>().Attributes);
+                Assert.Empty(new UpdateEntity().Clone<UpdateEntity>().Attributes);
+            }
+        }
+
+        [Fact]
         public void TheWizardStateSurvivesSaveLoadAndClone()
         {
             var definition = new CrmWizardDefinition { RunAdvancedMode = true, SelectedAction = ActionTypes.Delete, SubActionType = SubActionTypes.ProcessField, DesignTimeCrmServerUrl = Text("http://crm/") };
