@@ -64,9 +64,9 @@ namespace SourceCode.Workflow.Design.Crm
             if (!SolriVo.IsNullOrEmpty(_entityId))
 			{ content.SetProperty("EntityId", _entityId); }
 
-			// The private field is used, so saving before Attributes was ever read or set throws,
-			// just as in CreateEntity.
-			_attributes.Save(content);
+			// The property is used, so saving creates the attributes object if it does not
+			// exist yet.
+			Attributes.Save(content);
         }
 
         /// <summary>
@@ -98,9 +98,9 @@ namespace SourceCode.Workflow.Design.Crm
             var clone = base.Clone<UpdateEntity>();
             if (!SolriVo.IsNullOrEmpty(_entityId))
             { clone.EntityId = _entityId.Clone<SolriVo>(); }
-            // The attributes are cloned unconditionally, and this throws if they were never
+            // The attributes are cloned through the property, which creates them if they were never
             // initialised.
-            clone.Attributes = _attributes.Clone();
+            clone.Attributes = Attributes.Clone();
             return clone as T;
         }
     }
