@@ -63,6 +63,7 @@ namespace TeldaVel.Install.ServiceRegister
             catch (Exception ex)
             {
                 Log.Write("Error: {0}", ex);
+                return 1;
             }
 
             Log.Write("Done");

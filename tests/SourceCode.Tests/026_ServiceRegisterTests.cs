@@ -61,6 +61,13 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AFailedStepExitsWithOne()
+        {
+            Assert.Equal(1, Run("http://crm/", "Sales"));
+            Assert.Equal(1, Run("Refresh", Guid.NewGuid().ToString(), "Host=localhost;Port=9"));
+        }
+
+        [Fact]
         public void Create_ReusesTheMatchingInstance()
         {
             Run("http://crm", "Sales", _connection, "Create");
