@@ -135,6 +135,7 @@ namespace SourceCode.MelneLin.SmartObjects
 		if (Success)
 			{
 			//Hook up events
+			ApplicationManager.ApplicationClosing -= ApplicationManager_ApplicationClosing;
 			ApplicationManager.ApplicationClosing += ApplicationManager_ApplicationClosing;
 
 			bool SODLoaded = true;
@@ -379,6 +380,7 @@ namespace SourceCode.MelneLin.SmartObjects
 		/// </summary>
 		private void CheckItemAddedOrRemoved()
 			{
+			if (SmartObjectGridView == null) return;
 			//Properties RibbonGroup
 			if (SmartObjectGridView.GridViewProperties.Count > 0)
 				SetKryptonRibbonGroupButtons(KryptonGroupProperties, true, false);
@@ -398,6 +400,7 @@ namespace SourceCode.MelneLin.SmartObjects
 		/// </summary>
 		private void CheckSelection()
 			{
+			if (SmartObjectGridView == null) return;
 			//Properties RibbonGroup
 			bool IsPropSel = HasSelectedProperty();
 			if (SmartObjectGridView.GridViewProperties.Count <= 0)
@@ -507,6 +510,7 @@ namespace SourceCode.MelneLin.SmartObjects
 				{
 				//--Remove the item from our environment
 				RemoveItemFromEnvironment();
+				ApplicationManager.ApplicationClosing -= ApplicationManager_ApplicationClosing;
 
 				//--Deactivate the SO
 				this.DeActivate();
