@@ -149,8 +149,8 @@ namespace SourceCode.MelneLin.SmartObjects
 
         private void MainRibbon_Click(object sender, EventArgs e)
         {
-            // Only triple-layout buttons pass this check. Cluster buttons get the same handler in
-            // BuildRibbon but are not KryptonRibbonGroupButton, so their clicks stop here.
+            // Triple-layout buttons are handled here; cluster buttons get the same handler in
+            // BuildRibbon and are handled in the branch below.
             if (sender is KryptonRibbonGroupButton)
             {
                 // Tag carries the GroupButton or GroupClusterButton descriptor that HandleEvent
@@ -166,6 +166,10 @@ namespace SourceCode.MelneLin.SmartObjects
                 {
                     button.Enabled = false;
                 }
+            }
+            else if (sender is KryptonRibbonGroupClusterButton)
+            {
+                this.HandleEvent(((KryptonRibbonGroupItem)sender).Tag);
             }
         }
         /// <summary>
