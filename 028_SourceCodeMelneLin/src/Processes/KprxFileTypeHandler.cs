@@ -333,6 +333,11 @@ namespace SourceCode.MelneLin.Processes
                 _documentDesigner.ContainerSizeChanged -= _documentDesigner_ContainerSizeChanged;
             }
 
+            if (K2StatusStrip != null)
+            {
+                K2StatusStrip.StatusBar.DocumentViewButton.Click -= new EventHandler(ProcessButton_Click);
+            }
+
             ApplicationManager.LastActivated = string.Empty;
         }
 
@@ -978,6 +983,7 @@ namespace SourceCode.MelneLin.Processes
             ProjectProcess.PropertyChanged += new EventHandler<PropertyChangedEventArgs>(ProjectProcess_PropertyChanged);
             // The track bar is reset to 100 on every activation, whatever the editor's zoom is.
             K2StatusStrip.StatusBar.TrackBar.Value = 100;
+            K2StatusStrip.StatusBar.DocumentViewButton.Click -= new EventHandler(ProcessButton_Click);
             K2StatusStrip.StatusBar.DocumentViewButton.Click += new EventHandler(ProcessButton_Click);
         }
 
