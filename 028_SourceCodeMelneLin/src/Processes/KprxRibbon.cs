@@ -50,9 +50,9 @@ namespace SourceCode.MelneLin.Processes
 		/// <param name="e"></param>
 		private void MainRibbon_Click(object sender, System.EventArgs e)
 		{
-			if ( sender is KryptonRibbonGroupButton )
+			if ( sender is KryptonRibbonGroupButton || sender is KryptonRibbonGroupClusterButton )
 			{
-                object obj = ((KryptonRibbonGroupButton)sender).Tag;
+                object obj = sender is KryptonRibbonGroupButton ? ((KryptonRibbonGroupButton)sender).Tag : ((KryptonRibbonGroupClusterButton)sender).Tag;
 				
 				// HandleEvent runs first for every button. A wizard definition tag is neither a
 				// GroupButton nor a GroupClusterButton, so HandleEvent returns null and only the
