@@ -592,6 +592,7 @@ namespace SourceCode.MelneLin.Processes
 
             // The SharePoint integration buttons and group start hidden. They are shown only when
             // the active process has the matching property wizard definition.
+            if (this.K2Environment.ActiveItem != null)
             foreach (var w in ((Process)this.K2Environment.ActiveItem.RootComponent).WizardDefinition.PropertyWizardDefinitions)
             {
                 if (w is SourceCode.Workflow.Design.SharePoint.WorkflowIntegration.Process.WFIntegrationPropertyWizardDefinition)
