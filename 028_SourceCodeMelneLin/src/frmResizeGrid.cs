@@ -34,19 +34,22 @@ namespace SourceCode.MelneLin
             // The active item's root component is cast straight to Process, so any other root type
             // throws here before the null checks run.
             _process = (Process)this.K2Environment.ActiveItem.RootComponent;
-            // Close does not stop the constructor, so a null process or a view that is not a
-            // ProcessView still reaches the dereferences and cast below.
+            // Close does not stop the constructor, so each check returns after closing and a
+            // null process or a view that is not a ProcessView never reaches the code below.
             if (null == _process)
             {
                 this.Close();
+                return;
             }
             if (null == _process.CurrentView)
             {
                 this.Close();
+                return;
             }
             if (!(_process.CurrentView is ProcessView))
             {
                 this.Close();
+                return;
             }
             _processView = (ProcessView)_process.CurrentView;
             // Fills each box in the same "width,height" form that ConvertToSize parses, so
