@@ -19,7 +19,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         private Workflow.Common.Validation.K2Uri _serviceUri;
         private string _siteURL;
         private K2SPWebServices.K2SPFeature _feature;
-        private string _smartObjectServerConnectionString;
+        private string _smartObjectServerConnectionString = string.Empty;
 
         #endregion
         #region Properties
@@ -152,6 +152,8 @@ namespace SourceCode.Workflow.SharePoint.Common
                     {
                         Common.Shared.HandleWebException(this.SiteURL, CredCache, ref DR, ref errCode, exW);
                     }
+                    if (errCode != System.Net.HttpStatusCode.Unauthorized)
+                        throw;
                 }
             } while (DR == System.Windows.Forms.DialogResult.OK && errCode == System.Net.HttpStatusCode.Unauthorized);
             if (DR == System.Windows.Forms.DialogResult.Cancel && errCode == System.Net.HttpStatusCode.Unauthorized)
