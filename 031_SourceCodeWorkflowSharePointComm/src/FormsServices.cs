@@ -217,8 +217,12 @@ namespace SourceCode.Workflow.SharePoint.Common
 				{
 					// This handles the response itself instead of calling HandleWebException. When
 					// a WebException carries no response, such as a timeout or DNS failure, the
-					// cast yields null and the next line throws NullReferenceException.
+					// cast yields null and the original exception is rethrown.
 					HttpWebResponse httpWebResponse = (HttpWebResponse)webException.Response;
+					if(httpWebResponse == null)
+					{
+						throw;
+					}
 					httpStatusCode = httpWebResponse.StatusCode;
 					// The updated dialog result decides whether the loop retries. Only OK together
 					// with a 401 causes another attempt.

@@ -134,6 +134,18 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void Calls_ToASiteThatDoesNotAnswer_ReachTheCallerAsWebException()
+        {
+            string down = "http://127.0.0.1:" + SharePointSite.SharePointSite.FreePort() + "/";
+            using (var forms = new FormsServices(down))
+                Assert.Throws<System.Net.WebException>(() => forms.CheckIfFormTemplateExists("urn:orders", true, null));
+            using (var lists = new Lists(down))
+                Assert.Throws<System.Net.WebException>(() => lists.DeleteList("Orders", null));
+            using (var features = new Features(down, false))
+                Assert.Throws<System.Net.WebException>(() => features.UpdateSiteFeature(Guid.NewGuid(), false, new K2SPStartForms(), new List<K2SPTaskForm>(), new List<K2SPModificationForm>(), null));
+        }
+
+        [Fact]
         public void UsersGroupsAndPermissions_OfTheSite()
         {
             var browser = new Browser(_site.Url);
