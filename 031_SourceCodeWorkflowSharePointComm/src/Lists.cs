@@ -821,6 +821,10 @@ namespace SourceCode.Workflow.SharePoint.Common
                     // The exception's response is cast directly to HttpWebResponse and its status
                     // code is read before the credential check.
                     HttpWebResponse response = (HttpWebResponse)Ex.Response;
+                    if (response == null)
+                    {
+                        throw;
+                    }
                     statusCode = response.StatusCode;
                     // Check credentials
                     credResult = Credentials.GetCredentialsCheck(SiteURL, credResult, response, CredCache);
