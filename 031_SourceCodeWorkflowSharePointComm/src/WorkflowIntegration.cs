@@ -83,9 +83,9 @@ namespace SourceCode.Workflow.SharePoint.Common
         public void AddK2WorkflowListItem(string siteURL, string processFullName, string k2ServerName, string k2ManagementServerName, string listTitle, string sharePointIntegrationServiceSiteURL, string folio, string events, string associations, string metadatadetail, string formsTechnology, bool setUserPermissionsOnStart, System.Net.CredentialCache CredCache)
         {
             SourceCode.SharePoint.WebServices.K2SPWorkflowAssociations service = new K2SPWorkflowAssociations();
-            // The endpoint is built from the SiteURL property, not the siteURL parameter, so the
-            // parameter has no effect on which site is called.
-            SourceCode.Workflow.Common.Validation.K2Uri uri = new K2Uri(SiteURL);
+            // The endpoint is built from the siteURL parameter, so the parameter decides which
+            // site is called.
+            SourceCode.Workflow.Common.Validation.K2Uri uri = new K2Uri(siteURL);
 
             // An empty connection string is filled once from the design helper and then kept on
             // the instance for later calls; a null value is not treated as empty and is passed on

@@ -221,6 +221,15 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AddK2WorkflowListItem_WritesToTheSiteItIsGiven()
+        {
+            using (var integration = new WorkflowIntegration(_site.Url + "team"))
+                integration.AddK2WorkflowListItem(_site.Url, @"Orders\Approval", "localhost:5252", "localhost:5555", "Tasks", _site.Url, "Order", "ItemAdded", "", "", "ASPX", true, null);
+
+            Assert.Equal("Tasks", _site.RootWeb.Lists.Single(l => l.Title == "_" + _site.RootWeb.ID).Items.Single().Title);
+        }
+
+        [Fact]
         public void ExternalListAndFolderDelete_ReachTheSite()
         {
             var browser = new Browser(_site.Url);
