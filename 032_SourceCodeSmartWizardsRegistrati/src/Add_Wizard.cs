@@ -358,6 +358,9 @@ namespace SourceCode.SmartWizards.RegistrationTool
                     ctgry.Add(reader.GetString(1));
                 }
 
+                reader.Close();
+                sqlCon.Close();
+
                 ctgry.Sort();
                 
                 foreach (string item in ctgry)
@@ -465,9 +468,9 @@ namespace SourceCode.SmartWizards.RegistrationTool
                 sqlCommand.CommandText = @"SELECT [ProcessEventCategoryId], [ProcessEventId] FROM ProcessEventCategoryEvent WHERE ProcessEventId = @ID";
 
                 // ExecuteScalar returns the first column of the first row; with no category link
-                // it returns null and the cast throws, which this SqlException handler does not
-                // catch.
-                int categoryId = (int)sqlCommand.ExecuteScalar();
+                // it returns null and no category is selected.
+                int? categoryId = sqlCommand.ExecuteScalar() as int?;
+                sqlCon.Close();
                 // Categories are loaded before matching so the map contains the names needed to
                 // find the stored id.
                 this.GetCategories();
