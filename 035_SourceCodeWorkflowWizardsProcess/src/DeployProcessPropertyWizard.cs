@@ -98,7 +98,6 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 				_event = (e.Parent as DeployProcessEvent);
 			_processSettingsPage = new ProcessSettingsPage(Common.GetSettings(_event));
 			Pages.Add(new WelcomePage(WizardType.DeployProcess));
-			Pages.Add(new ProcessSettingsPage(Common.GetSettings(_event)));
 			Pages.Add(_processSettingsPage);
 			Pages.Add(new SummaryPage(WizardType.DeployProcess));
 
