@@ -72,9 +72,8 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 
 			// Setup the pages
 			_processSettingsPage = new ProcessSettingsPage(Common.GetSettings(_process));
-			// The page added here is built from this wizard's own definition, not from the
-			// settings read off the process.
-			Pages.Add(new ProcessSettingsPage(Definition));
+			// The page added here is built from the settings read off the process.
+			Pages.Add(_processSettingsPage);
 
 			// Ensure that we run in the correct mode
 			if (Definition.RunAdvanced)
