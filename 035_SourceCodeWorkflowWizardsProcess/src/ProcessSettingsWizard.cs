@@ -98,6 +98,7 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
             // The settings page is created on every initialization, so OnWizardModeChanged has a
             // page to show or hide.
             _processSettingsPage = new ProcessSettingsPage(SourceCode.Workflow.Design.ProcessApproval.Common.GetSettings(_process));
+            Pages.Add(_processSettingsPage);
 
             //Setting the wizard's property wizard mode.
             if (Definition.RunAdvanced)
