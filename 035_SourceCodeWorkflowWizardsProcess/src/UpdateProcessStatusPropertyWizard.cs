@@ -91,6 +91,7 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
             // Page order matters, because StartupPage below selects the page by index.
             Pages.Add(new WelcomePage(WizardType.UpdateProcessStatus));
             Pages.Add(new UpdateProcessStatusPage(_event));
+            Pages.Add(_processSettingsPage);
             Pages.Add(new SummaryPage(WizardType.UpdateProcessStatus));
 
             // Opens directly on the status page (index 1) and skips the welcome page.
