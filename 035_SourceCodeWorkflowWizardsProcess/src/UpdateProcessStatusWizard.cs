@@ -138,6 +138,7 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 
             Pages.Add(new WelcomePage(WizardType.UpdateProcessStatus));
             Pages.Add(new UpdateProcessStatusPage(_event));
+            Pages.Add(_processSettingsPage);
             Pages.Add(new SummaryPage(WizardType.UpdateProcessStatus));
 
             //Setting the wizard's property wizard mode.
