@@ -205,8 +205,8 @@ namespace SourceCode.Workflow.WizardSDK
 
                 sr.Close();
 
-                // Fields are split on ';', so a name or description that contains ';' shifts every
-                // later index.
+                // Fields are split on ';', so a name that contains ';' shifts every later index
+                // (SaveWizardData turns ';' in the descriptions into ',').
                 return line.Split(";".ToCharArray());
             }
             else
@@ -229,7 +229,7 @@ namespace SourceCode.Workflow.WizardSDK
             string _wizardProjectName = ("Wizard" + window.WizardProjectName).Replace(" ", "").Replace(".", "");
             string _wizardDefaultWizard = (window.WizardProjectName + "DefaultWizard").Replace(" ", "").Replace(".","");
             string _wizardPropertyWizard = (window.WizardProjectName + "PropertyWizard").Replace(" ", "").Replace(".", "");
-            string _wizardDescription = window.WizardDescription;
+            string _wizardDescription = window.WizardDescription == null ? null : window.WizardDescription.Replace(";", ",");
             string _wizardIcon = window.WizardIcon;
             // The "B" format gives braces, "{xxxxxxxx-...}"; the reader strips them before use.
             String _wizardObjectWizardGUID = Guid.NewGuid().ToString("B").Replace(" ", "");
@@ -251,7 +251,7 @@ namespace SourceCode.Workflow.WizardSDK
             {
                 _typeOfEventHandler = "Client";
             }
-            string _designDescription = window.DesignDescription;
+            string _designDescription = window.DesignDescription == null ? null : window.DesignDescription.Replace(";", ",");
             string _designIcon = window.DesignIcon;
             bool _designWWFExtender = window.WorkflowExtender;
             bool _designCodeExtender = window.CodeExtender;
@@ -413,7 +413,10 @@ namespace SourceCode.Workflow.WizardSDK
                     resProjItem.Properties.Item("CustomToolNamespace").Value = _safedesignProj;
                     // The path is relative to Properties\Resources.resx. projIcon is null when no
                     // design icon was given.
-                    AddResourcesToResourceFile(@"..\Resources\" + projIcon.Name, resProjItem, "DesignerIcon");
+                    if (projIcon != null)
+                    {
+                        AddResourcesToResourceFile(@"..\Resources\" + projIcon.Name, resProjItem, "DesignerIcon");
+                    }
 
                     resProjItem = null;
 
