@@ -152,7 +152,9 @@ namespace SourceCode.Workflow.WizardSDK
             (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).HideButton(ModalWindowButtonTypes.Next);
             (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).ShowButton(ModalWindowButtonTypes.OK);
             (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).ShowButton(ModalWindowButtonTypes.Back);
+            (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).OKClicked -= new EventHandler<ModalWindowButtonClickEventArgs>(ModalWindow_OKClicked);
             (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).OKClicked += new EventHandler<ModalWindowButtonClickEventArgs>(ModalWindow_OKClicked);
+            (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).BackClicked -= new EventHandler<ModalWindowButtonClickEventArgs>(ModalWindow_BackClicked);
             (((this.Parent as System.Windows.Controls.Canvas).Parent as IModalWindowCanvas).ModalWindow).BackClicked+=new EventHandler<ModalWindowButtonClickEventArgs>(ModalWindow_BackClicked);
 
             // Copies the wizard name as the default designer name, replacing any earlier edit.
