@@ -84,5 +84,33 @@ namespace SourceCode.Tests
                 FunctionCache.Reload();
             }
         }
+
+        [Fact]
+        public void AFunctionMarkedObsoleteWithAMessageIsLeftOutOfItsCategory()
+        {
+            string old = ConfigurationManager.ConfigurationFolder;
+            string folder = Path.Combine(Path.GetTempPath(), "functions039-" + Guid.NewGuid().ToString("N"));
+            StudioWizards.Service();
+            Directory.CreateDirectory(Path.Combine(folder, "Functions"));
+            var results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+                new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", typeof(SourceCode.Framework.CategoryAttribute).Assembly.Location }, Path.Combine(folder, "Functions", "Legacy.dll")),
+                "[SourceCode.Framework.Category(null, \"Legacy\", null)] public static class Legacy { public static int Now() { return 1; } [System.Obsolete(\"Use Now\")] public static int Then() { return 0; } }");
+            Assert.Empty(results.Errors);
+            ConfigurationManager.ConfigurationFolder = folder;
+            try
+            {
+                FunctionPlugin plugin = new FunctionPlugin();
+                plugin.RootItem.LoadItems();
+                var legacy = (ObjectBrowserItem)plugin.RootItem.Items.Single(i => i.Text == "Legacy");
+                legacy.LoadItems();
+
+                Assert.Equal(new[] { "Now(Integer)" }, legacy.Items.Select(i => i.Text).ToArray());
+            }
+            finally
+            {
+                ConfigurationManager.ConfigurationFolder = old;
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

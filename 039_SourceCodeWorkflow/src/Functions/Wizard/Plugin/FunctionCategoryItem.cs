@@ -37,7 +37,7 @@ namespace SourceCode.Workflow.Functions.Wizard.Plugin
 				foreach( MethodInfo info in ( ObjectBrowserPlugin.RootItem as FunctionRootItem ).Methods )
 				{
 					if( ( Utility.GetCategory( info.ReflectedType.GetCustomAttributes( false ) ) == this.Text )
-						&& ( !info.GetCustomAttributes( false ).Contains( new ObsoleteAttribute() ) ) )
+						&& ( !info.GetCustomAttributes( false ).OfType<ObsoleteAttribute>().Any() ) )
 					{
 						methods.Add( new ReflectedMethod( Utility.GenerateName( info ), info ) );
 					}

@@ -130,7 +130,8 @@ namespace SourceCode.Workflow.Functions.Wizard.Plugin
 				foreach (MethodInfo method in type.GetMethods())
 				{
 					// Contains compares by equality with a new ObsoleteAttribute, so an attribute
-					// that carries a message may not match and the method is still listed.
+					// that carries a message may not match and the method is still loaded
+					// (FunctionCategoryItem leaves it out of the list).
 					if (method.IsPublic && method.IsStatic &&
 						!method.GetCustomAttributes(false).Contains(new ObsoleteAttribute()))
 					{
