@@ -74,8 +74,8 @@ namespace SourceCode.Workflow.Functions.Wizard.Plugin
 
 		private void Delete(object sender, EventArgs e)
 		{
-			// Every answer other than No, including closing the dialog, counts as confirmation.
-			if (SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(ModalWindowIconTypes.Question, Resources.DeleteTitle, string.Format(Resources.Delete, _fieldPartMetadata.Title), ModalWindowButtonTypes.Yes, ModalWindowButtonTypes.No) != ModalWindowButtonTypes.No)
+			// Only an explicit Yes counts as confirmation.
+			if (SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(ModalWindowIconTypes.Question, Resources.DeleteTitle, string.Format(Resources.Delete, _fieldPartMetadata.Title), ModalWindowButtonTypes.Yes, ModalWindowButtonTypes.No) == ModalWindowButtonTypes.Yes)
 			{
 				EnvironmentStore.DeleteFieldPart((SourceCode.Workflow.Design.IEnvironmentLibraryService)base.ObjectBrowserPlugin.GetService(typeof(SourceCode.Workflow.Design.IEnvironmentLibraryService)), _fieldPartMetadata.Title);
 				((ObjectBrowserItemsContainer)this.Parent).Items.Remove(this);
