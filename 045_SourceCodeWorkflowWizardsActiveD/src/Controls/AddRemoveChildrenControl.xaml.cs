@@ -110,7 +110,13 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.Controls
 			//Remove all the selected item from the list
 			var selecteditems = lstChildren.SelectedItems.Cast<ListViewItem>().ToArray();
 			foreach (var item in selecteditems)
+			{
+				// The stored value of the row goes too, so rows without a container keep their own.
+				var index = lstChildren.Items.IndexOf(item);
+				if (index < ChildCollection.Count)
+					ChildCollection.RemoveAt(index);
 				lstChildren.Items.Remove(item);
+			}
 
 			//Save the items
 			SaveData();
@@ -181,17 +187,22 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.Controls
 		/// </summary>
 		public void SaveData()
 		{
-			//Clear the collection;
+			//Keep the current values for rows whose container is not realized, then clear the collection;
+			var previousChildren = ChildCollection.ToList();
 			ChildCollection.Clear();
 
 			//Loop through the items and store the value
 			for (int i = 0; i < lstChildren.Items.Count; i++)
 			{
-				// SaveData stops at the first index without a container, so items after it are
-				// left out of ChildCollection.
+				// An index without a container keeps its previously stored value, and the loop
+				// continues with the items after it.
 				var container = (ListViewItem)lstChildren.ItemContainerGenerator.ContainerFromIndex(i);
 				if (container == null)
-					return;
+				{
+					if (i < previousChildren.Count)
+						ChildCollection.Add(previousChildren[i]);
+					continue;
+				}
 
 				var txtChild = container.GetVisualChildElements<K2TextBox>().First();
 				// Clones are stored so edits in the text box do not change the saved collection.
