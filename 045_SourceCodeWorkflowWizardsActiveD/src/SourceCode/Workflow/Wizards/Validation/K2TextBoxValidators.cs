@@ -76,7 +76,7 @@ namespace SourceCode.Workflow.Wizards.Validation
                 return result;
             }
             var retVal = new ValidationResult();
-            if (Control.SolriVo.IsTypeOf(ValidationType))
+            if (!Control.SolriVo.IsTypeOf(ValidationType))
             {
                 retVal = new ValidationResult(string.Format("The value '{0}' is not a valid {1}.", ((SolriVoPart)Control.SolriVo).Text, ValidationType.Name));
             }
@@ -164,10 +164,10 @@ namespace SourceCode.Workflow.Wizards.Validation
         {
             var result =  base.Validate();
 
-            if (result.Succeeded)
+            if (result.Succeeded && Control.SolriVo.IsOnlyValueTypes())
             {
-                // Rebuilding the field drops any non-value parts. Validation only succeeds for
-                // value-only fields, so nothing else is lost.
+                // Rebuilding the field drops any non-value parts. Only value-only fields are
+                // rebuilt, so nothing else is lost.
                 Control.SolriVo = new SolriVo(new SolriVoPart[] {new ValueTypePart(Control.DesignTimeValue.ToLower())});
             }
 
