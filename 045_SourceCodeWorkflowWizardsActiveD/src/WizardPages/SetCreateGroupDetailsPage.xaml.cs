@@ -93,7 +93,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 			// E-mail is required only for distribution groups; the multiple-field check runs only
 			// when the empty check passes, and both report the same empty-e-mail message.
 			if (GetGroupType() == GroupType.Distribution)
-				if (!ValidateTextBoxIsNotEmpty(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail))
+				if (ValidateTextBoxIsNotEmpty(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail))
 					ValidateTextBoxHasMultipleEmailTypeFields(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail);
 		}
 

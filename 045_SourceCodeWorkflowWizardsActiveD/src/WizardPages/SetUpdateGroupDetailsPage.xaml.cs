@@ -100,7 +100,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         {
             base.DoValidation();
             // The email field is validated only when the chosen type is Distribution.
-            if (this.GetGroupType() == GroupType.Distribution && !ValidateTextBoxIsNotEmpty(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail))
+            if (this.GetGroupType() == GroupType.Distribution && ValidateTextBoxIsNotEmpty(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail))
             {
                 ValidateTextBoxHasMultipleEmailTypeFields(this.txtGroupEmail, ActiveDirectoryWizardResources.errorEmptyGroupEmail);
             }
