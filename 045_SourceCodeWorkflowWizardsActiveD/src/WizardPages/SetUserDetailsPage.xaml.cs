@@ -17,7 +17,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Characters rejected in a literal logon name; DoValidation reports the first one found
         /// and stops, so only one error is shown even when several are present.
         /// </summary>
-        private readonly char[] InvalidChars = new char[] { '\\', '"', '/', '[', ']', ':', ';', '|', '=', ',', '+', '*', '?', '<', '>', '.' };
+        private readonly char[] InvalidChars = new char[] { '\\', '"', '/', '[', ']', ':', ';', '|', '=', ',', '+', '*', '?', '<', '>' };
         /// <summary>
         /// Initializes a new instance of the <see cref="SetUserDetailsPage"/> class.
         /// </summary>
