@@ -18,11 +18,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             PageHelpIndex = "61012";
         }
 
-        /// <summary>
-        /// Sets no components up, so the named controls stay null; the other pages' parameterless
-        /// constructors behave the same way.
-        /// </summary>
-        public AddGroupMembersPage() : base (new ActiveDirectoryEvent())
+        public AddGroupMembersPage() : this(new ActiveDirectoryEvent())
         {
             PageHelpIndex = "61012";
         }

@@ -22,11 +22,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             PageHelpIndex = "61006";
         }
 
-        /// <summary>
-        /// This constructor skips InitializeComponent, so its named controls are never created and
-        /// the data methods would fail on them.
-        /// </summary>
-        public AddUserToGroupPage() : base(new ActiveDirectoryEvent())
+        public AddUserToGroupPage() : this(new ActiveDirectoryEvent())
         {
             PageHelpIndex = "61006";
         }

@@ -23,7 +23,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Initializes a new instance of the <see cref="RemoveGroupMembersPage"/> class.
         /// </summary>
         public RemoveGroupMembersPage()
-            : base(new ActiveDirectoryEvent())
+            : this(new ActiveDirectoryEvent())
         {
             this.PageHelpIndex = "61013";
         }

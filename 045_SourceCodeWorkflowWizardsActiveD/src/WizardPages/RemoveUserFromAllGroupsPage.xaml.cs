@@ -17,8 +17,6 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         public RemoveUserFromAllGroupsPage(Design.ActiveDirectory.ActiveDirectoryEvent adEvent)
             : base(adEvent)
         {
-            // The parameterless constructor below skips this call, so only this constructor builds
-            // the controls declared in the XAML.
             InitializeComponent();
             // Help topic identifier for this page. It is set the same way in both constructors.
             PageHelpIndex = "61008";
@@ -28,7 +26,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Construct a new RemoveUserFromAllGroupsPage instance.
         /// </summary>
         public RemoveUserFromAllGroupsPage()
-            : base(new Design.ActiveDirectory.ActiveDirectoryEvent())
+            : this(new Design.ActiveDirectory.ActiveDirectoryEvent())
         {
             PageHelpIndex = "61008";
         }

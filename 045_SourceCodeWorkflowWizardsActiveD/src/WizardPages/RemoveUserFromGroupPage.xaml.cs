@@ -19,8 +19,6 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         public RemoveUserFromGroupPage(Design.ActiveDirectory.ActiveDirectoryEvent adEvent)
             : base(adEvent)
         {
-            // The parameterless constructor below skips this call, so only this constructor builds
-            // the controls declared in the XAML.
             InitializeComponent();
             PageHelpIndex = "61007";
         }
@@ -29,7 +27,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Construct a new RemoveUserFromGroupPage instance.
         /// </summary>
         public RemoveUserFromGroupPage()
-            : base(new Design.ActiveDirectory.ActiveDirectoryEvent())
+            : this(new Design.ActiveDirectory.ActiveDirectoryEvent())
         {
             PageHelpIndex = "61007";
         }

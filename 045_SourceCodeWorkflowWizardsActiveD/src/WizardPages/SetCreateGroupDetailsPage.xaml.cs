@@ -21,7 +21,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
 		    PageHelpIndex = "61009";
 		}
 
-	    public SetCreateGroupDetailsPage() : base(new ActiveDirectoryEvent())
+	    public SetCreateGroupDetailsPage() : this(new ActiveDirectoryEvent())
 	    {
             PageHelpIndex = "61009";
 	    }

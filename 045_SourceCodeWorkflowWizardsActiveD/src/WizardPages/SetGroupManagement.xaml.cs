@@ -21,7 +21,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             PageHelpIndex = "61018";
         }
 
-	    public SetGroupManagementPage() : base(new ActiveDirectoryEvent())
+	    public SetGroupManagementPage() : this(new ActiveDirectoryEvent())
 	    {
             PageHelpIndex = "61018";
 	    }

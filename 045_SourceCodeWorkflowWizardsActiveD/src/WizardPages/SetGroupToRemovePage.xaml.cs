@@ -23,7 +23,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Initializes a new instance of the <see cref="SetGroupToRemovePage"/> class.
         /// </summary>
         public SetGroupToRemovePage()
-            : base(new ActiveDirectoryEvent())
+            : this(new ActiveDirectoryEvent())
         {
             this.PageHelpIndex = "61011";
         }

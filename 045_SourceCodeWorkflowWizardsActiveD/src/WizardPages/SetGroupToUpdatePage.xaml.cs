@@ -18,8 +18,6 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         public SetGroupToUpdatePage(Design.ActiveDirectory.ActiveDirectoryEvent adEvent)
             : base(adEvent)
         {
-            // The parameterless constructor below skips this call, so only this constructor builds
-            // the controls declared in the XAML.
             InitializeComponent();
             PageHelpIndex = "61010";
         }
@@ -28,7 +26,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Construct a new SetGroupToUpdatePage instance.
         /// </summary>
         public SetGroupToUpdatePage()
-            : base(new Design.ActiveDirectory.ActiveDirectoryEvent())
+            : this(new Design.ActiveDirectory.ActiveDirectoryEvent())
         {
             PageHelpIndex = "61010";
         }

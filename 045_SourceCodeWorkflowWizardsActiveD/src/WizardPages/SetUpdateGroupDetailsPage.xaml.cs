@@ -20,8 +20,6 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         public SetUpdateGroupDetailsPage(Design.ActiveDirectory.ActiveDirectoryEvent adEvent)
             : base(adEvent)
         {
-            // The parameterless constructor below skips this call, so only this constructor builds
-            // the controls declared in the XAML.
             InitializeComponent();
             PageHelpIndex = "61020";
         }
@@ -30,7 +28,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Construct a new SetUpdateGroupDetailsPage instance.
         /// </summary>
         public SetUpdateGroupDetailsPage()
-            : base(new Design.ActiveDirectory.ActiveDirectoryEvent())
+            : this(new Design.ActiveDirectory.ActiveDirectoryEvent())
         {
             PageHelpIndex = "61020";
         }

@@ -42,7 +42,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Initializes a new instance of the <see cref="SetUserDetailsPage"/> class.
         /// </summary>
         public SetUserDetailsPage()
-            : base(new ActiveDirectoryEvent())
+            : this(new ActiveDirectoryEvent())
         {
             this.PageHelpIndex = "61003";
         }

@@ -23,7 +23,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         /// Initializes a new instance of the <see cref="SetUserToDisablePage"/> class.
         /// </summary>
         public SetUserToDisablePage()
-            : base(new ActiveDirectoryEvent())
+            : this(new ActiveDirectoryEvent())
         {
             this.PageHelpIndex = "61005";
         }

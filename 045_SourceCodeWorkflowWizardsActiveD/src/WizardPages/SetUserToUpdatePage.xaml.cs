@@ -30,7 +30,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         }
 
         public SetUserToUpdatePage()
-            : base(new ActiveDirectoryEvent())
+            : this(new ActiveDirectoryEvent())
         {
             PageHelpIndex = "61004";
         }

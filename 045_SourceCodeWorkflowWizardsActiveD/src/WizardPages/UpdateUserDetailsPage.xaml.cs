@@ -35,12 +35,16 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
         }
 
         /// <summary>
-        /// Parameterless form builds over a fresh event and skips InitializeComponent, so
-        /// AdditionalProperties is not wired to this page.
+        /// Parameterless form builds over a fresh event and wires AdditionalProperties to this
+        /// page after InitializeComponent.
         /// </summary>
         public UpdateUserDetailsPage()
             : base(new ActiveDirectoryEvent())
         {
+            InitializeComponent();
+
+            AdditionalProperties.ParentPage = this;
+
             PageHelpIndex = "61017";
         }
 
