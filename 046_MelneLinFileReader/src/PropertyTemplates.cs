@@ -26,6 +26,8 @@ namespace MelneLinFileReader
                 while (enumerator.MoveNext())
                 {
                     XmlNode current = (XmlNode) enumerator.Current;
+                    // Comments and other non-element nodes hold no template.
+                    if (current.NodeType != XmlNodeType.Element) continue;
                     PropertyTemplate item = new PropertyTemplate();
                     this.Add(item);
                     item.LoadXML(current);

@@ -25,6 +25,8 @@ namespace MelneLinFileReader
                 while (enumerator.MoveNext())
                 {
                     XmlNode current = (XmlNode)enumerator.Current;
+                    // Comments and other non-element nodes hold no template.
+                    if (current.NodeType != XmlNodeType.Element) continue;
                     Template item = new Template();
                     this.Add(item);
                     item.LoadXML(current);

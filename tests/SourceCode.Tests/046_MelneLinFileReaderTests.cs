@@ -199,6 +199,19 @@ namespace SourceCode.Tests
             Assert.Equal(P("Missing.kpj"), solution.Projects.Last().FileName);
         }
 
+        [Fact]
+        public void CommentsAmongTemplatesAreSkipped()
+        {
+            LegacyArchive.Process(P("Order.kpr"), "Order");
+            string config = LegacyArchive.Config(P("templates.config"));
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<PrecRule>", "<PrecRule><!-- rules -->").Replace("<Process>", "<Process><!-- processes -->"));
+
+            R.Process order = R.Process.LoadFromFile(P("Order.kpr"), config);
+
+            Assert.Equal("Plain Process", order.Template.Name);
+            Assert.Equal("First Rule", order.Activities.First().PrecRule.PropertyTemplate.Name);
+        }
+
         [Theory]
         [InlineData("missing")]
         [InlineData("other class")]
