@@ -918,11 +918,13 @@ namespace CertificateManager
         private static void UpdateDatabase(string connectionString, string locationString, string storeString,
             string variableBundle)
         {
-            // The display label is "FriendlyName (Thumbprint)". ToDictionary throws if two
-            // certificates produce the same label.
+            // The display label is "FriendlyName (Thumbprint)". Certificates sharing a label are
+            // listed once, preferring a copy that holds its private key.
             var certOptions =
-                Certificates.GetAllCertificates(GetLocation(locationString), GetStore(storeString))
-                    .ToDictionary(c => $"{c.FriendlyName} ({c.Thumbprint})", c => c);
+                GetStores(storeString)
+                    .SelectMany(s => Certificates.GetAllCertificates(GetLocation(locationString), s).Cast<X509Certificate2>())
+                    .GroupBy(c => $"{c.FriendlyName} ({c.Thumbprint})")
+                    .ToDictionary(g => g.Key, g => g.FirstOrDefault(c => c.HasPrivateKey) ?? g.First());
 
             var choice = RequestOption("Select Certificate", 1, certOptions.Keys.ToArray());
             
