@@ -237,9 +237,7 @@ namespace SourceCode.Framework.Data
                                     {
                                         if (ValueType.IsAssignableFrom(item.GetType()))
                                         {
-                                            // Cast object
-                                            System.ComponentModel.TypeConverter tc = new System.ComponentModel.TypeConverter();
-                                            item = tc.ConvertTo(item, ValueType);
+                                            // Cast object: the item is already assignable to ValueType, so it is kept as is.
                                         }
                                         else
                                         {
@@ -272,8 +270,7 @@ namespace SourceCode.Framework.Data
                          * 
                          */
 
-                        Array result = (Array)System.Activator.CreateInstance(System.Type.GetType(
-                            string.Format("{0}[][]", ValueType.FullName, resolvedData.Count)), resolvedData.Count);
+                        Array result = Array.CreateInstance(ValueType.MakeArrayType(), resolvedData.Count);
                         // One slot per provider; a null result leaves its slot null.
                         for (int i = 0; i < resolvedData.Count; ++i)
                         {
@@ -289,7 +286,12 @@ namespace SourceCode.Framework.Data
                                 (obj as Array).CopyTo(result.GetValue(i) as Array, 0);
                             }
                             else
-                                result.SetValue(obj, i);
+                            {
+                                // A single value is stored as a one-element ValueType[].
+                                Array single = Array.CreateInstance(ValueType, 1);
+                                single.SetValue(obj, 0);
+                                result.SetValue(single, i);
+                            }
                         }
                         return result;
 
