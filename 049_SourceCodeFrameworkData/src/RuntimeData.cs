@@ -152,15 +152,18 @@ namespace SourceCode.Framework.Data
             _valueType = typeof(TValue);
 
             // A generic TValue with one type argument converts to that argument, so List<int>
-            // converts items to int; Nullable<int> and two-argument types stay as they are.
+            // converts items to int and Nullable<int> converts to int; two-argument types stay as
+            // they are. An array TValue converts items to its element type.
             if (_valueType.IsGenericType)
             {
                 Type type = _valueType.GetGenericTypeDefinition();
                 Type[] args = _valueType.GetGenericArguments();
 
-                if (args.Length == 1 && type != typeof(Nullable<>))
+                if (args.Length == 1)
                     _valueType = args[0];
             }
+            else if (_valueType.IsArray)
+                _valueType = _valueType.GetElementType();
         }
 
         #endregion Constructors

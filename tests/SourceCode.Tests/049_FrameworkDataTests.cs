@@ -163,6 +163,22 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ObjectListsNullablesAndArrays_KeepTheirValues()
+        {
+            var store = new Dictionary<string, object> { ["N"] = "42" };
+            var common = new CommonRuntimeData { IsList = true, ValueType = typeof(object) };
+            common.RuntimeDataProviders.Add(new Part049Field("part049-store", "N"));
+            common.RuntimeDataProviders.Add(new Part049Field("part049-echo", "3"));
+            var list = Data("part049-echo", "a|b", new RuntimeDataValueInfo(typeof(string), true, false, true));
+            using (var manager = Manager(store))
+            {
+                Assert.Equal(new object[] { "42", "3" }, manager.GetValue(common.GetGetRuntimeData()));
+                Assert.Equal(42, manager.GetValueDeferred(Data("part049-store", "N")).Convert<int?>().Value);
+                Assert.Equal(new[] { "a", "b" }, manager.GetValueDeferred(list).Convert<string[]>(false).Value);
+            }
+        }
+
+        [Fact]
         public void CommonRuntimeData_ResolvesItsChildrenInOrder()
         {
             var store = new Dictionary<string, object> { ["A"] = "1", ["B"] = "2" };
