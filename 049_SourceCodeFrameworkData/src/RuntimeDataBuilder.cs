@@ -133,8 +133,7 @@ namespace SourceCode.Framework.Data
                     {
                         writer.WriteStartElement("complexProperties");
 
-                        // Locals and Inputs call straight into each value, so a null entry there
-                        // throws, while Returns below writes an empty value instead.
+                        // Locals, Inputs and Returns all write an empty value for a null entry.
                         if (complexProps.Locals.Count > 0)
                         {
                             writer.WriteStartElement("locals");
@@ -143,7 +142,10 @@ namespace SourceCode.Framework.Data
                             {
                                 writer.WriteStartElement("property");
                                 writer.WriteAttributeString("name", prop.Key);
-                                writer.WriteAttributeString("value", prop.Value.GetGetRuntimeData());
+                                if (prop.Value == null)
+                                    writer.WriteAttributeString("value", string.Empty);
+                                else
+                                    writer.WriteAttributeString("value", prop.Value.GetGetRuntimeData());
                                 writer.WriteEndElement();
                             }
 
@@ -158,7 +160,10 @@ namespace SourceCode.Framework.Data
                             {
                                 writer.WriteStartElement("property");
                                 writer.WriteAttributeString("name", prop.Key);
-                                writer.WriteAttributeString("value", prop.Value.GetGetRuntimeData());
+                                if (prop.Value == null)
+                                    writer.WriteAttributeString("value", string.Empty);
+                                else
+                                    writer.WriteAttributeString("value", prop.Value.GetGetRuntimeData());
                                 writer.WriteEndElement();
                             }
 
