@@ -29,7 +29,8 @@ namespace SourceCode.Workflow.Design.ItemReference
 		private SolriVo _organizationName;
 		private const string _organizationNameConstant = "OrganizationName";
 		/// <summary>
-		/// This is the reference name as it was loaded. RemoveReferenceXmlField uses it to find the
+		/// This is the reference name as it was loaded or last written to the process field.
+		/// RemoveReferenceXmlField uses it to find the
 		/// entry that was stored under the old name after a rename.
 		/// </summary>
 		private string _originalItemReference;
@@ -188,6 +189,7 @@ namespace SourceCode.Workflow.Design.ItemReference
 			// AddReferenceXmlField throws ArgumentNullException when ToReferenceXml returns null,
 			// which happens when any required setting is empty or the URL cannot be resolved.
 			AddReferenceXmlField(ToReferenceXml());
+			_originalItemReference = ItemReference.DesignTimeValue;
 		}
 
 		/// <summary>

@@ -39,6 +39,28 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ARenamedReferenceKeepsOneEntryAfterEachWrite()
+        {
+            var e = new ItemReferenceEvent { Definition = new ItemReferenceWizardDefinition() };
+            e.InitializeEventItem(ReferenceItemEventAction.CRMEntity);
+            using (new EventHost(e))
+            {
+                var item = (CrmEventItem)e.EventItem;
+                item.WebServiceUrl = Text("URL=http://127.0.0.1:5555/;Organization=org");
+                item.OrganizationName = Text("org");
+                item.EntityName = Text("account");
+                foreach (string name in new[] { "Customer", "Client", "Buyer" })
+                {
+                    item.ItemReference = Text(name);
+                    item.CreateProcessXmlField();
+                }
+
+                var reference = Assert.Single(XElement.Parse(item.Process.XmlFields["ItemReferences"].Value).Elements("itemReference"));
+                Assert.Equal("Buyer", (string)reference.Attribute("name"));
+            }
+        }
+
+        [Fact]
         public void ACrmReferenceIsSavedWrittenToTheProcessAndBuilt()
         {
             var e = new ItemReferenceEvent { Definition = new ItemReferenceWizardDefinition() };
