@@ -51,6 +51,9 @@ namespace MelneLin
 			else
 				throw new System.IndexOutOfRangeException();
 
+			if (authoringActivity == null)
+				return null;
+
 			if (!_objectCache.ContainsKey(authoringActivity))
 				_objectCache[authoringActivity] = new ActivityClass(authoringActivity);
 

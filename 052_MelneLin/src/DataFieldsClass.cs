@@ -89,6 +89,9 @@ public class DataFieldsClass : MelneLin.DataFields, IDataFields
       authDataField = _authoringActivity.DataFields[(int)Index];
     }
 
+    if (authDataField == null)
+      return null;
+
     // The authoring field is the cache key, so a wrapper is created once and reused on every later
     // lookup.
     if (!_objectCache.ContainsKey(authDataField))

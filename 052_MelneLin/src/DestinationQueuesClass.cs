@@ -49,8 +49,8 @@ public class DestinationQueuesClass : MelneLin.DestinationQueues, IDestinationQu
     if (_authoringProcess is InteropProcess)
     {
       var authDestQueue = default (InteropDestinationQueue);
-      // An index that is neither string nor Int32 leaves the queue null, which is then used as a
-      // cache key and fails.
+      // An index that is neither string nor Int32 leaves the queue null, and null is
+      // returned.
       if (Index is string)
       {
         authDestQueue = (_authoringProcess as InteropProcess).DestinationQueues[(string)Index];
@@ -59,6 +59,9 @@ public class DestinationQueuesClass : MelneLin.DestinationQueues, IDestinationQu
       {
         authDestQueue = (_authoringProcess as InteropProcess).DestinationQueues[(int)Index];
       }
+
+      if (authDestQueue == null)
+        return null;
 
       if (!_objectCache.ContainsKey(authDestQueue))
       {

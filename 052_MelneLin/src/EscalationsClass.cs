@@ -56,6 +56,9 @@ public class EscalationsClass : MelneLin.Escalations, IEscalations
       throw new System.IndexOutOfRangeException();
     }
 
+    if (authoringObject == null)
+      return null;
+
     if (!_objectCache.ContainsKey(authoringObject))
     {
       _objectCache[authoringObject] = new EscalationClass(authoringObject);

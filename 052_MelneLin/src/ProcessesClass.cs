@@ -86,6 +86,9 @@ namespace MelneLin
 
             Process process = null;
 
+            if (iProjectFile == null)
+                return null;
+
             // Returns the same wrapper each time for a given project file, because COM clients
             // compare objects by identity.
             if (objectCache.ContainsKey(iProjectFile))

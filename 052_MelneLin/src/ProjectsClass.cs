@@ -81,6 +81,9 @@ namespace MelneLin
 
             // process runtime data item
             Project project = null;
+            if (iProject == null)
+                return null;
+
             // Returns the cached wrapper so that COM clients comparing projects see the same
             // object. The cache lasts as long as this collection.
             if (objectCache.ContainsKey(iProject))

@@ -57,6 +57,9 @@ namespace MelneLin
                 throw new Exception("Invalid Index.");
             }
 
+            if (configTemplate == null)
+                return null;
+
             // The configuration values are copied once for each template. Later edits to the copy
             // stay on the copy and it is reused.
             if (!_objectCache.ContainsKey(configTemplate))

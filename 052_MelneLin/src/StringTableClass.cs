@@ -151,6 +151,9 @@ namespace MelneLin
 
             StringTableEntryClass entry = null;
 
+            if (field == null)
+                return null;
+
             // Wrappers are cached per field so repeated lookups of one field return the same
             // object to the script.
             if (this._objectCache.ContainsKey(field))

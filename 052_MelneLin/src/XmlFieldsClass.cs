@@ -114,7 +114,9 @@ namespace MelneLin
                 }
             }
 
-            // A missing name gives a null key, and the Hashtable throws on it.
+            if (authoringXmlField == null)
+                return null;
+
             if (!this._objectCache.ContainsKey(authoringXmlField))
             {
                 this._objectCache[authoringXmlField] = new XmlFieldClass(authoringXmlField);
