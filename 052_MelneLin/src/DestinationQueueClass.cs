@@ -15,6 +15,7 @@ public class DestinationQueueClass : MelneLin.DestinationQueue, IDestinationQueu
   private string _data;
   private string _name;
   private PropertyTemplateClass _propertyTemplate;
+  private SourceCode.Workflow.Design.Interop.InteropPropertyTemplate _localPropertyTemplate;
   internal DestinationQueueClass()
   {
   }
@@ -99,6 +100,16 @@ public class DestinationQueueClass : MelneLin.DestinationQueue, IDestinationQueu
   //property PropertyTemplate PropertyTemplate
   public MelneLin.PropertyTemplate PropertyTemplate {
     get {
+      if (_propertyTemplate == null && _authDestQueue == null)
+      {
+        if (_localPropertyTemplate == null)
+        {
+          _localPropertyTemplate = new SourceCode.Workflow.Design.Interop.InteropPropertyTemplate();
+        }
+
+        _propertyTemplate = new PropertyTemplateClass(_localPropertyTemplate);
+      }
+
       if (_propertyTemplate == null)
       {
         // An interop queue with no property template gets an empty one here, so the wrapper always
@@ -115,6 +126,17 @@ public class DestinationQueueClass : MelneLin.DestinationQueue, IDestinationQueu
     }
     set {
       // Values are copied into the queue's own template rather than replacing it.
+      if (_authDestQueue == null)
+      {
+        if (_localPropertyTemplate == null)
+        {
+          _localPropertyTemplate = new SourceCode.Workflow.Design.Interop.InteropPropertyTemplate();
+        }
+
+        InteropHelpers.MapPropertyTemplateProperties(value, _localPropertyTemplate);
+        return;
+      }
+
       if (_authDestQueue.PropertyTemplate == null)
       {
         _authDestQueue.PropertyTemplate = new SourceCode.Workflow.Design.Interop.InteropPropertyTemplate();
