@@ -25,8 +25,8 @@ public class EscalationClass : MelneLin.Escalation, IEscalation
   }
 
   /// <summary>
-  /// This constructor sets only local strings; Description, MetaData and Name still read the null
-  /// authoring escalation and throw.
+  /// This constructor sets only local strings; Description, MetaData and Name use them while no
+  /// authoring escalation is set.
   /// </summary>
   public EscalationClass()
   {
@@ -97,10 +97,10 @@ public class EscalationClass : MelneLin.Escalation, IEscalation
   //property string Description
   public virtual System.String Description {
     get {
-      return _authoringEscalation.Description;
+      return _authoringEscalation != null ? _authoringEscalation.Description : _description;
     }
     set {
-      _authoringEscalation.Description = value;
+      if (_authoringEscalation != null) _authoringEscalation.Description = value; else _description = value;
     }
   }
 
@@ -108,10 +108,10 @@ public class EscalationClass : MelneLin.Escalation, IEscalation
   //property string MetaData
   public virtual System.String MetaData {
     get {
-      return _authoringEscalation.MetaData;
+      return _authoringEscalation != null ? _authoringEscalation.MetaData : _metaData;
     }
     set {
-      _authoringEscalation.MetaData = value;
+      if (_authoringEscalation != null) _authoringEscalation.MetaData = value; else _metaData = value;
     }
   }
 
@@ -119,10 +119,10 @@ public class EscalationClass : MelneLin.Escalation, IEscalation
   //property string Name
   public virtual System.String Name {
     get {
-      return _authoringEscalation.Name;
+      return _authoringEscalation != null ? _authoringEscalation.Name : _name;
     }
     set {
-      _authoringEscalation.Name = value;
+      if (_authoringEscalation != null) _authoringEscalation.Name = value; else _name = value;
     }
   }
 
