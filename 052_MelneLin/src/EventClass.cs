@@ -233,13 +233,13 @@ public class EventClass : MelneLin.Event, IEvent
   //property Template Template
   public Template Template {
     get {
-      // Once a template is cached, browse-only mode replaces it with a fresh empty template on
-      // each read.
+      // Once a template is cached, later reads return it; browse-only mode falls back to an empty
+      // template only when none is cached.
       if (_authoringEvent is SourceCode.Workflow.Design.Interop.InteropEvent && _template == null)
       {
         _template = new TemplateClass((_authoringEvent as SourceCode.Workflow.Design.Interop.InteropEvent).Template);
       }
-      else if (_browseOnly)
+      else if (_browseOnly && _template == null)
       {
         _template = new TemplateClass();
       }
