@@ -54,9 +54,11 @@ namespace MelneLin
             // With no code files yet, assigning Code goes through SetCode, which creates the
             // primary file so the window has something to open.
             if (_authoringCodeExtender != null)
+            {
                 if (_authoringCodeExtender.CodeFiles.Count == 0) Code = string.Empty;
 
-            _authoringCodeExtender.OpenWindow();
+                _authoringCodeExtender.OpenWindow();
+            }
         }
 
         public void SaveCodeWindow()
@@ -238,10 +240,10 @@ namespace MelneLin
                     _authoringCodeExtender.CodeFiles.Add(codeFile);
                 }
 
-                // A case-insensitive match against the current file content leaves codeInEditor
+                // An exact match against the current file content leaves codeInEditor
                 // empty, so the block below then rebuilds the template from an empty wrapper; only
                 // a differing body gets a fresh language template.
-                if (string.Compare(code, _authoringCodeExtender.PrimaryCodeFile.Content, StringComparison.OrdinalIgnoreCase) != 0)
+                if (string.Compare(code, _authoringCodeExtender.PrimaryCodeFile.Content, StringComparison.Ordinal) != 0)
                 {
                     var pro = GetProcess(Parent);
 
