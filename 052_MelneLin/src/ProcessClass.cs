@@ -115,7 +115,7 @@ namespace MelneLin
         #region IProcess Methods
         public virtual void Close(Boolean Save)
         {
-            // Closing without saving does nothing, and the project file stays open. In
+            // Closing without saving skips the save but still closes the project file. In
             // project-file mode the process is only loaded once something has read
             // AuthoringProcess.
             if (Save && _authoringProcess != null)
@@ -123,6 +123,14 @@ namespace MelneLin
                 // The save must come before the close so the changes reach the file while it is
                 // still open.
                 _authoringProcess.Save();
+            }
+
+            if (_processFile != null && _useProcessFile)
+            {
+                _processFile.Close();
+            }
+            else if ((_authoringProcess != null) && (_authoringProcess.ProjectFile != null))
+            {
                 _authoringProcess.ProjectFile.Close();
             }
         }
