@@ -113,15 +113,14 @@ namespace MelneLin
             }
             else if (Index is int)
             {
-                SourceCode.Workflow.Authoring.Process authProcess = null;
-                // Integer removal indexes every authoring process in the container. This list can
-                // be ordered or counted differently from the .kprx list used by Item.
-                SourceCode.Workflow.Authoring.Process[] aAuthProcesses = _processes.FindFilesOfType<SourceCode.Workflow.Authoring.Process>(false);
-                authProcess = aAuthProcesses.GetValue((int)Index) as SourceCode.Workflow.Authoring.Process;
+                IProjectFile iProjectFile = null;
+                // Integer removal indexes the same .kprx list used by Item and Count.
+                IProjectFile[] aProjectFiles = _processes.GetAllFiles(".kprx", false);
+                iProjectFile = aProjectFiles[(int)Index];
 
-                if (authProcess != null)
+                if (iProjectFile != null)
                 {
-                    _processes.Files.Remove(_processes.Files[authProcess.FileName]);
+                    _processes.Files.Remove(iProjectFile);
                 }
             }
         }
