@@ -160,7 +160,7 @@ namespace MelneLin
                     resultReference.Name = Path.GetFileName(reference.Path);
                     resultReference.GlobalAssemblyCache = true;
                 }
-                else if (!reference.GlobalAssemblyCache || reference.Path.EndsWith(".dll"))
+                else if (reference is ProjectReference)
                 {
                     if (reference is ProjectReference)
                     {
