@@ -74,9 +74,8 @@ namespace MelneLin
                     this._environmentSettingsManager.Disconnect();
                 }
 
-                // The returned entry is always the one at position 0, not necessarily the field
-                // that was just added.
-                int index = 0;
+                // The returned entry is the field that was just added, looked up by its name.
+                string index = Name;
                 return Item(index);
             }
 
