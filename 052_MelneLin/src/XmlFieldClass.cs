@@ -111,7 +111,7 @@ namespace MelneLin
                 if (_authoringXmlField.SchemaURI.GetHashCode() == _schemaURIHash)
                     return _schema;
 
-                _schemaURIHash = _authoringXmlField.SchemaURI.GetHashCode();
+                int schemaURIHash = _authoringXmlField.SchemaURI.GetHashCode();
 
                 XmlSchemaSet xmlSchemaSet = new XmlSchemaSet();
                 
@@ -163,6 +163,7 @@ namespace MelneLin
                     xmlSchema = this.SimplifySchema(xmlSchema);
 
                 _schema = GetSchemaString(xmlSchema);
+                _schemaURIHash = schemaURIHash;
 
                 // give the garbage collector a hint
                 xmlSchemaSet = null;
