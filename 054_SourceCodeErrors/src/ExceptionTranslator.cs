@@ -75,8 +75,8 @@ namespace SourceCode.Errors
             {
                 if (exception is TargetInvocationException tie)
                 {
-                    // A reflection wrapper that carries its own ErrorInfo yields nothing, so that
-                    // attached info is skipped and does not appear in the chain.
+                    // A reflection wrapper that carries its own ErrorInfo is yielded itself, so that
+                    // attached info appears in the chain.
                     if (!tie.Data.Contains(ExceptionTranslatorDataName))
                     {
                         if (tie.InnerException != null)
@@ -89,6 +89,10 @@ namespace SourceCode.Errors
                         {
                             yield return exception;
                         }
+                    }
+                    else
+                    {
+                        yield return exception;
                     }
                 }
                 else if (exception != null)

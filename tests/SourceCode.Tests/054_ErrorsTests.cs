@@ -27,8 +27,9 @@ namespace SourceCode.Tests
             var aggregate = new AggregateException(new Exception("a"), new AggregateException(new TargetInvocationException(new Exception("b"))), new TargetInvocationException(null));
             Assert.Equal(new[] { "a", "b", "Exception has been thrown by the target of an invocation." }, Messages(aggregate.GetErrorChain()));
 
-            var marked = new TargetInvocationException(new Exception("c")).SetErrorInfo(new ExistingDataErrorInfo("Code", ExistingDataErrorInfo.ExistingDataMismatch.Key));
-            Assert.Empty(marked.GetErrorChain().Errors);
+            var attached = new ExistingDataErrorInfo("Code", ExistingDataErrorInfo.ExistingDataMismatch.Key);
+            var marked = new TargetInvocationException(new Exception("c")).SetErrorInfo(attached);
+            Assert.Same(attached, marked.GetErrorChain().Errors.Single());
             Assert.Empty(((Exception)null).GetErrorChain().Errors);
         }
 
