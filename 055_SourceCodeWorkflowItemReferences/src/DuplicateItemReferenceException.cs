@@ -1,9 +1,10 @@
 namespace SourceCode.Workflow.ItemReferences.Base
 {
   using System;
+  using System.Runtime.Serialization;
 
   /// <summary>
-  /// Serializable so the exception can cross application domain boundaries; no serialization
+  /// Serializable so the exception can cross application domain boundaries; a serialization
   /// constructor is declared here.
   /// </summary>
   [Serializable]
@@ -11,6 +12,11 @@ namespace SourceCode.Workflow.ItemReferences.Base
   {
     public DuplicateItemReferenceException(string message)
       : base(message)
+    {
+    }
+
+    protected DuplicateItemReferenceException(SerializationInfo info, StreamingContext context)
+      : base(info, context)
     {
     }
   }

@@ -35,6 +35,11 @@ namespace SourceCode.Tests
         {
             var ex = Assert.Throws<DuplicateItemReferenceException>(() => Utilities.CreateItemReference(TwoReferences(), "Doc", "Again", "List"));
             Assert.Equal("An item reference with the name 'Doc' has already been created.", ex.Message);
+
+            var stream = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, ex);
+            stream.Position = 0;
+            Assert.Equal(ex.Message, ((DuplicateItemReferenceException)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream)).Message);
         }
 
         [Fact]
