@@ -185,7 +185,9 @@ namespace SourceCode.Workflow.Wizards.Common
                            || pageState.Action == WizardPageAction.Enable)
                     from init in pageState.PageInitializers
                     where addPageTypes.Contains(init.Body.Type)
-                    select init.Compile()())
+                    select init)
+                .GroupBy(init => init.Body.Type)
+                .Select(g => g.First().Compile()())
                 .ToDictionary(p => allPageTypes.ToList().IndexOf(p.GetType()), // Key = index (position in the wizard to add the page at).
                               p => p); //the page object
         }
