@@ -31,7 +31,7 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
         /// </summary>
         public static bool IsTypeOf(this SolriVo field, System.Type type)
         {
-            return field.Parts().Count() > 0 && field.Parts[0].ValueType == type;
+            return field.Parts.Count > 0 && field.Parts[0].ValueType == type;
         }
 
         public static bool IsTypeOf<T>(this SolriVo field)
