@@ -72,12 +72,15 @@ namespace SourceCode.Workflow.Design.Exchange
                 SolriVo smartObjectServer = this.ExchangeEventItem.SmartObjectServer;
             
                 //If there is a current event item, copy its server field to the new action's event item
-                if (this._action != value && smartObjectServer != null)
+                if (this._action != value)
                 {
-                    // The item is replaced only when the action actually changes and a server
-                    // field exists. Otherwise only the action value is updated.
+                    // The item is replaced only when the action actually changes. The server
+                    // field is copied when one exists.
                     this.ExchangeEventItem = this.GetEventItem(value);
-                    this.ExchangeEventItem.SmartObjectServer = smartObjectServer.Clone<SolriVo>();
+                    if (smartObjectServer != null)
+                    {
+                        this.ExchangeEventItem.SmartObjectServer = smartObjectServer.Clone<SolriVo>();
+                    }
                 }
 
                 this.OnNotifyPropertyChanged(StrAction, ref this._action, value);

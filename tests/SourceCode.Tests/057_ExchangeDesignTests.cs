@@ -29,6 +29,10 @@ namespace SourceCode.Tests
             Assert.Equal("Host=127.0.0.1;Port=5555", meeting.SmartObjectServer.DesignTimeValue);
             Assert.Equal(ExchangeEventAction.SendMeetingRequest, e.Action);
             Assert.Throws<System.InvalidCastException>(() => e.GetCurrentEventItem<CreateMailboxEventItem>());
+
+            e.ExchangeEventItem.SmartObjectServer = null;
+            e.Action = ExchangeEventAction.DisableMailbox;
+            Assert.Equal(ExchangeEventAction.DisableMailbox, e.Action);
         }
 
         [Fact]
