@@ -41,9 +41,9 @@ namespace SourceCode.Workflow.Design.Exchange
                 else
                 {
                     // The child element name comes from the key. For example "OtherAttendees"
-                    // becomes "Attendee": trailing 's' characters are trimmed, then trailing 'e'
-                    // characters, and then "Other" is removed.
-                    string keyName = entry.Key.TrimEnd('s').TrimEnd('e').Replace("Other", "");
+                    // becomes "Attendee": trailing 's' characters are trimmed, and then "Other"
+                    // is removed.
+                    string keyName = entry.Key.TrimEnd('s').Replace("Other", "");
                     writer.WriteStartElement(entry.Key);
                     // The parts are cloned so that writing them does not take them from the stored
                     // field.

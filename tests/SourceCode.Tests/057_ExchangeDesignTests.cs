@@ -72,6 +72,7 @@ namespace SourceCode.Tests
             Assert.Equal("ResourceLookup", xml.Name.LocalName);
             Assert.Equal("Blue room", (string)xml.Element("Room"));
             Assert.Equal(new[] { "a@x", "b@x" }, xml.Element("OtherAttendees").Elements().Select(a => (string)a));
+            Assert.Equal("Attendee", xml.Element("OtherAttendees").Elements().First().Name.LocalName);
         }
     }
 }
