@@ -98,12 +98,12 @@ namespace SourceCode.Workflow.Design
 		}
 
 		/// <summary>
-		/// isList is not passed on here, so the result is always built as a non-list field.
+		/// isList is passed on here, so the result is built as a list field when it is true.
 		/// </summary>
 		public static SolriVo CreateField<T>(T value, bool isList)
 		{
 			ValueTypePart part = new ValueTypePart() { Value = value, ValueType = typeof(T) };
-			return CreateField<T>(new SolriVoPart[] { part });
+			return CreateField<T>(new SolriVoPart[] { part }, isList);
 		}
 	}
 }
