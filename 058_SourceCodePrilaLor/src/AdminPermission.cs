@@ -63,8 +63,8 @@ namespace SourceCode.PrilaLor
         }
 
         /// <summary>
-        /// The CanImpersonate flag is read whenever the archive Version converts to anything other
-        /// than 0. Otherwise it keeps its default, false.
+        /// The CanImpersonate flag is read only when the archive Version converts to 10 or more.
+        /// Otherwise it keeps its default, false.
         /// </summary>
         internal void Load(ArchiveX ar) 
         {
@@ -73,7 +73,7 @@ namespace SourceCode.PrilaLor
                 m_UserName = ar.GetString();
                 m_Admin = ar.GetBool();
                 m_Export = ar.GetBool();
-                if (Convert.ToInt32(ar.Version) != 0)
+                if (Convert.ToInt32(ar.Version) >= 10)
                     m_CanImpersonate = ar.GetBool();
             }
             catch(Exception ex)
