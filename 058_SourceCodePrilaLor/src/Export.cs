@@ -47,9 +47,9 @@ namespace SourceCode.PrilaLor
             System.IO.FileInfo oFileInfo = new System.IO.FileInfo(ReferencePath);
 
             fs = oFileInfo.OpenRead();
-            // The buffer is one byte longer than the file, so FileBytes always ends with an extra
-            // zero byte. A single Read call may also return fewer bytes than asked for.
-            byte[] data = new byte[(int)(fs.Length + 1)];
+            // The buffer is exactly as long as the file. A single Read call may also return
+            // fewer bytes than asked for.
+            byte[] data = new byte[(int)fs.Length];
             fs.Read(data, 0, (int)fs.Length);
 
             // data is never null at this point, so the reference is always added once the read

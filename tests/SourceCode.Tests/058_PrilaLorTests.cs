@@ -221,6 +221,7 @@ namespace SourceCode.Tests
             var sent = _workflow.Exports.Single();
             Assert.Equal("<export />", sent.Xml);
             Assert.Equal(System.IO.Path.GetFileName(file), sent.Files.Single().Item1);
+            Assert.Equal("ref", System.Text.Encoding.ASCII.GetString(sent.Files.Single().Item3));
             System.IO.File.Delete(file);
         }
 
