@@ -219,9 +219,9 @@ namespace SourceCode.PrilaLor
             if ((int)BuildMethod == (int)ExpressionBuildMethodEnum.TSQL)
             {
                 // Strips one outer paren pair from each end while the text both starts with "(("
-                // and ends with "))". For example "((a=1))" becomes "(a=1)". This can also strip
-                // from "((a) OR (b))", leaving unbalanced text.
-                while (Strings.Left(strReturn, 2) == "((" && Strings.Right(strReturn, 2) == "))")
+                // and ends with "))". For example "((a=1))" becomes "(a=1)". A pair is stripped
+                // only when the first paren closes at the very end, so the text stays balanced.
+                while (Strings.Left(strReturn, 2) == "((" && Strings.Right(strReturn, 2) == "))" && OuterParensMatch(strReturn))
                 {
                     strReturn = Strings.Left(strReturn, (Strings.Len(strReturn) - 1));
                     strReturn = Strings.Right(strReturn, (Strings.Len(strReturn) - 1));
@@ -229,6 +229,27 @@ namespace SourceCode.PrilaLor
             }
 
             return strReturn;
+        }
+
+        private static bool OuterParensMatch(string s)
+        {
+            int depth = 0;
+            for (int k = 0; k < s.Length; k++)
+            {
+                if (s[k] == '(')
+                {
+                    depth++;
+                }
+                else if (s[k] == ')')
+                {
+                    depth--;
+                    if (depth == 0 && k < s.Length - 1)
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -243,6 +264,14 @@ namespace SourceCode.PrilaLor
             IBoolOp oIBoolOp;
             IExpression oIExpression;
             string sIBoolOp = "";
+            int iTotalExpressions = 0;
+            foreach (object oEntry in pExpressionObjects)
+            {
+                if (oEntry is IExpression || oEntry is ExpressionObjectsCollection)
+                {
+                    iTotalExpressions = iTotalExpressions + 1;
+                }
+            }
             for (i = 0; i <= pExpressionObjects.Count - 1; i++)
             {
                 if ((object)pExpressionObjects[i] is IBoolOp)
@@ -261,11 +290,9 @@ namespace SourceCode.PrilaLor
                         strbldExpression.Append(oIExpression.operand1);
                         strbldExpression.Append(oIExpression.compOp);
                         strbldExpression.Append(oIExpression.operand2);
-                        // Compares a count of operands against the total number of entries,
-                        // operators included. With "a, AND, b" that is 3 entries, so a joiner
-                        // follows a (1 < 2) but not b (2 < 2); with no operator entries the last
-                        // joiner may still be appended.
-                        if (iNumberOfExpressions < (pExpressionObjects.Count - 1))
+                        // Compares a count of operands against the total number of operands,
+                        // so a joiner follows every operand except the last.
+                        if (iNumberOfExpressions < iTotalExpressions)
                         {
                             strbldExpression.Append(" " + sIBoolOp + " ");
                         }
@@ -287,7 +314,7 @@ namespace SourceCode.PrilaLor
                     strbldExpression.Append(GenerateFromObjects((ExpressionObjectsCollection)pExpressionObjects[i]));
                     if ((int)BuildMethod == (int)ExpressionBuildMethodEnum.TSQL)
                     {
-                        if (iNumberOfExpressions < (pExpressionObjects.Count - 1))
+                        if (iNumberOfExpressions < iTotalExpressions)
                         {
                             strbldExpression.Append(" " + sIBoolOp + " ");
                         }

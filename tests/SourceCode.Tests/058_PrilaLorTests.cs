@@ -226,6 +226,28 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void SqlFiltersStayBalanced()
+        {
+            ExpressionBuilder.ExpressionObjectsCollection Group(params object[] items)
+            {
+                var group = new ExpressionBuilder.ExpressionObjectsCollection();
+                foreach (var item in items) group.Add(item);
+                return group;
+            }
+            string Sql(params object[] items)
+            {
+                var builder = new ExpressionBuilder();
+                foreach (var item in items) builder.ExpressionObjects.Add(item);
+                return builder.Generate();
+            }
+            object and = new ExpressionBuilder.BoolOp(ExpressionBuilder.BoolOpEnum.boAND), or = new ExpressionBuilder.BoolOp(ExpressionBuilder.BoolOpEnum.boOR);
+            object a = new ExpressionBuilder.Expression("a", "=", "1"), b = new ExpressionBuilder.Expression("b", "=", "2");
+
+            Assert.Equal("(a=1 AND b=2)", Sql(and, a, or, b));
+            Assert.Equal("((a=1)) AND ((b=2))", Sql(and, Group(Group(a)), Group(Group(b))));
+        }
+
+        [Fact]
         public void UsersGroupsAndProcessRights()
         {
             _workflow.Principals.Add(new WfPrincipal { Name = "CORP\\ann", Description = "Ann", Email = "ann@corp" });
