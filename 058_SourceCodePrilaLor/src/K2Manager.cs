@@ -1989,9 +1989,8 @@ namespace SourceCode.PrilaLor
 				AArchive.AddInt32(Server.ServerID);
 				if (!Information.IsNothing(Server.CSCClient))
 				{
-					// The settings are built as XML by plain concatenation and values are not
-					// escaped. A quote, an ampersand or an angle bracket in any value changes the
-					// document structure.
+					// The settings are built as XML by plain concatenation. Text values are
+					// escaped so that they stay inside their attribute.
 					Query += "<Root>";
 					Query += "<ServerSetting Name=\"Anonymous\"";
 					Query += " Value=\"" + Conversions.ToString(Server.AllowAnonymous) + "\"/>";
@@ -1999,13 +1998,13 @@ namespace SourceCode.PrilaLor
 					// same value that went into the XML.
 					bool Anon = Server.AllowAnonymous;
 					Query += "<ServerSetting Name=\"UMName\"";
-					Query += " Value=\"" + Server.UMName + "\"/>";
+					Query += " Value=\"" + System.Security.SecurityElement.Escape(Server.UMName) + "\"/>";
 					Query += "<ServerSetting Name=\"UMAssembly\"";
-					Query += " Value=\"" + Server.UMAssembly + "\"/>";
+					Query += " Value=\"" + System.Security.SecurityElement.Escape(Server.UMAssembly) + "\"/>";
 					Query += "<ServerSetting Name=\"UMType\"";
-					Query += " Value=\"" + Server.UMType + "\"/>";
+					Query += " Value=\"" + System.Security.SecurityElement.Escape(Server.UMType) + "\"/>";
 					Query += "<ServerSetting Name=\"UMData\"";
-					Query += " Value=\"" + Server.UMData + "\"/>";
+					Query += " Value=\"" + System.Security.SecurityElement.Escape(Server.UMData) + "\"/>";
 					Query += "<ServerSetting Name=\"IPCRetryCount\"";
 					Query += " Value=\"" + Conversions.ToString(Server.IPCRetryCount) + "\"/>";
 					Query += "<ServerSetting Name=\"IPCRetryInterval\"";

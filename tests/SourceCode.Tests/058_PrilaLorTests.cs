@@ -56,6 +56,7 @@ namespace SourceCode.Tests
             _manager.Server.LoadServerSettings();
             _manager.Server.DBServer = "db.local";
             _manager.Server.ThreadPoolingCount = 8;
+            _manager.Server.UMData = "OU=R&D";
             Assert.Equal("True", _manager.UpdateServerSettings());
 
             var fresh = new K2Manager();
@@ -63,6 +64,7 @@ namespace SourceCode.Tests
             fresh.Server.LoadServerSettings();
             Assert.Equal("db.local", fresh.Server.DBServer);
             Assert.Equal(8, fresh.Server.ThreadPoolingCount);
+            Assert.Equal("OU=R&D", fresh.Server.UMData);
 
             Assert.True(fresh.Server.SaveServerInfo(_server.WorkflowPort, "KEY-1", "0,2"));
             fresh.Server.LoadServerInfo();
