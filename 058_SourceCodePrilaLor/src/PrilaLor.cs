@@ -641,8 +641,8 @@ namespace SourceCode.PrilaLor
 		}
 		
 		/// <summary>
-		/// When Processes is null nothing is written, not even a count. A later LoadProcessVersions
-		/// would then read the next value in the stream as the count.
+		/// When Processes is null a zero count is written, so a later LoadProcessVersions reads
+		/// no versions.
 		/// </summary>
 		internal void SaveProcessVersions(SourceCode.Workflow.Runtime.ArchiveX ar)
 		{
@@ -656,6 +656,10 @@ namespace SourceCode.PrilaLor
 					oProcess = oProcess_loopVariable;
 					oProcess.Save(ar);
 				}
+			}
+			else
+			{
+				ar.AddInt32(0);
 			}
 		}
 		
