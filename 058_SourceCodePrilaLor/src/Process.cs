@@ -276,8 +276,8 @@ namespace SourceCode.PrilaLor
             }
         }
         /// <summary>
-        /// When Instances is null nothing at all is written, not even a zero count. A reader
-        /// expecting a count would then misread the next field.
+        /// When Instances is null a zero count is written, so a reader expecting a count
+        /// reads the next field correctly.
         /// </summary>
         internal void SaveInstances(ArchiveX ar)
         {
@@ -288,6 +288,10 @@ namespace SourceCode.PrilaLor
                 {
                     oProcessInstance.Save(ar);
                 }
+            }
+            else
+            {
+                ar.AddInt32(0);
             }
         }
         internal void SaveDataFields(ArchiveX ar)
@@ -334,10 +338,14 @@ namespace SourceCode.PrilaLor
         }
         /// <summary>
         /// Reads an Int32 count and then that many instance records, and adds them to m_Instances.
-        /// It fails if Instances has not yet been loaded, because the field is still null.
+        /// If Instances has not yet been loaded, an empty collection is created first.
         /// </summary>
         public void LoadInstances(ArchiveX ar)
         {
+            if (m_Instances is null)
+            {
+                m_Instances = new ProcessInstances();
+            }
             for (long i = 1L, loopTo = ar.GetInt32(); i <= loopTo; i++)
             {
                 ProcessInstance oProcessInstance = new ProcessInstance();

@@ -250,6 +250,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void InstancesLoadIntoAFreshProcess()
+        {
+            var archive = new SourceCode.Workflow.Runtime.ArchiveX();
+            archive.AddInt32(0);
+            var process = new Process();
+            process.LoadInstances(archive);
+            Assert.Empty(process.Instances);
+        }
+
+        [Fact]
         public void UsersGroupsAndProcessRights()
         {
             _workflow.Principals.Add(new WfPrincipal { Name = "CORP\\ann", Description = "Ann", Email = "ann@corp" });
