@@ -3,6 +3,7 @@ using SRC = SourceCode.Workflow.Runtime;
 
 namespace SourceCode.PrilaLor
 {
+	[Serializable]
 	public class WorkListItem
 	{
 		private long m_ID;

@@ -153,6 +153,7 @@ namespace SourceCode.Tests
 
             var item = _manager.GetWorkListItems(Destination: "ann").Cast<WorkListItem>().Single();
             Assert.Equal(WorkListItem.WorklistStatus.Open, item.Status);
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(new System.IO.MemoryStream(), _manager.GetWorkListItems(Destination: "ann"));
 
             Assert.True(_manager.RedirectWorklistItem((int)item.ID, "CORP\\max"));
             Assert.True(_manager.ReleaseWorklistItem((int)item.ID));
