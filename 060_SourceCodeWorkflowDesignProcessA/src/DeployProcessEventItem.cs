@@ -41,12 +41,15 @@ namespace SourceCode.Workflow.Design.ProcessApproval
                 if (null != settings)
                 {
                     string xmlFieldName = null;
-                    // Only the first part of the comments field is read, and it must be an
-                    // XmlFieldPart or the next line throws a NullReferenceException.
+                    // Only the first part of the comments field is read, and a part that is not an
+                    // XmlFieldPart leaves the field name unset.
                     if (null != settings.ProcessComments && 0 < settings.ProcessComments.Parts.Count)
                     {
                         XmlFieldPart xmlFieldPart = settings.ProcessComments.Parts[0] as XmlFieldPart;
-                        xmlFieldName = xmlFieldPart.XmlFieldName;
+                        if (null != xmlFieldPart)
+                        {
+                            xmlFieldName = xmlFieldPart.XmlFieldName;
+                        }
                     }
                     // When no comments field is set, the key still gets a field holding a null
                     // value.

@@ -74,6 +74,21 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void TypedCommentsDoNotStopTheBuild()
+        {
+            var deploy = new DeployProcessEvent();
+            using (var host = new EventHost(deploy))
+            {
+                host.Process.WizardDefinition = new WizardDefinition();
+                var settings = Settings();
+                settings.ProcessComments = new SolriVo(new ValueTypePart("typed text"));
+                host.Process.WizardDefinition.PropertyWizardDefinitions.Add(settings);
+
+                Assert.Contains("approval-42", BuildConfiguration.Item(deploy.EventItem.PrepareForBuild(), "ProcessID"));
+            }
+        }
+
+        [Fact]
         public void DeployWizardStateSurvivesSaveLoadAndClone()
         {
             var definition = new DeployProcessWizardDefinition { RunAdvanced = true };
