@@ -101,9 +101,10 @@ namespace SourceCode.Workflow.Design.ProcessApproval
 					if (settings.ProcessComments != null && settings.ProcessComments.Parts.Count > 0)
 					{
 						// Only the first part is read, and it is cast with "as", so a first part
-						// that is not an XmlFieldPart makes this line throw a
-						// NullReferenceException.
-						commentsXmlFieldName = (settings.ProcessComments.Parts[0] as XmlFieldPart).XmlFieldName;
+						// that is not an XmlFieldPart leaves the name null.
+						XmlFieldPart commentsPart = settings.ProcessComments.Parts[0] as XmlFieldPart;
+						if (commentsPart != null)
+							commentsXmlFieldName = commentsPart.XmlFieldName;
 					}
 
 					base.Extender.Configuration["ProcessComments"] = new SolriVo(new ValueTypePart(commentsXmlFieldName));

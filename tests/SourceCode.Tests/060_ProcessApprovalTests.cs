@@ -77,14 +77,17 @@ namespace SourceCode.Tests
         public void TypedCommentsDoNotStopTheBuild()
         {
             var deploy = new DeployProcessEvent();
+            var status = new UpdateProcessStatusEvent();
             using (var host = new EventHost(deploy))
             {
+                host.Activity.Events.Add(status);
                 host.Process.WizardDefinition = new WizardDefinition();
                 var settings = Settings();
                 settings.ProcessComments = new SolriVo(new ValueTypePart("typed text"));
                 host.Process.WizardDefinition.PropertyWizardDefinitions.Add(settings);
 
                 Assert.Contains("approval-42", BuildConfiguration.Item(deploy.EventItem.PrepareForBuild(), "ProcessID"));
+                Assert.Contains("approval-42", BuildConfiguration.Item(status.EventItem.PrepareForBuild(), "ProcessID"));
             }
         }
 
