@@ -89,12 +89,12 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                         }
                         else
                         {
-                            _safevalue = xNode.SelectSingleNode("Value").InnerXml;
+                            _safevalue = xNode.SelectSingleNode("Value").InnerText;
                         }
                         thisrow = datafieldrow;
                         thisrow = thisrow.Replace("$safename$", _safename);
                         thisrow = thisrow.Replace("$safeinput$", _safename);
-                        thisrow = thisrow.Replace("$safevalue$", _safevalue);
+                        thisrow = thisrow.Replace("$safevalue$", System.Web.HttpUtility.HtmlEncode(_safevalue));
                         rows += thisrow;
                     }
 
@@ -115,12 +115,12 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                         }
                         else
                         {
-                            _safevalue = xNode.SelectSingleNode("Value").InnerXml;
+                            _safevalue = xNode.SelectSingleNode("Value").InnerText;
                         }
                         thisrow = datafieldrow;
                         thisrow = thisrow.Replace("$safename$", _safetext);
                         thisrow = thisrow.Replace("$safeinput$", _safetext);
-                        thisrow = thisrow.Replace("$safevalue$", _safevalue);
+                        thisrow = thisrow.Replace("$safevalue$", System.Web.HttpUtility.HtmlEncode(_safevalue));
                         rows += thisrow;
 
                     }
@@ -145,7 +145,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             {
                 XmlDocument xmlDoc = XmlExtensions.CreateXmlDocument(AssociationData, false);
                 
-                return xmlDoc.SelectSingleNode("Fields/Comments").InnerXml.ToString();
+                return xmlDoc.SelectSingleNode("Fields/Comments").InnerText.ToString();
 
             }
             catch
@@ -166,7 +166,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 string _fields = "";
  
                 _fields = _fields + "<Fields>";
-                _fields = _fields + "<Comments>" + Comments + "</Comments>";
+                _fields = _fields + "<Comments>" + System.Security.SecurityElement.Escape(Comments) + "</Comments>";
 
 
                 if (WI_ProcessFields == string.Empty)
@@ -189,7 +189,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                     {
 
                         _safename = xNode.SelectSingleNode("Name").InnerXml;
-                        _safevalue = Page.Request.Params[_safename + "_datafield"];
+                        _safevalue = System.Security.SecurityElement.Escape(Page.Request.Params[_safename + "_datafield"]);
 
                         _fields = _fields + "<DataField>";
                         _fields = _fields + "<Name>" + _safename + "</Name>";
@@ -223,7 +223,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                         _safename = xNode.SelectSingleNode("Name").InnerXml;
                         _safexpath = xNode.SelectSingleNode("XPath").InnerXml;
 
-                        _safevalue = Page.Request.Params[_safetext + "_datafield"];
+                        _safevalue = System.Security.SecurityElement.Escape(Page.Request.Params[_safetext + "_datafield"]);
 
                         _fields = _fields + "<XmlField>";
                         _fields = _fields + "<Name>" + _safename + "</Name>";

@@ -28,10 +28,10 @@ namespace SourceCode.Tests
         }
 
         /// <summary>Shows the form, then posts it back (its hidden fields) with the comments, a data field and the button, as a browser does.</summary>
-        private string[] Submit(string url, string comments, string button, string value)
+        private string[] Submit(string url, string comments, string button, string value, string amount = "250")
         {
             var hidden = Regex.Matches(Request(url)[2], "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>().Select(m => new[] { m.Groups[1].Value, HttpUtility.HtmlDecode(m.Groups[2].Value) });
-            return Request(url, hidden.Concat(new[] { new[] { "K2UserControl1$txtComments", comments }, new[] { button, value }, new[] { "Amount_datafield", "250" } }).ToArray());
+            return Request(url, hidden.Concat(new[] { new[] { "K2UserControl1$txtComments", comments }, new[] { button, value }, new[] { "Amount_datafield", amount } }).ToArray());
         }
 
         /// <summary>The text of the form's error label.</summary>
@@ -66,14 +66,14 @@ namespace SourceCode.Tests
             return association;
         }
 
-        public string[] Association(string siteUrl, bool existing)
+        public string[] Association(string siteUrl, bool existing, string comments = "Check the amount", string amount = "250")
         {
             SPWorkflowTemplate template;
             var web = Prepare(siteUrl, true, out template);
             if (existing) Associate(web, template, "Approval");
             string url = siteUrl + "_layouts/Association.aspx?List=" + web.Lists["Orders"].ID + "&WorkflowDefinition=" + template.Id
                 + "&WorkflowName=Approval&TaskList=zApproval%20Tasks&HistoryList=zApproval%20History&AllowManual=ON";
-            var page = existing ? Request(url) : Submit(url, "Check the amount", "OkButton", "ok");
+            var page = existing ? Request(url) : Submit(url, comments, "OkButton", "ok", amount);
             var associations = web.Lists["Orders"].WorkflowAssociations;
             var association = associations.Last();
             return new[] { Error(page), associations.Count.ToString(), association.Name, association.AllowManual.ToString(), association.AssociationData ?? "",
@@ -162,6 +162,15 @@ namespace SourceCode.Tests
             Assert.Equal("task list set", result[5]);
             Assert.Contains("/_layouts/WrkSetng.aspx?List=", result[6]);
             Assert.Contains(_site.Calls, c => c.Method == "GetK2Process");
+        }
+
+        [Fact]
+        public void AssociationPage_CommentsAndValueWithMarkupCharacters_KeepTheAssociationDataWellFormed()
+        {
+            var data = System.Xml.Linq.XElement.Parse(_host.Association(_site.Url, false, "Tom & Jerry", "5 < 7")[4]);
+
+            Assert.Equal("Tom & Jerry", (string)data.Element("Comments"));
+            Assert.Equal("5 < 7", (string)data.Element("DataFields").Element("DataField").Element("Value"));
         }
 
         [Fact]
