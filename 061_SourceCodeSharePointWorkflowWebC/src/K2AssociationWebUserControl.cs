@@ -53,7 +53,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             }
             catch (Exception ex)
             {
-				lblError.Text = defaultError + ":" + ex.ToString();
+				lblError.Text = defaultError + ":" + HttpUtility.HtmlEncode(ex.Message.Split('\n')[0]);
             }		
         }
 
