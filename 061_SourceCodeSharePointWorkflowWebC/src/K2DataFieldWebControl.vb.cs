@@ -189,8 +189,8 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 
             _k2WorkflowName = workflow.ParentAssociation.BaseTemplate.Name;
 
-            // _k2ServerName is never assigned in this class, so the fetch is sent with an empty
-            // server name.
+            // _k2ServerName is read from the matching entry of the root web's "_<webId>" list.
+            GetK2ServerName(__AssociationName, subWeb.ID, parentList.ID, subWeb.Url, ref _k2ServerName, ref _k2RuntimeServiceUrl);
             _k2ProcessData = GetTaskProcessData();
         }
 
@@ -260,6 +260,10 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 SPList K2SubLibrary = subWeb.Lists[K2SubLibraryName];
 
                 _Aname = m_workflowname;
+                if (m_list != null)
+                {
+                    GetK2ServerName(IsAss ? _Aname : m_assocTemplate?.Name, subWeb.ID, new Guid(m_list), subWeb.Url, ref _k2ServerName, ref _k2RuntimeServiceUrl);
+                }
                 _k2ProcessData = GetProcessData();
 
                 bool wasPostbacked = false;
@@ -354,9 +358,8 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 {
                     GenDataField genDataField = new GenDataField();
                     genDataField.Name = datafield;
-                    // XMLNode and XPath are never set on this fresh object, so the lookup uses
-                    // their default values.
-                    genDataField.Value = GetXmlField(genDataField.XMLNode, genDataField.XPath);
+                    // The lookup uses the field name and returns the whole value.
+                    genDataField.Value = GetXmlField(datafield, "");
                     allDataFieldsList.Add(genDataField);
                 }
 
