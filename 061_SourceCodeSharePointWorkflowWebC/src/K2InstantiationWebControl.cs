@@ -478,9 +478,10 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             }
             catch (Exception ex)
             {
-                // Failures are logged only; the caller continues and redirects as if the start
-                // succeeded.
+                // Failures are logged and passed on to the caller, so it does not redirect as if
+                // the start succeeded.
                 EventLogAssist.WriteWarningToLog("[K2InstantiationWebControl:Submit], " + ex.ToString());
+                throw;
             }
         }
 
