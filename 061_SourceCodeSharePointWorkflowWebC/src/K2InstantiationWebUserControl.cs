@@ -58,7 +58,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 
         /// <summary>
         /// Copies posted "&lt;name&gt;_datafield" values into the process. Data fields are keyed by
-        /// Name, XML fields by their Text caption. The first unknown field ends its whole loop
+        /// Name, XML fields by their Text caption. An unknown field is skipped on its own
         /// silently.
         /// </summary>
         private bool SetK2DataFields()
@@ -85,9 +85,14 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 				{
 					foreach (XmlNode node in xmlDoc.SelectSingleNode("Fields/DataFields").ChildNodes)
 					{
-						fieldName = node.SelectSingleNode("Name").InnerXml;
-						value = Page.Request.Params[fieldName + "_datafield"];
-						_k2InstantiationPanel.K2Process.DataFields[fieldName].Value = value;
+						try
+						{
+							fieldName = node.SelectSingleNode("Name").InnerXml;
+							value = Page.Request.Params[fieldName + "_datafield"];
+							_k2InstantiationPanel.K2Process.DataFields[fieldName].Value = value;
+						}
+						catch
+						{ }
 					}
 				}
 				catch
@@ -98,14 +103,19 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 				{
 					foreach (XmlNode node in xmlDoc.SelectSingleNode("Fields/XmlFields").ChildNodes)
 					{
-						fieldName = node.SelectSingleNode("Name").InnerXml;
-						caption = node.SelectSingleNode("Text").InnerXml;
-						value = Page.Request.Params[caption + "_datafield"];
-						XmlPath = node.SelectSingleNode("XPath").InnerXml;
+						try
+						{
+							fieldName = node.SelectSingleNode("Name").InnerXml;
+							caption = node.SelectSingleNode("Text").InnerXml;
+							value = Page.Request.Params[caption + "_datafield"];
+							XmlPath = node.SelectSingleNode("XPath").InnerXml;
 
-						// Writes the posted value at the field's XPath inside the existing XML,
-						// keeping the rest of the document.
-						_k2InstantiationPanel.K2Process.XmlFields[fieldName].Value = XmlHelper.SetXmlValue(_k2InstantiationPanel.K2Process.XmlFields[fieldName].Value, XmlPath, value);
+							// Writes the posted value at the field's XPath inside the existing XML,
+							// keeping the rest of the document.
+							_k2InstantiationPanel.K2Process.XmlFields[fieldName].Value = XmlHelper.SetXmlValue(_k2InstantiationPanel.K2Process.XmlFields[fieldName].Value, XmlPath, value);
+						}
+						catch
+						{ }
 					}
 				}
 				catch
@@ -150,7 +160,8 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 // Submit wraps the data.
                 _k2InstantiationPanel.InstantiationData = _k2InstantiationPanel.InstantiationData + "<OriginatorComments>" + System.Security.SecurityElement.Escape(txtComments.Text) + "</OriginatorComments>";
                 // Must run before Submit(true), which serializes the process with these values.
-                SetK2DataFields();
+                if (!SetK2DataFields())
+                    throw new InvalidOperationException("The process fields could not be assigned.");
                 _k2InstantiationPanel.Submit(true);
                 try
                 {
