@@ -100,7 +100,10 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             {
                 strBase = strBase.Replace(pagePrefix, "");
             }
-            return strBase + _queryParams;
+            string queryParams = _queryParams;
+            if (FValidString(strGrpName) && queryParams != null && queryParams.StartsWith("?"))
+                queryParams = "&" + queryParams.Substring(1);
+            return strBase + queryParams;
 		}
 
 		public string StrGetWebRelativePath(System.Web.UI.Page pgIn)
