@@ -194,6 +194,17 @@ namespace SourceCode.Tests
             Assert.EndsWith("/Lists/Orders/AllItems.aspx", result[3]);
         }
 
+        /// <summary>The task page opened from a link whose first query parameter names the managed user asks the server for that user's shared item.</summary>
+        [Fact]
+        public void TaskPage_ManagedUserInTheReferrer_AsksForTheManagedUsersItem()
+        {
+            _host.LoadSite(_site.Url, Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"));
+            _host.Process("GET", _site.Url + "_layouts/Task.aspx?List=200e085d-aec7-46d5-bebe-fb03cb8460b3&ID=1&Action=Approve",
+                new[] { new[] { "Referer", _site.Url + "Lists/Tasks/AllItems.aspx?ManagedUser=corp%5Cbob&View=1" } }, null, out int status, out string[][] headers);
+
+            Assert.Equal(@"corp\bob", _site.Calls.First(c => c.Method == "GetWorkListSharedUsers").Args["SharedUser"]);
+        }
+
         [Fact]
         public void InstantiationPage_TaskFormsNotInstalled_RefusesToStart()
         {

@@ -331,7 +331,7 @@ namespace SourceCode.SharePoint.Workflow.Controls
             }
             else if (string.IsNullOrEmpty(username) && Page.Request != null && Page.Request.UrlReferrer != null)
             {
-                var queryString = HttpUtility.ParseQueryString(Page.Request.UrlReferrer.AbsoluteUri);
+                var queryString = HttpUtility.ParseQueryString(Page.Request.UrlReferrer.Query.TrimStart('?'));
                 if(!string.IsNullOrEmpty(queryString["ManagedUser"]))
                     username = queryString["ManagedUser"].Trim();
             }
@@ -1124,6 +1124,10 @@ namespace SourceCode.SharePoint.Workflow.Controls
                                 {
                                     EventLogAssist.WriteWarningToLog($"AlterSPWorkflowTask: Task Item Locked :{_taskListItem.ID} ");
                                     lockIssue = true;
+                                }
+                                else
+                                {
+                                    throw;
                                 }
                             }
                         }
