@@ -116,9 +116,10 @@ namespace SourceCode.Forms.Controls.Web.SDK.Installer
                                 packageFile.Write(packageBuffer, 0, packageBuffer.Length);
                                 packageFile.Close();
 
-                                // Each AddCommand appends another Deploy-Package to the same
-                                // pipeline, so all packages run together in the single Invoke
-                                // below rather than one call per package.
+                                // Each Deploy-Package is added as a separate statement, so all
+                                // packages run in the single Invoke below rather than one call
+                                // per package.
+                                cmds.AddStatement();
                                 cmds.AddCommand("Deploy-Package");
                                 cmds.AddParameter("FileName", packageToDeploy);
                                 cmds.AddParameter("NoAnalyze"); // Required or will lead to dialog box popping

@@ -51,6 +51,13 @@ namespace System.Management.Automation
             return this;
         }
 
+        /// <summary>Ends the statement at the last command added, so the next command starts a new pipeline.</summary>
+        public PSCommand AddStatement()
+        {
+            if (this.Commands.Count > 0) this.Commands[this.Commands.Count - 1].IsEndOfStatement = true;
+            return this;
+        }
+
         /// <summary>A parameter without a value: a switch.</summary>
         public PSCommand AddParameter(string parameterName) => this.AddParameter(parameterName, null);
 
@@ -63,7 +70,8 @@ namespace System.Management.Automation
     }
 
     /// <summary>
-    /// Runs its commands, one after the other, with the cmdlets of its runspace's snap-ins.
+    /// Runs its commands with the cmdlets of its runspace's snap-ins: the commands of one statement
+    /// form a pipeline, each one taking the output of the one before it as input.
     /// </summary>
     public sealed class PowerShell : IDisposable
     {
@@ -88,6 +96,7 @@ namespace System.Management.Automation
             try
             {
                 var configuration = (this.Runspace ?? RunspaceFactory.CreateRunspace()).RunspaceConfiguration;
+                Collection<PSObject> input = null; // null: the command starts a statement
                 foreach (var command in this.Commands.Commands)
                 {
                     if (!configuration.Cmdlets.TryGetValue(command.CommandText, out var type))
@@ -97,13 +106,20 @@ namespace System.Management.Automation
 
                     var cmdlet = (Cmdlet)Activator.CreateInstance(type);
                     cmdlet.Host = this;
-                    cmdlet.Output = output;
+                    cmdlet.Output = new Collection<PSObject>();
                     foreach (var parameter in command.Parameters)
                     {
                         Bind(cmdlet, parameter);
                     }
 
-                    cmdlet.Run();
+                    cmdlet.Run(input);
+                    var last = command.IsEndOfStatement || command == this.Commands.Commands[this.Commands.Commands.Count - 1];
+                    if (last)
+                    {
+                        foreach (var item in cmdlet.Output) output.Add(item);
+                    }
+
+                    input = last ? null : cmdlet.Output;
                 }
             }
             catch (Exception ex)
@@ -177,6 +193,8 @@ namespace System.Management.Automation.Runspaces
         }
 
         public string CommandText { get; }
+
+        internal bool IsEndOfStatement { get; set; }
 
         public CommandParameterCollection Parameters { get; } = new CommandParameterCollection();
     }

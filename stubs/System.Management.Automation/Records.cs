@@ -51,10 +51,25 @@ namespace System.Management.Automation
 
         protected virtual void EndProcessing() { }
 
-        internal void Run()
+        /// <summary>
+        /// The first command of a statement processes once; a later one once per input object,
+        /// and since no parameter here takes pipeline input, each object is an error instead.
+        /// </summary>
+        internal void Run(Collection<PSObject> input)
         {
             this.BeginProcessing();
-            this.ProcessRecord();
+            if (input == null)
+            {
+                this.ProcessRecord();
+            }
+            else
+            {
+                foreach (var item in input)
+                {
+                    this.WriteError(new ErrorRecord(new ParameterBindingException("The input object cannot be bound to any parameters for the command either because the command does not take pipeline input or the input and its properties do not match any of the parameters that take pipeline input."), "InputObjectNotBound", ErrorCategory.InvalidArgument, item.BaseObject));
+                }
+            }
+
             this.EndProcessing();
         }
 
