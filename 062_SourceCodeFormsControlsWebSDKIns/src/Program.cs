@@ -57,7 +57,7 @@ namespace SourceCode.Forms.Controls.Web.SDK.Installer
                     {
                         throw new Exception("Connection string not set");
                     }
-                    Program.Log("Connecting to {0}...", _connectionstring);
+                    Program.Log("Connecting to {0}...", new SCConnectionStringBuilder(_connectionstring).Host);
                     _formsManager = new FormsManager(_connectionstring);
                 }
                 return _formsManager;
