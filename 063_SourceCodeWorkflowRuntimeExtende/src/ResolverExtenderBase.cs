@@ -51,17 +51,22 @@ namespace SourceCode.Workflow.Runtime.Extenders
 
         using (ResolverManager manager = new ResolverManager(context))
         {
+          bool completed = false;
           try
           {
             // The handler must be attached before OnExecute so resolution requests made by the
             // extender are served.
             manager.RequestResolver += _resolverEventHandler;
             OnExecute(context, xmldoc.DocumentElement, manager);
+            completed = true;
           }
           finally
           {
-            // Commit runs even when OnExecute throws, before the manager is disposed.
-            manager.Commit();
+            // Commit runs only when OnExecute completes, before the manager is disposed.
+            if (completed)
+            {
+              manager.Commit();
+            }
           }
         }
       }

@@ -46,6 +46,12 @@ namespace Part063 {
       resolver.SetValue(resolver.GetInputData(""Target""), ""done"");
     }
   }
+  public class HalfStep : IExtenderExecution<Part063ServerContext> {
+    public void Run(Part063ServerContext ctx, IResolverContext resolver) {
+      resolver.SetValue(resolver.GetInputData(""Target""), ""half"");
+      throw new System.InvalidOperationException(""step failed"");
+    }
+  }
   public class Legacy {
     public void Main(object context) {
       var ctx = (Part063ServerContext)context;
@@ -132,6 +138,10 @@ namespace Part063 {
             Run(new AssemblyExtender(), server, data);
             Assert.Equal("Ann|n1|Name,Note,Target", server["seen"]);
             Assert.Equal("done", server.ActivityInstanceDestination.DataFields["Result"].Value);
+
+            server.ActivityInstanceDestination.DataFields["Result"].Value = null;
+            Assert.ThrowsAny<Exception>(() => Run(new AssemblyExtender(), server, data.Replace("Part063.Step", "Part063.HalfStep")));
+            Assert.Null(server.ActivityInstanceDestination.DataFields["Result"].Value);
 
             var skipped = new Part063ServerContext();
             Run(new AssemblyExtender(), skipped, "<Data assembly=\"Part063Code\" type=\"Part063.Process\" />");
