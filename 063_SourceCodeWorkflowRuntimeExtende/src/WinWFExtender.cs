@@ -61,18 +61,22 @@ namespace SourceCode.Workflow.Runtime.Extenders
         // again on every call.
         workflowRuntime.WorkflowCompleted += new EventHandler<WorkflowCompletedEventArgs>(workflowRuntime_WorkflowCompleted);
         workflowRuntime.WorkflowTerminated += new EventHandler<WorkflowTerminatedEventArgs>(workflowRuntime_WorkflowTerminated);
+        workflowRuntime.WorkflowSuspended += new EventHandler<WorkflowSuspendedEventArgs>(workflowRuntime_WorkflowSuspended);
+        workflowRuntime.WorkflowAborted += new EventHandler<WorkflowEventArgs>(workflowRuntime_WorkflowAborted);
 
         // Impersonates the current thread identity while the workflow is created and run.
         using (WindowsImpersonationContext impersonatedContext = WindowsIdentity.GetCurrent().Impersonate())
         {
           _workflowInstance = workflowRuntime.CreateWorkflow(workflowType, parameters);
           _workflowInstance.Start();
-          // Blocks until the completed or terminated handler signals for this instance.
+          // Blocks until the completed, terminated, suspended or aborted handler signals for this instance.
           _waitHandle.WaitOne();
         }
 
         workflowRuntime.WorkflowCompleted -= new EventHandler<WorkflowCompletedEventArgs>(workflowRuntime_WorkflowCompleted);
         workflowRuntime.WorkflowTerminated -= new EventHandler<WorkflowTerminatedEventArgs>(workflowRuntime_WorkflowTerminated);
+        workflowRuntime.WorkflowSuspended -= new EventHandler<WorkflowSuspendedEventArgs>(workflowRuntime_WorkflowSuspended);
+        workflowRuntime.WorkflowAborted -= new EventHandler<WorkflowEventArgs>(workflowRuntime_WorkflowAborted);
 
         // Rethrows the termination error recorded by the handler.
         if (_workflowException != null)
@@ -113,6 +117,24 @@ namespace SourceCode.Workflow.Runtime.Extenders
       // Only this execution's own instance releases the wait.
       if (args.WorkflowInstance == _workflowInstance)
       {
+        _waitHandle.Set();
+      }
+    }
+
+    private void workflowRuntime_WorkflowSuspended(object sender, WorkflowSuspendedEventArgs args)
+    {
+      if (args.WorkflowInstance == _workflowInstance)
+      {
+        _workflowException = new InvalidOperationException("WorkflowSuspended: " + args.Error);
+        _waitHandle.Set();
+      }
+    }
+
+    private void workflowRuntime_WorkflowAborted(object sender, WorkflowEventArgs args)
+    {
+      if (args.WorkflowInstance == _workflowInstance)
+      {
+        _workflowException = new InvalidOperationException("WorkflowAborted");
         _waitHandle.Set();
       }
     }
