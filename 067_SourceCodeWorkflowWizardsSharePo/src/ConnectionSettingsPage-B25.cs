@@ -764,6 +764,12 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 			// filter is being edited.
 			int eventId = ((sender as Button).DataContext as StartEventsInfo).EventId;
 			Pages.ConditionalStartFilterPage conditionalStartFilterPage = null;
+			if (cboList.SelectedItem == null)
+			{
+				base.Wizard.Host.ResetMouseCursor();
+				base.Wizard.Host.ShowK2Error(cboList, Resource.errorInvalidList);
+				return;
+			}
 			GetSPexecutionContext();
 			_sharePointContextData.RemoteEventType = eventId;
 			conditionalStartFilterPage = new Pages.ConditionalStartFilterPage(base.Wizard, _sharePointContextData);
