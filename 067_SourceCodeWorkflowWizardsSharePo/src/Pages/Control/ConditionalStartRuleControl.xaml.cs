@@ -274,7 +274,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
             // check what the right side is
 
-            if (this.Right != null && (this.Right.Parts[0].Value as SharePointField != null))
+            if (this.Right != null && this.Right.Parts.Count > 0 && (this.Right.Parts[0].Value as SharePointField != null))
             {
                 rightSide = (this.Right.Parts[0].Value as SharePointField).Title;
             }
