@@ -513,10 +513,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
         void FilterControl_LeftValueSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // This handler uses the removed item, the field that was selected before, to reset
-            // operators. The first selection on a new line has no removed item and changes
-            // nothing.
-            if (e.RemovedItems.Count == 1 && e.RemovedItems[0] is FieldPartRenderer && sender is ComboBox)
+            // This handler uses the added item, the field that is now selected, to reset
+            // operators.
+            if (e.AddedItems.Count == 1 && e.AddedItems[0] is FieldPartRenderer && sender is ComboBox)
             {
                 // The cell template nests the combo box inside a wrapper and a Grid, so two parent
                 // steps up from the wrapper reach the ContentPresenter that holds the row's
@@ -525,7 +524,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                 if (item is ContentPresenter && ((ContentPresenter)item).Content is FilterItem)
                 {
                     FilterItem filterItem = (FilterItem)((ContentPresenter)item).Content;
-                    FieldPartRenderer renderer = e.RemovedItems[0] as FieldPartRenderer;
+                    FieldPartRenderer renderer = e.AddedItems[0] as FieldPartRenderer;
                     if (renderer.SolriVo != null && renderer.SolriVo.Parts.Count > 0 && renderer.SolriVo.Parts[0].Value is SharepointConditionalStartRules.SharePointField)
                     {
                         SharepointConditionalStartRules.SharePointField field = renderer.SolriVo.Parts[0].Value as SharepointConditionalStartRules.SharePointField;
@@ -928,6 +927,8 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                         }
                     }
                 }
+                _filters.Clear();
+                _groupContainer = new GroupContainer();
                 this.SetConditionalStartRule(conditionalStartRule);
             }
         }
@@ -1161,11 +1162,11 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                     {
                         if (string.IsNullOrWhiteSpace(item.Right.Text) == false)
                         {
-                            // Date values typed on the right are parsed with the invariant culture
+                            // Date values typed on the right are parsed with the current culture
                             // and stored as UTC in round-trip ("o") format, so a local 2024-01-01
                             // 00:00 at UTC+2 is saved as the previous day 22:00Z. A text that does
                             // not parse throws here.
-                            filterLine.Right.Value = TimeZoneInfo.ConvertTime(DateTime.Parse(item.Right.Text, CultureInfo.InvariantCulture), TimeZoneInfo.Utc).ToString("o");
+                            filterLine.Right.Value = TimeZoneInfo.ConvertTime(DateTime.Parse(item.Right.Text, CultureInfo.CurrentCulture), TimeZoneInfo.Utc).ToString("o");
                         }
 
                     }
