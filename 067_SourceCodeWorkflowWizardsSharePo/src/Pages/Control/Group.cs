@@ -154,7 +154,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             }
             else
             {
-                _filters.Insert(start - position, item);
+                _filters.Insert(0, item);
             }
         }
 
