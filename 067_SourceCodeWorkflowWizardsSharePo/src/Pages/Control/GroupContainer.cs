@@ -291,7 +291,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
     /// <summary>
     /// For a leaf group this is true when the leaf holds all of the selection, none of it, or all
-    /// of its own filters. For a branch, only the last child's result is kept.
+    /// of its own filters. For a branch, every child must pass.
     /// </summary>
     public bool GetInnerFullGroup(Group parent, List<FilterItem> selectedFilters)
     {
@@ -301,6 +301,10 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
         foreach (Group child in parent.Groups)
         {
           full = GetInnerFullGroup(child, selectedFilters);
+          if (!full)
+          {
+            break;
+          }
         }
       }
       else if (parent.Groups.Count == 0)
@@ -379,12 +383,17 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
         }
 
         // Each captured group is detached from its old parent before it is re-parented, so it
-        // never ends up listed under two parents.
+        // never ends up listed under two parents. A group whose parent is also captured moves
+        // along with that parent.
         newGroup.Parent = _group;
         for (int i = 0; i < innerGroups.Count; i++)
         {
           Group actualGroup = (Group)innerGroups[i];
           Group parentGroup = actualGroup.Parent;
+          if (parentGroup != null && innerGroups.Contains(parentGroup))
+          {
+            continue;
+          }
 
           if (actualGroup.Parent != null)
           {
@@ -545,8 +554,8 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
     /// <summary>
     /// _remove and _removeEqualGroup are shared fields that every recursive call resets on entry.
-    /// Only what the last call set survives, so at most one leaf and one duplicate child are
-    /// dropped from each container.
+    /// Candidates are gathered per container right after each child call, so every degenerate
+    /// leaf and duplicate child is dropped from each container.
     /// </summary>
     public void RemoveFilterGroupFromGroup(Group containerGroup)
     {
@@ -554,15 +563,26 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
       _remove = null;
       if (containerGroup.Groups.Count > 0)
       {
+        var removeGroups = new List<Group>();
         foreach (Group group in containerGroup.Groups)
         {
           this.RemoveFilterGroupFromGroup(group);
+          if (_remove == group)
+          {
+            removeGroups.Add(group);
+          }
 
           // A child holding as many filters as its container adds no nesting, so it is removed.
           if (group.FilterCount == containerGroup.FilterCount)
           {
             _removeEqualGroup = group;
+            removeGroups.Add(group);
           }
+        }
+
+        foreach (Group group in removeGroups)
+        {
+          containerGroup.Groups.Remove(group);
         }
 
         if (_remove != null)
@@ -599,6 +619,10 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
       {
         this.RemoveFilterFromGroup(group, filters, item);
         this.RemoveFilterGroupFromGroup(group);
+        if (_remove == group && group.Parent != null)
+        {
+          group.Parent.Groups.Remove(group);
+        }
       }
       this.ReCalculateAll(_group, filters, oldfilters);
     }
