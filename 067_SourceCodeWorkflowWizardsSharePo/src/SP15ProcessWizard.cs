@@ -123,13 +123,13 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
     }
 
     /// <summary>
-    /// Requires a definition from InitializeWizard. A null one throws here.
+    /// Uses the definition from InitializeWizard. A null one is skipped here.
     /// </summary>
     protected override bool OnCancel(Framework.IWizardHostService host)
     {
       // If the property wizard never ran, its definition is taken off the process, so cancelling
       // leaves no unconfigured definition attached.
-      if (!_propertyWizardDefinition.WizardHasExecuted)
+      if (_propertyWizardDefinition != null && !_propertyWizardDefinition.WizardHasExecuted)
       {
         this.WizardData.CurrentProcess.WizardDefinition.PropertyWizardDefinitions.Remove(_propertyWizardDefinition);
       }
