@@ -207,8 +207,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
             // Initialize the resources
             this.ResourceManager.InitializeResources(this);
 
-            // Items are appended without clearing first, so each activation adds three more
-            // entries to each combo.
+            // FillCombo clears each combo first, so every activation leaves exactly three
+            // entries in each combo.
             FillCombo(mappingNodePropertiesPage_destinationComboBox);
             FillCombo(mappingNodePropertiesPage_sourceComboBox);
         }
@@ -219,6 +219,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
         /// </summary>
         private void FillCombo(ComboBox combo)
         {
+            combo.Items.Clear();
             ComboBoxItem item = new ComboBoxItem();
             item.Content = this.ResourceManager.GetString("scope_inner");
             combo.Items.Add(item);
