@@ -425,11 +425,11 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
                         destinationSchemaObjectInfo = (SchemaObjectInfo)destinationNode.Tag;
 
                         MappingNode mappingNodeMapping = new MappingNode(InternalMapping);
-                        mappingNodeMapping.Source = new SolriVo(new ValueTypePart(sourceNode.Header.ToString()));
+                        mappingNodeMapping.Source = new SolriVo(new ValueTypePart(sourceSchemaObjectInfo.ToString()));
                         mappingNodeMapping.SourceXMLOption = MappingNode.eDataOption.NA;
                         mappingNodeMapping.SourceXPath = sourceSchemaObjectInfo.GetXPath().ToXPath(false);
                         mappingNodeMapping.SourceExtendedXPath = sourceSchemaObjectInfo.GetXPath().ToXPath(true);
-                        mappingNodeMapping.Destination = new SolriVo(new ValueTypePart(destinationNode.Header.ToString()));
+                        mappingNodeMapping.Destination = new SolriVo(new ValueTypePart(destinationSchemaObjectInfo.ToString()));
                         mappingNodeMapping.DestinationXMLOption = MappingNode.eDataOption.NA;
                         
                         MappingNode oldNode;
@@ -692,6 +692,10 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
         protected override bool OnDeactivate()
         {
             bool saveSucceeded = Save();
+            if (!saveSucceeded)
+            {
+                return false;
+            }
             // The adorner is rebuilt in Loaded and the trees in Load on the next activation, so
             // both are dropped here after Save has read them.
             _mappingAdorner.Dispose();
@@ -941,8 +945,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
             }
 
             // Elements are keyed by local name and namespace, joined with a NUL that cannot occur
-            // in either. A repeated or recursive type is expanded only the first time, which stops
-            // endless recursion.
+            // in either. An element already being expanded by an ancestor is not expanded again,
+            // which stops endless recursion.
             string path = schemaObjectInfo.LocalName + '\0' + schemaObjectInfo.NamespaceUri;
             if (!_visited.Contains(path))
             {
@@ -951,6 +955,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
                 {
                     VisitItem(t.Items, child);
                 }
+                _visited.Remove(path);
             }
 
             // Children are added before the item itself is added to its parent collection.
