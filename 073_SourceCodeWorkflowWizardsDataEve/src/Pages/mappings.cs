@@ -537,7 +537,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages
 			if (!(mappingsListView.ItemsSource is System.Collections.IList))
 				return;
 
-			if (index > (_mappingTable.Rows.Count - 1))
+			if (index >= (_mappingTable.Rows.Count - 1))
 				return;
 
 			// Move index down one
