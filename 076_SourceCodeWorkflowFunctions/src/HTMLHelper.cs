@@ -21,7 +21,7 @@ namespace SourceCode.Workflow.Functions
             [SourceCode.Framework.DisplayName("SourceCode.Workflow.Functions.Resources", "CreateHyperlinkDisplayNameName", typeof(HTMLHelper)), SourceCode.Framework.Description("SourceCode.Workflow.Functions.Resources", "CreateHyperlinkDisplayNameDescription", typeof(HTMLHelper))] System.String DisplayName,
             [SourceCode.Framework.DisplayName("SourceCode.Workflow.Functions.Resources", "CreateHyperlinkURLName", typeof(HTMLHelper)), SourceCode.Framework.Description("SourceCode.Workflow.Functions.Resources", "CreateHyperlinkURLDescription", typeof(HTMLHelper))] System.String URL)
         {
-            return String.Format(@"<a href=""{0}"">{1}</a>", URL, DisplayName);
+            return String.Format(@"<a href=""{0}"">{1}</a>", HttpUtility.HtmlAttributeEncode(URL), HttpUtility.HtmlEncode(DisplayName));
         }
 
     }

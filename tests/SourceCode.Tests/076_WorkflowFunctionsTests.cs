@@ -114,6 +114,12 @@ namespace SourceCode.Tests
             Assert.Equal(expected, TextManipulation.Mid("abcdef", start, length));
         }
 
+        [Fact]
+        public void AHyperlinkCarriesAnAmpersandEncoded()
+        {
+            Assert.Equal("<a href=\"http://x/?a=1&amp;b=2\">Terms &amp; conditions</a>", HTMLHelper.CreateHyperlink("Terms & conditions", "http://x/?a=1&b=2"));
+        }
+
         [Theory]
         [InlineData(1, "a")]
         [InlineData(3, "c")]
