@@ -52,10 +52,27 @@ namespace SourceCode.Workflow.Functions
             [Description("SourceCode.Workflow.Functions.Resources", "InlinePowerPowerDescription", typeof(Mathematical))]
 			long Exponent)
         {
-            // This goes through the decimal overload and then through double, and the final cast
+            // A non-negative Exponent is worked out exactly with whole numbers. A negative Exponent
+            // goes through the decimal overload and then through double, and the final cast
             // truncates toward zero. For example, Power(2, 10) gives 1024. Power(2, -1) gives 0.5,
             // which truncates to 0.
+            if (Exponent >= 0)
+                return IntegerPower(Base, Exponent);
             return (long)Power((decimal)Base, (decimal)Exponent);
+        }
+
+        private static long IntegerPower(long value, long exponent)
+        {
+            long result = 1;
+            while (exponent > 0)
+            {
+                if ((exponent & 1) == 1)
+                    result = checked(result * value);
+                exponent >>= 1;
+                if (exponent > 0)
+                    value = checked(value * value);
+            }
+            return result;
         }
 
         /// <summary>
@@ -86,9 +103,9 @@ namespace SourceCode.Workflow.Functions
             [Description("SourceCode.Workflow.Functions.Resources", "InlineSquareBaseDescription", typeof(Mathematical))]
 			long Base)
         {
-            // The cast truncates toward zero. A square that goes past the long range cannot come
-            // back as a long result.
-            return (long)Square((decimal)Base);
+            // The product is checked, so a square that goes past the long range throws
+            // OverflowException.
+            return checked(Base * Base);
         }
 
         /// <summary>
@@ -360,7 +377,8 @@ namespace SourceCode.Workflow.Functions
             // NextDouble returns a value from 0 up to, but not including, 1. The result therefore
             // lies from 0 up to Max, never reaching Max. For example, Max 10 gives 0 to 9.999…. A
             // negative Max gives a value from Max, exclusive, up to 0. A Max of 0 always gives 0.
-            return (decimal)_random.NextDouble() * Max;
+            lock (_random)
+                return (decimal)_random.NextDouble() * Max;
         }
 
         /// <summary>
@@ -377,7 +395,8 @@ namespace SourceCode.Workflow.Functions
             // Multiplying and then truncating toward zero gives whole numbers from 0 to Max - 1
             // when Max is positive. For example, Max 10 gives 0 to 9. A Max of 0 or 1 always gives
             // 0.
-            return (long)(_random.NextDouble() * Max);
+            lock (_random)
+                return (long)(_random.NextDouble() * Max);
         }
 
         /// <summary>

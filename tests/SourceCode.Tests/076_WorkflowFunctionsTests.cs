@@ -115,6 +115,13 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void PowersAndSquaresOfLongsAreExact()
+        {
+            Assert.Equal(4052555153018976267L, Mathematical.Power(3L, 39L));
+            Assert.Equal(999999998000000001L, Mathematical.Square(999999999L));
+        }
+
+        [Fact]
         public void AHyperlinkCarriesAnAmpersandEncoded()
         {
             Assert.Equal("<a href=\"http://x/?a=1&amp;b=2\">Terms &amp; conditions</a>", HTMLHelper.CreateHyperlink("Terms & conditions", "http://x/?a=1&b=2"));
