@@ -160,6 +160,10 @@ namespace SourceCode.Workflow.Functions
                 }
                 else
                 {
+                    if (Start > Text.Length)
+                    {
+                        return string.Empty;
+                    }
                     startIndex = Start;
                     // Text.Length - Start + 1 is the count of characters from Start to the end,
                     // inclusive. Length 6 with Start 3 leaves 4.

@@ -122,6 +122,12 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void MidWithAStartPastTheEndGivesEmptyText()
+        {
+            Assert.Equal("", TextManipulation.Mid("abc", 10, 2));
+        }
+
+        [Fact]
         public void AHyperlinkCarriesAnAmpersandEncoded()
         {
             Assert.Equal("<a href=\"http://x/?a=1&amp;b=2\">Terms &amp; conditions</a>", HTMLHelper.CreateHyperlink("Terms & conditions", "http://x/?a=1&b=2"));
