@@ -116,8 +116,8 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
             try
             {
                 // Connects to the host server only to check that it is reachable. A failure stops
-                // the children from being added, and the returned manager is discarded.
-                EnvironmentLibraryServerData.GetEnvironmentLibraryManager(XData["HostServerName"], XData["HostServerPort"], true);
+                // the children from being added, and the returned manager is disposed at once.
+                using (EnvironmentLibraryServerData.GetEnvironmentLibraryManager(XData["HostServerName"], XData["HostServerPort"], true)) { }
                 // All three children share this node's XData, which includes the host server keys.
                 Items.Add(new EnvironmentLibraryPluginTypes(Resources.node_Plugins, XData));
                 Items.Add(new EnvironmentLibraryFieldTypes(Resources.node_FieldTypes, XData));
