@@ -361,6 +361,8 @@ namespace SourceCode.Management.Plugins.HostServer
 					wc = Impersonate();
                 }
 
+				try
+				{
 				rm.CreateConnection();
 				rm.Connection.Open(sb.ConnectionString);
 
@@ -390,6 +392,19 @@ namespace SourceCode.Management.Plugins.HostServer
 				rm = null;
 
 				return ServiceList;
+				}
+				finally
+				{
+					if (wc != null)
+					{
+						wc.Undo();
+					}
+					if (rm != null && rm.Connection != null)
+					{
+						rm.Connection.Close();
+						rm.DeleteConnection();
+					}
+				}
 			}
 			catch (System.Data.SqlClient.SqlException SQLex)
 			{
@@ -540,6 +555,7 @@ namespace SourceCode.Management.Plugins.HostServer
 
         public override void InitializeItem()
         {
+			WindowsImpersonationContext wc = null;
 			try
 			{
 				HasPage = false;
@@ -566,7 +582,7 @@ namespace SourceCode.Management.Plugins.HostServer
                 else
                 {
                     sb.Integrated = true;
-                    Impersonate();
+                    wc = Impersonate();
                 }
 
 				urmServer.CreateConnection();
@@ -621,6 +637,13 @@ namespace SourceCode.Management.Plugins.HostServer
 			catch (Exception ex)
 			{
 				throw ex;
+			}
+			finally
+			{
+				if (wc != null)
+				{
+					wc.Undo();
+				}
 			}
         }
 
@@ -730,8 +753,11 @@ namespace SourceCode.Management.Plugins.HostServer
 
 			// The role manager connection is opened per query. One child item is created per role,
 			// carrying host, name, description and GUID keys for Roles.aspx.
-			foreach (SourceCode.Security.UserRoleManager.Management.Role role in HostServerData.GetUserRoleManager(
-				XData["HostServerName"], XData["HostServerPort"]).GetRoles())
+			SourceCode.Security.UserRoleManager.Management.UserRoleManager urm = HostServerData.GetUserRoleManager(
+				XData["HostServerName"], XData["HostServerPort"]);
+			try
+			{
+			foreach (SourceCode.Security.UserRoleManager.Management.Role role in urm.GetRoles())
 			{
 					// A fresh dictionary is created per role, so the items do not share role keys.
 					Dictionary<string, string> xroleData = new Dictionary<string, string>();
@@ -741,6 +767,12 @@ namespace SourceCode.Management.Plugins.HostServer
 					xroleData.Add("RoleDesc", role.Description);
 					xroleData.Add("RoleGuid", role.Guid.ToString());
 					Items.Add(new HostServerRoleItem(role.Name, xroleData));
+			}
+			}
+			finally
+			{
+				urm.Connection.Close();
+				urm.DeleteConnection();
 			}
         }
 
