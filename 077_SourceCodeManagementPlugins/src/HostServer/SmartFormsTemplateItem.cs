@@ -55,6 +55,7 @@ namespace SourceCode.Management.Plugins.HostServer
             // Forms mode connects with the credentials held in the profile, and any missing
             // profile value throws; in every other mode the integrated login is used under the
             // request user's identity.
+            System.Security.Principal.WindowsImpersonationContext impersonationContext = null;
             if (WebConfigurationManager.AppSettings["authenticationMode"] == "Forms")
             {
                 builder.UserID = HttpContext.Current.Profile["CurrentUser"].ToString();
@@ -64,23 +65,31 @@ namespace SourceCode.Management.Plugins.HostServer
             else
             {
                 builder.Integrated = true;
-                // The impersonation context returned here is discarded, so it is never undone in
-                // this method.
-                Impersonate();
+                // The impersonation context returned here is undone once the environment
+                // settings have been read.
+                impersonationContext = Impersonate();
             }
 
             // The form URL is read from the environment field "SmartForms Runtime 1" of the
             // current environment.
-            EnvironmentSettingsManager envMgr = new EnvironmentSettingsManager(false, false);
-            envMgr.ConnectToServer(builder.ConnectionString);
-
             string sfUrl = null;
-            envMgr.InitializeSettingsManager(false);
-            if (envMgr.CurrentEnvironment != null)
+            try
             {
-                EnvironmentField sfRuntime = envMgr.CurrentEnvironment.EnvironmentFields.GetItemByName("SmartForms Runtime 1");
-                if (sfRuntime != null)
-                    sfUrl = sfRuntime.Value;
+                EnvironmentSettingsManager envMgr = new EnvironmentSettingsManager(false, false);
+                envMgr.ConnectToServer(builder.ConnectionString);
+
+                envMgr.InitializeSettingsManager(false);
+                if (envMgr.CurrentEnvironment != null)
+                {
+                    EnvironmentField sfRuntime = envMgr.CurrentEnvironment.EnvironmentFields.GetItemByName("SmartForms Runtime 1");
+                    if (sfRuntime != null)
+                        sfUrl = sfRuntime.Value;
+                }
+            }
+            finally
+            {
+                if (impersonationContext != null)
+                    impersonationContext.Undo();
             }
 
             // When there is no environment or no runtime field, the node shows SFRequired.aspx and
