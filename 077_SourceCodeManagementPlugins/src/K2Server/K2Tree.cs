@@ -243,7 +243,15 @@ namespace SourceCode.Management.Plugins.K2Server
 
                 wfManager = K2ServerData.GetK2Manager(HostServerName, HostServerPort);
                 
-                List<ErrorProfile> lstErrorProfile = wfManager.GetErrorProfiles();
+                List<ErrorProfile> lstErrorProfile;
+                try
+                {
+                    lstErrorProfile = wfManager.GetErrorProfiles();
+                }
+                finally
+                {
+                    wfManager.Connection.Close();
+                }
                 foreach (ErrorProfile ep in lstErrorProfile)
                 {
                     // Each error profile child gets a copy of XData plus its own profile keys, so
@@ -401,7 +409,15 @@ namespace SourceCode.Management.Plugins.K2Server
             WorkflowManagementServer wfServer = K2ServerData.GetK2Manager(ServerName, ServerPort, ConnString);
             if (wfServer != null)
             {
-                ProcessSets processSets = wfServer.GetProcSets(); 
+                ProcessSets processSets;
+                try
+                {
+                    processSets = wfServer.GetProcSets();
+                }
+                finally
+                {
+                    wfServer.Connection.Close();
+                }
 
                 foreach (ProcessSet ps in processSets)
                 {
@@ -433,7 +449,15 @@ namespace SourceCode.Management.Plugins.K2Server
             WorkflowManagementServer wfServer = K2ServerData.GetK2Manager(ServerName, ServerPort, ConnString);
             if (wfServer != null)
             {
-                ProcessFolders processFolders = wfServer.GetProcessFolders(); 
+                ProcessFolders processFolders;
+                try
+                {
+                    processFolders = wfServer.GetProcessFolders();
+                }
+                finally
+                {
+                    wfServer.Connection.Close();
+                }
                 
                 // An empty folder list is reported as an exception whose message starts with
                 // "INFORMATION:", not as an empty branch.
@@ -622,6 +646,8 @@ namespace SourceCode.Management.Plugins.K2Server
             // reads connString, so the connection is built only from host, port and the
             // authentication mode.
             WorkflowManagementServer wfManager = K2ServerData.GetK2Manager(HostServerName, HostServerPort, "");
+            try
+            {
             // GetProcActivities is called with the parsed ProcId, so a non-numeric ProcId throws
             // FormatException before any activity node is built.
             ActivityCollection activities = wfManager.GetProcActivities(int.Parse(ProcID)); 
@@ -665,6 +691,11 @@ namespace SourceCode.Management.Plugins.K2Server
 
                     #endregion
                 }
+            }
+            }
+            finally
+            {
+                wfManager.Connection.Close();
             }
 
             #endregion
