@@ -31,9 +31,9 @@ namespace SourceCode.Management.Plugins
             {
                 if (plugin.Name == PlugInName)
                 {
-                    // The settings collection's indexer returns null for an unknown key, so .Value
-                    // throws when the plugin has settings but lacks this one.
-                    if (plugin.Settings.Count > 0)
+                    // The settings collection's indexer returns null for an unknown key, so that
+                    // case is checked before .Value is read.
+                    if (plugin.Settings.Count > 0 && plugin.Settings[Setting] != null)
                         returnValue = plugin.Settings[Setting].Value;
 
                     // Both branches stop at the first plugin whose name matches; a null or empty
