@@ -59,13 +59,14 @@ namespace SourceCode.Management.Plugins.SmartBox
             // A null resolver keeps the load from fetching external entities or DTDs.
             doc.XmlResolver = null;
             doc.Load(ps.GetPluginSettings("SmartBox", "ConfigFile"));
-            // This path and the element and attribute names are lowercase, while the readers use
-            // "sbServers", "add" and "connectionString"; XPath and XML names are case-sensitive.
-            XmlNode node = doc.SelectSingleNode("managementdata/sbservers");
-            XmlElement newNode = doc.CreateElement("server");
+            // This path and the element and attribute names match those the readers use
+            // ("sbServers", "add" and "connectionString"); XPath and XML names are case-sensitive.
+            XmlNode node = doc.SelectSingleNode("managementdata/sbServers");
+            XmlElement newNode = doc.CreateElement("add");
             newNode.SetAttribute("name", serverName);
             newNode.SetAttribute("port", serverPort);
-            newNode.SetAttribute("connectionstring", connectionString);
+            newNode.SetAttribute("connectionString", connectionString);
+            newNode.SetAttribute("domain", domain);
             // SelectSingleNode returns null when the path is absent, and the call then throws
             // NullReferenceException.
             node.AppendChild(newNode);
@@ -78,7 +79,7 @@ namespace SourceCode.Management.Plugins.SmartBox
             var doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load(ps.GetPluginSettings("SmartBox", "ConfigFile"));
-            XmlNode node = doc.SelectSingleNode("managementdata/sbservers");
+            XmlNode node = doc.SelectSingleNode("managementdata/sbServers");
             foreach (XmlNode xmlNode in node.ChildNodes)
             {
                 // Children without a "name" attribute make the indexer return null and throw; only
