@@ -219,8 +219,8 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
         }
 
         /// <summary>
-        /// This constructor leaves XData null. InitializeItem still indexes XData for the host
-        /// keys, so an item built this way throws there.
+        /// This constructor leaves XData null. InitializeItem then skips reading the host keys
+        /// from XData.
         /// </summary>
         public ServicesInstanceItem(string name, string data)
             : base(name, data)
@@ -277,10 +277,13 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
                     Image = "Service.png";
                 }
 
-                // This runs on both branches. With a null XData it throws, and the catch below
-                // rethrows with the stack trace reset.
-                ServerName = XData["HostServerName"];
-                ServerPort = XData["HostServerPort"];
+                // This runs only when XData is present. Any failure is caught below and
+                // rethrown with the stack trace reset.
+                if (XData != null)
+                {
+                    ServerName = XData["HostServerName"];
+                    ServerPort = XData["HostServerPort"];
+                }
 
             }
             catch (Exception e)
@@ -339,6 +342,8 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
                         ctx = ImpersonateContext();
                     }
 
+                    try
+                    {
                     try
                     {
                         server.CreateConnection();
@@ -406,6 +411,12 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
                     if (xdoc_st.SelectSingleNode("serviceconfig").SelectSingleNode("serviceauthentication").Attributes["isrequired"].Value == "true")
                     { ProviderReq = true; }
                     GetServiceDetails(xdoc_si);
+                    }
+                    finally
+                    {
+                        if (server.Connection != null)
+                            server.Connection.Dispose();
+                    }
                 }
                 else
                 {
@@ -452,6 +463,8 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
                     ctx = ImpersonateContext();
                 }
 
+                try
+                {
                 try
                 {
                     server.CreateConnection();
@@ -525,6 +538,12 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
 
                 if (xml_conf.SelectSingleNode("serviceauthentication").Attributes["isrequired"].Value == "true")
                 { ProviderReq = true; }
+                }
+                finally
+                {
+                    if (server.Connection != null)
+                        server.Connection.Dispose();
+                }
             }
             catch
             {
