@@ -66,13 +66,15 @@ namespace SourceCode.Management.Plugins.SmartObjects.Services
 
         private void GetListOfServiceTypes()
         {
-            // This reads XData["ServerName"], a key the root item never adds. Those keys are
-            // HostServerName and HostServerPort, so this throws KeyNotFoundException unless the
-            // caller supplies it.
-            ServicesData sdata = new ServicesData(XData["ServerName"]);
+            // This reads XData["ServerName"] if the caller supplies it; the root item only adds
+            // HostServerName and HostServerPort, so the host server name is used otherwise.
+            string brokerName;
+            if (!XData.TryGetValue("ServerName", out brokerName))
+                brokerName = ServerName;
+            ServicesData sdata = new ServicesData(brokerName);
             sdata.ServerName = ServerName;
             sdata.ServerPort = ServerPort;
-            _brokername = XData["ServerName"];
+            _brokername = brokerName;
 
             SourceCode.SmartObjects.Services.Management.ServiceManagementServer server = sdata.Server;
 
