@@ -31,8 +31,8 @@ namespace SourceCode.Management.Plugins.SmartObjects
                 FileStream stream = new FileStream(settingParam.GetPluginSettings("SmartBox", "ConfigFile"), FileMode.Open, FileAccess.Read);
                 XPathDocument doc = new XPathDocument(XmlReader.Create(stream));
 
-                // The XPath is case-sensitive and selects sbServers/add, while Save and Delete
-                // work on sbservers/server; entries those write are not found here.
+                // The XPath is case-sensitive and selects sbServers/add, where Save and Delete
+                // work too.
                 XPathNodeIterator xIter = doc.CreateNavigator().Select("managementdata/sbServers/add");
                 xIter.Current.GetAttribute("name", "");
                 foreach (XPathNavigator nav in xIter)
@@ -81,16 +81,17 @@ namespace SourceCode.Management.Plugins.SmartObjects
             settingsDoc.XmlResolver = null;
             settingsDoc.Load(settingParam.GetPluginSettings("SmartBox", "ConfigFile"));
 
-            // SelectSingleNode returns null when no sbservers element exists, and AppendChild then
+            // SelectSingleNode returns null when no sbServers element exists, and AppendChild then
             // throws NullReferenceException.
-            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbservers");
+            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbServers");
 
-            XmlElement childNode = settingsDoc.CreateElement("server");
+            XmlElement childNode = settingsDoc.CreateElement("add");
             childNode.SetAttribute("name", serverName);
             childNode.SetAttribute("port", serverPort);
-            // Only name, port and connectionstring are written; domain and the host parameters are
+            // Only name, port, connectionString and domain are written; the host parameters are
             // accepted but not stored.
-            childNode.SetAttribute("connectionstring", connectionString);
+            childNode.SetAttribute("connectionString", connectionString);
+            childNode.SetAttribute("domain", domain);
             k2.AppendChild(childNode);
 
             // Overwrites the whole settings file with the document loaded above.
@@ -108,7 +109,7 @@ namespace SourceCode.Management.Plugins.SmartObjects
             XmlDocument settingsDoc = new XmlDocument();
             settingsDoc.XmlResolver = null;
             settingsDoc.Load(settingParam.GetPluginSettings("SmartBox", "ConfigFile"));
-            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbservers");
+            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbServers");
             // Only the first child with a matching name is removed; the break also avoids changing
             // ChildNodes while iterating it.
             foreach (XmlNode node in k2.ChildNodes)
