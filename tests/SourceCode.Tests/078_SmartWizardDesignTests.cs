@@ -85,6 +85,18 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ACloneKeepsItsOwnCopyOfTheFilter()
+        {
+            var item = new K2SmartWizardEvent().EventItem;
+            item.filterfields.Parts.Add(new ValueTypePart("Open"));
+
+            var copy = item.Clone<K2SmartWizardEventItem>();
+
+            Assert.Equal("Open", copy.filterfields.DesignTimeValue);
+            Assert.NotSame(item.filterfields, copy.filterfields);
+        }
+
+        [Fact]
         public void TheIconComesFromTheRedirectedWizardFolderOrElseFromTheDesigner()
         {
             var e = new K2SmartWizardEvent();

@@ -242,6 +242,8 @@ namespace SourceCode.Workflow.SmartWizards.Design
             {
                 returnItem.gridfields.Add(entry.Key, ((SolriVo)entry.Value).Clone<SolriVo>());
             }
+
+            returnItem.filterfields = filterfields != null ? filterfields.Clone<SolriVo>() : null;
             return returnItem as T;
         }
        
