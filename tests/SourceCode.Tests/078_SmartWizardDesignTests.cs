@@ -97,6 +97,12 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AFieldPartWithoutAFilterGivesAnEmptyFilter()
+        {
+            Assert.Equal("<Filter><Items /></Filter>", new SmartWizardFieldPart().OnGetGetRuntimeData());
+        }
+
+        [Fact]
         public void TheIconComesFromTheRedirectedWizardFolderOrElseFromTheDesigner()
         {
             var e = new K2SmartWizardEvent();

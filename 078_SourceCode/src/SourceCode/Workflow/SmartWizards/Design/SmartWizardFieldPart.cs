@@ -110,8 +110,9 @@ namespace SourceCode.Workflow.SmartWizards.Design
                     writer.WriteStartElement("Filter");
                     writer.WriteStartElement("Items");
 
-                    // Reads the Filter property, so a part with no filter set throws here.
-                    foreach (MethodFilterItem item in Filter.Items)
+                    // A part with no filter set writes an empty Items element.
+                    if (filter != null)
+                    foreach (MethodFilterItem item in filter.Items)
                     {
                         if (item is FilterOperatorItem)
                         {
