@@ -44,7 +44,7 @@ namespace SourceCode.OpenXML
             // subfolders.
             string [] refLocations = Directory.GetFiles(networkPath);
             foreach (string location in refLocations)
-                network.Add(new NetworkReferenceItem(networkPath, location));
+                network.Add(new NetworkReferenceItem(networkPath, Path.GetFileName(location), location));
             return network;
         }
     }

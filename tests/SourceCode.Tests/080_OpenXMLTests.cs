@@ -102,6 +102,17 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AFolderIsListedByBareFileNames()
+        {
+            File.WriteAllBytes(Path.Combine(_folder, "a.docx"), Part080Documents.WithControls(null, "A", "first"));
+
+            var reference = NetworkFileHelper.GetFilesReference(_folder, "").Single();
+
+            Assert.Equal("a.docx", reference.Filename);
+            Assert.Equal(Path.Combine(_folder, "a.docx"), reference.Location);
+        }
+
+        [Fact]
         public void ATemplateBecomesADocumentLinkedToIt()
         {
             byte[] template;
