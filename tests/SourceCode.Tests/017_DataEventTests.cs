@@ -68,6 +68,13 @@ namespace SourceCode.Tests
 
                 Assert.False(results.Errors.HasErrors, string.Join("\n", results.Errors.Cast<CompilerError>()) + "\n" + source);
                 Assert.NotNull(results.CompiledAssembly.GetType("Generated.Mappings").GetMethod("PerformMapping0", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic));
+
+                // The generated nil marker removes an attribute node from its element.
+                var xml = new System.Xml.XmlDocument();
+                xml.LoadXml("<order id=\"7\" total=\"12\" />");
+                Type mappings = results.CompiledAssembly.GetType("Generated.Mappings");
+                mappings.GetMethod("AddNilAttribute", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Activator.CreateInstance(mappings), new object[] { xml.DocumentElement.Attributes["total"] });
+                Assert.Equal("<order id=\"7\" />", xml.OuterXml);
             }
         }
 
@@ -77,28 +84,6 @@ namespace SourceCode.Tests
             var definition = new DataEventWizardDefinition(new SourceCode.Configuration.WizardElement()) { IsWizardConfigured = true };
 
             Assert.True(definition.Clone<DataEventWizardDefinition>().IsWizardConfigured);
-        }
-
-        [Fact]
-        public void TheGeneratedNilMarkerRemovesAnAttributeNode()
-        {
-            var e = new DataEvent();
-            using (var host = new EventHost(e))
-            {
-                Transfer(host, e);
-                var code = new CodeFile();
-                e.EventItem.GenerateCode(code, false);
-                string source = code.Content.Replace("$rootnamespace$", "Generated").Replace("$safeitemname$", "Mappings");
-                const string context = "namespace Generated { partial class Mappings { public Context K2 = new Context(); } public class Context { public SourceCode.Framework.Data.ResolverManager ResolverManager; } }";
-                var options = new CompilerParameters(new[] { "System.dll", "System.Xml.dll", typeof(SourceCode.Framework.Data.ResolverManager).Assembly.Location }) { GenerateInMemory = true };
-                Type mappings = new CSharpCodeProvider().CompileAssemblyFromSource(options, source, context).CompiledAssembly.GetType("Generated.Mappings");
-                var xml = new System.Xml.XmlDocument();
-                xml.LoadXml("<order id=\"7\" total=\"12\" />");
-
-                mappings.GetMethod("AddNilAttribute", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Activator.CreateInstance(mappings), new object[] { xml.DocumentElement.Attributes["total"] });
-
-                Assert.Equal("<order id=\"7\" />", xml.OuterXml);
-            }
         }
     }
 }
