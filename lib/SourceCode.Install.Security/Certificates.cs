@@ -10,6 +10,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -35,7 +36,12 @@ namespace SourceCode.Install.Security
             var random = new SecureRandom();
             var keyGenerator = new RsaKeyPairGenerator();
             keyGenerator.Init(new KeyGenerationParameters(random, 2048));
-            var keys = keyGenerator.GenerateKeyPair();
+            AsymmetricCipherKeyPair keys;
+            do
+            {
+                keys = keyGenerator.GenerateKeyPair();
+            }
+            while (IsMono && !FitsMonoKeyStore((RsaPrivateCrtKeyParameters)keys.Private));
 
             var name = new X509Name(subject.Contains("=") ? subject : "CN=" + subject);
             var generator = new X509V3CertificateGenerator();
@@ -63,6 +69,18 @@ namespace SourceCode.Install.Security
             AddCertificateToStore(cert, StoreName.My, localMachine ? StoreLocation.LocalMachine : StoreLocation.CurrentUser);
             Log.Write("Created certificate {0} ({1})", cert.Thumbprint, cert.Subject);
             return cert;
+        }
+
+        /// <summary>
+        /// Mono's stores hand a stored private key on with D padded to the modulus' length and
+        /// DP, DQ and QInv to half of it. A value a whole byte shorter becomes a DER integer with a
+        /// needless leading zero, which its TLS provider refuses, so the certificate reads back
+        /// without its key.
+        /// </summary>
+        private static bool FitsMonoKeyStore(RsaPrivateCrtKeyParameters key)
+        {
+            int half = key.Modulus.BitLength / 2;
+            return key.Exponent.BitLength >= 2 * half - 8 && new[] { key.DP, key.DQ, key.QInv }.All(value => value.BitLength >= half - 8);
         }
 
         /// <summary>Reads a base64 .pfx, keeping its private key exportable in the machine key set.</summary>
