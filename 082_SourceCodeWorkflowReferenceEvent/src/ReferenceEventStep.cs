@@ -385,8 +385,8 @@ namespace SourceCode.Workflow.ReferenceEvent
                         return;
 
                     bool stop = false;
-                    // Propagation ends at the first later item that stores the new name again,
-                    // since from there on that name refers to the new value.
+                    // Propagation ends at the first later item that stores the original name again,
+                    // since from there on that name refers to a new value.
                     for (int i = index + 1; i < Steps.Count && !stop; i++)
                     {
                         var step2 = Steps[i];
@@ -411,7 +411,7 @@ namespace SourceCode.Workflow.ReferenceEvent
         }
 
         /// <summary>
-        /// Returns true once an item stores under the next name; items after it in the same
+        /// Returns true once an item stores under the current name; items after it in the same
         /// collection are not updated.
         /// </summary>
         private static bool UpdateCollection(IEnumerable collection , string current, string next)
@@ -421,7 +421,7 @@ namespace SourceCode.Workflow.ReferenceEvent
                 if (step.RetrieveInstance == current)
                     step.RetrieveInstance = next;
 
-                if (step.StoreInstance == next)
+                if (step.StoreInstance == current)
                     return true;
             }
             return false;
@@ -463,8 +463,8 @@ namespace SourceCode.Workflow.ReferenceEvent
         }
 
         /// <summary>
-        /// Searches earlier steps backwards for producers of each input and recurses into them; a
-        /// later-found, earlier producer replaces the entry, so the earliest producer is kept.
+        /// Searches earlier steps backwards for producers of each input and recurses into them; the
+        /// search stops at the nearest producer, which is the one kept.
         /// </summary>
         private void GatherDependancies(Dictionary<string, ReferenceEventStep> dependancies)
         {
@@ -483,6 +483,7 @@ namespace SourceCode.Workflow.ReferenceEvent
                                 dependancies.Remove(input);
                                 dependancies.Add(input, step2);
                                 step2.GatherDependancies(dependancies);
+                                break;
                             }
                         }
                     }

@@ -95,6 +95,38 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void RenamesAndDependenciesFollowTheNearestStoreOfAName()
+        {
+            var e = new ReferenceEvent();
+            using (var host = new EventHost(e))
+            {
+                Func<string, ReferenceEventStep> create = store =>
+                {
+                    var created = RuntimeMethodInformation.FromMethodBase(typeof(Part082Counter).GetConstructor(Type.EmptyTypes)).CreateStep(null);
+                    created.Parameters.Cast<ReferenceEventParameter>().OfType<ReferenceEventReturnParameter>().Single().StoreInstance = store;
+                    return created;
+                };
+                Func<string, ReferenceEventStep> add = against =>
+                {
+                    var called = RuntimeMethodInformation.FromMethodBase(typeof(Part082Counter).GetMethod("Add")).CreateStep(null);
+                    called.InstanceCall = against;
+                    return called;
+                };
+                var steps = new[] { create("x"), add("x"), create("x"), add("x") };
+                foreach (var step in steps)
+                    e.EventItem.Steps.Add(step);
+
+                Assert.Same(steps[2], steps[3].GatherDependancies()["x"]);
+
+                steps[0].Parameters.Cast<ReferenceEventParameter>().OfType<ReferenceEventReturnParameter>().Single().StoreInstance = "y";
+                steps[0].RenamedOutputParameters.Add(new System.Collections.Generic.KeyValuePair<string, string>("x", "y"));
+                steps[0].ApplyRenames();
+
+                Assert.Equal(new[] { "y", "x" }, new[] { steps[1].InstanceCall, steps[3].InstanceCall });
+            }
+        }
+
+        [Fact]
         public void ATypeOfAnAssemblyOnlyTheProcessReferencesIsResolvedThroughTheReference()
         {
             string folder = Path.Combine(Path.GetTempPath(), "p082-" + Guid.NewGuid().ToString("N"));
