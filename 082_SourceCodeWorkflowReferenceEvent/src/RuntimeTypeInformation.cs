@@ -109,6 +109,8 @@ namespace SourceCode.Workflow.ReferenceEvent
 
 				// assembly resolved - attempt to create the type
 				retVal = asm.GetType(AssemblyQualifiedTypeName.Substring(0, AssemblyQualifiedTypeName.IndexOf(",")).Trim());
+				if (retVal == null)
+					return null;
 				
 			}
 

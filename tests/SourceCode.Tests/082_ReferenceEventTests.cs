@@ -157,6 +157,10 @@ namespace SourceCode.Tests
 
                 Assert.Equal(name + ".dll", Path.GetFileName(type.CreateType().Assembly.Location));
                 Assert.Equal("Twice", step.Method.CreateMethod().Name);
+
+                var gone = new RuntimeTypeInformation { AssemblyQualifiedTypeName = "Part082Gone, " + name + ", Version=0.0.0.0, Culture=neutral, PublicKeyToken=null", Name = "Part082Gone" };
+                gone.GenericArguments.Add(RuntimeTypeInformation.FromType(typeof(int)));
+                Assert.Null(gone.CreateType());
             }
             finally
             {
