@@ -21,7 +21,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 		/// True when the page edits properties for a constructor call; the Before options are then
 		/// disabled.
 		/// </summary>
-		private bool _isctor;		//Bug 77463 - Setting AssignBefore to true when  "UseClassInstances" is inactive
+		private bool _isctor;		//Setting AssignBefore to true when  "UseClassInstances" is inactive
 		private ObservableProperty _mapping;
 		private IWizardHostService _wizardHostService;
 		private bool _hasInitialized;
@@ -71,7 +71,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
 				cbAssignEditPropertyPage_AssignBefore.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblBefore;
 				cbAssignEditPropertyPage_RetrieveBefore.Content = global::SourceCode.Workflow.Wizards.References.Event.Resources.Resources.lblBefore;
 
-				if (_isctor)		//	Bug 77463 - Setting AssignBefore to true when  "UseClassInstances" is inactive
+				if (_isctor)		//	Setting AssignBefore to true when  "UseClassInstances" is inactive
   				{
 					// For a constructor there is no instance before the call, so assigning or
 					// retrieving before it is not offered.
