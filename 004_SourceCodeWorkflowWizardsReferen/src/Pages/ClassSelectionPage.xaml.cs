@@ -521,7 +521,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Pages
             try
             {
                 // Get a handle on the parent process wizard
-                IWizardConfigurable process = _process as IWizardConfigurable;
+                IWizardConfigurable process = _process;
                 // Define a null PropertyWizardDefinition object
                 PropertyWizardDefinition pwd = null;
 

@@ -646,7 +646,7 @@ namespace SourceCode.Workflow.Wizards.References.Event.Shared
           // Handlers are detached before disposal so a disposed window cannot call back into this
           // editor.
           modalWindow.CancelClicked -= new EventHandler<ModalWindowButtonClickEventArgs>(this.miniWizard_CancelClicked);
-          ((IDisposable)modalWindow).Dispose();
+          modalWindow.Dispose();
 
         }
       }
