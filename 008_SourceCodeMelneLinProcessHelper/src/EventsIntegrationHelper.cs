@@ -377,7 +377,7 @@ namespace SourceCode.MelneLin.ProcessHelper
             
             MainTreeView.Nodes.Clear();
 
-            string _SharePointURL = ((SolriVoPart)_Definition.DesignTimeValues.MetaData).DesignTimeValue.ToString();
+            string _SharePointURL = _Definition.DesignTimeValues.MetaData.DesignTimeValue.ToString();
 
 
             // A site chosen through the edit dialog takes precedence over the URL stored in the

@@ -423,17 +423,17 @@ namespace SourceCode.MelneLin.ProcessHelper
 					{
 						if ( definition.AssociatedList.Type == K2SPBaseType.DocumentLibrary )
 						{
-							_list = ( ( SolriVoPart ) definition.AssociatedList.Title ).DesignTimeValue;
+							_list = definition.AssociatedList.Title.DesignTimeValue;
 						}
 						else
 						{
-							_listItem = ( ( SolriVoPart ) definition.AssociatedList.Title ).DesignTimeValue;
+							_listItem = definition.AssociatedList.Title.DesignTimeValue;
 						}
 					}
 
 					if ( definition.SelectedAction == SPAction.ContentType )
 					{
-						_contentType = ( ( SolriVoPart ) definition.AssociatedContentType.Name ).DesignTimeValue;
+						_contentType = definition.AssociatedContentType.Name.DesignTimeValue;
 					}				
 				}
 			}
@@ -477,7 +477,7 @@ namespace SourceCode.MelneLin.ProcessHelper
 
 			// A Site chosen through the edit dialog takes priority over the definition's
 			// design-time URL.
-			string siteUrl = ( ( SolriVoPart ) _Definition.SiteURL ).DesignTimeValue.ToString();
+			string siteUrl = _Definition.SiteURL.DesignTimeValue.ToString();
 			if ( Site != null && Site != string.Empty )
 				siteUrl = Site;
 			if(siteUrl == string.Empty)
