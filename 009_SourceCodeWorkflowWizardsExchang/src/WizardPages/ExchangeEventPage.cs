@@ -247,14 +247,14 @@ namespace SourceCode.Workflow.Wizards.Exchange.WizardPages
 										{
 											Addcounter++;
 										}
-										var conuntfloole = solrivo.Parts.Count - 1;
+										var lastIndex = solrivo.Parts.Count - 1;
 
 										// A ";" is added after the last remaining part only when
 										// at least one part remains and the last is not already
 										// ";".
-										if ((conuntfloole) >= 0 && solrivo.Parts[(conuntfloole)].Text.ToString() != ";")
+										if ((lastIndex) >= 0 && solrivo.Parts[(lastIndex)].Text.ToString() != ";")
 										{
-											solrivo.Parts.Insert((conuntfloole) + 1, new ValueTypePart(";"));
+											solrivo.Parts.Insert((lastIndex) + 1, new ValueTypePart(";"));
 											Addcounter++;
 										}
 										for (int j = 0; j < SplitArr.Length; j++)
