@@ -1,5 +1,5 @@
 using SourceCode.Workflow.Wizards.Common;
-using SEventEnabledSmartObject = SourceCode.Workflow.Authoring.Process;
+using SProcess = SourceCode.Workflow.Authoring.Process;
 using SExchangeEvent = SourceCode.Workflow.Design.Exchange.ExchangeEvent;
 
 namespace SourceCode.Workflow.Wizards.Exchange
@@ -15,8 +15,8 @@ namespace SourceCode.Workflow.Wizards.Exchange
         WizardPageManager PageManager { get; }
 
         /// <summary>
-        /// Typed through an alias of Process, so it holds the parent process, not a smart object.
+        /// The parent process of the step being configured.
         /// </summary>
-        SEventEnabledSmartObject ParentProcess { get; }
+        SProcess ParentProcess { get; }
     }
 }
