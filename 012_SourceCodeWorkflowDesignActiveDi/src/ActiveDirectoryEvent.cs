@@ -97,7 +97,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
         {
             // Loading goes through the Action setter so the matching event item type is created
             // before base.OnLoad reads the item's own content.
-            Action = (ActiveDirectoryEventAction)(object)content.GetEnum(StrAction, typeof(ActiveDirectoryEventAction));
+            Action = (ActiveDirectoryEventAction)content.GetEnum(StrAction, typeof(ActiveDirectoryEventAction));
             base.OnLoad(content);
         }
 

@@ -764,7 +764,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
     {
       // Each SolriVo and the additional properties are set on the copy from their own Clone
       // results, not left as base.Clone produced them.
-      var econtent = (CreateUserEventItem)base.Clone<CreateUserEventItem>();
+      var econtent = base.Clone<CreateUserEventItem>();
       econtent.FirstName = this._firstName.Clone<SolriVo>();
       econtent.Initials = this._initials.Clone<SolriVo>();
       econtent.LastName = this._lastName.Clone<SolriVo>();

@@ -92,7 +92,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
     /// </returns>
     public override T Clone<T>()
     {
-      var econtent = (DisableUserEventItem)base.Clone<DisableUserEventItem>();
+      var econtent = base.Clone<DisableUserEventItem>();
       econtent.UserLogonName = this.UserLogonName.Clone<SolriVo>();
       return econtent as T;
     }

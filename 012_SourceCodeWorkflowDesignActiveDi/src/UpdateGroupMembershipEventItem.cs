@@ -122,7 +122,7 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
     /// </returns>
     public override T Clone<T>()
     {
-      var econtent = (UpdateGroupMembershipEventItem)base.Clone<UpdateGroupMembershipEventItem>();
+      var econtent = base.Clone<UpdateGroupMembershipEventItem>();
       econtent.GroupName = this.GroupName.Clone<SolriVo>();
       // The copy gets its own list of cloned members, so adding or removing members on one item
       // does not change the other.
