@@ -58,7 +58,7 @@ namespace SourceCode.Workflow.Wizards.Crm
             InitializeComponent();
             // The cast assumes the page's data object is a CrmEvent. If it is not, Event is null
             // and the cast throws.
-            _crmWizardDefintion = ((Authoring.Event) Event).WizardDefinition as CrmWizardDefinition;
+            _crmWizardDefintion = Event.WizardDefinition as CrmWizardDefinition;
             _wizardData = wizardData;
             PageHelpIndex = "63002";
 
@@ -476,7 +476,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         {
                             _k2ActionItemUpdateCategory.IsExpanded = true;
                             _crmWizardDefintion.SubActionType = SubActionTypes.Advanced;
-                            if (EventItem.UpdateColl.Count > 0 && ((ItemBase)EventItem.UpdateColl[0]).UseItemReference)
+                            if (EventItem.UpdateColl.Count > 0 && EventItem.UpdateColl[0].UseItemReference)
                             {
                                 _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                             }
@@ -502,7 +502,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                         {
                             _k2ActionItemDeleteCategory.IsExpanded = true;
                             _crmWizardDefintion.SubActionType = SubActionTypes.Advanced;
-                            if (EventItem.DeleteColl.Count > 0 && ((ItemBase)EventItem.DeleteColl[0]).UseItemReference)
+                            if (EventItem.DeleteColl.Count > 0 && EventItem.DeleteColl[0].UseItemReference)
                             {
                                 _crmWizardDefintion.SubActionType = SubActionTypes.ProcessField;
                             }

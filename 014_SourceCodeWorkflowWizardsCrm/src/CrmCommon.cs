@@ -65,7 +65,7 @@ namespace SourceCode.Workflow.Wizards.Crm {
 		/// false.
 		/// </summary>
 		public static void StoreItem(CrmEvent liEvent, bool modalCanceled) {
-			CrmWizardDefinition crmWizard = ((Event)liEvent).WizardDefinition as CrmWizardDefinition;
+			CrmWizardDefinition crmWizard = liEvent.WizardDefinition as CrmWizardDefinition;
 
 			switch (crmWizard.SelectedAction) {
 				case ActionTypes.Create:
@@ -217,7 +217,7 @@ namespace SourceCode.Workflow.Wizards.Crm {
 		/// Must run before InitPagesForDisplay, which reads the Enabled flags set here.
 		/// </summary>
 		public void InitializePagesForDisplay() {
-			CrmWizardDefinition crmWizard = ((Event)_event).WizardDefinition as CrmWizardDefinition;
+			CrmWizardDefinition crmWizard = _event.WizardDefinition as CrmWizardDefinition;
 			DisableAndHideAllPages();
 			if (_propertyWizard.WizardMode == WizardModes.Manage) {
 				_managePage.Enabled = true;

@@ -358,10 +358,10 @@ namespace SourceCode.Workflow.Wizards.Crm
         {
             int selectedIndex = -1;
 
-            if (((ListView)_lstItemsView).SelectedItems.Count > 0)
+            if (_lstItemsView.SelectedItems.Count > 0)
             {
                 //if multi-selected, remove selected items in reverse order
-                if (((ListView)_lstItemsView).SelectedItems.Count.Equals(1))
+                if (_lstItemsView.SelectedItems.Count.Equals(1))
                 {
                     // Column 1 of each row holds the item's position in the backing collection as
                     // a string, written by the Add*Item methods. Because sorting can reorder the
@@ -376,7 +376,7 @@ namespace SourceCode.Workflow.Wizards.Crm
                     // Each selected row is removed from the collection by its stored index.
                     // Removing one item shifts every later item down by one.
                     List<int> selectedIndexes = new List<int>();
-                    foreach (DataRowView selectedRow in ((ListView)_lstItemsView).SelectedItems)
+                    foreach (DataRowView selectedRow in _lstItemsView.SelectedItems)
                         selectedIndexes.Add(int.Parse(selectedRow.Row.ItemArray[1].ToString()));
                     // After sorting, the loop removes the highest index first, so each removal
                     // leaves the lower indexes still pointing at their items. For example, with

@@ -124,7 +124,7 @@ namespace SourceCode.Workflow.Wizards.Crm
 
             // This cast assumes the data object is a CrmEvent whose wizard definition is a
             // CrmWizardDefinition. Otherwise the SelectedAction checks below throw.
-            this._crmWizardDefinition = ((Event)Event).WizardDefinition as CrmWizardDefinition;
+            this._crmWizardDefinition = Event.WizardDefinition as CrmWizardDefinition;
 
 
             if (_crmWizardDefinition.SelectedAction == ActionTypes.GetFromEntity)
@@ -210,11 +210,11 @@ namespace SourceCode.Workflow.Wizards.Crm
             // in the combo box, and copies its settings into the definition's design-time fields.
             // When no reference or settings element matches, the previous design-time values are
             // left as they were.
-            if (((Event)Event).Activity.Process.XmlFields.Contains("ItemReferences") &&
-                !String.IsNullOrEmpty(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value))
+            if (Event.Activity.Process.XmlFields.Contains("ItemReferences") &&
+                !String.IsNullOrEmpty(Event.Activity.Process.XmlFields["ItemReferences"].Value))
             {
                 var xdoc = new XmlDocument();
-                xdoc.LoadXml(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value);
+                xdoc.LoadXml(Event.Activity.Process.XmlFields["ItemReferences"].Value);
 
                 XmlElement elem = null;
                 string selectedName = Convert.ToString(_k2TxtProcessField.DesignTimeValue);
@@ -384,10 +384,10 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 // When ItemReferences is missing or empty, the list stays empty and validation
                 // fails until a reference exists.
-                if (((Event)Event).Activity.Process.XmlFields.Contains("ItemReferences") &&
-                    !String.IsNullOrEmpty(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value))
+                if (Event.Activity.Process.XmlFields.Contains("ItemReferences") &&
+                    !String.IsNullOrEmpty(Event.Activity.Process.XmlFields["ItemReferences"].Value))
                 {
-                    var xdoc = XDocument.Parse(((Event)Event).Activity.Process.XmlFields["ItemReferences"].Value);
+                    var xdoc = XDocument.Parse(Event.Activity.Process.XmlFields["ItemReferences"].Value);
 
                     foreach (var item in xdoc.Root.Elements("itemReference"))
                     {

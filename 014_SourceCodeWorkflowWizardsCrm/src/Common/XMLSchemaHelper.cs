@@ -42,7 +42,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                 (parent as XmlSchema).Items.Add(element);
             else if (parent is XmlSchemaElement)
                 (((parent as XmlSchemaElement).SchemaType as XmlSchemaComplexType).Particle as XmlSchemaSequence).Items.Add(element);
-            return element as XmlSchemaObject;
+            return element;
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
                     ((parentElement.ElementSchemaType as XmlSchemaComplexType).Particle as XmlSchemaSequence).Items.Add(element);
             }
 
-            return element as XmlSchemaObject;
+            return element;
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Common
 
                 }
             }
-            return attribute as XmlSchemaObject;
+            return attribute;
         }
 
         /// <summary>

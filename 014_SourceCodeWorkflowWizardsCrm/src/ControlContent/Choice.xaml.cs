@@ -62,17 +62,17 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
       else if (SolriVoAssist.IsValueTypePart(singleValue.Parts[0]))
       {
         //Handle string type items.
-        if (!((SolriVoPart)singleValue).DesignTimeValue.Equals(String.Empty))
+        if (!singleValue.DesignTimeValue.Equals(String.Empty))
         {
           //Selected value can be a list of items
-          if (!((SolriVoPart)singleValue).DesignTimeValue.Contains("; "))
+          if (!singleValue.DesignTimeValue.Contains("; "))
           {
             // For a single stored value, the first item whose text matches exactly is selected. If
             // none match, the list is left for the fallback below.
             for (int index = 0; index < this.lstItems.Items.Count; index++)
             {
               //Only select item if the value has been passed in.
-              if (this.lstItems.Items[index].ToString().Equals(((SolriVoPart)singleValue).DesignTimeValue))
+              if (this.lstItems.Items[index].ToString().Equals(singleValue.DesignTimeValue))
               {
                 lstItems.SelectedIndex = index;
                 break;
@@ -83,7 +83,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
           {
             // Splits on the same "; " separator that AddSelectedChoicesToSingleValue writes. For
             // example, "A; B" becomes "A" and "B".
-            String[] selectedValues = System.Text.RegularExpressions.Regex.Split(((SolriVoPart)singleValue).DesignTimeValue, "; ");
+            String[] selectedValues = System.Text.RegularExpressions.Regex.Split(singleValue.DesignTimeValue, "; ");
             // Multiple mode must be set before items are added to SelectedItems, because Single
             // mode would keep only the last one.
             lstItems.SelectionMode = SelectionMode.Multiple;

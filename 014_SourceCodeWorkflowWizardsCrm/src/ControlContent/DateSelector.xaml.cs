@@ -59,10 +59,10 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
       }
       else if (SolriVoAssist.IsValueTypePart(_singleValue.Parts[0]))
       {
-        if (!((SolriVoPart)_singleValue).DesignTimeValue.Equals(String.Empty))
+        if (!_singleValue.DesignTimeValue.Equals(String.Empty))
         {
           //Check for the today's date label.
-          if(((SolriVoPart)_singleValue).DesignTimeValue.Equals(CrmSharedResources.labelTodaysDate))
+          if(_singleValue.DesignTimeValue.Equals(CrmSharedResources.labelTodaysDate))
           {
             this.UseTodaysDate(true);
           }
@@ -71,7 +71,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             UseTodaysDate(false);
             // Convert.ToDateTime parses with the current culture. The stored text is written by
             // OnValidate with ToShortDateString, which also uses the current culture.
-            datePicker.Value = Convert.ToDateTime(((SolriVoPart)_singleValue).DesignTimeValue);
+            datePicker.Value = Convert.ToDateTime(_singleValue.DesignTimeValue);
           }
         }
       }

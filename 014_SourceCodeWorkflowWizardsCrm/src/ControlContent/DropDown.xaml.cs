@@ -61,11 +61,11 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
                 {
                     // An empty stored value leaves no item selected, so validation will ask the
                     // user to pick one.
-                    if (!((SolriVoPart)singleValue).DesignTimeValue.Equals(""))
+                    if (!singleValue.DesignTimeValue.Equals(""))
                     {
                         for (int index = 0; index < cboItems.Items.Count; ++index)
                         {
-                            if (((SolriVoPart)cboItems.FieldItems[index]).DesignTimeValue.Equals(((SolriVoPart)singleValue).DesignTimeValue))
+                            if (cboItems.FieldItems[index].DesignTimeValue.Equals(singleValue.DesignTimeValue))
                             {
                                 cboItems.SelectedIndex = index;
                                 break;

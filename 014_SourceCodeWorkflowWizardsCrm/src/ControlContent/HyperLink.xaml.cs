@@ -138,7 +138,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             }
             // The cast reads the design-time value of the whole field, used here to catch a blank
             // plain value.
-            if (SolriVoAssist.IsValueTypePart(_k2txtURLValue.SolriVo.Parts[0]) && ((SolriVoPart)_k2txtURLValue.SolriVo).DesignTimeValue.Equals(""))
+            if (SolriVoAssist.IsValueTypePart(_k2txtURLValue.SolriVo.Parts[0]) && _k2txtURLValue.SolriVo.DesignTimeValue.Equals(""))
             {
                 base.ShowK2Error(_k2txtURLValue, Resource.errorInvalidValue);
                 return false;

@@ -84,7 +84,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
         protected override bool OnValidate()
         {
             // Empty content, or a blank first plain value, is rejected before the length check.
-            if (_k2txtMultiLineValue.SolriVo.Parts.Count.Equals(0) || (SolriVoAssist.IsValueTypePart(_k2txtMultiLineValue.SolriVo.Parts[0]) && ((SolriVoPart)_k2txtMultiLineValue.SolriVo).DesignTimeValue.Equals("")))
+            if (_k2txtMultiLineValue.SolriVo.Parts.Count.Equals(0) || (SolriVoAssist.IsValueTypePart(_k2txtMultiLineValue.SolriVo.Parts[0]) && _k2txtMultiLineValue.SolriVo.DesignTimeValue.Equals("")))
             {
                 base.ShowK2Error(_k2txtMultiLineValue, Resource.errorInvalidValue);
                 return false;

@@ -161,7 +161,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             {
                 // A value-type first part is read by casting the whole field, which relies on
                 // SolriVo deriving from SolriVoPart.
-                if (((SolriVoPart)(_k2txtSingleValue.SolriVo)).DesignTimeValue.Equals(""))
+                if (_k2txtSingleValue.SolriVo.DesignTimeValue.Equals(""))
                 {
                     ShowK2Error(_k2txtSingleValue, Resource.errorInvalidValue);
                     return false;

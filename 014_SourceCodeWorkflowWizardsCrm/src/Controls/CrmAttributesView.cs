@@ -798,7 +798,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Controls
                             // A saved picklist value whose design-time text is numeric is treated
                             // as an option id, and its label is displayed. Non-numeric text is
                             // shown as it was saved.
-                            if (int.TryParse(((SolriVoPart)(lvItem[10] as SolriVo)).DesignTimeValue, out pickListId))
+                            if (int.TryParse((lvItem[10] as SolriVo).DesignTimeValue, out pickListId))
                             {
                                 LoadPickListItems(lvItem, item, pickListId);
                             }
@@ -819,7 +819,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Controls
                     // newly supplied ones are.
                     if (lvItem[3] is SolriVo)
                     {
-                        if (((SolriVoPart)(lvItem[3] as SolriVo)).DesignTimeValue.Contains("\r\n"))
+                        if ((lvItem[3] as SolriVo).DesignTimeValue.Contains("\r\n"))
                         {
                             lvItem[3] = GetFormattedMultilineValue(lvItem[3] as SolriVo);
                         }
@@ -1116,7 +1116,7 @@ namespace SourceCode.Workflow.Wizards.Crm.Controls
         private void SetSuppliedValue(SolriVo suppliedValue, int? pickListId)  
         {
             _selectedRow[5] = true;
-            if (((SolriVoPart)suppliedValue).DesignTimeValue.Contains("\r\n"))
+            if (suppliedValue.DesignTimeValue.Contains("\r\n"))
             {
                 _selectedRow[3] = GetFormattedMultilineValue(suppliedValue);
             }
