@@ -59,7 +59,7 @@ namespace SourceCode.Workflow.Design.DataEvent
             // MappingLineIndexer would throw InvalidCastException.
             foreach (var i in this)
             {
-                if (((MappingLineIndexer)i).InternalID == id)
+                if (i.InternalID == id)
                     return true;
             }
 

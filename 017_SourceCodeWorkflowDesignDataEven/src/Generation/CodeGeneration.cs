@@ -282,7 +282,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 		/// </summary>
 		private static void GenerateTransform(Mapping mapping, CodeMemberMethod method, CodeTypeDeclaration type, CodeTypeConstructor ctor, string source, string dest, int counter)
 		{
-			string designTimeValue = ((SolriVoPart)mapping.Xsl).DesignTimeValue;
+			string designTimeValue = mapping.Xsl.DesignTimeValue;
 			CodeMemberField dataField = new CodeMemberField(typeof(byte[]), "transformData" + counter);
 			CodeArrayCreateExpression dataArray = new CodeArrayCreateExpression();
 			// Throws FormatException at generation time if the stored stylesheet is not valid
