@@ -156,7 +156,7 @@ namespace SourceCode.Workflow.Wizards.Interop
                         MelneLin.ProcessClass processClass2 = new MelneLin.ProcessClass(parent as SourceCode.Workflow.Authoring.Process);
                         SourceCode.Workflow.Design.Interop.InteropActivity newActivity = new SourceCode.Workflow.Design.Interop.InteropActivity();
 
-                        SourceCode.Workflow.Design.Interop.InteropActivity activity = (SourceCode.Workflow.Design.Interop.InteropActivity)(newActivity);
+                        SourceCode.Workflow.Design.Interop.InteropActivity activity = newActivity;
                         RegisteredTemplate template = ConfigurationManager.Templates.Activity[templateName];
                         activity.Template.AssemblyPath = template.AssemblyPath;
                         activity.Template.Category = templateCategory;
@@ -196,7 +196,7 @@ namespace SourceCode.Workflow.Wizards.Interop
                         newEvent.Name = uniqueName;
                         newEvent.WizardDefinition = wizard.Definition;
 
-                        SourceCode.Workflow.Design.Interop.InteropEvent evt = (SourceCode.Workflow.Design.Interop.InteropEvent)(newEvent);
+                        SourceCode.Workflow.Design.Interop.InteropEvent evt = newEvent;
                         RegisteredTemplate template = ConfigurationManager.Templates.Event[templateName];
                         evt.Template.AssemblyPath = template.AssemblyPath;
                         evt.Template.Category = templateCategory;

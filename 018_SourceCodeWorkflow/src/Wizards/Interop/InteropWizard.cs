@@ -244,7 +244,7 @@ namespace SourceCode.Workflow.Wizards.Interop
 
 			if (parent is Authoring.Event)
 			{
-				process = ((parent as Authoring.Event).Activity as Authoring.Activity).Process;
+				process = (parent as Authoring.Event).Activity.Process;
 			}
 			else if (parent is Authoring.Activity)
 			{

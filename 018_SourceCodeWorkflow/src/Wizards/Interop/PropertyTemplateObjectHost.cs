@@ -124,7 +124,7 @@ namespace SourceCode.Workflow.Wizards.Interop
                         }
                         else if (MelneLinObject is Process)
                         {
-                            obj = ((MelneLinObject as Process).Project as Project).DestinationQueues;
+                            obj = (MelneLinObject as Process).Project.DestinationQueues;
                         }
                         break;
                     }
