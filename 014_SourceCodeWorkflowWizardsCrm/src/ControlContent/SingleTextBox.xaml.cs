@@ -431,8 +431,7 @@ namespace SourceCode.Workflow.Wizards.Crm.ControlContent
             // window itself is assigned.
             if (ControlParentWindow == null)
             {
-                IntPtr parentWindowHandle = _wizardHost.WindowHandle;
-                _k2txtSingleValue.ParentWindowHandle = (parentWindowHandle);
+                _k2txtSingleValue.ParentWindowHandle = _wizardHost.WindowHandle;
             }
             else
             {
