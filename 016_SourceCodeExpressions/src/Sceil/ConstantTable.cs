@@ -182,8 +182,7 @@ namespace SourceCode.Expressions.Sceil
                     int second = source.ReadVarInt32();
                     int milisecond = source.ReadVarInt32();
 
-                    DateTime temp = new DateTime(year, month, day, hour, minute, second, milisecond, DateTimeKind.Utc);
-                    constant = temp.ToLocalTime();
+                    constant = new DateTime(year, month, day, hour, minute, second, milisecond, DateTimeKind.Utc).ToLocalTime();
                     break;
 
                 case "Placeholder":
