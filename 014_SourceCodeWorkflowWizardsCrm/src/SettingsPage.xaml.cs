@@ -105,16 +105,16 @@ namespace SourceCode.Workflow.Wizards.Crm
             {
                 // The validator is rebuilt on every access while the host was null when it was
                 // last created. Once it has been built with a host, it is reused.
-                if (_crmValidation1 == null || _isCrmValidationHostNull)
+                if (_crmValidation == null || _isCrmValidationHostNull)
                 {
                     _isCrmValidationHostNull = (PropertyWizard.Host == null);
-                    _crmValidation1 = new SourceCode.Workflow.Wizards.Crm.Common.CrmValidation(PropertyWizard.Host, DataObject);
+                    _crmValidation = new SourceCode.Workflow.Wizards.Crm.Common.CrmValidation(PropertyWizard.Host, DataObject);
                 }
-                return _crmValidation1;
+                return _crmValidation;
             }
             set
             {
-                _crmValidation1 = value;
+                _crmValidation = value;
             }
         }
         #endregion
@@ -440,7 +440,7 @@ namespace SourceCode.Workflow.Wizards.Crm
         private bool _validOrganizationName = true;
         private bool _validEntityType = true;
         private bool _validEntityId = true;
-        private SourceCode.Workflow.Wizards.Crm.Common.CrmValidation _crmValidation1;
+        private SourceCode.Workflow.Wizards.Crm.Common.CrmValidation _crmValidation;
         private bool _isCrmValidationHostNull = true;
         private string _testUrl = string.Empty;
         private string _previousEntityURL = string.Empty;
@@ -1425,11 +1425,11 @@ namespace SourceCode.Workflow.Wizards.Crm
 
                 if (_resMngr != null)
                     _resMngr.Dispose();
-                if (_crmValidation1 != null)
-                    _crmValidation1.Dispose();
+                if (_crmValidation != null)
+                    _crmValidation.Dispose();
             }
 
-            _crmValidation1 = null;
+            _crmValidation = null;
             _resMngr = null;
             _currentCreateItem = null;
             _currentUpdateItem = null;
