@@ -1388,24 +1388,24 @@ namespace SourceCode.MelneLin.Processes
                 rectangle.Width = 32.0;
                 rectangle.Height = 32.0;
                 string text = def.RegisteredItem.Text;
-                string[] array = new string[]
+                string[] prefixes = new string[]
                 {
                     Resource2.String_Process_DefualtProcessName + " ",
                     Resource2.String_Process_Activity + " ",
                     Resource2.String_Process_Event + " "
                 };
-                string[] array2 = new string[]
+                string[] suffixes = new string[]
                 {
                     Resource2.String_Process_PropertyWiz
                 };
                 // Strips the first matching prefix, such as the process, activity or event name
                 // followed by a space. The actions-outcome name is swapped for its plural form, so
                 // the label and image lookup use that key.
-                foreach (string value in array)
+                foreach (string prefix in prefixes)
                 {
-                    if (text.StartsWith(value))
+                    if (text.StartsWith(prefix))
                     {
-                        text = text.Remove(0, value.Length);
+                        text = text.Remove(0, prefix.Length);
                         if (text != Resource2.String_Process_ActionsOutcome)
                         {
                             break;
@@ -1416,20 +1416,20 @@ namespace SourceCode.MelneLin.Processes
                 }
                 // Strips the property-wizard suffix, so the remaining text is the short button
                 // label and the image resource key.
-                foreach (string value2 in array2)
+                foreach (string suffix in suffixes)
                 {
-                    if (text.EndsWith(value2))
+                    if (text.EndsWith(suffix))
                     {
-                        text = text.Remove(text.Length - value2.Length);
+                        text = text.Remove(text.Length - suffix.Length);
                         break;
                     }
                 }
                 text = text.Replace(Resource2.String_Process_SPProcessName, "");
-                var image = GetWizImage(text);
+                var largeImage = GetWizImage(text);
                 // The large image is looked up by the bare name and the small image by the name
                 // plus the small suffix. Both fall back to the generic wizard icon.
-                var image2 = GetWizImage(text + Resource2.String_Process_Small);
-                AddButton(target, text, def, image2, image);
+                var smallImage = GetWizImage(text + Resource2.String_Process_Small);
+                AddButton(target, text, def, smallImage, largeImage);
             }
             catch (Exception ex)
             {

@@ -138,11 +138,11 @@ namespace SourceCode.MelneLin.Processes
 					}
 				}
 				if (pwd != null) {
-					IPropertyWizard nikl = pwd.CreateInstance();
+					IPropertyWizard propertyWizard = pwd.CreateInstance();
 					WizardInitializeArgs wia = new WizardInitializeArgs((SourceCode.Workflow.Authoring.Process)environment.ActiveItem.RootComponent, false, 0);
 					IWizardService iws = (IWizardService)ApplicationManager.GetService(typeof(IWizardService));
 					if (iws != null) {
-						iws.RunWizard(ApplicationManager.MainForm.Handle, nikl, wia, (SourceCode.Workflow.Authoring.Process)environment.ActiveItem.RootComponent, false, null);
+						iws.RunWizard(ApplicationManager.MainForm.Handle, propertyWizard, wia, (SourceCode.Workflow.Authoring.Process)environment.ActiveItem.RootComponent, false, null);
 					}
 				}
 
