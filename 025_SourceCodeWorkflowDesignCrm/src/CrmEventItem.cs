@@ -303,9 +303,9 @@ namespace SourceCode.Workflow.Design.Crm
 			// added, including loaded ones, are never replaced or duplicated.
 			if (Extender.CodeFiles.Count == 0)
 			{
-				using (CodeFileResolver phr = new CodeFileResolver(this.Extender, "CrmEntities"))
+				using (CodeFileResolver resolver = new CodeFileResolver(this.Extender, "CrmEntities"))
 				{
-					List<CodeFile> files = new List<CodeFile>(phr.GetCodeFilesFromDisk());
+					List<CodeFile> files = new List<CodeFile>(resolver.GetCodeFilesFromDisk());
 					foreach (CodeFile f in files)
 						Extender.CodeFiles.Add(f);
 				}
