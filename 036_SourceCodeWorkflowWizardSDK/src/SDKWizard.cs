@@ -320,13 +320,13 @@ namespace SourceCode.Workflow.WizardSDK
 
                 // Keeps only the file name; with no backslash LastIndexOf gives -1 and Remove(0,
                 // 0) leaves the whole string.
-                int itmp = _designIcon.LastIndexOf("\\");
+                int idip = _designIcon.LastIndexOf("\\");
                 int iwip = _wizardIcon.LastIndexOf("\\");
 
-                string stmp = _designIcon.Remove(0, itmp + 1);
+                string sdip = _designIcon.Remove(0, idip + 1);
                 string swip = _wizardIcon.Remove(0, iwip + 1);
 
-                replacementsDictionary["$safedesignicon$"] = stmp;
+                replacementsDictionary["$safedesignicon$"] = sdip;
                 replacementsDictionary["$safewizardicon$"] = swip;
 
                 // properties[15] holds a bool saved with ToString, so it reads back as "True" or
