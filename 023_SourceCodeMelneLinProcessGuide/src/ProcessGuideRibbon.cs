@@ -468,8 +468,8 @@ namespace SourceCode.MelneLin.ProcessGuide
 						K2GuidePanel.Visable = true;
 						if (_dotest)
 						{
-							StartK2ConnectionTest x = new StartK2ConnectionTest();
-							x.DoTest(ApplicationManager);
+							StartK2ConnectionTest connectionTest = new StartK2ConnectionTest();
+							connectionTest.DoTest(ApplicationManager);
 							_dotest = false;
 						}
 					}
