@@ -155,7 +155,7 @@ namespace SourceCode.MelneLin.SmartObjects
             {
                 // Tag carries the GroupButton or GroupClusterButton descriptor that HandleEvent
                 // dispatches on; any other Tag type makes the click do nothing.
-                object item = ((KryptonRibbonGroupItem)(KryptonRibbonGroupButton)sender).Tag;
+                object item = ((KryptonRibbonGroupButton)sender).Tag;
                 this.HandleEvent(item);
                 // we expect the sender to be krypton buttons
                 KryptonRibbonGroupButton button = (KryptonRibbonGroupButton)sender;
@@ -250,7 +250,7 @@ namespace SourceCode.MelneLin.SmartObjects
                     if ((group is KryptonRibbonGroup))
                     {
 
-                        foreach (var container in (group as KryptonRibbonGroup).Items)
+                        foreach (var container in group.Items)
                         {                  
                             //Group > KryptonRibbonGroupItem > KryptonRibbonGroupButton                          
                             if (container is KryptonRibbonGroupTriple)
