@@ -74,11 +74,11 @@ namespace SourceCode.MelneLin.SmartObjects
             // return value rather than assume success from OnFileTypeCreated.
             if (OnFileTypeCreating != null)
                 this.OnFileTypeCreating(this, EventArgs.Empty);
-            bool flag = InitSmartObject();
+            bool created = InitSmartObject();
             if (OnFileTypeCreated != null)
                 this.OnFileTypeCreated(this, EventArgs.Empty);
 
-            return flag;
+            return created;
         }
 
       

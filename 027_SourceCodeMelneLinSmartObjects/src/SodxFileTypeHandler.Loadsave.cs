@@ -241,15 +241,15 @@ namespace SourceCode.MelneLin.SmartObjects
 			{
 			// These checks look at the selection of the current view, which may not be the grid
 			// view.
-			foreach (object List in ProjectSmartObject.CurrentView.Selection.GetSelectedComponents())
-				{ if (List is SmartObjectGridViewProperty) return true; }
+			foreach (object component in ProjectSmartObject.CurrentView.Selection.GetSelectedComponents())
+				{ if (component is SmartObjectGridViewProperty) return true; }
 			return false;
 			}
 
 		private bool HasSelectedMethod()
 			{
-			foreach (object List in ProjectSmartObject.CurrentView.Selection.GetSelectedComponents())
-				{ if (List is SmartObjectGridViewMethod) return true; }
+			foreach (object component in ProjectSmartObject.CurrentView.Selection.GetSelectedComponents())
+				{ if (component is SmartObjectGridViewMethod) return true; }
 			return false;
 			}
 
