@@ -163,7 +163,7 @@ namespace SourceCode.Workflow.Expressions.Controls
                         }
                         else if (inline is InlineUIContainer)
                         {
-                            var run = inline as InlineUIContainer;
+                            var container = inline as InlineUIContainer;
                             var rectStart = inline.ContentStart.GetCharacterRect(LogicalDirection.Forward);
                             var rectEnd = inline.ContentEnd.GetCharacterRect(LogicalDirection.Backward);
                             var width = Math.Abs(rectStart.Left - rectEnd.Left);
@@ -172,7 +172,7 @@ namespace SourceCode.Workflow.Expressions.Controls
                             // A dropped field counts as a single character, so one field takes one
                             // column however wide it is drawn.
                             c.Rect = new Rect(rectStart.Left, rectStart.Top, rectStart.Width, rectStart.Height);
-                            c.Content = run.Tag;
+                            c.Content = container.Tag;
                             characters.Add(c);
                         }
                     }
