@@ -322,7 +322,7 @@ namespace SourceCode.Workflow.Design
 
         public IComponent Component
         {
-            get { return _process as IComponent; }
+            get { return _process; }
         }
 
         public DesignerVerbCollection Verbs
@@ -337,7 +337,7 @@ namespace SourceCode.Workflow.Design
 
         public void Initialize(IComponent component)
         {
-            _process = (Process)(object)component;
+            _process = (Process)component;
             QueryCommands();
         }
 

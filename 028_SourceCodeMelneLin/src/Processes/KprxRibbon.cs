@@ -482,7 +482,7 @@ namespace SourceCode.MelneLin.Processes
 				//IWizardService
 				if ( service != null )
 				{
-					service.RunWizard(this.ApplicationManager.MainForm.Handle, (Framework.IPropertyWizard)newWizard, wargs, (Workflow.Authoring.Process)this.K2Env.ActiveItem.RootComponent, false, null);
+					service.RunWizard(this.ApplicationManager.MainForm.Handle, newWizard, wargs, (Workflow.Authoring.Process)this.K2Env.ActiveItem.RootComponent, false, null);
 				}
 			}
 			catch( System.Exception ex )

@@ -128,7 +128,7 @@ namespace SourceCode.MelneLin.Processes
 				// The cast throws InvalidCastException when the root component is not a Process,
 				// and the exception is rethrown to the caller; a null ActiveItem or null interface
 				// result also throws here.
-				IWizardConfigurable ic = (SourceCode.Workflow.Authoring.Process)environment.ActiveItem.RootComponent as IWizardConfigurable;
+				IWizardConfigurable ic = (SourceCode.Workflow.Authoring.Process)environment.ActiveItem.RootComponent;
 				PropertyWizardDefinition pwd = null;
 				// No break, so when several definitions share the name, the last match wins; no
 				// match leaves pwd null and nothing runs.

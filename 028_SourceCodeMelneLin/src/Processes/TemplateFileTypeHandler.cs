@@ -235,7 +235,7 @@ namespace SourceCode.MelneLin.Processes
         {
             get
             {
-                return ApplicationManager.MainForm as KryptonForm;
+                return ApplicationManager.MainForm;
             }
         }
 
@@ -446,7 +446,7 @@ namespace SourceCode.MelneLin.Processes
                 // back unchanged.
                 if (service != null)
                 {
-                    service.RunWizard(((System.Windows.Forms.Form)this.ApplicationManager.MainForm).Handle,
+                    service.RunWizard(this.ApplicationManager.MainForm.Handle,
                         wiz, WiArgs, (System.IServiceProvider)this.K2Environment.ActiveItem.RootComponent, false, null);
                 }
             }
@@ -517,7 +517,7 @@ namespace SourceCode.MelneLin.Processes
                 if (FileOpen)
                 {
                     this._designerSurface = new DesignSurface();
-                    this._designerSurface.BeginLoad((DesignerLoader)this.ProjectItemDesignerLoader);
+                    this._designerSurface.BeginLoad(this.ProjectItemDesignerLoader);
                 }
             }
             if (this._contentHolder == null)
@@ -665,7 +665,7 @@ namespace SourceCode.MelneLin.Processes
 
                         if (group is KryptonRibbonGroup)
                         {
-                            foreach (KryptonRibbonGroupContainer cont in (group as KryptonRibbonGroup).Items)
+                            foreach (KryptonRibbonGroupContainer cont in group.Items)
                             {
                                 if (cont is KryptonRibbonGroupTriple)
                                 {

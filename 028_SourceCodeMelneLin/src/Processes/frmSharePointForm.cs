@@ -430,7 +430,7 @@ namespace SourceCode.MelneLin.Processes
                 e.DrawBackground();
                 e.DrawFocusRectangle();
 
-                PointF newPoint = new PointF(5, (float)(e.Bounds.Top + 2));
+                PointF newPoint = new PointF(5, e.Bounds.Top + 2);
                 Brush newBrush = Brushes.Black;
                 // A new brush is created on every draw of an environment item.
                 SolidBrush backgroundBrush = new SolidBrush(Color.FromArgb(110, 180, 63));
