@@ -70,7 +70,7 @@ namespace SourceCode.Workflow.Functions.Wizard
             {
                 using (SerializationInfoProvider provider = new SerializationInfoProvider())
                 {
-                    return new FieldPartMetadata(name, (SolriVoPart)(object)provider.Load(reader));
+                    return new FieldPartMetadata(name, (SolriVoPart)provider.Load(reader));
                 }
             }
             catch

@@ -71,7 +71,7 @@ namespace SourceCode.Workflow.Functions.Wizard
             if (_template == null)
                 _template = _fieldPartCreator();
 
-            return ((PersistableObject)_template).CloneToStream();
+            return _template.CloneToStream();
         }
 
         public void Dispose()
@@ -83,7 +83,7 @@ namespace SourceCode.Workflow.Functions.Wizard
             IsDisposed = true;
             if (_template != null)
             {
-                ((PersistableObject)_template).Dispose();
+                _template.Dispose();
                 _template = null;
             }
             _fieldPartCreator = null;

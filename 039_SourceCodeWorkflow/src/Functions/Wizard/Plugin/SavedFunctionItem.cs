@@ -78,7 +78,7 @@ namespace SourceCode.Workflow.Functions.Wizard.Plugin
 			if (SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(ModalWindowIconTypes.Question, Resources.DeleteTitle, string.Format(Resources.Delete, _fieldPartMetadata.Title), ModalWindowButtonTypes.Yes, ModalWindowButtonTypes.No) == ModalWindowButtonTypes.Yes)
 			{
 				EnvironmentStore.DeleteFieldPart((SourceCode.Workflow.Design.IEnvironmentLibraryService)base.ObjectBrowserPlugin.GetService(typeof(SourceCode.Workflow.Design.IEnvironmentLibraryService)), _fieldPartMetadata.Title);
-				((ObjectBrowserItemsContainer)this.Parent).Items.Remove(this);
+				this.Parent.Items.Remove(this);
 			}
 		}
 
