@@ -174,7 +174,7 @@ namespace SourceCode.MelneLin.UserBrowser
                 UserBrowserPlugin.ResetPlugin += new EventHandler(UserBrowserPlugin_ResetPlugin);
 
                 // Populate plugin items.
-                (UserBrowserPlugin.RootItem as ObjectBrowserItemsContainer).LoadItemsCompleted += new ItemsLoadedEventHandler(UserBrowserPluginRootItem_LoadItemsCompleted);
+                UserBrowserPlugin.RootItem.LoadItemsCompleted += new ItemsLoadedEventHandler(UserBrowserPluginRootItem_LoadItemsCompleted);
 
                 PopulateItems();
                 
@@ -226,7 +226,7 @@ namespace SourceCode.MelneLin.UserBrowser
 
             
 
-            if ((this.UserBrowserPlugin.RootItem as ObjectBrowserItemsContainer).ItemsLoaded)
+            if (this.UserBrowserPlugin.RootItem.ItemsLoaded)
             {
                 if ((this.UserBrowserPlugin.RootItem.Items.Count != this._view.Items.Count))
                 {
