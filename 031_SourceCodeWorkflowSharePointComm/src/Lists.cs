@@ -84,7 +84,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     catalog = _listService.GetCatalog2(catalogType, includeObjects, includeCollections, includeLongOperations);
                     // Continue is the success marker. Any value other than Unauthorized ends the
@@ -143,7 +143,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     // The same loop, result and exception rules apply as in GetOnlineCatalog.
                     onlineList = _listService.GetListDetail2(listTitle, includeObjects, includeCollections, includeLongOperations);
@@ -181,7 +181,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     allLists = _listService.GetLists(includeHidden, includeCollections, includeObjects);
                     statusCode = HttpStatusCode.Continue;
@@ -234,7 +234,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     allLists = _listService.GetAllLists2(includeHidden, includeObjects, includeCollections, includeLongOperations);
                     statusCode = HttpStatusCode.Continue;
@@ -287,7 +287,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     // The fourth argument to the service is always true here and is not exposed to
                     // callers.
@@ -328,7 +328,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     allLists = _listService.GetListsExcludeTemplateTypes2(includeHidden, includeObjects, includeCollections, includeLongOperations, templateTypes);
                     statusCode = HttpStatusCode.Continue;
@@ -366,7 +366,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     allLists = _listService.GetAllListsForWeb();
                     statusCode = HttpStatusCode.Continue;
@@ -403,7 +403,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     allLists = _listService.GetListTemplates(includeHidden);
                     statusCode = HttpStatusCode.Continue;
@@ -448,7 +448,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     // The list is identified by GUID. The string overload below looks it up by
                     // name or title instead.
@@ -485,7 +485,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     assignedList = _listService.GetListFoldersByNameOrTitle(listNameOrTitle);
                     statusCode = HttpStatusCode.Continue;
@@ -538,7 +538,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     assignedList = _listService.GetListSubFolders2(listNameOrTitle, folderURL, includeObjects, includeCollections, includeLongOperations);
                     statusCode = HttpStatusCode.Continue;
@@ -604,7 +604,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                     try
                     {
                         //Setup the Web Services
-                        _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                        _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                         assignedList = _listService.GetListSubFoldersExcludeDocumentSets2(listNameOrTitle, folderURL, includeObjects, includeCollections, includeLongOperations);
                         statusCode = HttpStatusCode.Continue;
@@ -642,7 +642,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     // The sub folders are addressed by folder URL alone, with no list name.
                     assignedList = _listService.GetSubFolders(folderURL, includeObjects, includeCollections);
@@ -680,7 +680,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     assignedList = _listService.GetListFieldsByContentType(listTitle, contentType, includeReadOnly);
                     statusCode = HttpStatusCode.Continue;
@@ -716,7 +716,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     assignedList = _listService.GetListFields(listTitle, includeReadOnly);
                     statusCode = HttpStatusCode.Continue;
@@ -753,7 +753,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
                     contentTypes = _listService.GetContentTypesForListName(listName, includeObjects, includeCollections);
                     statusCode = HttpStatusCode.Continue;
@@ -812,7 +812,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
                     _listService.DeleteList(listTitle);
                     statusCode = HttpStatusCode.Continue;
                 }
@@ -847,7 +847,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                 try
                 {
                     //Setup the Web Services
-                    _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), Helper.GetSmartObjectServerConnectionString());
+                    _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), Helper.GetSmartObjectServerConnectionString());
 
                     _listService.DeleteFolder(folderURL);
                     statusCode = HttpStatusCode.Continue;
@@ -1206,7 +1206,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         public Guid CreateList(string listName, string Description, SPListTemplateType type, bool onQuickLaunch, bool isHidden, CredentialCache CredCache)
         {
             //Setup the Web Services
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
             //Check for SPListTemplateType Match
             if (Enum.IsDefined(typeof(SPListTemplateType), type.ToString()))
@@ -1244,7 +1244,7 @@ namespace SourceCode.Workflow.SharePoint.Common
 
             // Creation calls have no credential retry loop. A WebException goes straight to the
             // caller.
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
             return _listService.CreateFeatureList(listName, Description, type, onQuickLaunch, isHidden);
         }
 
@@ -1261,7 +1261,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         {
 
             // There is no retry loop here. A failure of any kind propagates to the caller.
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
             return _listService.CreateExternalList(listName, Description, externalContentType, onQuickLaunch, isHidden);
         }
 
@@ -1275,7 +1275,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         public Boolean Exists(string listTitle, CredentialCache CredCache)
         {
             //Setup the Web Services
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
             // Every exception, including an authorisation failure, is reported as "does not
             // exist".
@@ -1298,7 +1298,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         public Boolean FolderExists(string listURL, string folderURL, CredentialCache CredCache)
         {
             //Setup the Web Services
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
             // There is no catch here, so service and authorisation errors reach the caller, unlike
             // in Exists.
@@ -1384,7 +1384,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         public Boolean ExternalContentTypeExists(string externalContentType, CredentialCache CredCache)
         {
             //Setup the Web Services
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
             // There is no retry loop here. Errors propagate to the caller.
             return _listService.ExternalContentTypeExists(externalContentType);
         }
@@ -1392,7 +1392,7 @@ namespace SourceCode.Workflow.SharePoint.Common
         public Boolean ExternalListHasMethod(string listName, string type, CredentialCache CredCache)
         {
             //Setup the Web Services
-            _webServices.SetProperties((HttpWebClientProtocol)_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
+            _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
             // This passes the type string straight to the service, with no retry on 401.
             return _listService.ExternalListSupportsMethod(listName, type);
         }
