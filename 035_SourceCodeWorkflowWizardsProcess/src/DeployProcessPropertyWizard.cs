@@ -79,7 +79,6 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 		/// </summary>
 		public override void Execute(IWizardHostService host)
 		{
-			var _event = (SourceCode.Workflow.Authoring.Event) this._event;
 			_processConfigured = Common.EnsureProcessConfiguration(_event);
 
 			base.Execute(host);
@@ -124,7 +123,7 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 				Common.RemoveActivityConfiguration(_event);
 
 			if (_processConfigured)
-				Common.RemoveProcessConfiguration((Authoring.Event) _event);
+				Common.RemoveProcessConfiguration(_event);
 
 			return base.OnCancel(host);
 		}

@@ -73,8 +73,6 @@ namespace SourceCode.Workflow.Wizards.ProcessApproval
 
 		public override void Execute(IWizardHostService host)
 		{
-			var _event = (Authoring.Event) this._event;
-
 			_processConfigured = Common.EnsureProcessConfiguration(_event);
 
 			base.Execute(host);
