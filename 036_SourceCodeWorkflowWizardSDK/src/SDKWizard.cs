@@ -105,7 +105,7 @@ namespace SourceCode.Workflow.WizardSDK
                     StartPage myWindow = new StartPage();
                     // The 544 by 200 size is the fixed dialog size in device-independent pixels,
                     // owned by the Visual Studio main window.
-                    SourceCode.Framework.IModalWindow modalWindow = ModalWindow.ShowModalWindow((IntPtr)newDte.MainWindow.HWnd, myWindow, new Size(544, 200), false);
+                    SourceCode.Framework.IModalWindow modalWindow = ModalWindow.ShowModalWindow(newDte.MainWindow.HWnd, myWindow, new Size(544, 200), false);
 
                     modalWindow.IsDefaultButtonBehaviourEnabled = true;
                     modalWindow.CreateButtonArea(true);
@@ -541,7 +541,7 @@ namespace SourceCode.Workflow.WizardSDK
         /// </summary>
         private void AddResourcesToResourceFile(string ControlsHtml, ProjectItem resXFile, string resName)
         {
-            ProjectItem resProjItem = resXFile as ProjectItem;
+            ProjectItem resProjItem = resXFile;
 
             if (resProjItem == null)
             { return; }
