@@ -582,11 +582,11 @@ namespace SourceCode.Workflow.WizardSDK
                 ExtendedValue = ";System.Byte[], mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
             }
 
-            // The 8 passed to Insert is a vsInsertFlags value that sets where the cursor ends up
+            // The vsInsertFlags value passed to Insert sets where the cursor ends up
             // after the text.
-            AddLocation.Insert("<data name=\"" + name + "\" type=\"System.Resources.ResXFileRef, System.Windows.Forms\" >" + "\r", 8);
-            AddLocation.Insert("<value>" + value + ExtendedValue + "</value>" + "\r", 8);
-            AddLocation.Insert("</data>" + "\r", 8);
+            AddLocation.Insert("<data name=\"" + name + "\" type=\"System.Resources.ResXFileRef, System.Windows.Forms\" >" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
+            AddLocation.Insert("<value>" + value + ExtendedValue + "</value>" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
+            AddLocation.Insert("</data>" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
         }
 
         /// <summary>
