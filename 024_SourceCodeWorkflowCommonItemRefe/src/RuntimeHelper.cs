@@ -106,8 +106,7 @@ public static class RuntimeHelper {
                 var itemsNode = processInstanceXmlDoc.ReadNode(itemXmlReader);
                 itemReferenceNode.AppendChild(itemsNode);
             }
-            var outerXml = processInstanceXmlDoc.OuterXml;
-            return outerXml;
+            return processInstanceXmlDoc.OuterXml;
         } finally { processInstanceXmlDoc = null; }
     }
 }
