@@ -35,8 +35,7 @@ namespace PostExtract
             get
             {
                 var codeBase = new UriBuilder(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
-                var dir = Path.GetDirectoryName(Uri.UnescapeDataString(codeBase.Path));
-                return dir;
+                return Path.GetDirectoryName(Uri.UnescapeDataString(codeBase.Path));
             }
         }
     }
