@@ -477,10 +477,9 @@ namespace SourceCode.MelneLin.Processes
                 if ((K2Environment != null) && (K2Environment.ActiveItem != null) && ((Workflow.Authoring.Process)K2Environment.ActiveItem.RootComponent != null))
                 {
                     var serviceContainer = ((Workflow.Authoring.Process)K2Environment.ActiveItem.RootComponent).GetService(typeof(IServiceContainer)) as IServiceContainer;
-                    var serviceProvider = serviceContainer;
-                    if (serviceProvider != null)
+                    if (serviceContainer != null)
                     {
-                        manager = (IOleUndoManager)serviceProvider.GetService(typeof(IOleUndoManager));
+                        manager = (IOleUndoManager)serviceContainer.GetService(typeof(IOleUndoManager));
                     }
                 }
 
