@@ -105,7 +105,7 @@ namespace SourceCode.Workflow.WizardSDK
                     StartPage myWindow = new StartPage();
                     // The 544 by 200 size is the fixed dialog size in device-independent pixels,
                     // owned by the Visual Studio main window.
-                    SourceCode.Framework.IModalWindow modalWindow = ModalWindow.ShowModalWindow((IntPtr)newDte.MainWindow.HWnd, myWindow, new Size(544, 200), false);
+                    SourceCode.Framework.IModalWindow modalWindow = ModalWindow.ShowModalWindow(newDte.MainWindow.HWnd, myWindow, new Size(544, 200), false);
 
                     modalWindow.IsDefaultButtonBehaviourEnabled = true;
                     modalWindow.CreateButtonArea(true);
@@ -320,13 +320,13 @@ namespace SourceCode.Workflow.WizardSDK
 
                 // Keeps only the file name; with no backslash LastIndexOf gives -1 and Remove(0,
                 // 0) leaves the whole string.
-                int itmp = _designIcon.LastIndexOf("\\");
+                int idip = _designIcon.LastIndexOf("\\");
                 int iwip = _wizardIcon.LastIndexOf("\\");
 
-                string stmp = _designIcon.Remove(0, itmp + 1);
+                string sdip = _designIcon.Remove(0, idip + 1);
                 string swip = _wizardIcon.Remove(0, iwip + 1);
 
-                replacementsDictionary["$safedesignicon$"] = stmp;
+                replacementsDictionary["$safedesignicon$"] = sdip;
                 replacementsDictionary["$safewizardicon$"] = swip;
 
                 // properties[15] holds a bool saved with ToString, so it reads back as "True" or
@@ -541,7 +541,7 @@ namespace SourceCode.Workflow.WizardSDK
         /// </summary>
         private void AddResourcesToResourceFile(string ControlsHtml, ProjectItem resXFile, string resName)
         {
-            ProjectItem resProjItem = resXFile as ProjectItem;
+            ProjectItem resProjItem = resXFile;
 
             if (resProjItem == null)
             { return; }
@@ -582,11 +582,11 @@ namespace SourceCode.Workflow.WizardSDK
                 ExtendedValue = ";System.Byte[], mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
             }
 
-            // The 8 passed to Insert is a vsInsertFlags value that sets where the cursor ends up
+            // The vsInsertFlags value passed to Insert sets where the cursor ends up
             // after the text.
-            AddLocation.Insert("<data name=\"" + name + "\" type=\"System.Resources.ResXFileRef, System.Windows.Forms\" >" + "\r", 8);
-            AddLocation.Insert("<value>" + value + ExtendedValue + "</value>" + "\r", 8);
-            AddLocation.Insert("</data>" + "\r", 8);
+            AddLocation.Insert("<data name=\"" + name + "\" type=\"System.Resources.ResXFileRef, System.Windows.Forms\" >" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
+            AddLocation.Insert("<value>" + value + ExtendedValue + "</value>" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
+            AddLocation.Insert("</data>" + "\r", (int)vsInsertFlags.vsInsertFlagsInsertAtEnd);
         }
 
         /// <summary>
