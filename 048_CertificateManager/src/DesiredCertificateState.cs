@@ -40,7 +40,7 @@ namespace CertificateManager
                 throw new Exception($"Unable to create certificate: \n\n{process.Output}\n\n{process.ErrorOutput}");
             }
 
-            X509Certificate2 wharfCert = null;
+            X509Certificate2 certificate = null;
 
             try
             {
@@ -53,21 +53,21 @@ namespace CertificateManager
                     // its own subject.
                     if (cert.Issuer.IndexOf(state.IssuedBy ?? state.Subject, StringComparison.InvariantCultureIgnoreCase) >= 0)
                     {
-                        wharfCert = cert;
+                        certificate = cert;
                     }
                 }
             }
             catch { }
 
-            if (wharfCert == null)
+            if (certificate == null)
             {
                 System.Console.WriteLine("Could not find certificate with matching issuer. Finding first matching subject.");
-                wharfCert = Certificates.FindCertificateBySubject(state.Subject, StoreName.My, StoreLocation.LocalMachine);
+                certificate = Certificates.FindCertificateBySubject(state.Subject, StoreName.My, StoreLocation.LocalMachine);
             }
 
             // This throws a NullReferenceException if neither search found the cert.
-            Program.WriteSuccess($"Created cert: Subject:'{wharfCert.Subject}', Thumbprint:'{wharfCert.Thumbprint}', Issuer='{wharfCert.Issuer}'");
-            return wharfCert;
+            Program.WriteSuccess($"Created cert: Subject:'{certificate.Subject}', Thumbprint:'{certificate.Thumbprint}', Issuer='{certificate.Issuer}'");
+            return certificate;
         }
 
         private string GetCreationArgs(CertificateState state)
@@ -390,13 +390,13 @@ namespace CertificateManager
 
             foreach (var state in states)
             {
-                X509Certificate2 wharfCert = null;
+                X509Certificate2 certificate = null;
 
                 // Non-persisted states get no cert. They still go through UpdateVariables so that
                 // their leftover variables are cleared.
                 if (state.Persist)
                 {
-                    wharfCert = this.CreateCert(state);
+                    certificate = this.CreateCert(state);
 
                     foreach (var store in state.Stores)
                     {
@@ -405,22 +405,22 @@ namespace CertificateManager
                             // LocalMachine\My already holds the cert that makecert created.
                             if (store != StoreName.My || loc != StoreLocation.LocalMachine)
                             {
-                                Certificates.InstallCert(wharfCert, store, loc);
+                                Certificates.InstallCert(certificate, store, loc);
                                 Program.WriteSuccess($"Installed to {store}\\{loc}.");
                             }
                         }
                     }
 
                     // Give required access.
-                    AddRequiredPermissions(state, wharfCert);
+                    AddRequiredPermissions(state, certificate);
                 }
 
                 // Update package variables and root variables.
-                this.UpdateVariables(state, wharfCert);
+                this.UpdateVariables(state, certificate);
 
-                if (null != wharfCert)
+                if (null != certificate)
                 {
-                    wharfCert.Dispose();
+                    certificate.Dispose();
                 }
             }
         }
