@@ -280,9 +280,9 @@ namespace CrossDomainCheck
 
 			// LoadFile needs an absolute path, so the install directory argument must be fully
 			// qualified.
-			var ler = Assembly.LoadFile(ifpserverPath);
+			var library = Assembly.LoadFile(ifpserverPath);
 
-			var type = ler.GetType(typeName);
+			var type = library.GetType(typeName);
 
 			return type == null ? null : Activator.CreateInstance(type, args);
 		}
