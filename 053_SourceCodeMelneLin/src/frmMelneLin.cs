@@ -272,8 +272,7 @@ namespace SourceCode.MelneLin
 
             if (typeof(IObjectBrowser) == serviceType)
             {
-                K2ObjectBrowser objbrwsr = new K2ObjectBrowser(_melneLin.ApplicationManager);
-                return objbrwsr;
+                return new K2ObjectBrowser(_melneLin.ApplicationManager);
             }
 
             if (typeof(IToolboxService) == serviceType)
