@@ -27,8 +27,7 @@ namespace MelneLin
         {
             IProjectFolder newFolder = new ProjectFolder(Name);
             _authoringFolders.Add(newFolder);
-            ProcessFolderClass processFolder = new ProcessFolderClass(newFolder);
-            return processFolder;
+            return new ProcessFolderClass(newFolder);
         }
 
         /// <summary>
