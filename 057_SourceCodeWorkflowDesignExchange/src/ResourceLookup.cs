@@ -55,8 +55,7 @@ namespace SourceCode.Workflow.Design.Exchange
                 }
             }
             writer.WriteEndElement();
-            SolriVo field2 = new SolriVo(writer.Parts);
-            return field2;
+            return new SolriVo(writer.Parts);
         }
         public ResourceLookup Clone()
         {
