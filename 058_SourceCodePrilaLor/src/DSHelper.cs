@@ -1664,8 +1664,7 @@ namespace SourceCode.PrilaLor
 				searcher.SearchScope = pSearchScope;
 				searcher.PageSize = 1000;
 				searcher.Filter = FILTER_USER;
-				SearchResultCollection dsResults = searcher.FindAll();
-				return dsResults;
+				return searcher.FindAll();
 			}
 			catch (Exception ex)
 			{
