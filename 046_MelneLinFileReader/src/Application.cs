@@ -92,130 +92,130 @@ namespace MelneLinFileReader
             m_EscRule = new PropertyTemplates();
             m_EscAction = new PropertyTemplates();
             // Each subsection is optional; only the first element with a given name is read.
-            XmlNode node2 = node.SelectSingleNode("Project");
-            if (node2 != null)
+            XmlNode projectNode = node.SelectSingleNode("Project");
+            if (projectNode != null)
             {
-                m_Project.LoadXML(node2);
+                m_Project.LoadXML(projectNode);
             }
-            XmlNode node3 = node.SelectSingleNode("WorkingHours");
-            if (node3 != null)
+            XmlNode workingHoursNode = node.SelectSingleNode("WorkingHours");
+            if (workingHoursNode != null)
             {
-                m_WorkingHours.LoadXML(node3);
+                m_WorkingHours.LoadXML(workingHoursNode);
             }
-            XmlNode node4 = node.SelectSingleNode("ExportServers");
-            if (node4 != null)
+            XmlNode exportServersNode = node.SelectSingleNode("ExportServers");
+            if (exportServersNode != null)
             {
-                m_ExportServers.LoadXML(node4);
+                m_ExportServers.LoadXML(exportServersNode);
             }
-            XmlNode node5 = node.SelectSingleNode("References");
-            if (node5 != null)
+            XmlNode referencesNode = node.SelectSingleNode("References");
+            if (referencesNode != null)
             {
-                m_References.LoadXML(node5);
+                m_References.LoadXML(referencesNode);
             }
-            XmlNode node6 = node.SelectSingleNode("StringTable");
-            if (node6 != null)
+            XmlNode stringTableNode = node.SelectSingleNode("StringTable");
+            if (stringTableNode != null)
             {
-                m_StringTable.LoadXML(node6);
+                m_StringTable.LoadXML(stringTableNode);
             }
-            XmlNode node7 = node.SelectSingleNode("Process");
-            if (node7 != null)
+            XmlNode processNode = node.SelectSingleNode("Process");
+            if (processNode != null)
             {
-                m_Process.LoadXML(node7);
+                m_Process.LoadXML(processNode);
             }
-            XmlNode node8 = node.SelectSingleNode("Exception");
-            if (node8 != null)
+            XmlNode exceptionNode = node.SelectSingleNode("Exception");
+            if (exceptionNode != null)
             {
-                m_Exception.LoadXML(node8);
+                m_Exception.LoadXML(exceptionNode);
             }
-            XmlNode node9 = node.SelectSingleNode("PrecRule");
-            if (node9 != null)
+            XmlNode precRuleNode = node.SelectSingleNode("PrecRule");
+            if (precRuleNode != null)
             {
-                m_PrecRule.LoadXML(node9);
+                m_PrecRule.LoadXML(precRuleNode);
             }
-            XmlNode node10 = node.SelectSingleNode("StartRule");
-            if (node10 != null)
+            XmlNode startRuleNode = node.SelectSingleNode("StartRule");
+            if (startRuleNode != null)
             {
-                m_StartRule.LoadXML(node10);
+                m_StartRule.LoadXML(startRuleNode);
             }
-            XmlNode node11 = node.SelectSingleNode("DestRule");
-            if (node11 != null)
+            XmlNode destRuleNode = node.SelectSingleNode("DestRule");
+            if (destRuleNode != null)
             {
-                m_DestRule.LoadXML(node11);
+                m_DestRule.LoadXML(destRuleNode);
             }
-            XmlNode node12 = node.SelectSingleNode("SucRule");
-            if (node12 != null)
+            XmlNode sucRuleNode = node.SelectSingleNode("SucRule");
+            if (sucRuleNode != null)
             {
-                m_SucRule.LoadXML(node12);
+                m_SucRule.LoadXML(sucRuleNode);
             }
-            XmlNode node13 = node.SelectSingleNode("Event");
-            if (node13 != null)
+            XmlNode eventNode = node.SelectSingleNode("Event");
+            if (eventNode != null)
             {
-                m_Event.LoadXML(node13);
+                m_Event.LoadXML(eventNode);
             }
-            XmlNode node14 = node.SelectSingleNode("EventCodeItem");
-            if (node14 != null)
+            XmlNode eventCodeItemNode = node.SelectSingleNode("EventCodeItem");
+            if (eventCodeItemNode != null)
             {
-                m_EventCodeItem.LoadXML(node14);
+                m_EventCodeItem.LoadXML(eventCodeItemNode);
             }
-            XmlNode node15 = node.SelectSingleNode("Line");
-            if (node15 != null)
+            XmlNode lineNode = node.SelectSingleNode("Line");
+            if (lineNode != null)
             {
-                m_Line.LoadXML(node15);
+                m_Line.LoadXML(lineNode);
             }
-            XmlNode node16 = node.SelectSingleNode("LineRule");
-            if (node16 != null)
+            XmlNode lineRuleNode = node.SelectSingleNode("LineRule");
+            if (lineRuleNode != null)
             {
-                m_LineRule.LoadXML(node16);
+                m_LineRule.LoadXML(lineRuleNode);
             }
-            XmlNode node17 = node.SelectSingleNode("DataFields");
-            if (node17 != null)
+            XmlNode dataFieldsNode = node.SelectSingleNode("DataFields");
+            if (dataFieldsNode != null)
             {
-                m_DataFields.LoadXML(node17);
+                m_DataFields.LoadXML(dataFieldsNode);
             }
-            XmlNode node18 = node.SelectSingleNode("Activity");
-            if (node18 != null)
+            XmlNode activityNode = node.SelectSingleNode("Activity");
+            if (activityNode != null)
             {
-                m_Activity.LoadXML(node18);
+                m_Activity.LoadXML(activityNode);
             }
-            XmlNode node19 = node.SelectSingleNode("CodeModule");
-            if (node19 != null)
+            XmlNode codeModuleNode = node.SelectSingleNode("CodeModule");
+            if (codeModuleNode != null)
             {
-                m_CodeModule.LoadXML(node19);
+                m_CodeModule.LoadXML(codeModuleNode);
             }
-            XmlNode node20 = node.SelectSingleNode("Imports");
-            if (node20 != null)
+            XmlNode importsNode = node.SelectSingleNode("Imports");
+            if (importsNode != null)
             {
-                m_Imports.LoadXML(node20);
+                m_Imports.LoadXML(importsNode);
             }
-            XmlNode node21 = node.SelectSingleNode("ObjectFields");
-            if (node21 != null)
+            XmlNode objectFieldsNode = node.SelectSingleNode("ObjectFields");
+            if (objectFieldsNode != null)
             {
-                m_ObjectFields.LoadXML(node21);
+                m_ObjectFields.LoadXML(objectFieldsNode);
             }
-            XmlNode node22 = node.SelectSingleNode("XmlFields");
-            if (node22 != null)
+            XmlNode xmlFieldsNode = node.SelectSingleNode("XmlFields");
+            if (xmlFieldsNode != null)
             {
-                m_XmlFields.LoadXML(node22);
+                m_XmlFields.LoadXML(xmlFieldsNode);
             }
-            XmlNode node23 = node.SelectSingleNode("DestinationQueue");
-            if (node23 != null)
+            XmlNode destinationQueueNode = node.SelectSingleNode("DestinationQueue");
+            if (destinationQueueNode != null)
             {
-                m_DestinationQueue.LoadXML(node23);
+                m_DestinationQueue.LoadXML(destinationQueueNode);
             }
-            XmlNode node24 = node.SelectSingleNode("Escalation");
-            if (node24 != null)
+            XmlNode escalationNode = node.SelectSingleNode("Escalation");
+            if (escalationNode != null)
             {
-                m_Escalation.LoadXML(node24);
+                m_Escalation.LoadXML(escalationNode);
             }
-            XmlNode node25 = node.SelectSingleNode("EscRule");
-            if (node25 != null)
+            XmlNode escRuleNode = node.SelectSingleNode("EscRule");
+            if (escRuleNode != null)
             {
-                m_EscRule.LoadXML(node25);
+                m_EscRule.LoadXML(escRuleNode);
             }
-            XmlNode node26 = node.SelectSingleNode("EscAction");
-            if (node26 != null)
+            XmlNode escActionNode = node.SelectSingleNode("EscAction");
+            if (escActionNode != null)
             {
-                m_EscAction.LoadXML(node26);
+                m_EscAction.LoadXML(escActionNode);
             }
             // Template lists are created before the Templates check, so after a false return here
             // they exist but are empty.
@@ -234,45 +234,45 @@ namespace MelneLinFileReader
             {
                 return false;
             }
-            XmlNode node27 = node.SelectSingleNode("Solution");
-            if (node27 != null)
+            XmlNode solutionTemplatesNode = node.SelectSingleNode("Solution");
+            if (solutionTemplatesNode != null)
             {
-                m_TSolution.LoadXML(node27);
+                m_TSolution.LoadXML(solutionTemplatesNode);
             }
-            XmlNode node28 = node.SelectSingleNode("Project");
-            if (node28 != null)
+            XmlNode projectTemplatesNode = node.SelectSingleNode("Project");
+            if (projectTemplatesNode != null)
             {
-                m_TProject.LoadXML(node28);
+                m_TProject.LoadXML(projectTemplatesNode);
             }
-            XmlNode node29 = node.SelectSingleNode("Process");
-            if (node29 != null)
+            XmlNode processTemplatesNode = node.SelectSingleNode("Process");
+            if (processTemplatesNode != null)
             {
-                m_TProcess.LoadXML(node29);
+                m_TProcess.LoadXML(processTemplatesNode);
             }
-            XmlNode node30 = node.SelectSingleNode("CodeModule");
-            if (node30 != null)
+            XmlNode codeModuleTemplatesNode = node.SelectSingleNode("CodeModule");
+            if (codeModuleTemplatesNode != null)
             {
-                m_TCodeModule.LoadXML(node30);
+                m_TCodeModule.LoadXML(codeModuleTemplatesNode);
             }
-            XmlNode node31 = node.SelectSingleNode("Activity");
-            if (node31 != null)
+            XmlNode activityTemplatesNode = node.SelectSingleNode("Activity");
+            if (activityTemplatesNode != null)
             {
-                m_TActivity.LoadXML(node31);
+                m_TActivity.LoadXML(activityTemplatesNode);
             }
-            XmlNode node32 = node.SelectSingleNode("Line");
-            if (node32 != null)
+            XmlNode lineTemplatesNode = node.SelectSingleNode("Line");
+            if (lineTemplatesNode != null)
             {
-                m_TLine.LoadXML(node32);
+                m_TLine.LoadXML(lineTemplatesNode);
             }
-            XmlNode node33 = node.SelectSingleNode("Event");
-            if (node33 != null)
+            XmlNode eventTemplatesNode = node.SelectSingleNode("Event");
+            if (eventTemplatesNode != null)
             {
-                m_TEvent.LoadXML(node33);
+                m_TEvent.LoadXML(eventTemplatesNode);
             }
-            XmlNode node34 = node.SelectSingleNode("Escalation");
-            if (node34 != null)
+            XmlNode escalationTemplatesNode = node.SelectSingleNode("Escalation");
+            if (escalationTemplatesNode != null)
             {
-                m_TEscalation.LoadXML(node34);
+                m_TEscalation.LoadXML(escalationTemplatesNode);
             }
             // True only when both sections exist, even if every subsection was absent.
             return true;

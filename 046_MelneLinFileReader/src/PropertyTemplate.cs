@@ -19,26 +19,26 @@ namespace MelneLinFileReader
         /// </summary>
         internal void LoadXML(XmlNode node)
         {
-            string str3;
+            string name;
             XmlNode namedItem = node.Attributes.GetNamedItem("Name");
             if (namedItem == null)
             {
-                str3 = "";
+                name = "";
             }
             else
             {
-                str3 = namedItem.Value;
+                name = namedItem.Value;
             }
-            this.m_Name = str3;
-            XmlNode node3 = node.Attributes.GetNamedItem("Assembly");
-            string fileName = (node3 == null) ? "" : node3.Value;
-            this.m_AssemblyPath = fileName;
-            XmlNode node4 = node.Attributes.GetNamedItem("Type");
-            string str2 = (node4 == null) ? "" : node4.Value;
-            this.m_Type = str2;
-            XmlNode node5 = node.Attributes.GetNamedItem("Data");
-            string str = (node5 == null) ? "" : node5.Value;
-            this.m_Data = str;
+            this.m_Name = name;
+            XmlNode assemblyNode = node.Attributes.GetNamedItem("Assembly");
+            string assemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
+            this.m_AssemblyPath = assemblyPath;
+            XmlNode typeNode = node.Attributes.GetNamedItem("Type");
+            string type = (typeNode == null) ? "" : typeNode.Value;
+            this.m_Type = type;
+            XmlNode dataNode = node.Attributes.GetNamedItem("Data");
+            string data = (dataNode == null) ? "" : dataNode.Value;
+            this.m_Data = data;
         }
 
         /// <summary>

@@ -20,39 +20,39 @@ namespace MelneLinFileReader
         /// </summary>
         internal void LoadXML(XmlNode node)
         {
-            string str2;
-            string str3;
-            string str4;
-            string str5;
+            string templateGroup;
+            string type;
+            string description;
+            string name;
             XmlNode namedItem = node.Attributes.GetNamedItem("Name");
             if (namedItem == null)
             {
-                str5 = "";
+                name = "";
             }
             else
             {
-                str5 = namedItem.Value;
+                name = namedItem.Value;
             }
-            this.m_Name = str5;
-            XmlNode node3 = node.Attributes.GetNamedItem("Description");
-            if (node3 == null)
+            this.m_Name = name;
+            XmlNode descriptionNode = node.Attributes.GetNamedItem("Description");
+            if (descriptionNode == null)
             {
-                str4 = "";
+                description = "";
             }
             else
             {
-                str4 = node3.Value;
+                description = descriptionNode.Value;
             }
-            this.m_Description = str4;
-            XmlNode node4 = node.Attributes.GetNamedItem("Assembly");
-            string fileName = (node4 == null) ? "" : node4.Value;
-            this.m_AssemblyPath = fileName;
-            XmlNode node5 = node.Attributes.GetNamedItem("Type");
-            str3 = (node5 == null) ? "" : node5.Value;
-            this.m_Type = str3;
-            XmlNode node6 = node.Attributes.GetNamedItem("Group");
-            str2 = (node6 == null) ? "" : node6.Value;
-            this.m_TemplateGroup = str2;
+            this.m_Description = description;
+            XmlNode assemblyNode = node.Attributes.GetNamedItem("Assembly");
+            string assemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
+            this.m_AssemblyPath = assemblyPath;
+            XmlNode typeNode = node.Attributes.GetNamedItem("Type");
+            type = (typeNode == null) ? "" : typeNode.Value;
+            this.m_Type = type;
+            XmlNode groupNode = node.Attributes.GetNamedItem("Group");
+            templateGroup = (groupNode == null) ? "" : groupNode.Value;
+            this.m_TemplateGroup = templateGroup;
         }
 
         /// <summary>
