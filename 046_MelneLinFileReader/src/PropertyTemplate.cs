@@ -31,14 +31,11 @@ namespace MelneLinFileReader
             }
             this.m_Name = name;
             XmlNode assemblyNode = node.Attributes.GetNamedItem("Assembly");
-            string assemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
-            this.m_AssemblyPath = assemblyPath;
+            this.m_AssemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
             XmlNode typeNode = node.Attributes.GetNamedItem("Type");
-            string type = (typeNode == null) ? "" : typeNode.Value;
-            this.m_Type = type;
+            this.m_Type = (typeNode == null) ? "" : typeNode.Value;
             XmlNode dataNode = node.Attributes.GetNamedItem("Data");
-            string data = (dataNode == null) ? "" : dataNode.Value;
-            this.m_Data = data;
+            this.m_Data = (dataNode == null) ? "" : dataNode.Value;
         }
 
         /// <summary>

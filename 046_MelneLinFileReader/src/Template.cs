@@ -20,8 +20,6 @@ namespace MelneLinFileReader
         /// </summary>
         internal void LoadXML(XmlNode node)
         {
-            string templateGroup;
-            string type;
             string description;
             string name;
             XmlNode namedItem = node.Attributes.GetNamedItem("Name");
@@ -45,14 +43,11 @@ namespace MelneLinFileReader
             }
             this.m_Description = description;
             XmlNode assemblyNode = node.Attributes.GetNamedItem("Assembly");
-            string assemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
-            this.m_AssemblyPath = assemblyPath;
+            this.m_AssemblyPath = (assemblyNode == null) ? "" : assemblyNode.Value;
             XmlNode typeNode = node.Attributes.GetNamedItem("Type");
-            type = (typeNode == null) ? "" : typeNode.Value;
-            this.m_Type = type;
+            this.m_Type = (typeNode == null) ? "" : typeNode.Value;
             XmlNode groupNode = node.Attributes.GetNamedItem("Group");
-            templateGroup = (groupNode == null) ? "" : groupNode.Value;
-            this.m_TemplateGroup = templateGroup;
+            this.m_TemplateGroup = (groupNode == null) ? "" : groupNode.Value;
         }
 
         /// <summary>
