@@ -31,8 +31,8 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory.WizardPages
             // when the same event item is reused.
             InitializeComponent();
 
-            ((Event)this.ActiveDirectoryEvent).EventItem.PropertyChanged -= this.EventItem_PropertyChanged;
-            ((Event)this.ActiveDirectoryEvent).EventItem.PropertyChanged += this.EventItem_PropertyChanged;
+            this.ActiveDirectoryEvent.EventItem.PropertyChanged -= this.EventItem_PropertyChanged;
+            this.ActiveDirectoryEvent.EventItem.PropertyChanged += this.EventItem_PropertyChanged;
 
             // Visibility depends on the wizard state, which is only read once the page's Enabled
             // state changes and a PageManager exists.
