@@ -274,14 +274,14 @@ namespace SourceCode.PrilaLor
             }
             for (i = 0; i <= pExpressionObjects.Count - 1; i++)
             {
-                if ((object)pExpressionObjects[i] is IBoolOp)
+                if (pExpressionObjects[i] is IBoolOp)
                 {
                     oIBoolOp = (IBoolOp)pExpressionObjects[i];
                     // Only updates the current operator and emits nothing itself; in LDAP the last
                     // operator seen is used as the prefix for the whole group.
                     sIBoolOp = GetBoolOpText(oIBoolOp.value);
                 }
-                else if ((object)pExpressionObjects[i] is IExpression)
+                else if (pExpressionObjects[i] is IExpression)
                 {
                     iNumberOfExpressions = iNumberOfExpressions + 1;
                     oIExpression = (IExpression)pExpressionObjects[i];
@@ -308,7 +308,7 @@ namespace SourceCode.PrilaLor
                         strbldExpression.Append(")");
                     }
                 }
-                else if ((object)pExpressionObjects[i] is ExpressionObjectsCollection)
+                else if (pExpressionObjects[i] is ExpressionObjectsCollection)
                 {
                     iNumberOfExpressions = iNumberOfExpressions + 1;
                     strbldExpression.Append(GenerateFromObjects((ExpressionObjectsCollection)pExpressionObjects[i]));
