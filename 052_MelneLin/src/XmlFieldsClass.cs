@@ -99,7 +99,7 @@ namespace MelneLin
                 {
                     // Any non-string index is cast to int, so other types throw
                     // InvalidCastException.
-                    authoringXmlField = (SourceCode.Workflow.Authoring.XmlField)this._authoringProcess.XmlFields[(int)Index];
+                    authoringXmlField = this._authoringProcess.XmlFields[(int)Index];
                 }
             }
             else
@@ -110,7 +110,7 @@ namespace MelneLin
                 }
                 else
                 {
-                    authoringXmlField = (SourceCode.Workflow.Authoring.XmlField)this._authoringActivity.XmlFields[(int)Index];
+                    authoringXmlField = this._authoringActivity.XmlFields[(int)Index];
                 }
             }
 
@@ -142,7 +142,7 @@ namespace MelneLin
                 }
                 else
                 {
-                    authoringXmlField = (SourceCode.Workflow.Authoring.XmlField)this._authoringProcess.XmlFields[(int)Index];
+                    authoringXmlField = this._authoringProcess.XmlFields[(int)Index];
                 }
             }
             else
@@ -153,7 +153,7 @@ namespace MelneLin
                 }
                 else
                 {
-                    authoringXmlField = (SourceCode.Workflow.Authoring.XmlField)this._authoringActivity.XmlFields[(int)Index];
+                    authoringXmlField = this._authoringActivity.XmlFields[(int)Index];
                 }
             }
 
