@@ -195,7 +195,7 @@ namespace SourceCode.MelneLin
             _melneLin.ApplicationManager.AddService(typeof(ICanvasHost), OnCreateService);
             _melneLin.ApplicationManager.AddService(typeof(IObjectBrowser), OnCreateService);
             // Unlike the others, the status strip is created at once rather than on first request.
-            _melneLin.ApplicationManager.AddService(typeof(IStatusStrip), (object)new K2StatusStrip(_melneLin.ApplicationManager));
+            _melneLin.ApplicationManager.AddService(typeof(IStatusStrip), new K2StatusStrip(_melneLin.ApplicationManager));
             _melneLin.ApplicationManager.AddService(typeof(IHelpService), OnCreateService);
             _melneLin.ApplicationManager.AddService(typeof(IOleUndoManager), OnCreateService);
             _melneLin.ApplicationManager.AddService(typeof(IAppicationFileMenu), OnCreateService);
