@@ -23,10 +23,9 @@ namespace SourceCode.PrilaLor
 		private const string EXTERNAL = "External";
 		/// <summary>
 		/// Message type passed to CSCClient.Call for the server user requests SaveServerUsers and
-		/// RemoveAdminUsers. It is the enum member whose underlying value is 4, chosen by number
-		/// rather than by name.
+		/// RemoveAdminUsers.
 		/// </summary>
-		private const Workflow.Client.MessageType ServerUsersMessage = (Workflow.Client.MessageType) 4;
+		private const Workflow.Client.MessageType ServerUsersMessage = Workflow.Client.MessageType.Security;
 		#endregion
 
 		#region enums
