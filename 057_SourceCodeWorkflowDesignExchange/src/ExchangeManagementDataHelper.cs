@@ -164,13 +164,13 @@ namespace SourceCode.Workflow.Design.Exchange
            if (this._smartObject != null)
            {
                var SmartListMethod = this._soServer.GetListMethod(_smartObject, "GetAvailableExchangeServers");
-               var mailboxes = this._soServer.ExecuteListMethod(SmartListMethod);
-               foreach (SmartObject mailboxItem in mailboxes)
+               var servers = this._soServer.ExecuteListMethod(SmartListMethod);
+               foreach (SmartObject server in servers)
                {
                    // Each row's return properties are read through the list method of the same
                    // name on that row.
                    string returnValue = 
-                                   this._soServer.GetListMethodReturnProperties(mailboxItem.ListMethods[SmartListMethod.Name])[
+                                   this._soServer.GetListMethodReturnProperties(server.ListMethods[SmartListMethod.Name])[
                                                             "ServerName"].Value;
                    tmpResult.Add(returnValue);
                }
@@ -190,10 +190,10 @@ namespace SourceCode.Workflow.Design.Exchange
                var SmartListMethod = this._soServer.GetListMethod(_smartObject, "GetAvailableStorageGroups");
                // The storage groups are filtered to the given server name.
                SmartListMethod.InputProperties["ServerName"].Value = serverName;
-               var mailboxes = this._soServer.ExecuteListMethod(SmartListMethod);
-               foreach (SmartObject mailboxItem in mailboxes)
+               var storageGroups = this._soServer.ExecuteListMethod(SmartListMethod);
+               foreach (SmartObject storageGroup in storageGroups)
                {
-                   string returnValue = this._soServer.GetListMethodReturnProperties(mailboxItem.ListMethods[SmartListMethod.Name])[
+                   string returnValue = this._soServer.GetListMethodReturnProperties(storageGroup.ListMethods[SmartListMethod.Name])[
                                                             "StorageGroupName"].Value;
                    tmpResult.Add(returnValue);
                }
@@ -214,10 +214,10 @@ namespace SourceCode.Workflow.Design.Exchange
                var SmartListMethod = this._soServer.GetListMethod(_smartObject, "GetAvailableMailboxDatabases");
                SmartListMethod.InputProperties["ServerName"].Value = serverName;
                SmartListMethod.InputProperties["StorageGroupName"].Value = storageGroupName;
-               var storageGroups = this._soServer.ExecuteListMethod(SmartListMethod);
-               foreach (SmartObject storageGroup in storageGroups)
+               var mailboxDatabases = this._soServer.ExecuteListMethod(SmartListMethod);
+               foreach (SmartObject mailboxDatabase in mailboxDatabases)
                {
-                   var returnProperties = this._soServer.GetListMethodReturnProperties(storageGroup.ListMethods[SmartListMethod.Name]);
+                   var returnProperties = this._soServer.GetListMethodReturnProperties(mailboxDatabase.ListMethods[SmartListMethod.Name]);
                    tmpResult.Add(returnProperties["MailboxDatabaseName"].Value);
                }
            }
@@ -235,10 +235,10 @@ namespace SourceCode.Workflow.Design.Exchange
            {
                var SmartListMethod = this._soServer.GetListMethod(_smartObject, "GetAvailableMailboxDatabases");
                SmartListMethod.InputProperties["ServerName"].Value = serverName;
-               var storageGroups = this._soServer.ExecuteListMethod(SmartListMethod);
-               foreach (SmartObject storageGroup in storageGroups)
+               var mailboxDatabases = this._soServer.ExecuteListMethod(SmartListMethod);
+               foreach (SmartObject mailboxDatabase in mailboxDatabases)
                {
-                   var returnProperties = this._soServer.GetListMethodReturnProperties(storageGroup.ListMethods[SmartListMethod.Name]);
+                   var returnProperties = this._soServer.GetListMethodReturnProperties(mailboxDatabase.ListMethods[SmartListMethod.Name]);
                    tmpResult.Add(returnProperties["MailboxDatabaseName"].Value);
                }
            }
