@@ -287,25 +287,25 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 		{
 			if (cboList.SelectedItem != null)
 			{
-				string text = (string)cboSPSites.SelectedItem;
+				string siteUrl = (string)cboSPSites.SelectedItem;
 				// Uses the same comma-separated Tag as SaveData: index 0 is the settings id and
 				// index 1 is the list id.
 				string[] array = ((ListBoxItem)cboList.SelectedItem).Tag.ToString().Split(',');
-				Guid guid = new Guid(array[0]);
-				Guid guid2 = new Guid(array[1]);
-				_sharePointContextData = new Pages.SharePointContextData(text, guid2);
+				Guid settingsId = new Guid(array[0]);
+				Guid listId = new Guid(array[1]);
+				_sharePointContextData = new Pages.SharePointContextData(siteUrl, listId);
 				ServerCalls serverCalls = new ServerCalls();
-				_sharePointContextData.IsDocumentLibraryEvent = serverCalls.IsDocumentLibrary(guid);
-				_sharePointContextData.SettingId = guid;
+				_sharePointContextData.IsDocumentLibraryEvent = serverCalls.IsDocumentLibrary(settingsId);
+				_sharePointContextData.SettingId = settingsId;
 				List<GeneralSetting> source = cboSPSites.Tag as List<GeneralSetting>;
 				// The root and relative URLs come from the settings cached in cboSPSites.Tag by
 				// LoadAndPopulateSPSites. The relative URL is read only when a root URL entry
 				// exists for the site.
-				GeneralSetting generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(text, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase));
+				GeneralSetting generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(siteUrl, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase));
 				if (generalSetting != null)
 				{
 					_sharePointContextData.RootSiteUrl = generalSetting.Value;
-					generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(text, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("SiteRelativeUrl", StringComparison.OrdinalIgnoreCase));
+					generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(siteUrl, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("SiteRelativeUrl", StringComparison.OrdinalIgnoreCase));
 					if (generalSetting != null)
 					{
 						_sharePointContextData.SiteRelativeUrl = generalSetting.Value;
@@ -437,14 +437,14 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 						}
 						// Only RootSiteUrl entries become sites, one combo entry per such row. The
 						// full settings list is kept in Tag for GetSPexecutionContext.
-						foreach (string item3 in from x in list
+						foreach (string siteUrl in from x in list
 							where x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase)
 							select x.SiteUrl)
 						{
-							int item2 = cboSPSites.Items.Add(item3);
-							if (!string.IsNullOrEmpty(PropertyWizardDefinition.SharePointSiteURL) && PropertyWizardDefinition.SharePointSiteURL.Equals(item3, StringComparison.OrdinalIgnoreCase))
+							int index = cboSPSites.Items.Add(siteUrl);
+							if (!string.IsNullOrEmpty(PropertyWizardDefinition.SharePointSiteURL) && PropertyWizardDefinition.SharePointSiteURL.Equals(siteUrl, StringComparison.OrdinalIgnoreCase))
 							{
-								cboSPSites.SelectedIndex = item2;
+								cboSPSites.SelectedIndex = index;
 							}
 						}
 						cboSPSites.Tag = list;
@@ -577,32 +577,32 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 			PropertyWizardDefinition.SmartFormsURL = "http://forms.example";
 			PropertyWizardDefinition.EditFormURL = "http://forms.example";
 			PropertyWizardDefinition.ListSmartObjectSystemName = array[3];
-			string text = string.Empty;
-			bool flag = false;
-			bool flag2 = false;
+			string eventIds = string.Empty;
+			bool otherEventSelected = false;
+			bool manualStartSelected = false;
 			foreach (StartEventsInfo item in (ObservableCollection<StartEventsInfo>)lsbStartEvents.ItemsSource)
 			{
 				if (item.EventId == 1111 && item.IsSelected)
 				{
-					flag2 = true;
+					manualStartSelected = true;
 				}
 				if (item.EventId != 1111 && item.IsSelected)
 				{
-					flag = true;
-					text = text + item.EventId + ";";
+					otherEventSelected = true;
+					eventIds = eventIds + item.EventId + ";";
 				}
 			}
 			// Drops the trailing separator, so selected ids 1, 2 and 5 are stored as "1;2;5"; with
 			// no non-1111 event selected the stored value is empty.
-			PropertyWizardDefinition.SharePointEventTypes = ((text.Length > 0) ? text.Substring(0, text.Length - 1) : string.Empty);
+			PropertyWizardDefinition.SharePointEventTypes = ((eventIds.Length > 0) ? eventIds.Substring(0, eventIds.Length - 1) : string.Empty);
 			// Event 1111 is kept out of SharePointEventTypes and is recorded only through
 			// WorkflowStartType: 1111 plus any other event gives "EventAndManual", other events
 			// alone give "Events", and 1111 alone gives "Manual".
-			if (flag2 & flag)
+			if (manualStartSelected & otherEventSelected)
 			{
 				PropertyWizardDefinition.WorkflowStartType = "EventAndManual";
 			}
-			else if (flag)
+			else if (otherEventSelected)
 			{
 				PropertyWizardDefinition.WorkflowStartType = "Events";
 			}
@@ -660,7 +660,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				}
 			}
 			global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOItemReferenceManager sOItemReferenceManager = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOItemReferenceManager(process.XmlFields["ItemReferences"].Value);
-			string text = string.Empty;
+			string referenceName = string.Empty;
 			// The first primary reference is removed but its name is kept, so the new primary
 			// reference for the chosen list reuses that name.
 			foreach (global::SourceCode.Workflow.ItemReferences.Base.ItemReference smartObjectItemReference in sOItemReferenceManager.GetSmartObjectItemReferences())
@@ -668,7 +668,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				if (smartObjectItemReference.Primary)
 				{
 					sOItemReferenceManager.GetSettings(smartObjectItemReference.Name);
-					text = smartObjectItemReference.Name;
+					referenceName = smartObjectItemReference.Name;
 					sOItemReferenceManager.DeleteItemReference(smartObjectItemReference.Name);
 					break;
 				}
@@ -690,33 +690,33 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				{
 					// With no earlier primary reference, the list's SmartObject name becomes the
 					// reference name, and its display name falls back to that name when empty.
-					text = (string.IsNullOrEmpty(text) ? smartObject.Name : text);
-					string text2 = smartObject.Metadata.DisplayName;
-					if (string.IsNullOrEmpty(text2))
+					referenceName = (string.IsNullOrEmpty(referenceName) ? smartObject.Name : referenceName);
+					string displayName = smartObject.Metadata.DisplayName;
+					if (string.IsNullOrEmpty(displayName))
 					{
-						text2 = text;
+						displayName = referenceName;
 					}
-					bool flag = false;
+					bool nameTaken = false;
 					int num = 1;
 					// Adds a number to the display name until it is unique among the remaining
 					// references. If "Documents" and "Documents 1" are taken, the result is
 					// "Documents 2".
-					string text3 = text2;
+					string baseDisplayName = displayName;
 					do
 					{
-						flag = false;
+						nameTaken = false;
 						foreach (global::SourceCode.Workflow.ItemReferences.Base.ItemReference smartObjectItemReference2 in sOItemReferenceManager.GetSmartObjectItemReferences())
 						{
-							if (smartObjectItemReference2.DisplayName == text2)
+							if (smartObjectItemReference2.DisplayName == displayName)
 							{
-								text2 = text3 + " " + num++;
-								flag = true;
+								displayName = baseDisplayName + " " + num++;
+								nameTaken = true;
 								break;
 							}
 						}
 					}
-					while (flag);
-					sOItemReferenceManager.CreateItemReference(text, text2, primary: true);
+					while (nameTaken);
+					sOItemReferenceManager.CreateItemReference(referenceName, displayName, primary: true);
 					global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOSettings settings = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOSettings
 					{
 						Method = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOMethod
@@ -727,7 +727,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 							ObjectTypes = new XElement("objectTypes", new XElement("type", isDocLib ? "Document" : "List"))
 						}
 					};
-					sOItemReferenceManager.UpdateSettings(text, settings);
+					sOItemReferenceManager.UpdateSettings(referenceName, settings);
 					process.XmlFields["ItemReferences"].Value = sOItemReferenceManager.ItemReferencesXml;
 					// Remembers the SmartObject name so the next save can delete this reference.
 					_oldReferenceName = smartObject.Name;
