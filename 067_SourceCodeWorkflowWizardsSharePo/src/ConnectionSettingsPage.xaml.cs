@@ -246,8 +246,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 							// reads this map to build the filter window title.
 							_eventNames.TryAdd(id, value);
 							StartEventsInfo startEventsInfo = new StartEventsInfo(id, item.Properties["Name"].Value, value);
-							string[] array2 = array;
-							foreach (string value2 in array2)
+							foreach (string value2 in array)
 							{
 								// Ids are compared as strings, so each stored entry has to match
 								// the id's CurrentCulture text exactly.

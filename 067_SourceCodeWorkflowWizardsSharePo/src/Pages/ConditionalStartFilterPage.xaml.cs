@@ -50,8 +50,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages
 
         protected override bool OnValidate()
         {
-            var vaild = viewFilter.Validate();
-            return vaild;
+            return viewFilter.Validate();
         }
 
         protected override bool OnActivate()
