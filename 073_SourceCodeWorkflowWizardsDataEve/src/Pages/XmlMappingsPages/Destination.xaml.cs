@@ -322,11 +322,11 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
 
           // Only the root element of the primary schema is shown, not every global declaration in
           // the set.
-          SchemaSetInfo repursd = new SchemaSetInfo();
-          repursd.RootElementOnly = true;
-          repursd.PrimarySchemaOnly = true;
-          repursd.Add(schemaSet);
-          VisitItem(standardMappingPage_destinationTreeView.Items, repursd);
+          SchemaSetInfo schemaSetInfo = new SchemaSetInfo();
+          schemaSetInfo.RootElementOnly = true;
+          schemaSetInfo.PrimarySchemaOnly = true;
+          schemaSetInfo.Add(schemaSet);
+          VisitItem(standardMappingPage_destinationTreeView.Items, schemaSetInfo);
         }
       }
     }
