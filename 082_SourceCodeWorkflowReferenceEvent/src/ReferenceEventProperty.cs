@@ -267,9 +267,9 @@ namespace SourceCode.Workflow.ReferenceEvent
             // Type information is assigned to the backing fields directly, so no change
             // notification is raised for it.
             if (content.HasProperty("DeclarationType"))
-                _declarationType = (RuntimeTypeInformation)(object)content.GetPropertyAsPersistableObject("DeclarationType");
+                _declarationType = (RuntimeTypeInformation)content.GetPropertyAsPersistableObject("DeclarationType");
             if (content.HasProperty("ContainingType"))
-                _containingType = (RuntimeTypeInformation)(object)content.GetPropertyAsPersistableObject("ContainingType");
+                _containingType = (RuntimeTypeInformation)content.GetPropertyAsPersistableObject("ContainingType");
 
             this.LoadInstanceFieldStorage(content);
         }
