@@ -258,8 +258,7 @@ namespace SourceCode.Workflow.ReferenceEvent
         protected override SourceCode.Framework.Collections.ValidationErrorCollection Validate()
         {
             // ValidateProperties is not called here, so only the base rules apply.
-            SourceCode.Framework.Collections.ValidationErrorCollection col = base.Validate();
-            return col;
+            return base.Validate();
         }
 
         private void ValidateProperties(ReferenceEventPropertyCollection props, SourceCode.Framework.Collections.ValidationErrorCollection col)
