@@ -525,14 +525,12 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             try
             {
               string ExtProp = (string)m_task["ExtendedProperties"] + "ows_";
-              string EC = PropName;
-                string lstrsplit = "ows_" + EC + "='";
+                string lstrsplit = "ows_" + PropName + "='";
                 string[] strsplit = new string[1];
                 strsplit[0] = lstrsplit.ToString();
                 string tmpString = ExtProp.Split(strsplit, StringSplitOptions.None)[1];
                 strsplit[0] = "' ows_";
-                string ExtractedProp = tmpString.Split(strsplit, StringSplitOptions.None)[0];
-                return ExtractedProp;
+                return tmpString.Split(strsplit, StringSplitOptions.None)[0];
             }
             catch
             {
