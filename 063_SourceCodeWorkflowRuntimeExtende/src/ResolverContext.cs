@@ -38,8 +38,7 @@ namespace SourceCode.Workflow.Runtime.Extenders
     {
       // An unknown key throws KeyNotFoundException; the stored input string, not the key, is what
       // gets resolved.
-      T val = (T)_resolverManager.GetValue(_extenderData[key].ToString());
-      return val;
+      return (T)_resolverManager.GetValue(_extenderData[key].ToString());
     }
 
     /// <summary>
