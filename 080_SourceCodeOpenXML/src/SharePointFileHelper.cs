@@ -380,8 +380,7 @@ namespace SourceCode.OpenXML
                 proxy.Url = url + K2SPFilesUrl;
                 proxy.Credentials = GetCredentials(proxy, url, k2HostServerConnectionString);
                 
-                byte [] bytFile = proxy.GetFile(fileUrl);
-                return bytFile;
+                return proxy.GetFile(fileUrl);
             }
         }
             
@@ -398,8 +397,7 @@ namespace SourceCode.OpenXML
                 proxy.Url = url + K2SPFilesUrl;
                 proxy.Credentials = GetCredentials(proxy, url, k2HostServerConnectionString);
                 
-                byte [] bytFile = proxy.GetDocument(listName, folderName, fileName);
-                return bytFile;
+                return proxy.GetDocument(listName, folderName, fileName);
             }
         }
 
