@@ -162,7 +162,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
         {
             try
             {
-                _web = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web;
+                _web = ((K2AssociationWebPage)this.Page).Web;
                 
                 base.OnLoad();
                 FetchAssociationInfo();
@@ -203,7 +203,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 if (guidWorkflowDefinition != Guid.Empty)
                 {
 
-                    _workflowTemplate = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.WorkflowTemplates[guidWorkflowDefinition];
+                    _workflowTemplate = ((K2AssociationWebPage)this.Page).Web.WorkflowTemplates[guidWorkflowDefinition];
                 }
 
                 // Save the collection to evaluate it after we've changed things.
@@ -254,7 +254,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 if (_workflowName != null && _workflowName != string.Empty)
                 {
 
-                    associationTemplate = coll.GetAssociationByName(_workflowName, ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Locale);
+                    associationTemplate = coll.GetAssociationByName(_workflowName, ((K2AssociationWebPage)this.Page).Web.Locale);
                 }
 
                 // If we found the association name...
@@ -306,7 +306,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 
                             try
                             {
-                                existingList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListName];
+                                existingList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListName];
                             }
                             catch (ArgumentException)
                             {
@@ -334,7 +334,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
 
                             try
                             {
-                                existingList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListName];
+                                existingList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListName];
                             }
                             catch (ArgumentException)
                             {
@@ -599,24 +599,24 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                     {
                         string strTitle = string.Format("Task list for the {0} workflow.", _workflowName);
 
-                        _workflowTaskListID = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists.Add(_workflowTaskListName, strTitle, SPListTemplateType.Tasks);
+                        _workflowTaskListID = ((K2AssociationWebPage)this.Page).Web.Lists.Add(_workflowTaskListName, strTitle, SPListTemplateType.Tasks);
                     }
 
                     if (_workflowHistoryListID == Guid.Empty)
                     {
                         string strTitle = string.Format("History list for the {0} workflow.", _workflowName);
 
-                        _workflowHistoryListID = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists.Add(_workflowHistoryListName
+                        _workflowHistoryListID = ((K2AssociationWebPage)this.Page).Web.Lists.Add(_workflowHistoryListName
                              , strTitle, SPListTemplateType.WorkflowHistory);
                     }
 
-                    workflowTaskList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListID];
-                    workflowHistoryList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListID];
+                    workflowTaskList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListID];
+                    workflowHistoryList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListID];
                 }
                 else
                 {
-                    workflowTaskList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListName];
-                    workflowHistoryList = ((Microsoft.SharePoint.WebControls.UnsecuredLayoutsPageBase)(K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListName];
+                    workflowTaskList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowTaskListName];
+                    workflowHistoryList = ((K2AssociationWebPage)this.Page).Web.Lists[_workflowHistoryListName];
                 }
 
                 // Create or update the association at the specified scope.
