@@ -266,7 +266,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             }
             else
             {
-                leftSide = ((SolriVoPart)this.Left).Text;
+                leftSide = this.Left.Text;
             }
 
             // check operation
@@ -281,7 +281,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             else if (this.Right != null && this.Right.Parts.Count == 1)
             {
                 // A right side made of several non-SharePoint parts leaves rightSide empty.
-                rightSide = ((SolriVoPart)this.Right).Text;
+                rightSide = this.Right.Text;
             }
             // check for a first logic marker
             if (includeLogicOperator && this.Logic != null)

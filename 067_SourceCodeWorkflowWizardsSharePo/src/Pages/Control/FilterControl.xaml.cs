@@ -481,7 +481,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             // Fields are added on every Loaded, including reloads of a wrapper already seen.
             foreach (var item in _properties)
             {
-                SharePointCSRFieldPart part = new SharePointCSRFieldPart((SharepointConditionalStartRules.SharePointField)item);
+                SharePointCSRFieldPart part = new SharePointCSRFieldPart(item);
                 wrapper.AddField(part);
             }
 
@@ -557,7 +557,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
                 var cbo = (ComboBox)sender;
                 if (cbo.SelectedItem != null && !string.IsNullOrEmpty(cbo.SelectedItem as string))
                 {
-                    DependencyObject item = VisualTreeHelper.GetParent((DependencyObject)cbo);
+                    DependencyObject item = VisualTreeHelper.GetParent(cbo);
                     if (item is ContentPresenter && ((ContentPresenter)item).Content is FilterItem)
                     {
                         FilterItem filterItem = (FilterItem)((ContentPresenter)item).Content;

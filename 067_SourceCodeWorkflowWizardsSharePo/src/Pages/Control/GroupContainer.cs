@@ -352,7 +352,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
         if (gr.Count == 1)
         {
-          Group group = (Group)gr[0];
+          Group group = gr[0];
           newGroup.Parent = group;
           group.Groups.Add(newGroup);
           return;
@@ -362,7 +362,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
         // the new group nests there.
         if (gr.Count > 1)
         {
-          Group group = (Group)gr[gr.Count - 1];
+          Group group = gr[gr.Count - 1];
           newGroup.Parent = group;
           group.Groups.Add(newGroup);
           return;
@@ -388,7 +388,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
         newGroup.Parent = _group;
         for (int i = 0; i < innerGroups.Count; i++)
         {
-          Group actualGroup = (Group)innerGroups[i];
+          Group actualGroup = innerGroups[i];
           Group parentGroup = actualGroup.Parent;
           if (parentGroup != null && innerGroups.Contains(parentGroup))
           {
@@ -498,7 +498,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
 
       for (int i = 0; i < selectedGroups.Count; i++)
       {
-        var returnedGroup = (Group)selectedGroups[i];
+        var returnedGroup = selectedGroups[i];
         var selectedGroup = this.GetGroupThatIsEqual(returnedGroup, testGroup);
         if (selectedGroup != null)
         {
