@@ -172,7 +172,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent
 				}
 				else
 				{
-					((DataEventWizardDefinition)((EventItem)_eventItem).Event.WizardDefinition).WizardMode = WizardModes.New;
+					((DataEventWizardDefinition)_eventItem.Event.WizardDefinition).WizardMode = WizardModes.New;
 				}
 				result = true;
 			}

@@ -302,7 +302,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages
 			DataTemplate dt = new DataTemplate(typeof(FieldPartRenderer));
 			dt.VisualTree = factory;
 
-			((listView.View as GridView).Columns[index] as GridViewColumn).CellTemplate = dt;
+			(listView.View as GridView).Columns[index].CellTemplate = dt;
 		}
 
 		#endregion

@@ -235,8 +235,8 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
             start = end = new Point();
             if (!line.Source.IsVisible || !line.Destination.IsVisible)
                 return false;
-            start = line.Source.TransformToAncestor((Visual)AdornedElement).Transform(new Point(line.Source.ActualWidth, 10));
-            end = line.Destination.TransformToAncestor((Visual)AdornedElement).Transform(new Point(0, 10));
+            start = line.Source.TransformToAncestor(AdornedElement).Transform(new Point(line.Source.ActualWidth, 10));
+            end = line.Destination.TransformToAncestor(AdornedElement).Transform(new Point(0, 10));
             return true;
         }
 

@@ -343,11 +343,11 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages.XmlMappingsPages
             {
                 if (part.Scope.ToUpper() == "PROCESS")
                 {
-                    schemaURI = ((EventItem)this.EventItem).Event.Activity.Process.XmlFields[part.XmlFieldName].SchemaURI;
+                    schemaURI = this.EventItem.Event.Activity.Process.XmlFields[part.XmlFieldName].SchemaURI;
                 }
                 else if (part.Scope.ToUpper() == "ACTIVITY")
                 {
-                    schemaURI = ((EventItem)this.EventItem).Event.Activity.XmlFields[part.XmlFieldName].SchemaURI;
+                    schemaURI = this.EventItem.Event.Activity.XmlFields[part.XmlFieldName].SchemaURI;
                 }
             }
             else
