@@ -297,7 +297,7 @@ namespace SourceCode.Workflow.Functions
             ADCredentials credentials = new ADCredentials();
             spFiles.Url = General.FormatSiteURL(SiteURL) + "_vti_bin/K2SPFiles.asmx";
             proxyCertification.GetCertificateForSsl(spFiles);
-            spFiles.Credentials = (System.Net.ICredentials)credentials.GetCredentials(SiteURL);
+            spFiles.Credentials = credentials.GetCredentials(SiteURL);
             byte[] documentBytes = spFiles.GetDocument(LibraryName, Folder, DocumentName);
 
             //Add <file>
@@ -345,7 +345,7 @@ namespace SourceCode.Workflow.Functions
 
                         spFiles.Url = General.FormatSiteURL(SiteURL) + "_vti_bin/K2SPFiles.asmx";
                         proxyCertification.GetCertificateForSsl(spFiles);
-                        spFiles.Credentials = (System.Net.ICredentials)credentials.GetCredentials(SiteURL);
+                        spFiles.Credentials = credentials.GetCredentials(SiteURL);
 
                         //Base-64 encoded document
                         System.String docCont = Convert.ToBase64String(spFiles.GetDocument(LibraryName, Folder, DocumentName));
