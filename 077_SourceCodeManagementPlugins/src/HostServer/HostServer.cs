@@ -929,7 +929,7 @@ namespace SourceCode.Management.Plugins.HostServer
             for (int i = 0; i < nlbHosts.Count; i++) 
             {
 				Dictionary<string, string> xdata = new Dictionary<string, string>();
-                string[] serverHostPair = ((string)nlbHosts[i]).Split(new char[] { '|' });
+                string[] serverHostPair = nlbHosts[i].Split(new char[] { '|' });
                 string hostName = serverHostPair[0];
                 string port = serverHostPair[1];
 				xdata.Add("HostServerName", hostName);
@@ -949,7 +949,7 @@ namespace SourceCode.Management.Plugins.HostServer
 				// Each host gets its own dictionary, because child nodes keep the reference and
 				// must not share host data.
 				Dictionary<string, string> xdata = new Dictionary<string, string>();
-                string[] serverHostPair = ((string)regHosts[i]).Split(new char[] { '|' });
+                string[] serverHostPair = regHosts[i].Split(new char[] { '|' });
                 string hostName = serverHostPair[0];
                 string port = serverHostPair[1];
 				xdata.Add("HostServerName", hostName);
@@ -1033,7 +1033,7 @@ namespace SourceCode.Management.Plugins.HostServer
                 for (int i = 0; i < ServerHostList.Count; i++)
                 {
                     Dictionary<string, string> xdata = new Dictionary<string, string>();
-                    string[] serverHostPair = ((string)ServerHostList[i]).Split(new char[] { '|' });
+                    string[] serverHostPair = ServerHostList[i].Split(new char[] { '|' });
                     string hostName = serverHostPair[0];
                     string port = serverHostPair[1];
                     xdata.Add("HostServerName", hostName);

@@ -132,7 +132,7 @@ namespace SourceCode.Management.Plugins.K2Server
             {
                 // The cast expects the returned manager to derive from BaseAPI; any other type
                 // throws InvalidCastException.
-                SourceCode.Hosting.Client.BaseAPI.BaseAPI api = (SourceCode.Hosting.Client.BaseAPI.BaseAPI)K2ServerData.GetK2Manager(XData["HostServerName"], XData["HostServerPort"]);
+                SourceCode.Hosting.Client.BaseAPI.BaseAPI api = K2ServerData.GetK2Manager(XData["HostServerName"], XData["HostServerPort"]);
                 // The connection is closed, disposed and deleted in this order, so that no
                 // connection is left open while the children are built.
                 api.Connection.Close();
