@@ -149,16 +149,16 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				base.Wizard.Host.ShowK2Error(cboList, Resource.errorInvalidList);
 				result = false;
 			}
-			bool flag = false;
+			bool anyEventSelected = false;
 			foreach (StartEventsInfo item in (ObservableCollection<StartEventsInfo>)lsbStartEvents.ItemsSource)
 			{
 				if (item.IsSelected)
 				{
-					flag = true;
+					anyEventSelected = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!anyEventSelected)
 			{
 				base.Wizard.Host.ShowK2Error(lsbStartEvents, Resource.errorInvalidStartEvent);
 				result = false;
@@ -227,17 +227,17 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 					base.Dispatcher.BeginInvoke((Action)delegate
 					{
 						new List<StartEventsInfo>();
-						string text = "";
+						string manualStartSuffix = "";
 						// The inverse of SaveData: a start type that includes manual start adds
 						// ";1111" to the stored event ids, so the 1111 entry comes back ticked.
 						// For example, "1;2" with "EventAndManual" becomes "1;2;1111".
 						if (PropertyWizardDefinition.WorkflowStartType == "EventAndManual" || PropertyWizardDefinition.WorkflowStartType == "Manual")
 						{
-							text = ";1111";
+							manualStartSuffix = ";1111";
 						}
 						// With no stored event ids, the array holds the single entry "1111", so a
 						// new definition starts with only the 1111 entry selected.
-						string[] array = (string.IsNullOrEmpty(PropertyWizardDefinition.SharePointEventTypes) ? new string[1] { (text != null) ? "1111" : "" } : (PropertyWizardDefinition.SharePointEventTypes + text).Split(';'));
+						string[] array = (string.IsNullOrEmpty(PropertyWizardDefinition.SharePointEventTypes) ? new string[1] { (manualStartSuffix != null) ? "1111" : "" } : (PropertyWizardDefinition.SharePointEventTypes + manualStartSuffix).Split(';'));
 						foreach (global::SourceCode.SmartObjects.Client.SmartObject item in events.SmartObjectsList)
 						{
 							int id = int.Parse(item.Properties["Id"].Value, CultureInfo.CurrentCulture);
@@ -246,11 +246,11 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 							// reads this map to build the filter window title.
 							_eventNames.TryAdd(id, value);
 							StartEventsInfo startEventsInfo = new StartEventsInfo(id, item.Properties["Name"].Value, value);
-							foreach (string value2 in array)
+							foreach (string storedEventId in array)
 							{
 								// Ids are compared as strings, so each stored entry has to match
 								// the id's CurrentCulture text exactly.
-								if (value2 == startEventsInfo.EventId.ToString(CultureInfo.CurrentCulture))
+								if (storedEventId == startEventsInfo.EventId.ToString(CultureInfo.CurrentCulture))
 								{
 									startEventsInfo.IsSelected = true;
 									break;
@@ -380,9 +380,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 					// dictionary entries and the button titles.
 					if (PropertyWizardDefinition != null && !string.IsNullOrWhiteSpace(PropertyWizardDefinition.SharePointEventConditionalStartRules))
 					{
-						foreach (XElement item2 in XElement.Parse(PropertyWizardDefinition.SharePointEventConditionalStartRules).Elements("ConditionalStartRule"))
+						foreach (XElement ruleElement in XElement.Parse(PropertyWizardDefinition.SharePointEventConditionalStartRules).Elements("ConditionalStartRule"))
 						{
-							global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule cs = global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule.Parse(item2);
+							global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule cs = global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule.Parse(ruleElement);
 							cs.Name = cs.GenerateTitle(Resource.FilterBeforePropertyDisplayText);
 							StartEventsInfo startEventsInfo2 = StartEvents.FirstOrDefault((StartEventsInfo x) => x.EventId == cs.EventType);
 							if (startEventsInfo2 != null)
