@@ -376,14 +376,13 @@ namespace SourceCode.Workflow.ReferenceEvent
 			StringBuilder builder = new StringBuilder();
 			builder.Append(_assemblyQualifiedTypeName);
 			builder.AppendFormat("`{0}[", _genericArguments.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
-			// Despite its name, the flag is true once an item has been written, so commas go only
-			// between items.
-			bool first = false;
+			// The flag is true once an item has been written, so commas go only between items.
+			bool itemWritten = false;
 			foreach (var arg in _genericArguments)
 			{
-				if (first)
+				if (itemWritten)
 					builder.Append(",");
-				first = true;
+				itemWritten = true;
 
 				builder.Append("[");
 				builder.Append(arg.ToString());
