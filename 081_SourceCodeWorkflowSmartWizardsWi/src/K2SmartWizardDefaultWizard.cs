@@ -216,7 +216,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
                     }
                 }
             }
-            if (Pages.IndexOf((WizardPage)Host.CurrentWizard.CurrentPage) != lastVisiblePageIndex)
+            if (Pages.IndexOf(Host.CurrentWizard.CurrentPage) != lastVisiblePageIndex)
             {
                 WizardHost.ModalWindow.ShowMessage(ModalWindowIconTypes.Warning, Properties.Resources.ErrorWizardNotCompletedHeading, Properties.Resources.ErrorWizardNotCompletedMessage, ModalWindowButtonTypes.OK);
                 return false;
@@ -234,7 +234,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
             {
                 // When the current page is not in Pages, IndexOf returns -1 and the scan starts
                 // from page 0.
-                int start = Pages.IndexOf((WizardPage)base.Host.CurrentWizard.CurrentPage) + 1;
+                int start = Pages.IndexOf(base.Host.CurrentWizard.CurrentPage) + 1;
                 for (int i = start; i < Pages.Count; i++)
                 {
                     if (Pages[i].Visible)

@@ -142,7 +142,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards
             }
             // Finishing is also refused unless the current page is the last visible one; with no
             // visible pages the index stays -1 and never matches, so finish always fails.
-            if (Pages.IndexOf((WizardPage)Host.CurrentWizard.CurrentPage) != lastVisiblePageIndex)
+            if (Pages.IndexOf(Host.CurrentWizard.CurrentPage) != lastVisiblePageIndex)
             {
                 WizardHost.ModalWindow.ShowMessage(ModalWindowIconTypes.Warning, SourceCode.Workflow.SmartWizards.Wizards.Properties.Resources.ErrorWizardNotCompletedHeading, SourceCode.Workflow.SmartWizards.Wizards.Properties.Resources.ErrorWizardNotCompletedMessage, ModalWindowButtonTypes.OK);
                 return false;

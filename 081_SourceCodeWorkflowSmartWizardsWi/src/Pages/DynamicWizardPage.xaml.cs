@@ -956,7 +956,7 @@ namespace SourceCode.Workflow.SmartWizards.Wizards.Pages
                             if (((K2SmartWizardEvent)this.DataObject).EventItem.myfields.ContainsKey(control.Attribute("Name").Value)
                                  && !string.IsNullOrEmpty(((K2SmartWizardEvent)this.DataObject).EventItem.myfields[control.Attribute("Name").Value].Text))
                             {
-                                string value = (((K2SmartWizardEvent)this.DataObject).EventItem.myfields[control.Attribute("Name").Value] as SolriVoPart).Text;
+                                string value = ((K2SmartWizardEvent)this.DataObject).EventItem.myfields[control.Attribute("Name").Value].Text;
                                 // Name of the Yes/No loop result field, e.g. entered name "Order"
                                 // gives "Order Result".
                                 string valuee = value + " Result";
