@@ -33,7 +33,7 @@ namespace SourceCode.Workflow.Plugins.Crm
                 {
                     // The parent must be a CrmServerPluginField, since the server is taken from
                     // it.
-                    using (ArtifactLibraryFieldPart part = new ArtifactLibraryFieldPart((Parent as CrmServerPluginField).CrmEnvironmentField as EnvironmentField))
+                    using (ArtifactLibraryFieldPart part = new ArtifactLibraryFieldPart((Parent as CrmServerPluginField).CrmEnvironmentField))
                     {
                         using (CrmOrganizationValueTypePart dragPart = new CrmOrganizationValueTypePart(part, Text))
                         {

@@ -53,7 +53,7 @@ namespace SourceCode.Workflow.Plugins.Crm
                 {
                     // Dragging a server gives a library part for the whole entry, serialized
                     // before the part is disposed.
-                    using (ArtifactLibraryFieldPart part = new ArtifactLibraryFieldPart((EnvironmentField)CrmEnvironmentField))
+                    using (ArtifactLibraryFieldPart part = new ArtifactLibraryFieldPart(CrmEnvironmentField))
                         return part.CloneToStream();
                 }
                 else return null;
