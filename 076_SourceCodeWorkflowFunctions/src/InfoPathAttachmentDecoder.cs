@@ -52,8 +52,8 @@ namespace SourceCode.Workflow.Functions
                     byte[] buffer = new byte[FIXED_HEADER];
                     buffer = reader.ReadBytes(buffer.Length);
                     int count = (int)reader.ReadUInt32();
-                    int num2 = ((int)reader.ReadUInt32()) * 2;
-                    reader.ReadBytes(num2);
+                    int fileNameByteCount = ((int)reader.ReadUInt32()) * 2;
+                    reader.ReadBytes(fileNameByteCount);
                     retVal = reader.ReadBytes(count);
                 }
             }
