@@ -112,13 +112,13 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
             document.XmlResolver = null;
             document.Load(settings.GetPluginSettings("EnvironmentLibrary", "ConfigFile"));
 
-            XmlNode temp = document.SelectSingleNode("managementdata/environmentlibraryservers");
+            XmlNode serversNode = document.SelectSingleNode("managementdata/environmentlibraryservers");
             XmlElement node = document.CreateElement("add");
             node.SetAttribute("name", serverName);
             node.SetAttribute("port", serverPort);
             node.SetAttribute("hostServerName", hostServerName);
             node.SetAttribute("hostServerPort", hostServerPort);
-            temp.AppendChild(node);
+            serversNode.AppendChild(node);
 
             document.Save(settings.GetPluginSettings("EnvironmentLibrary", "ConfigFile"));
         }
@@ -130,16 +130,16 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
             document.XmlResolver = null;
             document.Load(settings.GetPluginSettings("EnvironmentLibrary", "ConfigFile"));
 
-            XmlNode temp = document.SelectSingleNode("managementdata/environmentlibraryservers");
+            XmlNode serversNode = document.SelectSingleNode("managementdata/environmentlibraryservers");
 
-            XmlNodeList tempNode = temp.ChildNodes;
+            XmlNodeList serverEntries = serversNode.ChildNodes;
             // Matches on name only, ignoring case, and removes only the first match. The break
             // also avoids changing the node list while it is being enumerated.
-            foreach (XmlNode node in tempNode)
+            foreach (XmlNode node in serverEntries)
             {
                 if (string.Equals(node.Attributes["name"].InnerXml, name, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    temp.RemoveChild(node);
+                    serversNode.RemoveChild(node);
                     break;
                 }
             }

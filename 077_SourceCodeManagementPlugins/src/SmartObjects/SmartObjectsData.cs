@@ -83,7 +83,7 @@ namespace SourceCode.Management.Plugins.SmartObjects
 
             // SelectSingleNode returns null when no sbServers element exists, and AppendChild then
             // throws NullReferenceException.
-            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbServers");
+            XmlNode serversNode = settingsDoc.SelectSingleNode("managementdata/sbServers");
 
             XmlElement childNode = settingsDoc.CreateElement("add");
             childNode.SetAttribute("name", serverName);
@@ -92,7 +92,7 @@ namespace SourceCode.Management.Plugins.SmartObjects
             // accepted but not stored.
             childNode.SetAttribute("connectionString", connectionString);
             childNode.SetAttribute("domain", domain);
-            k2.AppendChild(childNode);
+            serversNode.AppendChild(childNode);
 
             // Overwrites the whole settings file with the document loaded above.
             settingsDoc.Save(settingParam.GetPluginSettings("SmartBox", "ConfigFile"));
@@ -109,16 +109,16 @@ namespace SourceCode.Management.Plugins.SmartObjects
             XmlDocument settingsDoc = new XmlDocument();
             settingsDoc.XmlResolver = null;
             settingsDoc.Load(settingParam.GetPluginSettings("SmartBox", "ConfigFile"));
-            XmlNode k2 = settingsDoc.SelectSingleNode("managementdata/sbServers");
+            XmlNode serversNode = settingsDoc.SelectSingleNode("managementdata/sbServers");
             // Only the first child with a matching name is removed; the break also avoids changing
             // ChildNodes while iterating it.
-            foreach (XmlNode node in k2.ChildNodes)
+            foreach (XmlNode node in serversNode.ChildNodes)
             {
                 // A child without a name attribute throws NullReferenceException here; the port is
                 // not compared, so the first match by name alone is removed.
                 if (string.Equals(node.Attributes["name"].InnerXml, name, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    k2.RemoveChild(node);
+                    serversNode.RemoveChild(node);
                     break;
                 }
             }
