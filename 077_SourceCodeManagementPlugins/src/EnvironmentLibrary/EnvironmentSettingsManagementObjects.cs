@@ -136,14 +136,14 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
 
 				// Missing keys come back as empty strings rather than throwing, so a template node
 				// built with only server and template keys still initializes.
-				var a = new EnvironmentUnpackageData(XData);
+				var unpackageData = new EnvironmentUnpackageData(XData);
 				
-				ServerName = a.ServerName;
-				ServerPort = a.ServerPort;
-				ConnString = a.ConnString;
-				Domain = a.Domain;
-				TemplateId = a.TemplateId;
-				TemplateName = a.TemplateName;
+				ServerName = unpackageData.ServerName;
+				ServerPort = unpackageData.ServerPort;
+				ConnString = unpackageData.ConnString;
+				Domain = unpackageData.Domain;
+				TemplateId = unpackageData.TemplateId;
+				TemplateName = unpackageData.TemplateName;
 				
 			}
 			catch (Exception ex)
