@@ -250,12 +250,12 @@ namespace SourceCode.Management.Plugins.K2Server
                 Items.Add(item);
                 item = new K2OtherItem(Resources.node_ErrorProfiles, config);
                 Items.Add(item);
-                K2StringTableItem item2 = new K2StringTableItem(Resources.node_StringTable, config);
-                Items.Add(item2);
-                K2ZoneItem item3 = new K2ZoneItem(Resources.node_Zones, config);
-                Items.Add(item3);
-                K2ArchiveItem item5 = new K2ArchiveItem(Resources.node_Archiving, config);
-                Items.Add(item5);
+                K2StringTableItem stringTableItem = new K2StringTableItem(Resources.node_StringTable, config);
+                Items.Add(stringTableItem);
+                K2ZoneItem zoneItem = new K2ZoneItem(Resources.node_Zones, config);
+                Items.Add(zoneItem);
+                K2ArchiveItem archiveItem = new K2ArchiveItem(Resources.node_Archiving, config);
+                Items.Add(archiveItem);
                 return;
             }
         }
