@@ -460,8 +460,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				// cancelled, because the page cannot be completed.
 				if (cboSPSites.Items.Count == 0)
 				{
-					string resString = Resource.NoSPSitesWithK2Apps;
-					global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(base.Wizard.Host.WindowHandle, Resource.errorWindowTitle, resString, global::SourceCode.Framework.ModalWindowButtonTypes.OK);
+					global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(base.Wizard.Host.WindowHandle, Resource.errorWindowTitle, Resource.NoSPSitesWithK2Apps, global::SourceCode.Framework.ModalWindowButtonTypes.OK);
 					base.Wizard.Host.CancelWizard();
 				}
 				else
