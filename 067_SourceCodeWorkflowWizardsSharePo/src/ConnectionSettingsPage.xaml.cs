@@ -149,16 +149,16 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				base.Wizard.Host.ShowK2Error(cboList, Resource.errorInvalidList);
 				result = false;
 			}
-			bool flag = false;
+			bool anyEventSelected = false;
 			foreach (StartEventsInfo item in (ObservableCollection<StartEventsInfo>)lsbStartEvents.ItemsSource)
 			{
 				if (item.IsSelected)
 				{
-					flag = true;
+					anyEventSelected = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!anyEventSelected)
 			{
 				base.Wizard.Host.ShowK2Error(lsbStartEvents, Resource.errorInvalidStartEvent);
 				result = false;
@@ -227,17 +227,17 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 					base.Dispatcher.BeginInvoke((Action)delegate
 					{
 						new List<StartEventsInfo>();
-						string text = "";
+						string manualStartSuffix = "";
 						// The inverse of SaveData: a start type that includes manual start adds
 						// ";1111" to the stored event ids, so the 1111 entry comes back ticked.
 						// For example, "1;2" with "EventAndManual" becomes "1;2;1111".
 						if (PropertyWizardDefinition.WorkflowStartType == "EventAndManual" || PropertyWizardDefinition.WorkflowStartType == "Manual")
 						{
-							text = ";1111";
+							manualStartSuffix = ";1111";
 						}
 						// With no stored event ids, the array holds the single entry "1111", so a
 						// new definition starts with only the 1111 entry selected.
-						string[] array = (string.IsNullOrEmpty(PropertyWizardDefinition.SharePointEventTypes) ? new string[1] { (text != null) ? "1111" : "" } : (PropertyWizardDefinition.SharePointEventTypes + text).Split(';'));
+						string[] array = (string.IsNullOrEmpty(PropertyWizardDefinition.SharePointEventTypes) ? new string[1] { (manualStartSuffix != null) ? "1111" : "" } : (PropertyWizardDefinition.SharePointEventTypes + manualStartSuffix).Split(';'));
 						foreach (global::SourceCode.SmartObjects.Client.SmartObject item in events.SmartObjectsList)
 						{
 							int id = int.Parse(item.Properties["Id"].Value, CultureInfo.CurrentCulture);
@@ -246,12 +246,11 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 							// reads this map to build the filter window title.
 							_eventNames.TryAdd(id, value);
 							StartEventsInfo startEventsInfo = new StartEventsInfo(id, item.Properties["Name"].Value, value);
-							string[] array2 = array;
-							foreach (string value2 in array2)
+							foreach (string storedEventId in array)
 							{
 								// Ids are compared as strings, so each stored entry has to match
 								// the id's CurrentCulture text exactly.
-								if (value2 == startEventsInfo.EventId.ToString(CultureInfo.CurrentCulture))
+								if (storedEventId == startEventsInfo.EventId.ToString(CultureInfo.CurrentCulture))
 								{
 									startEventsInfo.IsSelected = true;
 									break;
@@ -287,25 +286,25 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 		{
 			if (cboList.SelectedItem != null)
 			{
-				string text = (string)cboSPSites.SelectedItem;
+				string siteUrl = (string)cboSPSites.SelectedItem;
 				// Uses the same comma-separated Tag as SaveData: index 0 is the settings id and
 				// index 1 is the list id.
 				string[] array = ((ListBoxItem)cboList.SelectedItem).Tag.ToString().Split(',');
-				Guid guid = new Guid(array[0]);
-				Guid guid2 = new Guid(array[1]);
-				_sharePointContextData = new Pages.SharePointContextData(text, guid2);
+				Guid settingsId = new Guid(array[0]);
+				Guid listId = new Guid(array[1]);
+				_sharePointContextData = new Pages.SharePointContextData(siteUrl, listId);
 				ServerCalls serverCalls = new ServerCalls();
-				_sharePointContextData.IsDocumentLibraryEvent = serverCalls.IsDocumentLibrary(guid);
-				_sharePointContextData.SettingId = guid;
+				_sharePointContextData.IsDocumentLibraryEvent = serverCalls.IsDocumentLibrary(settingsId);
+				_sharePointContextData.SettingId = settingsId;
 				List<GeneralSetting> source = cboSPSites.Tag as List<GeneralSetting>;
 				// The root and relative URLs come from the settings cached in cboSPSites.Tag by
 				// LoadAndPopulateSPSites. The relative URL is read only when a root URL entry
 				// exists for the site.
-				GeneralSetting generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(text, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase));
+				GeneralSetting generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(siteUrl, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase));
 				if (generalSetting != null)
 				{
 					_sharePointContextData.RootSiteUrl = generalSetting.Value;
-					generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(text, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("SiteRelativeUrl", StringComparison.OrdinalIgnoreCase));
+					generalSetting = source.FirstOrDefault((GeneralSetting x) => x.SiteUrl.Equals(siteUrl, StringComparison.OrdinalIgnoreCase) && x.Type.Equals("SiteRelativeUrl", StringComparison.OrdinalIgnoreCase));
 					if (generalSetting != null)
 					{
 						_sharePointContextData.SiteRelativeUrl = generalSetting.Value;
@@ -381,9 +380,9 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 					// dictionary entries and the button titles.
 					if (PropertyWizardDefinition != null && !string.IsNullOrWhiteSpace(PropertyWizardDefinition.SharePointEventConditionalStartRules))
 					{
-						foreach (XElement item2 in XElement.Parse(PropertyWizardDefinition.SharePointEventConditionalStartRules).Elements("ConditionalStartRule"))
+						foreach (XElement ruleElement in XElement.Parse(PropertyWizardDefinition.SharePointEventConditionalStartRules).Elements("ConditionalStartRule"))
 						{
-							global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule cs = global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule.Parse(item2);
+							global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule cs = global::SourceCode.SharePoint15.WorkflowIntegration.Objects.ConditionalStartRules.ConditionalStartRule.Parse(ruleElement);
 							cs.Name = cs.GenerateTitle(Resource.FilterBeforePropertyDisplayText);
 							StartEventsInfo startEventsInfo2 = StartEvents.FirstOrDefault((StartEventsInfo x) => x.EventId == cs.EventType);
 							if (startEventsInfo2 != null)
@@ -437,14 +436,14 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 						}
 						// Only RootSiteUrl entries become sites, one combo entry per such row. The
 						// full settings list is kept in Tag for GetSPexecutionContext.
-						foreach (string item3 in from x in list
+						foreach (string siteUrl in from x in list
 							where x.Type.Equals("RootSiteUrl", StringComparison.OrdinalIgnoreCase)
 							select x.SiteUrl)
 						{
-							int item2 = cboSPSites.Items.Add(item3);
-							if (!string.IsNullOrEmpty(PropertyWizardDefinition.SharePointSiteURL) && PropertyWizardDefinition.SharePointSiteURL.Equals(item3, StringComparison.OrdinalIgnoreCase))
+							int index = cboSPSites.Items.Add(siteUrl);
+							if (!string.IsNullOrEmpty(PropertyWizardDefinition.SharePointSiteURL) && PropertyWizardDefinition.SharePointSiteURL.Equals(siteUrl, StringComparison.OrdinalIgnoreCase))
 							{
-								cboSPSites.SelectedIndex = item2;
+								cboSPSites.SelectedIndex = index;
 							}
 						}
 						cboSPSites.Tag = list;
@@ -461,8 +460,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				// cancelled, because the page cannot be completed.
 				if (cboSPSites.Items.Count == 0)
 				{
-					string resString = Resource.NoSPSitesWithK2Apps;
-					global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(base.Wizard.Host.WindowHandle, Resource.errorWindowTitle, resString, global::SourceCode.Framework.ModalWindowButtonTypes.OK);
+					global::SourceCode.Workflow.VisualDesigners.WizardHost.ModalWindow.ShowMessage(base.Wizard.Host.WindowHandle, Resource.errorWindowTitle, Resource.NoSPSitesWithK2Apps, global::SourceCode.Framework.ModalWindowButtonTypes.OK);
 					base.Wizard.Host.CancelWizard();
 				}
 				else
@@ -577,32 +575,32 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 			PropertyWizardDefinition.SmartFormsURL = "http://forms.example";
 			PropertyWizardDefinition.EditFormURL = "http://forms.example";
 			PropertyWizardDefinition.ListSmartObjectSystemName = array[3];
-			string text = string.Empty;
-			bool flag = false;
-			bool flag2 = false;
+			string eventIds = string.Empty;
+			bool otherEventSelected = false;
+			bool manualStartSelected = false;
 			foreach (StartEventsInfo item in (ObservableCollection<StartEventsInfo>)lsbStartEvents.ItemsSource)
 			{
 				if (item.EventId == 1111 && item.IsSelected)
 				{
-					flag2 = true;
+					manualStartSelected = true;
 				}
 				if (item.EventId != 1111 && item.IsSelected)
 				{
-					flag = true;
-					text = text + item.EventId + ";";
+					otherEventSelected = true;
+					eventIds = eventIds + item.EventId + ";";
 				}
 			}
 			// Drops the trailing separator, so selected ids 1, 2 and 5 are stored as "1;2;5"; with
 			// no non-1111 event selected the stored value is empty.
-			PropertyWizardDefinition.SharePointEventTypes = ((text.Length > 0) ? text.Substring(0, text.Length - 1) : string.Empty);
+			PropertyWizardDefinition.SharePointEventTypes = ((eventIds.Length > 0) ? eventIds.Substring(0, eventIds.Length - 1) : string.Empty);
 			// Event 1111 is kept out of SharePointEventTypes and is recorded only through
 			// WorkflowStartType: 1111 plus any other event gives "EventAndManual", other events
 			// alone give "Events", and 1111 alone gives "Manual".
-			if (flag2 & flag)
+			if (manualStartSelected & otherEventSelected)
 			{
 				PropertyWizardDefinition.WorkflowStartType = "EventAndManual";
 			}
-			else if (flag)
+			else if (otherEventSelected)
 			{
 				PropertyWizardDefinition.WorkflowStartType = "Events";
 			}
@@ -660,7 +658,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				}
 			}
 			global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOItemReferenceManager sOItemReferenceManager = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOItemReferenceManager(process.XmlFields["ItemReferences"].Value);
-			string text = string.Empty;
+			string referenceName = string.Empty;
 			// The first primary reference is removed but its name is kept, so the new primary
 			// reference for the chosen list reuses that name.
 			foreach (global::SourceCode.Workflow.ItemReferences.Base.ItemReference smartObjectItemReference in sOItemReferenceManager.GetSmartObjectItemReferences())
@@ -668,7 +666,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				if (smartObjectItemReference.Primary)
 				{
 					sOItemReferenceManager.GetSettings(smartObjectItemReference.Name);
-					text = smartObjectItemReference.Name;
+					referenceName = smartObjectItemReference.Name;
 					sOItemReferenceManager.DeleteItemReference(smartObjectItemReference.Name);
 					break;
 				}
@@ -690,33 +688,33 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 				{
 					// With no earlier primary reference, the list's SmartObject name becomes the
 					// reference name, and its display name falls back to that name when empty.
-					text = (string.IsNullOrEmpty(text) ? smartObject.Name : text);
-					string text2 = smartObject.Metadata.DisplayName;
-					if (string.IsNullOrEmpty(text2))
+					referenceName = (string.IsNullOrEmpty(referenceName) ? smartObject.Name : referenceName);
+					string displayName = smartObject.Metadata.DisplayName;
+					if (string.IsNullOrEmpty(displayName))
 					{
-						text2 = text;
+						displayName = referenceName;
 					}
-					bool flag = false;
+					bool nameTaken = false;
 					int num = 1;
 					// Adds a number to the display name until it is unique among the remaining
 					// references. If "Documents" and "Documents 1" are taken, the result is
 					// "Documents 2".
-					string text3 = text2;
+					string baseDisplayName = displayName;
 					do
 					{
-						flag = false;
+						nameTaken = false;
 						foreach (global::SourceCode.Workflow.ItemReferences.Base.ItemReference smartObjectItemReference2 in sOItemReferenceManager.GetSmartObjectItemReferences())
 						{
-							if (smartObjectItemReference2.DisplayName == text2)
+							if (smartObjectItemReference2.DisplayName == displayName)
 							{
-								text2 = text3 + " " + num++;
-								flag = true;
+								displayName = baseDisplayName + " " + num++;
+								nameTaken = true;
 								break;
 							}
 						}
 					}
-					while (flag);
-					sOItemReferenceManager.CreateItemReference(text, text2, primary: true);
+					while (nameTaken);
+					sOItemReferenceManager.CreateItemReference(referenceName, displayName, primary: true);
 					global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOSettings settings = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOSettings
 					{
 						Method = new global::SourceCode.Workflow.ItemReferences.SmartObjectItem.SOMethod
@@ -727,7 +725,7 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard
 							ObjectTypes = new XElement("objectTypes", new XElement("type", isDocLib ? "Document" : "List"))
 						}
 					};
-					sOItemReferenceManager.UpdateSettings(text, settings);
+					sOItemReferenceManager.UpdateSettings(referenceName, settings);
 					process.XmlFields["ItemReferences"].Value = sOItemReferenceManager.ItemReferencesXml;
 					// Remembers the SmartObject name so the next save can delete this reference.
 					_oldReferenceName = smartObject.Name;
