@@ -119,7 +119,7 @@ namespace WebServer
         private static int Main(string[] args)
         {
             string url = args.Length > 0 ? args[0] : "http://127.0.0.1:8081/", site = args.Length > 1 ? args[1] : null;
-            string[] folders = { "/_layouts=061_SourceCodeSharePointWorkflowWebC/site", "/SP15=033_SourceCodeWebDesignerProcessSP15/site", "/SA=074_SourceCodeWebDesignerProcessSA/site" };
+            string[] folders = { "/_layouts=SourceCode.SharePoint.Workflow.WebControls/site", "/SP15=SourceCode.WebDesigner.Process.SP15/site", "/SA=SourceCode.WebDesigner.Process.SA/site" };
             Dictionary<string, Application> applications = folders.Select(f => f.Split('='))
                 .ToDictionary(f => f[0], f => Application.Create(typeof(Application), Path.GetFullPath(f[1]), f[0]), StringComparer.OrdinalIgnoreCase);
             if (args.Length > 2)

@@ -9,7 +9,7 @@ namespace SourceCode.Tests
         [Fact]
         public void SP15EndpointKeepsTheDataFieldsOfAProcess()
         {
-            using (WebServer.Application site = Part074ProcessSATests.Serve("033_SourceCodeWebDesignerProcessSP15"))
+            using (WebServer.Application site = Part074ProcessSATests.Serve("SourceCode.WebDesigner.Process.SP15"))
             {
                 Part074ProcessSATests.Call(site, "SaveProcessDataField", "<processName>Expense033</processName><field><Name>Amount</Name><DataType>Decimal</DataType><Value>12.50</Value></field>");
 

@@ -21,9 +21,9 @@ namespace SourceCode.Tests
         public static WizardService Service()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
-            while (!File.Exists(Path.Combine(dir, "053_SourceCodeMelneLin", "SourceCode.Configuration.config")))
+            while (!File.Exists(Path.Combine(dir, "SourceCode.MelneLin", "SourceCode.Configuration.config")))
                 dir = Path.GetDirectoryName(dir) ?? throw new FileNotFoundException("The studio's configuration file was not found above " + AppDomain.CurrentDomain.BaseDirectory);
-            ConfigurationManager.FilePath = Path.Combine(dir, "053_SourceCodeMelneLin", "SourceCode.Configuration.config");
+            ConfigurationManager.FilePath = Path.Combine(dir, "SourceCode.MelneLin", "SourceCode.Configuration.config");
             return new WizardService();
         }
 

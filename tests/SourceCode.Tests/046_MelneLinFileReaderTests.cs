@@ -8,7 +8,7 @@ using R = MelneLinFileReader;
 namespace SourceCode.Tests
 {
     /// <summary>
-    /// Writes legacy files in the layout that 046 reads (046_MelneLinFileReader/src/CK2Archive.cs
+    /// Writes legacy files in the layout that 046 reads (MelneLinFileReader/CK2Archive.cs
     /// and Serialization.cs): the class name, then the object's section.
     /// </summary>
     internal class LegacyArchive

@@ -126,7 +126,7 @@ namespace SourceCode.Tests
         /// <summary>The part's site folder, served once for the tests.</summary>
         public class Site : IDisposable
         {
-            public readonly Part061Pages Pages = (Part061Pages)WebServer.Application.Create(typeof(Part061Pages), Path.Combine(Root(), "061_SourceCodeSharePointWorkflowWebC", "site"), "/_layouts");
+            public readonly Part061Pages Pages = (Part061Pages)WebServer.Application.Create(typeof(Part061Pages), Path.Combine(Root(), "SourceCode.SharePoint.Workflow.WebControls", "site"), "/_layouts");
             public void Dispose() => Pages.Dispose();
         }
 

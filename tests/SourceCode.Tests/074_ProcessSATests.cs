@@ -31,7 +31,7 @@ namespace SourceCode.Tests
         [Fact]
         public void SAEndpointKeepsTheDataFieldsOfAProcess()
         {
-            using (WebServer.Application site = Serve("074_SourceCodeWebDesignerProcessSA"))
+            using (WebServer.Application site = Serve("SourceCode.WebDesigner.Process.SA"))
             {
                 Call(site, "SaveProcessDataField", "<processName>Leave074</processName><field><Name>Days</Name><DataType>Integer</DataType><Value>3</Value></field>");
 
