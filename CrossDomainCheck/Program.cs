@@ -165,6 +165,8 @@ namespace CrossDomainCheck
 						result = false;
 					}
 				}
+				else
+					result = false;
 			}
 
 			// The $ERROR: prefix marks the service creation failure text on its own line; it is

@@ -81,7 +81,7 @@ namespace SourceCode.Office.InfoPath.Server.Administration {
             Assert.False(File.Exists(Path.Combine(Solutions, "allow")));
 
             (code, output) = Run("VALIDATE", _installDir, "14");
-            Assert.Equal(0, code);
+            Assert.Equal(1, code);
             Assert.DoesNotContain("result:", output);
         }
 
