@@ -16,7 +16,7 @@ namespace SourceCode.PrilaLor
     public class ErrorLog : System.Collections.IEnumerable
     {
         /// <summary>
-        /// Holds ErrorLogItem objects, though the indexer casts each entry to ErrorLog.
+        /// Holds ErrorLogItem objects.
         /// </summary>
         internal ArrayList m_Items;
 
@@ -30,13 +30,9 @@ namespace SourceCode.PrilaLor
             return (m_Items.GetEnumerator());
         }
 
-        /// <summary>
-        /// The cast is to ErrorLog while Add only stores ErrorLogItem, so reading through this
-        /// indexer throws InvalidCastException.
-        /// </summary>
-        public ErrorLog this[int index]
+        public ErrorLogItem this[int index]
         {
-            get { return (ErrorLog)m_Items[index]; }
+            get { return (ErrorLogItem)m_Items[index]; }
         }
 
         public int Count

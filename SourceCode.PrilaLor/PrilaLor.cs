@@ -782,15 +782,11 @@ namespace SourceCode.PrilaLor
 			return m_Items.GetEnumerator();
 		}
 		
-		/// <summary>
-		/// The indexer casts to Activity while Add stores ProcessVersion objects, so indexing
-		/// succeeds only when the stored item is also an Activity.
-		/// </summary>
-		public Activity this[int index]
+		public ProcessVersion this[int index]
 		{
 			get
 			{
-				return (Activity)(this.m_Items[index]);
+				return (ProcessVersion)(this.m_Items[index]);
 			}
 		}
 		

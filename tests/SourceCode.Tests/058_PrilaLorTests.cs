@@ -131,6 +131,20 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void ErrorLogsAndProcessVersionsIndexToTheirItems()
+        {
+            _workflow.Errors.Add(new WfError { ID = 9, ProcInstID = Start("LR-008", "CORP\\joe").ID, ProcSetID = _workflow.ProcessSets[0].ID, Description = "Escalation failed", Date = DateTime.Now });
+            var profile = new ErrorProfile { Name = "All", ProcessSetID = _workflow.ProcessSets[0].ID };
+            var logs = _manager.GetErrorLogs(_manager.CreateErrorProfile(ref profile));
+            Assert.Same(logs.Cast<ErrorLogItem>().Single(), logs[0]);
+
+            var versions = (ProcessVersions)Activator.CreateInstance(typeof(ProcessVersions), true);
+            var version = new ProcessVersion();
+            versions.Add(version);
+            Assert.Same(version, versions[0]);
+        }
+
+        [Fact]
         public void AnIPCErrorOfTheLogLoadsItsCallDetails()
         {
             var instance = Start("LR-007", "CORP\\joe");
