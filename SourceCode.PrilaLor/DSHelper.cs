@@ -136,6 +136,9 @@ namespace SourceCode.PrilaLor
 
 		}
 		private System.Collections.Hashtable UsersGroupsAddedSoFar;
+		// Paths of the groups GetUsersForGroup is walking, so a group nested inside itself is not
+		// entered again.
+		private System.Collections.Hashtable GroupsInWalk = new System.Collections.Hashtable();
 
 
 		#region Get Domain helper functions
@@ -921,6 +924,9 @@ namespace SourceCode.PrilaLor
 		{
 			Collection functionReturnValue = default(Collection);
 			Collection resultUsers = new Collection();
+			if (GroupsInWalk.ContainsKey(psDomainReference))
+				return resultUsers;
+			GroupsInWalk.Add(psDomainReference, psDomainReference);
 			try
 			{
 				DirectoryEntry de = GetDirectoryObject(psDomainReference);
@@ -952,20 +958,25 @@ namespace SourceCode.PrilaLor
 			{
 				throw ex;
 			}
+			finally
+			{
+				GroupsInWalk.Remove(psDomainReference);
+			}
 			return functionReturnValue;
 		}
 
 		public Collection GetAllMembersForGroup(string psDomainReference)
 		{
+			Collection functionReturnValue = default(Collection);
 			try
 			{
-				GetAllGroupMembersWithSearch(psDomainReference, true);
+				functionReturnValue = GetAllGroupMembersWithSearch(psDomainReference, true);
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
-			return null;
+			return functionReturnValue;
 		}
 
 		//     Gets the members of the group based on the ADSI path provided.
