@@ -76,14 +76,14 @@ namespace MelneLin
         #region IExportServers Members
 
         /// <summary>
-        /// 1 when a current environment exists, otherwise 0, matching the single entry Item can
-        /// return.
+        /// 1 when a current environment exists, otherwise 0 (also without a settings manager),
+        /// matching the single entry Item can return.
         /// </summary>
         public virtual int Count
         {
             get
             {
-                if (_environmentSettingsManager.CurrentEnvironment == null)
+                if (_environmentSettingsManager == null || _environmentSettingsManager.CurrentEnvironment == null)
                 {
                     return 0;
                 }

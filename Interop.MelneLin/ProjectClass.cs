@@ -150,8 +150,8 @@ namespace MelneLin
             {
                 if (_exportServers == null)
                 {
-                    // The settings manager comes from a service on _process, so this needs a
-                    // wrapper built from a process.
+                    // The settings manager comes from a service on _process; a wrapper built
+                    // without a process gets an empty collection.
                     _exportServers = new ExportServersClass(EnvironmentSettingsManager);
                 }
 
@@ -345,10 +345,10 @@ namespace MelneLin
             {
                 if (_environmentSettingsManager == null)
                 {
-                    SourceCode.Workflow.Design.IEnvironmentLibraryService environmentLibrary = _process.GetService(typeof(SourceCode.Workflow.Design.IEnvironmentLibraryService)) as SourceCode.Workflow.Design.IEnvironmentLibraryService;
+                    SourceCode.Workflow.Design.IEnvironmentLibraryService environmentLibrary = _process?.GetService(typeof(SourceCode.Workflow.Design.IEnvironmentLibraryService)) as SourceCode.Workflow.Design.IEnvironmentLibraryService;
 
-                    // If the service is missing, this stays null and is looked up again on the
-                    // next read.
+                    // If there is no process or the service is missing, this stays null and is
+                    // looked up again on the next read.
                     if (environmentLibrary != null)
                     {
                         _environmentSettingsManager = environmentLibrary.EnvironmentSettingsManager;

@@ -154,11 +154,16 @@ namespace MelneLin
                     xmlSchema = XmlSchema.Read(XmlReader.Create(reader, CreateSafeReaderSettings()), new ValidationEventHandler(SchemaValidationEventHandler));
                     // Validation problems go to a handler that ignores them, so a malformed schema
                     // does not throw here.
-                    xmlSchema.Compile(new ValidationEventHandler(SchemaValidationEventHandler));
+                    if (xmlSchema != null)
+                        xmlSchema.Compile(new ValidationEventHandler(SchemaValidationEventHandler));
                 }
 
+                // An empty set, or text that is no schema, gives no schema to show.
+                if (xmlSchema == null)
+                    return string.Empty;
+
                 // A schema with more than one top-level item is replaced by one inferred from a
-                // sample document; an empty set leaves it null and this line throws.
+                // sample document.
                 if (xmlSchema.Items.Count > 1)
                     xmlSchema = this.SimplifySchema(xmlSchema);
 

@@ -305,4 +305,22 @@ namespace SourceCode.Tests
             Assert.Throws<ArgumentException>(() => service.GetWizardType("unregistered"));
         }
     }
+
+    /// <summary>The legacy automation model (part 052) on its own.</summary>
+    public class Part052InteropMelneLinTests
+    {
+        [Fact]
+        public void AProjectOpenedWithoutAProcessListsNoExportServers()
+        {
+            Assert.Equal(0, new global::MelneLin.ProjectClass().ExportServers.Count);
+        }
+
+        [Fact]
+        public void AnXmlFieldWithAnEmptySchemaSetShowsNoSchema()
+        {
+            var field = (global::MelneLin.XmlFieldClass)Activator.CreateInstance(typeof(global::MelneLin.XmlFieldClass), BindingFlags.NonPublic | BindingFlags.Instance, null,
+                new object[] { new SourceCode.Workflow.Authoring.XmlField("Order", "<schemas/>") }, null);
+            Assert.Equal(string.Empty, field.Schema);
+        }
+    }
 }
