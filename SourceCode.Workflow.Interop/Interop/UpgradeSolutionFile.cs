@@ -105,10 +105,10 @@ namespace SourceCode.Workflow.Interop
         private string MakePathRelative(string baseDirectory, string targetDirectory)
         {
             string relative = baseDirectory;
-            // Matching is case-insensitive, but the returned path is lower-cased and has every
-            // backslash removed, so "C:\Out\A\B" against "C:\Out" gives "ab".
+            // Matching is case-insensitive; the returned path keeps its case and sub-folders, so
+            // "C:\Out\A\B" against "C:\Out" gives "A\B".
             if (targetDirectory.ToLower().Contains(baseDirectory.ToLower()))
-                relative = targetDirectory.ToLower().Replace(baseDirectory.ToLower(), string.Empty).Replace(@"\", string.Empty);   
+                relative = targetDirectory.Substring(targetDirectory.ToLower().IndexOf(baseDirectory.ToLower()) + baseDirectory.Length).TrimStart(Path.DirectorySeparatorChar);   
 
             return relative;
         }
@@ -147,11 +147,11 @@ namespace SourceCode.Workflow.Interop
                     string outputFilePath = Path.GetDirectoryName(project.FileName);
                     string relative = string.Empty;
 
-                    // A project folder under the output path is rebuilt beneath it with its
-                    // separators stripped; a folder elsewhere is used unchanged as the target.
+                    // A project folder under the output path is rebuilt beneath it with the same
+                    // sub-folders; a folder elsewhere is used unchanged as the target.
                     if (outputFilePath.ToLower().Contains(_outputPath.ToLower()))
                     {
-                        relative = outputFilePath.ToLower().Replace(_outputPath.ToLower(), string.Empty).Replace(@"\", string.Empty);
+                        relative = outputFilePath.Substring(outputFilePath.ToLower().IndexOf(_outputPath.ToLower()) + _outputPath.Length).TrimStart(Path.DirectorySeparatorChar);
                         outputFilePath = Path.Combine(_outputPath, relative);
                     }
 
