@@ -70,6 +70,10 @@ namespace SourceCode.Workflow.Wizards.Interop
             }
         }
 
+        /// <summary>
+        /// The Ok button sets the dialog's result to OK before this runs; when validation fails the
+        /// result is cleared so the dialog stays open.
+        /// </summary>
         private void cmdOk_Click(object sender, EventArgs e)
         {
             if (_propertyTemplateObjectHost.Validate())
@@ -77,6 +81,8 @@ namespace SourceCode.Workflow.Wizards.Interop
                 _propertyTemplateObjectHost.Save();
                 this.Close();
             }
+            else
+                this.DialogResult = DialogResult.None;
         }
 
         /// <summary>
