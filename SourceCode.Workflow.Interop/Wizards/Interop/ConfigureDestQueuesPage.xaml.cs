@@ -99,7 +99,7 @@ namespace SourceCode.Workflow.Wizards.Interop
         private void ribItemAdd_Click(object sender, RoutedEventArgs e)
         {
             // The plain Add click takes the index overload, which reads the first registered
-            // escalation template rather than a destination queue template.
+            // destination queue property template.
             AddNewItem(0);
         }
 
@@ -207,6 +207,13 @@ namespace SourceCode.Workflow.Wizards.Interop
             InteropDestinationQueue escalation = new InteropDestinationQueue(uniqueName);
             escalation.PropertyTemplate = new InteropPropertyTemplate();
 
+            // The new queue takes the chosen destination queue property template.
+            RegisteredPropertyTemplate template = ConfigurationManager.PropertyTemplates.DestinationQueue[name];
+            escalation.PropertyTemplate.Name = template.Name;
+            escalation.PropertyTemplate.AssemblyPath = template.AssemblyPath;
+            escalation.PropertyTemplate.Type = template.Type;
+            escalation.PropertyTemplate.Category = InteropPropertyTemplateCategory.ActivityDestinationQueue;
+
             // The queue is built and edited outside the process and added only when the dialog
             // returns OK, so cancelling leaves the process unchanged.
             using (PropertyTemplateObjectHost host = new PropertyTemplateObjectHost("Destination Queue", escalation.PropertyTemplate, escalation, parentObject))
@@ -239,8 +246,8 @@ namespace SourceCode.Workflow.Wizards.Interop
 
         private void AddNewItem(int index)
         {
-            // Throws if no escalation templates are registered.
-            string name = ConfigurationManager.Templates.Escalation[0].Name;
+            // Throws if no destination queue property templates are registered.
+            string name = ConfigurationManager.PropertyTemplates.DestinationQueue[0].Name;
             AddNewItem(name);
         }
 
