@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using SourceCode.Configuration;
 using SourceCode.Framework;
@@ -10,6 +11,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.Interop;
 using SourceCode.Workflow.Interop;
 using Xunit;
+using WinForms = System.Windows.Forms;
 
 namespace SourceCode.Tests
 {
@@ -173,6 +175,23 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AProjectOfASolutionKeepsItsFoldersBelowTheOutputPath()
+        {
+            TemplatesConfig(P("MelneLin.config"));
+            string folder = P(Path.Combine("Group", "Shop"));
+            Directory.CreateDirectory(folder);
+            LegacyArchive.Process(Path.Combine(folder, "Order.kpr"), "Order");
+            LegacyArchive.Project(Path.Combine(folder, "Shop.kpj"), "Shop", new string[0], new[] { "Order.kpr" });
+            new LegacyArchive("Solution").I(1).S("Sol").Coll(1).S(Path.Combine("Group", "Shop", "Shop.kpj")).Save(P("Sol.ksn"));
+            string upgraded;
+
+            new UpgradeSolutionFile().UpgradeFile(P("Sol.ksn"), _dir, false, null, out upgraded, new UpgradeLog(), null, null);
+
+            Assert.Equal(Path.Combine(folder, "Shop.k2proj"), upgraded);
+            Assert.True(File.Exists(Path.Combine(folder, "Order.kprx")));
+        }
+
+        [Fact]
         public void AProjectIsNotUpgradedWithoutTheTemplatesFileAndStaysInPlace()
         {
             ConfigurationManager.TemplatesConfigFile = P("missing.config");
@@ -184,6 +203,32 @@ namespace SourceCode.Tests
             Assert.IsType<FileNotFoundException>(error.InnerException);
             Assert.True(File.Exists(project));
             Assert.False(File.Exists(P(Path.Combine("backup", "Shop.kpj"))));
+        }
+
+        [Fact]
+        public void OkOnAPropertyPageThatFailsValidationGivesNoResult()
+        {
+            Assembly interop = typeof(UpgradeSolutionFile).Assembly;
+            Type hostType = interop.GetType("SourceCode.Workflow.Wizards.Interop.PropertyTemplateObjectHost");
+            object host = Activator.CreateInstance(hostType, new object[] { "Queue", null, null, null });
+            hostType.GetProperty("PropertyTemplateObject").SetValue(host, new RefusingPage());
+            hostType.GetField("_initialized", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(host, true);
+            hostType.GetProperty("Page").SetValue(host, new WinForms.UserControl());
+
+            using (var form = (WinForms.Form)Activator.CreateInstance(interop.GetType("SourceCode.Workflow.Wizards.Interop.PropertyTemplateHostForm"), host))
+            {
+                form.Show();
+                ((WinForms.Button)form.AcceptButton).PerformClick();
+
+                Assert.Equal(WinForms.DialogResult.None, form.DialogResult);
+            }
+        }
+
+        /// <summary>A legacy property page whose values never validate.</summary>
+        class RefusingPage : K2PTI.Part018.IPropertyPage
+        {
+            public bool Validate() { return false; }
+            public void Save() { }
         }
 
         [Theory]
@@ -218,5 +263,15 @@ namespace SourceCode.Tests
             }
             return result.ToArray();
         }
+    }
+}
+
+namespace SourceCode.K2PTI.Part018
+{
+    /// <summary>What the host calls on a legacy property page (it looks for interfaces of this namespace).</summary>
+    public interface IPropertyPage
+    {
+        bool Validate();
+        void Save();
     }
 }
