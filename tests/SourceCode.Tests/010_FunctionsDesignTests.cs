@@ -123,6 +123,29 @@ public static class Part010Uncategorised { public static int Nothing() { return 
         }
 
         [Fact]
+        public void AParserThatGivesNoResultsLeavesTheRuntimeDataWithoutCode()
+        {
+            if (!LanguageParserFactory.GetParsers().Any(p => p.Identifier == "Part010.NoResults"))
+                LanguageParserFactory.AddParser(new NoResultsParser());
+            var expression = new ExpressionFieldPart { Language = "Part010.NoResults" };
+            expression.Expression.Parts.Add(new ValueTypePart("1"));
+
+            var value = XElement.Parse(expression.OnGetGetRuntimeData());
+
+            Assert.Null(value.Element("Code"));
+            Assert.Equal(typeof(object), expression.ValueType);
+        }
+
+        /// <summary>A language whose parser gives no compiler results.</summary>
+        class NoResultsParser : ILanguageParser
+        {
+            public event EventHandler<FunctionTypeRequestEventArgs> FunctionTypeRequested { add { } remove { } }
+            public string Name { get { return "No results"; } }
+            public string Identifier { get { return "Part010.NoResults"; } }
+            public ExpressionCompilerResults Parse(Stream stream) { return null; }
+        }
+
+        [Fact]
         public void AnEmptyArgumentDoesNotStopTheFunctionFromRunning()
         {
             Assert.Null(Record.Exception(() => FunctionCache.GetInformation("Part010.Twice").Execute(new object[] { null })));

@@ -146,13 +146,12 @@ namespace SourceCode.Workflow.Expressions.Design
             //</Value>
 
             XElement valueElement = new XElement("Value");
-            // Compiling again here also refreshes ValueType; results is dereferenced without a
-            // null check.
+            // Compiling again here also refreshes ValueType.
             ExpressionCompilerResults results = Compile();
 
-            // The Code element is left out when there is no byte code, while Fields is always
-            // written, even if empty.
-            if (results.ByteCode != null)
+            // The Code element is left out when there are no results or no byte code, while
+            // Fields is always written, even if empty.
+            if (results != null && results.ByteCode != null)
             {
                 XElement codeElement = new XElement("Code", Convert.ToBase64String(results.ByteCode));
                 valueElement.Add(codeElement);
