@@ -151,11 +151,10 @@ namespace SourceCode.Workflow.Expressions.Controls
                                 var width = GetTextWidth(run.Text[i].ToString());
 
                                 Character c = new Character();
-                                // The left edge is advanced before the rectangle is made, so each
-                                // entry starts one character width to the right; for widths 7 and
-                                // 5 from left 10, entries start at 17 and 22.
-                                previousLeft = previousLeft + width;
+                                // Each entry starts where the previous one ended; for widths 7 and
+                                // 5 from left 10, entries start at 10 and 17.
                                 c.Rect = new Rect(previousLeft, rect.Top, width, rect.Height);
+                                previousLeft = previousLeft + width;
                                 c.Content = run.Text[i];
 
                                 characters.Add(c);
