@@ -122,11 +122,7 @@ namespace SourceCode.WebDesigner.Framework.ObjectModel.SmartForms
         StartWorkflow = 1,
         OpenWorklistItem = 2,
         Handler = 3,
-        /// <summary>
-        /// Other shares the value 3 with Handler, so a stored 3 matches both names and converting
-        /// it back to text may give either one.
-        /// </summary>
-        Other = 3,
+        Other = 5,
         Else = 4
     }
 

@@ -65,6 +65,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void HandlerAndOtherActionsStayApart()
+        {
+            var handler = new ComponentController().Load<FormContent>(J(@"{ 'ruleHandlers': [ { 'actions': [ { 'actionType': 'Handler' }, { 'actionType': 'Other' } ] } ] }"));
+
+            var actions = Assert.Single(handler.ruleHandlers).actions;
+            Assert.NotEqual(actions[0].actionType, actions[1].actionType);
+            Assert.Equal("Other", actions[1].actionType.ToString());
+        }
+
+        [Fact]
         public void ProcessPublishTakesItsFolioByReference()
         {
             var publish = new ComponentController().Load<ProcessPublish>(J(@"{
