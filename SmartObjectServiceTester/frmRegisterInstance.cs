@@ -419,9 +419,9 @@ namespace SmartObjectServiceTester
         private void GetSecurityProviders()
         {
             UserRoleManagerServer sp = new UserRoleManagerServer();
+            sp.CreateConnection();
             using (sp.Connection)
             {
-                sp.CreateConnection();
                 sp.Connection.Open(_connectionString);
                 foreach (string provider in sp.GetLabels())
                 {
@@ -433,9 +433,9 @@ namespace SmartObjectServiceTester
         private void GetOAuthResources()
         {
             OAuthManagement man = new OAuthManagement();
+            man.CreateConnection();
             using (man.Connection)
             {
-                man.CreateConnection();
                 man.Connection.Open(_connectionString);
                 // Names come out sorted. Add throws ArgumentException when two resources share a
                 // name, and that exception is not caught inside Load.

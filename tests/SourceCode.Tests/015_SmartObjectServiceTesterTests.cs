@@ -329,5 +329,19 @@ namespace SourceCode.Tests
             }
         }
 
+        [Fact]
+        public void RegisterInstance_ClosesTheConnectionsItsListsUse()
+        {
+            using (var form = new frmRegisterInstance(_connection, (Guid?)null))
+            {
+                Call(form, "GetSecurityProviders");
+                Call(form, "GetOAuthResources");
+            }
+            var clients = Field<List<System.Net.Sockets.TcpClient>>(_server, "_clients");
+            for (int i = 0; i < 50 && clients.Count > 0; i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Empty(clients);
+        }
+
     }
 }
