@@ -175,6 +175,12 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
             }
             else
             {
+                connectionString = new SCConnectionStringBuilder();
+                connectionString.IsPrimaryLogin = true;
+                connectionString.Integrated = true;
+                connectionString.Host = serverName;
+                connectionString.Port = Convert.ToUInt16(serverPort, CultureInfo.CurrentCulture);
+
                 if (MustImpersonate(HttpContext.Current.User.Identity.AuthenticationType))
                 {
                     WindowsIdentity aIdentity = (WindowsIdentity)HttpContext.Current.User.Identity;
@@ -187,12 +193,6 @@ namespace SourceCode.Management.Plugins.EnvironmentLibrary
                 {
                     userName = HttpContext.Current.User.Identity.Name;
                 }
-
-                connectionString = new SCConnectionStringBuilder();
-                connectionString.IsPrimaryLogin = true;
-                connectionString.Integrated = true;
-                connectionString.Host = serverName;
-                connectionString.Port = Convert.ToUInt16(serverPort, CultureInfo.CurrentCulture);
             }
 
             EnvironmentSettingsManager manager = new EnvironmentSettingsManager(userName, true, false);
