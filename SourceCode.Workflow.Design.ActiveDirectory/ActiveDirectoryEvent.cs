@@ -45,13 +45,13 @@ namespace SourceCode.Workflow.Design.ActiveDirectory
             set
             {
                 SolriVo sType = ActiveDirectoryEventItem.SmartObjectServer;
-                // The item is replaced only when the action really changes and a server field
-                // exists; the server field is cloned so the old and new items share no state.
+                // The item is replaced only when the action really changes; a server field, when
+                // one exists, is cloned so the old and new items share no state.
                 if (_action != value)
                 {
+                    ActiveDirectoryEventItem = GetEventItem(value);
                     if (sType != null)
                     {
-                        ActiveDirectoryEventItem = GetEventItem(value);
                         ActiveDirectoryEventItem.SmartObjectServer = sType.Clone<SolriVo>();
                     }
                 }

@@ -46,6 +46,18 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void TheActionSwapsTheStepWhenNoServerIsSet()
+        {
+            var e = new ActiveDirectoryEvent();
+            e.ActiveDirectoryEventItem.SmartObjectServer = null;
+
+            e.Action = ActiveDirectoryEventAction.DisableUser;
+
+            Assert.IsType<DisableUserEventItem>(e.EventItem);
+            Assert.Equal(ActiveDirectoryEventAction.DisableUser, e.Action);
+        }
+
+        [Fact]
         public void ACreateUserStepIsSavedLoadedBuiltAndItsItemReferenceLeavesWithIt()
         {
             var e = new ActiveDirectoryEvent();
