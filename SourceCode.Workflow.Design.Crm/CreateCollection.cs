@@ -76,14 +76,9 @@ namespace SourceCode.Workflow.Design.Crm
 				throw new Exception("Index was out of bounds");
 		}
 
-		/// <summary>
-		/// Disposes the owning event when disposing, unlike DeleteCollection and UpdateCollection,
-		/// which only drop the reference.
-		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-            if (disposing && _CrmEventItem != null)
-                _CrmEventItem.Dispose();
+			// Do not dispose the event because it might be used by other objects!
             _CrmEventItem = null;
 			base.Dispose(disposing);
 		}

@@ -69,6 +69,16 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void DisposingTheCreateStepsLeavesTheEventItemInUse()
+        {
+            var item = new CrmEvent().EventItem;
+
+            item.CreateColl.Dispose();
+
+            Assert.False(item.IsDisposed);
+        }
+
+        [Fact]
         public void TheWizardStateSurvivesSaveLoadAndClone()
         {
             var definition = new CrmWizardDefinition { RunAdvancedMode = true, SelectedAction = ActionTypes.Delete, SubActionType = SubActionTypes.ProcessField, DesignTimeCrmServerUrl = Text("http://crm/") };
