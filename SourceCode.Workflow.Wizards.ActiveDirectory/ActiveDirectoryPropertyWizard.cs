@@ -48,6 +48,7 @@ namespace SourceCode.Workflow.Wizards.ActiveDirectory
             ActiveDirectoryEvent = (ActiveDirectoryEvent)e.Parent;
             // The page manager must exist before base initialization, which builds the pages.
             this.PageManager = new ActiveDirectoryWizardPageManager(this, ActiveDirectoryEvent.Action);
+            ParentProcess = e.GetProcess();
             // Opening starts at the welcome page, whatever action is already stored.
             this.StartupPage = this.Pages.GetPage<WelcomePage>();
             base.Initialize(e);

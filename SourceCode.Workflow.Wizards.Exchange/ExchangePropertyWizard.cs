@@ -47,11 +47,12 @@ namespace SourceCode.Workflow.Wizards.Exchange
 			// The page manager is built from the event's current action, so the event has to be
 			// assigned first.
 			PageManager = new WizardPages.ExchangeWizardPageManager(this, ExchangeEvent.Action);
+			ParentProcess = e.GetProcess();
 
 			StartupPage = Pages.GetPage<WizardPages.WelcomePage>();
 
-			// Base initialization runs last, after the event, page manager and startup page are in
-			// place.
+			// Base initialization runs last, after the event, page manager, process and startup page
+			// are in place.
 			base.Initialize(e);
 		}
 	}

@@ -37,10 +37,12 @@ namespace SourceCode.Workflow.Wizards.WordDocuments
       // The page manager has to exist before the welcome page is looked up, since the lookup reads
       // Pages.
       PageManager = new WordDocumentsWizardPageManager(this, WordDocumentsEvent.Action);
+      ParentProcess = e.GetProcess();
       //Set startup page
       StartupPage = Pages.GetPage<WelcomePage>();
 
-      // Base initialization runs last, after the event, page manager and startup page are set.
+      // Base initialization runs last, after the event, page manager, process and startup page are
+      // set.
       base.Initialize(e);
     }
   }

@@ -6,6 +6,7 @@ using SourceCode.Workflow.Design;
 using SourceCode.Workflow.Design.SharePoint.ProcessFields;
 using SourceCode.Workflow.Design.WordDocuments;
 using SourceCode.Workflow.WizardFramework;
+using SourceCode.Workflow.Wizards.Common.Extensions;
 using SourceCode.Workflow.Wizards.Validation;
 using SourceCode.Workflow.Wizards.WordDocuments;
 using Xunit;
@@ -44,6 +45,19 @@ namespace SourceCode.Tests
             Assert.Same(added, wizard.WordDocumentsEvent);
             Assert.Same(added, wizard.Definition.Parent);
             Assert.Equal(WizardStatus.NewDelayedExecution, wizard.Status);
+        }
+
+        /// <summary>A property wizard is opened on the event itself; its process is that of the event's activity.</summary>
+        [Fact]
+        public void TheProcessOfAnEventTheWizardIsOpenedOnIsFound()
+        {
+            Process process = new Process { Name = "P" };
+            Activity activity = new Activity("A");
+            process.Activities.Add(activity);
+            WordDocumentsEvent wordEvent = new WordDocumentsEvent();
+            activity.Events.Add(wordEvent);
+
+            Assert.Same(process, new WizardInitializeArgs(wordEvent, false, 0).GetProcess());
         }
 
         /// <summary>

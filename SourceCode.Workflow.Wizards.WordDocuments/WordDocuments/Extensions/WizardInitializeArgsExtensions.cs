@@ -6,8 +6,8 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
     public static class WizardInitializeArgsExtensions
     {
         /// <summary>
-        /// Resolves the owning process from a Process, Line or Activity parent; any other parent,
-        /// including null, yields null, so callers must check the result.
+        /// Resolves the owning process from a Process, Line, Activity or Event parent; any other
+        /// parent, including null, yields null, so callers must check the result.
         /// </summary>
         public static SourceCode.Workflow.Authoring.Process GetProcess(this SourceCode.Framework.WizardInitializeArgs args)
         {
@@ -22,6 +22,10 @@ namespace SourceCode.Workflow.Wizards.Common.Extensions
             else if (args.Parent is SourceCode.Workflow.Authoring.Activity)
             {
                 return (args.Parent as SourceCode.Workflow.Authoring.Activity).Process;
+            }
+            else if (args.Parent is SourceCode.Workflow.Authoring.Event)
+            {
+                return (args.Parent as SourceCode.Workflow.Authoring.Event).Activity?.Process;
             }
 
             return null;
