@@ -189,7 +189,8 @@ namespace SourceCode.Workflow.Wizards.Crm
             }
             else if (K2TxTEntityType.IsEmpty)
             {
-                valid = true && valid;
+                ShowK2Error(K2TxTEntityType, CrmSharedResources.errorEmptyContentType);
+                valid = false && valid;
             }
             else if (K2TxTEntityType.IsEmpty)
             {
