@@ -146,10 +146,7 @@ namespace SourceCode.Workflow.Wizards.DataEvent.Pages
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         void actionsPage_transferActionItem_Selected(object sender, System.Windows.RoutedEventArgs e)
         {
-            // This runs after ChangeAction, so Transfer is stored on the event item whatever
-            // ChangeAction decided.
             ChangeAction(DataEventItem.eAction.Transfer);
-            EventItem.Action = DataEventItem.eAction.Transfer;
         }
 
         /// <summary>
