@@ -755,6 +755,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             catch (Exception ex)
             {
                 EventLogAssist.WriteWarningToLog("[K2AssociationWebControl:Submit], " + ex.ToString());
+                throw;
             }
         }
 

@@ -243,8 +243,8 @@ namespace SourceCode.SharePoint.Workflow.WebControls
         }
 
         /// <summary>
-        /// Sends the current WorklistItem, serialized, as the action. Failures are only logged, so
-        /// callers cannot tell whether the action was applied.
+        /// Sends the current WorklistItem, serialized, as the action. Failures are logged and passed
+        /// on to the caller.
         /// </summary>
         public void ActionWorkListItem()
         {
@@ -276,6 +276,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
             catch (Exception ex)
             {
                 SourceCode.SharePoint.Workflow.WebControls.EventLogAssist.WriteWarningToLog("[K2WorklistItemPanel:Submit], " + ex.ToString());
+                throw;
             }
 
         }

@@ -92,12 +92,30 @@ namespace SourceCode.Tests
         }
 
         /// <summary>Associates the site file's process with the web's content type Item through the page: the page's error, the type's associations and their data.</summary>
-        public string[] ContentTypeAssociation(string siteUrl, string siteFile)
+        public string[] ContentTypeAssociation(string siteUrl, string siteFile, string historyList = "Workflow%20History")
         {
             LoadSite(siteUrl, siteFile);
-            var page = Submit(siteUrl + "_layouts/Association.aspx?ctype=0x01&WorkflowDefinition=73677144-5d44-423e-86a2-1345adae29e3&WorkflowName=Review&TaskList=Tasks&HistoryList=Workflow%20History", "Check", "OkButton", "ok");
+            var page = Submit(siteUrl + "_layouts/Association.aspx?ctype=0x01&WorkflowDefinition=73677144-5d44-423e-86a2-1345adae29e3&WorkflowName=Review&TaskList=Tasks&HistoryList=" + historyList, "Check", "OkButton", "ok");
             var associations = new SPSite(siteUrl).RootWeb.ContentTypes[new SPContentTypeId("0x01")].WorkflowAssociations;
             return new[] { Error(page), string.Join("|", associations.Select(a => a.Name)), string.Join("|", associations.Select(a => a.AssociationData)) };
+        }
+
+        /// <summary>Runs the action as a request of the site, by the user ann.</summary>
+        private static void InRequest(string url, Action action)
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", url, ""), new HttpResponse(TextWriter.Null)) { User = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity(@"corp\ann"), null) };
+            try { action(); }
+            finally { HttpContext.Current = null; }
+        }
+
+        /// <summary>Actions the worklist item through the worklist item panel: the type of the exception that reaches the caller, else "".</summary>
+        public string ActionClosedWorklistItem(string siteUrl, string serialNumber)
+        {
+            var panel = new SourceCode.SharePoint.Workflow.WebControls.K2WorklistItemPanel { K2ServerName = "localhost:5252", Page = new System.Web.UI.Page() };
+            panel.WorklistItem.SerialNumber = serialNumber;
+            try { InRequest(siteUrl + "_layouts/Task.aspx", panel.ActionWorkListItem); }
+            catch (Exception ex) { return ex.GetType().Name; }
+            return "";
         }
 
         public string[] Task(string siteUrl, bool locked)
@@ -205,6 +223,13 @@ namespace SourceCode.Tests
             Assert.Equal(@"corp\bob", _site.Calls.First(c => c.Method == "GetWorkListSharedUsers").Args["SharedUser"]);
         }
 
+        /// <summary>Actioning a worklist item that is no longer open fails, and the caller is told.</summary>
+        [Fact]
+        public void WorklistItemPanel_ItemNotOpen_ActionFailsToTheCaller()
+        {
+            Assert.Equal("SoapException", _host.ActionClosedWorklistItem(_site.Url, "9_9"));
+        }
+
         [Fact]
         public void InstantiationPage_TaskFormsNotInstalled_RefusesToStart()
         {
@@ -252,6 +277,16 @@ namespace SourceCode.Tests
             Assert.Equal("", result[0]);
             Assert.Equal("Review", result[1]);
             Assert.Contains("<Name>Amount</Name><Value>250</Value>", result[2]);
+        }
+
+        /// <summary>The history list named on the form is not on the site: the association is not made, and the page says so instead of going on to the workflow settings.</summary>
+        [Fact]
+        public void AssociationPage_HistoryListNotOnTheSite_ShowsTheErrorAndAddsNothing()
+        {
+            var result = _host.ContentTypeAssociation(_site.Url, Path.Combine(Root(), "stubs", "SharePointSite", "site.xml"), "Review%20History");
+
+            Assert.NotEqual("", result[0]);
+            Assert.Equal("", result[1]);
         }
 
         /// <summary>A site file whose Orders items are 5 and 9, with the workflow running on item 5: the pages' object model keeps the file's ids.</summary>
