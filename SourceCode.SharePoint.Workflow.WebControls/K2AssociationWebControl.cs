@@ -376,6 +376,7 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                 string returnxml = SharePointServiceFunctions.GetK2Process(managementServer,LoggedOnUser(true),K2Process.Serialize());
                 
                 K2Process = K2Process.DeSerialize(returnxml);
+                _k2ProcessData = SharePointServiceFunctions.GetK2ProcessData(managementServer, K2FullWorkflowName, LoggedOnUser(true));
 
             }
             catch (Exception ex)

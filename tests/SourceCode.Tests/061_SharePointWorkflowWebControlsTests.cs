@@ -108,6 +108,14 @@ namespace SourceCode.Tests
             finally { HttpContext.Current = null; }
         }
 
+        /// <summary>The association control's value of a data field once it has read the process.</summary>
+        public string AssociationDataField(string siteUrl, string field)
+        {
+            var control = new SourceCode.SharePoint.Workflow.WebControls.K2AssociationWebControl { K2Server = "localhost:5252", K2FullWorkflowName = ProcessName, Web = new SPSite(siteUrl).RootWeb };
+            InRequest(siteUrl + "_layouts/Association.aspx", control.GetK2Process);
+            return control.GetDataField(field);
+        }
+
         /// <summary>Actions the worklist item through the worklist item panel: the type of the exception that reaches the caller, else "".</summary>
         public string ActionClosedWorklistItem(string siteUrl, string serialNumber)
         {
@@ -287,6 +295,13 @@ namespace SourceCode.Tests
 
             Assert.NotEqual("", result[0]);
             Assert.Equal("", result[1]);
+        }
+
+        /// <summary>The association control's process data holds the process's data fields once the process is read.</summary>
+        [Fact]
+        public void AssociationControl_ProcessRead_GetDataFieldGivesTheFieldsValue()
+        {
+            Assert.Equal("0", _host.AssociationDataField(_site.Url, "Amount"));
         }
 
         /// <summary>A site file whose Orders items are 5 and 9, with the workflow running on item 5: the pages' object model keeps the file's ids.</summary>
