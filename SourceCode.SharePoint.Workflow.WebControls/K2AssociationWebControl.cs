@@ -631,12 +631,12 @@ namespace SourceCode.SharePoint.Workflow.WebControls
                     if (!IsContentTypeTemplate)
                     {
                         _associationTemplate = SPWorkflowAssociation.CreateListAssociation(_workflowTemplate, _workflowName, workflowTaskList, workflowHistoryList);
-                        K2IntegrationItem.Associations = "," + _associationTemplate.Id.ToString("D");
+                        K2IntegrationItem.Associations += "," + _associationTemplate.Id.ToString("D");
                     }
                     else
                     {
                         _associationTemplate = SPWorkflowAssociation.CreateSiteContentTypeAssociation(_workflowTemplate, _workflowName, workflowTaskList.Title, workflowHistoryList.Title);
-                        K2IntegrationItem.Associations = "," + _associationTemplate.ParentAssociationId.ToString("D");
+                        K2IntegrationItem.Associations += "," + _associationTemplate.ParentAssociationId.ToString("D");
                     }
                 }
                 else
