@@ -368,7 +368,7 @@ namespace SourceCode.Workflow.SharePoint.Common
                     //Setup the Web Services
                     _webServices.SetProperties(_listService, _serviceURL, CredCache, Shared.CheckFormsAuth(_serviceURL, ref CredCache), SourceCode.Workflow.Design.DesignHelper.GetSmartObjectServerConnectionString());
 
-                    allLists = _listService.GetAllListsForWeb();
+                    allLists = _listService.GetAllListsExcludeTemplateTypes(includeHidden, includeObjects, includeCollections, templateTypes);
                     statusCode = HttpStatusCode.Continue;
                 }
                 catch (WebException Ex)

@@ -358,6 +358,7 @@ namespace SharePointSite
                 // K2SPLists
                 case "GetAllLists2": return Lists(web, (bool)a["includeHidden"]).ToArray();
                 case "GetListsExcludeTemplateTypes2":
+                case "GetAllListsExcludeTemplateTypes":
                     return Lists(web, (bool)a["includeHidden"]).Where(l => !Array.Exists((K2SPListTemplateType[])a["templateTypes"] ?? new K2SPListTemplateType[0], t => t == l.BaseTemplate)).ToArray();
                 case "GetListsOfTypes2":
                     return Lists(web, (bool)a["includeHidden"]).Where(l => Array.IndexOf((K2SPBaseType[])a["baseTypes"], l.BaseType) >= 0 && OfTemplates(l, (K2SPListTemplateType[])a["templateTypes"])).ToArray();

@@ -73,6 +73,13 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AllListsExcludeTemplateTypes_LeavesOutTheTypesAndHiddenLists()
+        {
+            using (var lists = new Lists(_site.Url))
+                Assert.Equal(new[] { "Shared Documents" }, lists.GetAllListsExcludeTemplateTypes(false, false, false, new[] { K2SPListTemplateType.Tasks }, null).Select(l => l.Title));
+        }
+
+        [Fact]
         public void CreateAndDelete_ListItemContentTypeEventsFeatureFormTemplateAndTaskPage_AreSeenInTheNextBrowse()
         {
             var browser = new Browser(_site.Url);
