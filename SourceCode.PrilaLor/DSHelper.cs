@@ -1059,7 +1059,7 @@ namespace SourceCode.PrilaLor
 		/// <summary>
 		/// Same ranged walk as GetAllMembers, but it also stops on the first empty window and
 		/// leaves out any distinguished name already present as a key in UserGroupAddedSoFar. The
-		/// result holds only members not yet seen by this instance.
+		/// result holds only members not yet seen by the current member search.
 		/// </summary>
 		private Collection GetAllMembers2(DirectoryEntry groupEntry, System.Collections.Hashtable UserGroupAddedSoFar)
 		{
@@ -1129,9 +1129,8 @@ namespace SourceCode.PrilaLor
 				}
 
 				string GroupDN = GetProperty(DE, "distinguishedName");
-				// The visited set belongs to the instance and is never cleared, so a second call
-				// on the same DSHelper skips every group and user that an earlier call already
-				// returned.
+				// The visited set belongs to the instance and is cleared at the start of each
+				// GetAllGroupMembersWithSearch call, so it only spans one member search.
 				if (UsersGroupsAddedSoFar[GroupDN] == null)
 				{
 					UsersGroupsAddedSoFar.Add(GroupDN, GroupDN);
@@ -1380,6 +1379,7 @@ namespace SourceCode.PrilaLor
 		{
 			try
 			{
+				UsersGroupsAddedSoFar.Clear();
 				DirectoryEntry DE = GetDirectoryObject(psDomainReference);
 				string primarygroup = "";
 
