@@ -2157,9 +2157,9 @@ namespace SourceCode.PrilaLor
 				{
 					strReturn = strReturn.Replace(")", @"\29");
 				}
-				if (Strings.InStr(strReturn, @"NUL", CompareMethod.Binary) != 0)
+				if (Strings.InStr(strReturn, "\0", CompareMethod.Binary) != 0)
 				{
-					strReturn = strReturn.Replace("NUL", @"\00");
+					strReturn = strReturn.Replace("\0", @"\00");
 				}
 				return strReturn;
 			}

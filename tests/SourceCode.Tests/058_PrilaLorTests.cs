@@ -265,6 +265,13 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void DirectoryFiltersKeepNamesWithNul_AndEscapeTheNulCharacter()
+        {
+            Assert.Equal("CN=NULL Users", DSHelper.EscapeFilterChars("CN=NULL Users"));
+            Assert.Equal(@"a\00b\2A", DSHelper.EscapeFilterChars("a\0b*"));
+        }
+
+        [Fact]
         public void InstancesLoadIntoAFreshProcess()
         {
             var archive = new SourceCode.Workflow.Runtime.ArchiveX();
