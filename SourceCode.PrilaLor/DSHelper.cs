@@ -805,8 +805,8 @@ namespace SourceCode.PrilaLor
 
 		{
 			// The domain is built from ADServer. For example, "corp.example.com" gives
-			// "DC=corp,DC=example,DC=com". ADServer is expected to be in dotted DNS form here, not
-			// an LDAP path.
+			// "DC=corp,DC=example,DC=com"; a distinguished name such as the default naming context
+			// is taken as it is.
 			return GetGroups(GetLDAPDomain().ToString());
 		}
 
@@ -1919,7 +1919,10 @@ namespace SourceCode.PrilaLor
 		public string GetLDAPDomain()
 		{
 			StringBuilder str = new StringBuilder();
-			// A name without dots, such as "corp", gives the single component "DC=corp".
+			// A name without dots, such as "corp", gives the single component "DC=corp". A
+			// distinguished name, as the default naming context gives, is already the path.
+			if (ADServer.IndexOf("=") > -1)
+				return ADServer;
 			string[] domainparts = ADServer.Split('.');
 			for (int indx = 0; indx <= domainparts.GetUpperBound(0); indx++)
 			{

@@ -272,6 +272,13 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void TheGroupSearchPathOfADistinguishedNameIsTheNameItself()
+        {
+            Assert.Equal("DC=corp,DC=example,DC=com", new DSHelper("corp.example.com").GetLDAPDomain());
+            Assert.Equal("DC=corp,DC=com", new DSHelper("DC=corp,DC=com").GetLDAPDomain());
+        }
+
+        [Fact]
         public void InstancesLoadIntoAFreshProcess()
         {
             var archive = new SourceCode.Workflow.Runtime.ArchiveX();
