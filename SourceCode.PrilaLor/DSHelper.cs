@@ -356,10 +356,8 @@ namespace SourceCode.PrilaLor
 				System.Xml.XmlAttribute nameAttribute;
 
 				configfile = Assembly.GetExecutingAssembly().Location.ToString();
-				// Drops the last 15 characters of the executing assembly's location and appends
-				// the config file name. The file is therefore expected beside the assembly only
-				// when those 15 characters are exactly the assembly's file name.
-				configfile = Strings.Left(configfile, configfile.Length - 15);
+				// The config file is expected beside the executing assembly.
+				configfile = System.IO.Path.GetDirectoryName(configfile) + System.IO.Path.DirectorySeparatorChar;
 				if (m_K2Context == K2Context.Studio)
 					configfile += "MelneLin.Config";
 				else
@@ -2078,10 +2076,10 @@ namespace SourceCode.PrilaLor
 		}
 
 		/// <summary>
-		/// Matches by substring: a domain is returned when its stored path contains the DC
-		/// components of LDAPPath at any position after the first character. The result has a
-		/// backslash appended, for example "CORP\". Setting the context here only takes effect if
-		/// the domain list has not been loaded yet.
+		/// A domain is returned when the DC components of its stored path are those of LDAPPath,
+		/// so a child domain does not answer for its parent. The result has a backslash appended,
+		/// for example "CORP\". Setting the context here only takes effect if the domain list has
+		/// not been loaded yet.
 		/// </summary>
 		public string GetNetBiosNameFromDNS(string LDAPPath, K2Context K2Context)
 		{
@@ -2091,7 +2089,7 @@ namespace SourceCode.PrilaLor
 				LDAPPath = GetDCName(LDAPPath);
 				foreach (Domain dm1 in DomainHolder)
 				{
-					if ((dm1.Path.ToUpper().IndexOf(LDAPPath.Trim().ToUpper()) > 0))
+					if ((string.Compare(GetDCName(dm1.Path).ToUpper(), LDAPPath.Trim().ToUpper(), false) == 0))
 					{
 						return dm1.Name + "\\";
 					}

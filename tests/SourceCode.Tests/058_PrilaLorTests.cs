@@ -279,6 +279,25 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AParentDomainIsNotAnsweredByItsChild()
+        {
+            var config = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(DSHelper).Assembly.Location), "K2Server.Config");
+            System.IO.File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><DataSources>"
+                + "<DataSource Path=\"LDAP://DC=eu,DC=corp,DC=com\" NetBiosName=\"EU\" />"
+                + "<DataSource Path=\"LDAP://DC=corp,DC=com\" NetBiosName=\"CORP\" /></DataSources></configuration>");
+            try
+            {
+                var helper = new DSHelper();
+                Assert.Equal("CORP\\", helper.GetNetBiosNameFromDNS("LDAP://CN=Ann,DC=corp,DC=com"));
+                Assert.Equal("EU\\", helper.GetNetBiosNameFromDNS("LDAP://DC=eu,DC=corp,DC=com"));
+            }
+            finally
+            {
+                System.IO.File.Delete(config);
+            }
+        }
+
+        [Fact]
         public void InstancesLoadIntoAFreshProcess()
         {
             var archive = new SourceCode.Workflow.Runtime.ArchiveX();
