@@ -1798,8 +1798,8 @@ namespace SourceCode.PrilaLor
 		{
 			Collection functionReturnValue = new Collection();
 			// SortedList orders each bucket by key: distinguished name for groups and users, and
-			// Name for containers. Add throws on a duplicate key, and the catch then leaves the
-			// result partly filled. Objects of any other class are left out.
+			// Name followed by the distinguished name for containers, so containers of the same
+			// name in different branches both stay. Objects of any other class are left out.
 			System.Collections.SortedList ouarray = new System.Collections.SortedList();
 			System.Collections.SortedList groparray = new System.Collections.SortedList();
 			System.Collections.SortedList objarray = new System.Collections.SortedList();
@@ -1846,7 +1846,7 @@ namespace SourceCode.PrilaLor
 						{
 							case ADType.OrganizationalUnit:
 							case ADType.Container:
-								ouarray.Add(dsResult1.Properties["Name"][0].ToString(), dsResult1);
+								ouarray.Add(dsResult1.Properties["Name"][0].ToString() + "," + dsResult1.Properties["distinguishedName"][0].ToString(), dsResult1);
 								break;
 							case ADType.Group:
 								groparray.Add(dsResult1.Properties["distinguishedName"][0].ToString(), dsResult1);
