@@ -414,9 +414,7 @@ namespace SourceCode.PrilaLor
 				else
 				{
 					// With no DataSource nodes, the default domain is resolved and a new
-					// DataSources element is appended under the document's first child. If the
-					// file starts with an XML declaration, that first child is the declaration
-					// rather than the root element.
+					// DataSources element is appended under the document's root element.
 					Path = "";
 					if (GetDomainNamePath(ref Path, ref netBiosName))
 					{
@@ -430,7 +428,7 @@ namespace SourceCode.PrilaLor
 						nameAttribute.Value = netBiosName.Trim();
 						childNode.Attributes.Append(nameAttribute);
 						topNode.AppendChild(childNode);
-						K2Doc.FirstChild.AppendChild(topNode);
+						K2Doc.DocumentElement.AppendChild(topNode);
 						XMLSaveNeeded = true;
 					}
 				}
