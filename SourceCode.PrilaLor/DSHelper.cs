@@ -857,6 +857,9 @@ namespace SourceCode.PrilaLor
 					GrpTable.Rows.Add(GrpRow);
 				}
 			}
+			dsResults.Dispose();
+			searcher.SearchRoot.Close();
+			searcher.Dispose();
 			return GroupsDataSet;
 		}
 
@@ -1132,7 +1135,10 @@ namespace SourceCode.PrilaLor
 					UsersGroupsAddedSoFar.Add(GroupDN, GroupDN);
 				}
 				else
+				{
+					DE.Close();
 					return null;
+				}
 
 
 				DirectoryEntry PrimaryDE = null;
@@ -1211,7 +1217,10 @@ namespace SourceCode.PrilaLor
 								ReturnCollection.Add(currentEntry, null, null, null);
 							}
 						}
+						sResults.Dispose();
 					}
+					searcher.Dispose();
+					PrimaryDE.Close();
 					// The memberOf search only finds members stored in the group's own domain.
 					// With more than one configured domain, the raw member list is also walked, to
 					// pick up members held in other domains that the search above has not yet
@@ -1275,6 +1284,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (!System.Runtime.CompilerServices.RuntimeHelpers.Equals(currentEntry, null) && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													switch (GetADTypeFromClassObject(currentEntry.Properties["objectClass"]))
@@ -1328,6 +1339,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (!System.Runtime.CompilerServices.RuntimeHelpers.Equals(currentEntry, null) && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													switch (GetADTypeFromClassObject(currentEntry.Properties["objectClass"]))
@@ -1351,6 +1364,7 @@ namespace SourceCode.PrilaLor
 						}
 					}
 				}
+				DE.Close();
 				return ReturnCollection;
 			}
 			catch (Exception ex)
@@ -1457,7 +1471,10 @@ namespace SourceCode.PrilaLor
 								Members.Add(currentEntry, null, null, null);
 							}
 						}
+						sResults.Dispose();
 					}
+					searcher.Dispose();
+					PrimaryDE.Close();
 					// Same cross-domain pass as in GetNestedGroupMembersWithSearch, using the
 					// nesting flag given by the caller.
 					if (DomainHolder.Count > 1)
@@ -1507,6 +1524,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (currentEntry != null && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													ADType entryType = GetADTypeFromClassObject(currentEntry.Properties["objectClass"]);
@@ -1557,6 +1576,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (currentEntry != null && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													ADType entryType = GetADTypeFromClassObject(currentEntry.Properties["objectClass"]);
@@ -1580,6 +1601,7 @@ namespace SourceCode.PrilaLor
 						}
 					}
 				}
+				DE.Close();
 				return Members;
 			}
 			catch (Exception ex)
