@@ -356,10 +356,8 @@ namespace SourceCode.PrilaLor
 				System.Xml.XmlAttribute nameAttribute;
 
 				configfile = Assembly.GetExecutingAssembly().Location.ToString();
-				// Drops the last 15 characters of the executing assembly's location and appends
-				// the config file name. The file is therefore expected beside the assembly only
-				// when those 15 characters are exactly the assembly's file name.
-				configfile = Strings.Left(configfile, configfile.Length - 15);
+				// The config file is expected beside the executing assembly.
+				configfile = System.IO.Path.GetDirectoryName(configfile) + System.IO.Path.DirectorySeparatorChar;
 				if (m_K2Context == K2Context.Studio)
 					configfile += "MelneLin.Config";
 				else
@@ -416,9 +414,7 @@ namespace SourceCode.PrilaLor
 				else
 				{
 					// With no DataSource nodes, the default domain is resolved and a new
-					// DataSources element is appended under the document's first child. If the
-					// file starts with an XML declaration, that first child is the declaration
-					// rather than the root element.
+					// DataSources element is appended under the document's root element.
 					Path = "";
 					if (GetDomainNamePath(ref Path, ref netBiosName))
 					{
@@ -432,7 +428,7 @@ namespace SourceCode.PrilaLor
 						nameAttribute.Value = netBiosName.Trim();
 						childNode.Attributes.Append(nameAttribute);
 						topNode.AppendChild(childNode);
-						K2Doc.FirstChild.AppendChild(topNode);
+						K2Doc.DocumentElement.AppendChild(topNode);
 						XMLSaveNeeded = true;
 					}
 				}
@@ -805,8 +801,8 @@ namespace SourceCode.PrilaLor
 
 		{
 			// The domain is built from ADServer. For example, "corp.example.com" gives
-			// "DC=corp,DC=example,DC=com". ADServer is expected to be in dotted DNS form here, not
-			// an LDAP path.
+			// "DC=corp,DC=example,DC=com"; a distinguished name such as the default naming context
+			// is taken as it is.
 			return GetGroups(GetLDAPDomain().ToString());
 		}
 
@@ -861,6 +857,9 @@ namespace SourceCode.PrilaLor
 					GrpTable.Rows.Add(GrpRow);
 				}
 			}
+			dsResults.Dispose();
+			searcher.SearchRoot.Close();
+			searcher.Dispose();
 			return GroupsDataSet;
 		}
 
@@ -1059,7 +1058,7 @@ namespace SourceCode.PrilaLor
 		/// <summary>
 		/// Same ranged walk as GetAllMembers, but it also stops on the first empty window and
 		/// leaves out any distinguished name already present as a key in UserGroupAddedSoFar. The
-		/// result holds only members not yet seen by this instance.
+		/// result holds only members not yet seen by the current member search.
 		/// </summary>
 		private Collection GetAllMembers2(DirectoryEntry groupEntry, System.Collections.Hashtable UserGroupAddedSoFar)
 		{
@@ -1129,15 +1128,17 @@ namespace SourceCode.PrilaLor
 				}
 
 				string GroupDN = GetProperty(DE, "distinguishedName");
-				// The visited set belongs to the instance and is never cleared, so a second call
-				// on the same DSHelper skips every group and user that an earlier call already
-				// returned.
+				// The visited set belongs to the instance and is cleared at the start of each
+				// GetAllGroupMembersWithSearch call, so it only spans one member search.
 				if (UsersGroupsAddedSoFar[GroupDN] == null)
 				{
 					UsersGroupsAddedSoFar.Add(GroupDN, GroupDN);
 				}
 				else
+				{
+					DE.Close();
 					return null;
+				}
 
 
 				DirectoryEntry PrimaryDE = null;
@@ -1216,7 +1217,10 @@ namespace SourceCode.PrilaLor
 								ReturnCollection.Add(currentEntry, null, null, null);
 							}
 						}
+						sResults.Dispose();
 					}
+					searcher.Dispose();
+					PrimaryDE.Close();
 					// The memberOf search only finds members stored in the group's own domain.
 					// With more than one configured domain, the raw member list is also walked, to
 					// pick up members held in other domains that the search above has not yet
@@ -1280,6 +1284,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (!System.Runtime.CompilerServices.RuntimeHelpers.Equals(currentEntry, null) && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													switch (GetADTypeFromClassObject(currentEntry.Properties["objectClass"]))
@@ -1333,6 +1339,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (!System.Runtime.CompilerServices.RuntimeHelpers.Equals(currentEntry, null) && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													switch (GetADTypeFromClassObject(currentEntry.Properties["objectClass"]))
@@ -1356,6 +1364,7 @@ namespace SourceCode.PrilaLor
 						}
 					}
 				}
+				DE.Close();
 				return ReturnCollection;
 			}
 			catch (Exception ex)
@@ -1380,6 +1389,7 @@ namespace SourceCode.PrilaLor
 		{
 			try
 			{
+				UsersGroupsAddedSoFar.Clear();
 				DirectoryEntry DE = GetDirectoryObject(psDomainReference);
 				string primarygroup = "";
 
@@ -1461,7 +1471,10 @@ namespace SourceCode.PrilaLor
 								Members.Add(currentEntry, null, null, null);
 							}
 						}
+						sResults.Dispose();
 					}
+					searcher.Dispose();
+					PrimaryDE.Close();
 					// Same cross-domain pass as in GetNestedGroupMembersWithSearch, using the
 					// nesting flag given by the caller.
 					if (DomainHolder.Count > 1)
@@ -1511,6 +1524,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (currentEntry != null && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													ADType entryType = GetADTypeFromClassObject(currentEntry.Properties["objectClass"]);
@@ -1561,6 +1576,8 @@ namespace SourceCode.PrilaLor
 												{
 													currentEntry = null;
 												}
+												searcher.Dispose();
+												PrimaryDE.Close();
 												if (currentEntry != null && UsersGroupsAddedSoFar[currentEntry.Properties["distinguishedName"][0]] == null)
 												{
 													ADType entryType = GetADTypeFromClassObject(currentEntry.Properties["objectClass"]);
@@ -1584,6 +1601,7 @@ namespace SourceCode.PrilaLor
 						}
 					}
 				}
+				DE.Close();
 				return Members;
 			}
 			catch (Exception ex)
@@ -1800,8 +1818,8 @@ namespace SourceCode.PrilaLor
 		{
 			Collection functionReturnValue = new Collection();
 			// SortedList orders each bucket by key: distinguished name for groups and users, and
-			// Name for containers. Add throws on a duplicate key, and the catch then leaves the
-			// result partly filled. Objects of any other class are left out.
+			// Name followed by the distinguished name for containers, so containers of the same
+			// name in different branches both stay. Objects of any other class are left out.
 			System.Collections.SortedList ouarray = new System.Collections.SortedList();
 			System.Collections.SortedList groparray = new System.Collections.SortedList();
 			System.Collections.SortedList objarray = new System.Collections.SortedList();
@@ -1848,7 +1866,7 @@ namespace SourceCode.PrilaLor
 						{
 							case ADType.OrganizationalUnit:
 							case ADType.Container:
-								ouarray.Add(dsResult1.Properties["Name"][0].ToString(), dsResult1);
+								ouarray.Add(dsResult1.Properties["Name"][0].ToString() + "," + dsResult1.Properties["distinguishedName"][0].ToString(), dsResult1);
 								break;
 							case ADType.Group:
 								groparray.Add(dsResult1.Properties["distinguishedName"][0].ToString(), dsResult1);
@@ -1919,7 +1937,10 @@ namespace SourceCode.PrilaLor
 		public string GetLDAPDomain()
 		{
 			StringBuilder str = new StringBuilder();
-			// A name without dots, such as "corp", gives the single component "DC=corp".
+			// A name without dots, such as "corp", gives the single component "DC=corp". A
+			// distinguished name, as the default naming context gives, is already the path.
+			if (ADServer.IndexOf("=") > -1)
+				return ADServer;
 			string[] domainparts = ADServer.Split('.');
 			for (int indx = 0; indx <= domainparts.GetUpperBound(0); indx++)
 			{
@@ -2075,10 +2096,10 @@ namespace SourceCode.PrilaLor
 		}
 
 		/// <summary>
-		/// Matches by substring: a domain is returned when its stored path contains the DC
-		/// components of LDAPPath at any position after the first character. The result has a
-		/// backslash appended, for example "CORP\". Setting the context here only takes effect if
-		/// the domain list has not been loaded yet.
+		/// A domain is returned when the DC components of its stored path are those of LDAPPath,
+		/// so a child domain does not answer for its parent. The result has a backslash appended,
+		/// for example "CORP\". Setting the context here only takes effect if the domain list has
+		/// not been loaded yet.
 		/// </summary>
 		public string GetNetBiosNameFromDNS(string LDAPPath, K2Context K2Context)
 		{
@@ -2088,7 +2109,7 @@ namespace SourceCode.PrilaLor
 				LDAPPath = GetDCName(LDAPPath);
 				foreach (Domain dm1 in DomainHolder)
 				{
-					if ((dm1.Path.ToUpper().IndexOf(LDAPPath.Trim().ToUpper()) > 0))
+					if ((string.Compare(GetDCName(dm1.Path).ToUpper(), LDAPPath.Trim().ToUpper(), false) == 0))
 					{
 						return dm1.Name + "\\";
 					}
@@ -2157,9 +2178,9 @@ namespace SourceCode.PrilaLor
 				{
 					strReturn = strReturn.Replace(")", @"\29");
 				}
-				if (Strings.InStr(strReturn, @"NUL", CompareMethod.Binary) != 0)
+				if (Strings.InStr(strReturn, "\0", CompareMethod.Binary) != 0)
 				{
-					strReturn = strReturn.Replace("NUL", @"\00");
+					strReturn = strReturn.Replace("\0", @"\00");
 				}
 				return strReturn;
 			}
