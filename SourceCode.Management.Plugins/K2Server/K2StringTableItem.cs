@@ -46,6 +46,8 @@ namespace SourceCode.Management.Plugins.K2Server
             // The connection string is passed empty, so only the host name and port pick the
             // server.
             WorkflowManagementServer handle = K2ServerData.GetK2Manager(XData["HostServerName"], XData["HostServerPort"], string.Empty);
+            try
+            {
             StringTables result = handle.GetStringTables();
 
             foreach (StringTable st in result)
@@ -75,6 +77,11 @@ namespace SourceCode.Management.Plugins.K2Server
                         break;
                     }
                 }
+            }
+            }
+            finally
+            {
+                handle.Connection.Close();
             }
         }
     }

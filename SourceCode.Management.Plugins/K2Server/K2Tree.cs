@@ -844,8 +844,8 @@ namespace SourceCode.Management.Plugins.K2Server
         #region Save Server
         /// <summary>
         /// Duplicates are detected by hostServerName:hostServerPort, ignoring case. The new entry
-        /// uses the host name as its "name" attribute and gets no port, connectionString or plain
-        /// "port" attribute.
+        /// uses that "host:port" pair as its "name" attribute, so the same host on another port
+        /// gets its own name, and gets no connectionString or plain "port" attribute.
         /// </summary>
         public static void SaveK2ServerData(string hostServerName, string hostServerPort)
         {
@@ -873,7 +873,7 @@ namespace SourceCode.Management.Plugins.K2Server
             XmlNode parentNode = xd.SelectSingleNode("managementdata/workflowServers");
             XmlElement nodeToAdd = xd.CreateElement("add");
 
-            nodeToAdd.SetAttribute("name", hostServerName);  
+            nodeToAdd.SetAttribute("name", hostServerName + ":" + hostServerPort);
             nodeToAdd.SetAttribute("hostServerName", hostServerName);
             nodeToAdd.SetAttribute("hostServerPort", hostServerPort);
             // SelectSingleNode returns null if the workflowServers element is missing, and

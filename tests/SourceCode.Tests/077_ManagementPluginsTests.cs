@@ -1,8 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Principal;
+using System.Threading;
+using System.Web;
+using System.Web.Hosting;
 using System.Xml.Linq;
 using HostServer;
+using SourceCode.Management.Plugins.K2Server;
 using SourceCode.SmartObjects.Services.Management;
 using Xunit;
 
@@ -67,6 +76,78 @@ namespace SourceCode.Tests
             Assert.Contains("Crm [SmartObjects] -> ServiceInstanceList.aspx", tree);
             Assert.Contains("Default Template [Environment Library]", tree);
             Assert.Contains("Development [Environment Library]", tree);
+        }
+
+        [Fact]
+        public void StringTableNode_ClosesItsConnectionAfterListing()
+        {
+            StartingData.Load(_server, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/HostServer/data.xml"));
+
+            var clients = (List<TcpClient>)typeof(HostServer.HostServer).GetField("_clients", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_server);
+            // Counted before the console's application ends, which would drop its connections.
+            Assert.Equal(0, InConsole(console =>
+            {
+                Assert.Equal(2, console.ExpandStringTables(_server.Port.ToString()));
+                for (int i = 0; i < 50 && clients.Count > 0; i++)
+                    Thread.Sleep(100);
+                return clients.Count;
+            }));
+        }
+
+        [Fact]
+        public void SavingAHostOnASecondPort_ListsBothServers()
+        {
+            Assert.Equal(new[] { "5555", "5556" }, InConsole(console => console.SaveOneHostOnTwoPorts()));
+        }
+
+        /// <summary>Runs a call in an ASP.NET application set up as the console's (web.config, bin, an empty server list).</summary>
+        private static T InConsole<T>(Func<ConsoleCalls, T> call)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "part077-" + Guid.NewGuid().ToString("N"));
+            var bin = Directory.CreateDirectory(Path.Combine(folder, "bin")).FullName;
+            ConsoleCalls console = null;
+            try
+            {
+                var portalBin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/ManagementPortal/bin/Debug/net48");
+                foreach (var file in Directory.GetFiles(portalBin, "*.dll").Concat(new[] { typeof(ConsoleCalls).Assembly.Location }))
+                    File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+                var data = Path.Combine(folder, "managementdata.xml");
+                File.WriteAllText(data, "<managementdata><workflowServers /></managementdata>");
+                File.WriteAllText(Path.Combine(folder, "web.config"), "<configuration><configSections><section name='plugins' type='SourceCode.Management.Plugins.PluginsSection, SourceCode.Management.Plugins' /></configSections>"
+                    + "<appSettings><add key='authenticationMode' value='Windows' /></appSettings><plugins><plugin name='WorkflowServer' text='Workflow Server' type='SourceCode.Management.Plugins.K2Server.K2ServerPlugin' assembly='SourceCode.Management.Plugins'>"
+                    + "<settings><add key='ConfigFile' value='" + data + "' /></settings></plugin></plugins></configuration>");
+                console = (ConsoleCalls)ApplicationHost.CreateApplicationHost(typeof(ConsoleCalls), "/Management", folder);
+                return call(console);
+            }
+            finally
+            {
+                if (console != null)
+                    AppDomain.Unload(console.Domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        public class ConsoleCalls : MarshalByRefObject
+        {
+            public AppDomain Domain
+            {
+                get { return AppDomain.CurrentDomain; }
+            }
+
+            public int ExpandStringTables(string port)
+            {
+                HttpContext.Current = new HttpContext(new SimpleWorkerRequest("Default.aspx", "", TextWriter.Null)) { User = new WindowsPrincipal(WindowsIdentity.GetCurrent()) };
+                var item = new K2StringTableItem("String Table", new Dictionary<string, string> { { "HostServerName", "localhost" }, { "HostServerPort", port }, { "ServerName", "localhost" }, { "ServerPort", port }, { "Data", "ProcessFolders" } });
+                item.QueryItem();
+                return item.Items.Count;
+            }
+
+            public string[] SaveOneHostOnTwoPorts()
+            {
+                K2ServerData.SaveK2ServerData("wf01", "5555");
+                K2ServerData.SaveK2ServerData("wf01", "5556");
+                return K2ServerData.GetAllServerData().Values.Select(v => ((Dictionary<string, string>)v)["HostServerPort"]).OrderBy(p => p).ToArray();
+            }
         }
     }
 }
