@@ -80,12 +80,12 @@ namespace SourceCode.EnvironmentServices
 
 		/// <summary>
 		/// XML value types are stored as bytes and reparsed here, so the stream never carries
-		/// XDocument or XmlDocument objects; a null entry stays a null value. HasData is not
-		/// serialized and reads back as false.
+		/// XDocument or XmlDocument objects; a null entry stays a null value.
 		/// </summary>
 		Setting(SerializationInfo info, StreamingContext context)
 		{
 			this.UniqueIdentifier = info.GetString("UniqueIdentifier");
+			this.HasData = info.GetBoolean("HasData");
 
 			if (typeof(TValue) == typeof(XDocument))
 			{
@@ -239,6 +239,7 @@ namespace SourceCode.EnvironmentServices
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			info.AddValue("UniqueIdentifier", this.UniqueIdentifier);
+			info.AddValue("HasData", this.HasData);
 
 			// Each XML document is written to bytes with default XmlWriter settings; a null
 			// document is kept as a null entry so the platform still exists after the round trip.

@@ -56,6 +56,15 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void GetSetting_ListWithData_ReportsThatItsEntriesHaveData()
+        {
+            _client.AddSetting("Hosts", "First", "Web", "alpha");
+
+            Assert.True(_client.GetSetting<string>("Hosts", true).Single().HasData);
+            Assert.False(_client.GetSetting<string>("Hosts", false).Single().HasData);
+        }
+
+        [Fact]
         public void Impersonate_WorksOnTheOtherUsersSettings_UntilReverted()
         {
             _client.SetSetting("Theme", "Web", "dark");
