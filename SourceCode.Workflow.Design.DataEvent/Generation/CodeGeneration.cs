@@ -824,7 +824,7 @@ namespace SourceCode.Workflow.Design.DataEvent.Generation
 			else
 			{
 				string propertyName4 = null;
-				switch (sourceOptions)
+				switch (destOption)
 				{
 				case MappingNode.eDataOption.Value:
 					propertyName4 = "Value";

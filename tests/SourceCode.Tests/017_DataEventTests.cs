@@ -79,6 +79,34 @@ namespace SourceCode.Tests
         }
 
         [Fact]
+        public void AnElementsInnerXmlMappedToAnAttributeIsCopied()
+        {
+            var e = new DataEvent();
+            using (var host = new EventHost(e))
+            {
+                var order = new XmlField("Order");
+                var invoice = new XmlField("Invoice");
+                host.Process.XmlFields.Add(order);
+                host.Process.XmlFields.Add(invoice);
+                e.EventItem.Action = DataEventItem.eAction.MANIPULATEXMLDATA;
+                var mapping = new Mapping(e.EventItem) { Source = new SolriVo(new XmlFieldPart(order)), Destination = new SolriVo(new XmlFieldPart(invoice)) };
+                mapping.MappingNodes.Add(new MappingNode(mapping)
+                {
+                    MappingMode = MappingMode.Standard,
+                    SourceExtendedXPath = "*[local-name()='order']/*[local-name()='note']",
+                    SourceXMLOption = MappingNode.eDataOption.InnerXml,
+                    DestinationExtendedXPath = "*[local-name()='invoice']/attribute::*[local-name()='note']",
+                    DestinationXMLOption = MappingNode.eDataOption.Value
+                });
+                e.EventItem.MappingCollection.Add(mapping);
+                var code = new CodeFile();
+                e.EventItem.GenerateCode(code, false);
+
+                Assert.Contains("destElement.Value = sourceElement.InnerXml;", code.Content);
+            }
+        }
+
+        [Fact]
         public void ADefinitionMadeForARegisteredWizardClones()
         {
             var definition = new DataEventWizardDefinition(new SourceCode.Configuration.WizardElement()) { IsWizardConfigured = true };
