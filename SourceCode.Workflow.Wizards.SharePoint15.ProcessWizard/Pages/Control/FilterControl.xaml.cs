@@ -592,19 +592,20 @@ namespace SourceCode.Workflow.Wizards.SharePoint15.ProcessWizard.Pages.Control
             var operatorEnum = OperationConverter.ConvertStringToOperation((string)comboBox.SelectedItem);
             if (operatorEnum == Operator.IsEmpty || operatorEnum == Operator.IsNotEmpty)
             {
-                ToggleEnableLefRightComboBox("RightValue", false);
+                ToggleEnableLefRightComboBox("RightValue", false, comboBox.DataContext);
             }
             else
             {
-                ToggleEnableLefRightComboBox("RightValue", true);
+                ToggleEnableLefRightComboBox("RightValue", true, comboBox.DataContext);
             }
         }
 
-        private void ToggleEnableLefRightComboBox(string name, bool isEnabled)
+        private void ToggleEnableLefRightComboBox(string name, bool isEnabled, object row)
         {
-            // Only the first wrapper with this name is toggled, so with several rows only the
-            // earliest loaded right-hand box changes.
-            var cmb = _wrappers.FirstOrDefault(x => x.Name.Equals(name));
+            // Only the wrapper with this name in the given row is toggled. RefreshItems rebuilds
+            // the rows and their new wrappers are added after the old ones, so the last match is
+            // the row's current box.
+            var cmb = _wrappers.LastOrDefault(x => x.Name.Equals(name) && x.DataContext == row);
             if (cmb != null)
             {
                 cmb.IsEnabled = isEnabled;
